@@ -1,0 +1,11 @@
+namespace Lorlarex.InteropUC.Content
+{
+    /// <summary>
+    /// Pairs a field identifier with the caption shown for it.
+    /// </summary>
+    public struct filters
+    {
+        public int FieldID;
+        public string FieldCaption;
+    }
+}
