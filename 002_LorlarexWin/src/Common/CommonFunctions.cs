@@ -101,7 +101,7 @@ namespace Lorlarex.Win.Common
             {
 
                 bool ret = false;
-                var url = string.Format("https://www.firmas.lv/api/?SessionId={0}", sessionId);
+                var url = string.Format(Properties.Settings.Default.FirmasAddress + "?SessionId={0}", sessionId);
                 
                 // This is a process-wide setting, so it applies to every later request the program
                 // makes.
@@ -178,7 +178,7 @@ namespace Lorlarex.Win.Common
                 try
                 {
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(String.Format(
-                        "https://www.firmas.lv/api/?act=LOGINXML&Userid={0}&Password={1}",
+                        Properties.Settings.Default.FirmasAddress + "?act=LOGINXML&Userid={0}&Password={1}",
                         Uri.EscapeDataString(username ?? string.Empty), Uri.EscapeDataString(password ?? string.Empty)));
                     HttpWebResponse httpWebResponse = null;
                     Stream response = null;
@@ -246,7 +246,7 @@ namespace Lorlarex.Win.Common
                 {
                     HttpWebRequest request =
                         (HttpWebRequest) WebRequest.Create(string.Format(
-                            "https://www.firmas.lv/api/?act=MONITORING_LIST&SessionId={0}", sessionID));
+                            Properties.Settings.Default.FirmasAddress + "?act=MONITORING_LIST&SessionId={0}", sessionID));
                     HttpWebResponse httpWebResponse = null;
                     Stream response = null;
 

@@ -67,7 +67,7 @@ namespace Lorlarex.Win.Forms.Firmas {
                 string res = string.Empty;
                 // The start date asks for events from long ago, so the whole event list is fetched
                 // and compared locally.
-                string url = string.Format("https://www.firmas.lv/api/?act=MONITORING&start=1990-04-00&SessionId={0}", SessionID);
+                string url = string.Format(Properties.Settings.Default.FirmasAddress + "?act=MONITORING&start=1990-04-00&SessionId={0}", SessionID);
                 ServicePointManager.Expect100Continue = false;
                 HttpWebRequest request = null;
 

@@ -137,7 +137,7 @@ namespace Lorlarex.Win.Forms.Lursoft
         {
             try
             {
-                string loginAddress = "https://www.lursoft.lv/server3?act=LOGINXML&Userid={0}&Password={1}&userkey={2}";
+                string loginAddress = Settings.Default.LursoftAddress + "?act=LOGINXML&Userid={0}&Password={1}&userkey={2}";
                 if (this.txtUser.Text.ToLower() == "demo_konts")
                 {
                     loginAddress = string.Format(loginAddress, tildeUser, tildePass, this.userKey);
@@ -193,13 +193,13 @@ namespace Lorlarex.Win.Forms.Lursoft
                 case SearchType.RegCode:
                     if (from == 0)
                     {
-                        addressString = "https://www.lursoft.lv/server3?" +
+                        addressString = Settings.Default.LursoftAddress + "?" +
                         "act=%20URSEARCH_XML%20&SessionId={0}&code={1}&userperscode=00000000000" +
                         "&userkey={2}&utf=1";
                     }
                     else
                     {
-                        addressString = "https://www.lursoft.lv/server3?" +
+                        addressString = Settings.Default.LursoftAddress + "?" +
                         "act=%20URSEARCH_XML%20&SessionId={0}&code={1}&userperscode=00000000000" +
                         "&userkey={2}&utf=1&from=" + from.ToString();
                     }
@@ -208,13 +208,13 @@ namespace Lorlarex.Win.Forms.Lursoft
                 case SearchType.Name:
                     if (from == 0)
                     {
-                        addressString = "https://www.lursoft.lv/server3?" +
+                        addressString = Settings.Default.LursoftAddress + "?" +
                         "act=%20URSEARCH_XML%20&SessionId={0}&name={1}&userperscode=00000000000&" +
                         "userkey={2}utf=1";
                     }
                     else
                     {
-                        addressString = "https://www.lursoft.lv/server3?" +
+                        addressString = Settings.Default.LursoftAddress + "?" +
                         "act=%20URSEARCH_XML%20&SessionId={0}&name={1}&userperscode=00000000000&" +
                         "userkey={2}utf=1&from=" + from.ToString();
                     }
@@ -222,13 +222,13 @@ namespace Lorlarex.Win.Forms.Lursoft
                 case SearchType.Address:
                     if (from == 0)
                     {
-                        addressString = "https://www.lursoft.lv/server3?" +
+                        addressString = Settings.Default.LursoftAddress + "?" +
                         "act=%20URSEARCH_XML%20&SessionId={0}&adr={1}&userperscode=00000000000" +
                         "&userkey={2}utf=1";
                     }
                     else
                     {
-                        addressString = "https://www.lursoft.lv/server3?" +
+                        addressString = Settings.Default.LursoftAddress + "?" +
                         "act=%20URSEARCH_XML%20&SessionId={0}&adr={1}&userperscode=00000000000" +
                         "&userkey={2}utf=1&from=" + from.ToString();
                     }
@@ -326,7 +326,7 @@ namespace Lorlarex.Win.Forms.Lursoft
         {
             try
             {
-                var source = (HttpWebRequest)WebRequest.Create(string.Format("https://www.lursoft.lv/server3?act=LOGOUTXML&SessionId={0}", this.SessionID));
+                var source = (HttpWebRequest)WebRequest.Create(string.Format(Settings.Default.LursoftAddress + "?act=LOGOUTXML&SessionId={0}", this.SessionID));
                 HttpWebResponse response = null;
 
                 source.KeepAlive = false;
@@ -356,7 +356,7 @@ namespace Lorlarex.Win.Forms.Lursoft
         {
             // request url
             string part = "KAS";
-            string addressString = string.Format("https://www.lursoft.lv/server3?" +
+            string addressString = string.Format(Settings.Default.LursoftAddress + "?" +
                 "act=%20URPERSON_XML%20&SessionId={0}&code={1}&userperscode=00000000000" +
                 "&userkey={2}&part={3}&utf=1", this.SessionID, value, this.userKey, part);
             ServicePointManager.Expect100Continue = false;
