@@ -48,7 +48,7 @@ namespace Services
                 case "MONITORING_LIST":
                     return new XElement("answer", new XElement("list", watched.Select(m => new XElement("monitor",
                         new XElement("code", (string)m.Attribute("code")),
-                        new XElement("name", (string)Company((string)m.Attribute("code"))?.Attribute("name"))))));
+                        new XElement("name", (string)Company((string)m.Attribute("code"))?.Attribute("Name"))))));
                 case "MONITORING":
                     if (!DateTime.TryParseExact(query["start"], "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime start))
                         return Error(-5, "Nederīgs datums: " + query["start"]);
@@ -59,7 +59,7 @@ namespace Services
                     return new XElement("answer",
                         new XElement("count_full", events.Count),
                         events.Select(x => new XElement("object",
-                            new XElement("name", (string)Company((string)x.e.Attribute("code"))?.Attribute("name")),
+                            new XElement("name", (string)Company((string)x.e.Attribute("code"))?.Attribute("Name")),
                             new XElement("regcode", (string)x.e.Attribute("code")),
                             new XElement("event_description", (string)x.e.Attribute("description")),
                             new XElement("event_date", (string)x.e.Attribute("date")),
@@ -77,7 +77,7 @@ namespace Services
 
         private XElement Company(string code)
         {
-            return Data.Root.Elements("company").FirstOrDefault(c => (string)c.Attribute("regcode") == code);
+            return Data.Root.Elements("company").FirstOrDefault(c => (string)c.Attribute("RegNr") == code);
         }
 
         private static XElement Error(int code, string text, params object[] more)
