@@ -154,6 +154,7 @@ namespace Lorlarex.Win.Forms.Lursoft
                 request.KeepAlive = false;
                 request.Timeout = 10 * 1000;
                 request.Method = "PUT";
+                request.ContentLength = 0; // Mono sends no length for an empty PUT (.NET sends 0), and servers answer 411
                 request.ProtocolVersion = HttpVersion.Version10;
                 response = (HttpWebResponse)request.GetResponse();
                 using (responseStream = response.GetResponseStream())
@@ -332,6 +333,7 @@ namespace Lorlarex.Win.Forms.Lursoft
                 source.KeepAlive = false;
                 source.Timeout = 10 * 1000;
                 source.Method = "PUT";
+                source.ContentLength = 0; // as in LogIn, for Mono
                 source.ProtocolVersion = HttpVersion.Version10;
 
                 response = (HttpWebResponse)source.GetResponse();
