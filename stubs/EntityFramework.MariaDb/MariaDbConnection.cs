@@ -25,8 +25,10 @@ namespace EntityFramework.MariaDb
         private string connectionString = "";
         internal readonly MySqlConnection Inner = new MySqlConnection();
 
-        public MariaDbConnection() { }
-        public MariaDbConnection(string connectionString) { ConnectionString = connectionString; }
+        public MariaDbConnection()
+        {
+            Inner.StateChange += (sender, e) => OnStateChange(e);
+        }
 
         /// <summary>Keeps the SQL Server form that was given; the MariaDB connection gets its translation.</summary>
         public override string ConnectionString
