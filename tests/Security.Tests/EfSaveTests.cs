@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Data.Entity.Core.Objects;
 using System.Data.Entity.Infrastructure;
 using System.Linq;
 using Lorlarex.Data;
@@ -48,6 +49,30 @@ namespace Security.Tests
                 dataConn.repVATdeclarationAppReportSpecial.Add(NewReport("Pārskats īp. rež. dekl."));
                 var ex = Assert.Throws<DbUpdateException>(() => dataConn.SaveChanges());
                 Assert.Contains("Pārskats ar šādu nosaukumu jau eksistē!", ex.InnerException.InnerException.Message);
+            }
+        }
+
+        [Fact]
+        public void OverwriteReport_RefreshesTheContextReplacesTheReportAndDropsItsFieldRows()
+        {
+            using (var dataConn = EfDb.Open())
+            using (dataConn.Database.BeginTransaction())
+            {
+                var fields = dataConn.repVATdeclarationAppReportSpecialField.Where(r => r.ReportID == 1).ToList();
+                var toDelete = dataConn.repVATdeclarationAppReportSpecial.FirstOrDefault(c => c.ReportName == "Pārskats īp. rež. dekl.");
+                toDelete.ReportName = "changed in memory";
+                var objCtx = ((IObjectContextAdapter)dataConn).ObjectContext;
+                objCtx.Refresh(RefreshMode.StoreWins, dataConn.ChangeTracker.Entries().Select(c => c.Entity).ToList());
+                Assert.Equal("Pārskats īp. rež. dekl.", toDelete.ReportName);
+
+                dataConn.SaveChanges();
+                dataConn.repVATdeclarationAppReportSpecial.Remove(dataConn.repVATdeclarationAppReportSpecial.FirstOrDefault(c => c.ReportID == toDelete.ReportID));
+                dataConn.SaveChanges();
+                var toAdd = dataConn.repVATdeclarationAppReportSpecial.Add(NewReport("Pārskats īp. rež. dekl."));
+                dataConn.SaveChanges();
+
+                Assert.Equal(toAdd.ReportID, dataConn.repVATdeclarationAppReportSpecial.Single().ReportID);
+                Assert.False(dataConn.repVATdeclarationAppReportSpecialField.Any());
             }
         }
 
