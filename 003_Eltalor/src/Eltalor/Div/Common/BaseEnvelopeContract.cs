@@ -19,7 +19,7 @@ namespace Eltalor.Div.Common
         /// Must match Envelope.SchemaNamespace exactly, including the leading space, or the Replace
         /// in WriteXml finds nothing.
         /// </summary>
-        const string XmlnsReplace = " xmlns=\"http://schemas.example/XMLSchemas/100001/DIV/v1-0\"";
+        const string XmlnsReplace = " xmlns=\"http://ivis.eps.gov.lv/XMLSchemas/100001/DIV/v1-0\"";
 
         public static XmlQualifiedName ServerConfirmationTypeName => new XmlQualifiedName("ServerConfirmationPartStructure", Envelope.SchemaNamespace);
         public static XmlQualifiedName EnvelopeTypeName => new XmlQualifiedName("EnvelopeStructure", Envelope.SchemaNamespace);

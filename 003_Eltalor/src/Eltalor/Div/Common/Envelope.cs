@@ -11,7 +11,7 @@ namespace Eltalor.Div.Common
 {
     internal class Envelope
     {
-        public const string SchemaNamespace = "http://schemas.example/XMLSchemas/100001/DIV/v1-0";
+        public const string SchemaNamespace = "http://ivis.eps.gov.lv/XMLSchemas/100001/DIV/v1-0";
         public const string AddressSchemaNamespace = "http://schemas.example/XMLSchemas/100001/Address/v1-1";
         public const string SignatureSchemaNamespace = "http://www.w3.org/2000/09/xmldsig#";
 
