@@ -21,14 +21,15 @@ namespace DivStandIn
             binding.MaxReceivedMessageSize = int.MaxValue;
             binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
             host.AddServiceEndpoint(typeof(UnifiedServiceInterface), binding, "");
+            host.Description.Behaviors.Add(new FaultHandler());
             host.Open();
             return host;
         }
 
-        /// <summary>The div-data.xml beside the stand-in's assembly.</summary>
+        /// <summary>The div-data.xml in the program's folder (copied there with the stand-in).</summary>
         public static string DefaultDataFile
         {
-            get { return Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "div-data.xml"); }
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "div-data.xml"); }
         }
 
         static void Main(string[] args)
