@@ -48,10 +48,14 @@ namespace DivClient
                         Console.WriteLine("Waiting: {0} from {1}", h.MessageId, h.Sender);
 
                     IntegrationMessage received = client.GetMessage();
-                    Console.WriteLine("Received {0} '{1}' from {2}", received.MessageId, received.Title, received.SenderEAddress);
+                    // Sent encrypted when the service had the recipient's public key (the stand-in started
+                    // here has it; one started apart has it when given the key folder).
+                    bool encrypted = received.Recipients.Any(r => r.EncryptedKey != null);
+                    Console.WriteLine("Received {0} '{1}' from {2}, encrypted: {3}", received.MessageId, received.Title, received.SenderEAddress, encrypted);
+                    FileReceiveContext context = encrypted ? new FileReceiveContext(received, certificate) : null;
                     foreach (MessageFile file in received.Files)
                     {
-                        byte[] content = client.GetMessageFileContent(file, new FileReceiveContext(received, certificate));
+                        byte[] content = client.GetMessageFileContent(file, context);
                         Console.WriteLine("  {0} ({1} bytes): same as sent: {2}", file.Name, content.Length, Encoding.UTF8.GetString(content) == text);
                     }
                     client.ConfirmMessage(received);
