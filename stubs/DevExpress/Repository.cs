@@ -39,7 +39,28 @@ namespace DevExpress.XtraEditors.Repository
         public bool AllowMouseWheel { get; set; } = true;
         public ExportMode ExportMode { get; set; }
 
+        public int BestFitWidth { get; set; } = -1;
         public event EventHandler EditValueChanged;
+        public event MouseEventHandler MouseWheel;
+        public event ConvertEditValueEventHandler ParseEditValue;
+        public event ConvertEditValueEventHandler FormatEditValue;
+        internal void RaiseMouseWheel(object sender, MouseEventArgs e) => MouseWheel?.Invoke(sender, e);
+
+        /// <summary>Lets ParseEditValue handlers turn what the user typed into the value.</summary>
+        internal object Parse(object sender, object value)
+        {
+            if (ParseEditValue == null) return value;
+            var e = new ConvertEditValueEventArgs(value);
+            ParseEditValue(sender, e);
+            return e.Value;
+        }
+        internal object Format(object sender, object value)
+        {
+            if (FormatEditValue == null) return value;
+            var e = new ConvertEditValueEventArgs(value);
+            FormatEditValue(sender, e);
+            return e.Handled ? e.Value : value;
+        }
         public event ChangingEventHandler EditValueChanging;
         public event KeyEventHandler KeyDown;
         public event KeyEventHandler KeyUp;
@@ -87,8 +108,7 @@ namespace DevExpress.XtraEditors.Repository
         public char PasswordChar { get; set; }
         public bool UseSystemPasswordChar { get; set; }
         public CharacterCasing CharacterCasing { get; set; }
-        public bool AllowNullInput { get; set; } = true;
-        public DefaultBoolean AllowNullInputBool { get; set; }
+        public DefaultBoolean AllowNullInput { get; set; }
         public bool ValidateOnEnterKey { get; set; }
         public bool HideSelection { get; set; } = true;
         public bool ShowNullValuePrompt { get; set; }
@@ -310,6 +330,8 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "MarqueeProgressBarControl";
         internal override BaseEdit CreateDefaultEditor() => new MarqueeProgressBarControl();
         public bool ShowTitle { get; set; }
+        public Color StartColor { get; set; }
+        public Color EndColor { get; set; }
         public int MarqueeAnimationSpeed { get; set; } = 100;
         public bool Stopped { get; set; }
     }

@@ -122,7 +122,7 @@ namespace DevExpress.Utils
     {
         public ToolTipItemCollection Items { get; } = new ToolTipItemCollection();
         public int MaxWidth { get; set; }
-        public bool AllowHtmlText { get; set; }
+        public DefaultBoolean AllowHtmlText { get; set; }
 
         /// <summary>The items' texts, one a line, as the Windows Forms tool tip shows them.</summary>
         public override string ToString() =>
@@ -188,8 +188,9 @@ namespace DevExpress.Data
     public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
 }
 
-namespace DevExpress.Data.Filtering { }
-namespace DevExpress.Data.Linq { }
+// Namespaces the code imports without calling into them; each holds one empty base type of its kind.
+namespace DevExpress.Data.Filtering { public abstract class CriteriaOperator { } }
+namespace DevExpress.Data.Linq { public class LinqServerModeSource { } }
 
 namespace DevExpress.LookAndFeel
 {

@@ -354,6 +354,7 @@ namespace DevExpress.XtraNavBar
         public bool Expanded { get => expanded; set { expanded = value; NavBar?.BuildLinks(); } }
         public NavBarGroupStyle GroupStyle { get; set; }
         public Image GroupBackgroundImage { get; set; }
+        public Image BackgroundImage { get; set; }
         public int SelectedLinkIndex { get => NavBar?.SelectedLink?.Group == this ? ItemLinks.IndexOf(NavBar.SelectedLink) : -1; set { if (NavBar != null && value >= 0 && value < ItemLinks.Count) NavBar.SelectedLink = ItemLinks[value]; } }
         public NavBarItemLink SelectedLink => SelectedLinkIndex >= 0 ? ItemLinks[SelectedLinkIndex] : null;
         public bool UseSmallImage { get; set; } = true;
@@ -414,6 +415,7 @@ namespace DevExpress.XtraNavBar
         public bool AllowSelectedLink { get; set; }
         public NavBarDragDrop DragDropFlags { get; set; }
         public int LinkInterval { get; set; }
+        public Image GroupBackgroundImage { get; set; }
         public string ContentButtonHint { get; set; }
         public object View { get; set; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
@@ -586,6 +588,7 @@ namespace DevExpress.XtraTab
         }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
         public TabButtonShowMode ClosePageButtonShowMode { get; set; }
+        public DefaultBoolean AllowGlyphSkinning { get; set; }
         public void BeginInit() { }
         public void EndInit() { current = SelectedTabPage; }
     }

@@ -70,6 +70,7 @@ namespace DevExpress.XtraEditors
         public SuperToolTip SuperTip { get => superTip; set { superTip = value; (ToolTipController ?? ToolTipController.DefaultController).SetSuperTip(this, value); } }
         public string ToolTip { get => toolTip; set { toolTip = value; (ToolTipController ?? ToolTipController.DefaultController).SetToolTip(this, value); } }
         public string ToolTipTitle { get; set; }
+        public bool ShowToolTips { get; set; } = true;
     }
 
     public class BaseStyleControl : BaseControl
@@ -181,6 +182,8 @@ namespace DevExpress.XtraEditors
             if (!MemberReader.Same(editValue, value)) ShowValue();
         }
 
+        internal virtual void OnInnerWheel(HandledMouseEventArgs e) { }
+
         internal virtual void ApplyAppearance()
         {
             properties.Appearance.ApplyTo(this);
@@ -205,6 +208,15 @@ namespace DevExpress.XtraEditors
             inner.MouseEnter += (s, e) => OnMouseEnter(e);
             inner.MouseLeave += (s, e) => OnMouseLeave(e);
             inner.KeyDown += (s, e) => properties.RaiseKeyDown(this, e);
+            inner.MouseWheel += (s, e) =>
+            {
+                // The repository item's MouseWheel handlers may mark the wheel handled, which keeps
+                // the inner control from scrolling its value.
+                var h = e as HandledMouseEventArgs ?? new HandledMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta);
+                properties.RaiseMouseWheel(this, h);
+                if (!h.Handled) OnInnerWheel(h);
+                if (e is HandledMouseEventArgs he) he.Handled = h.Handled;
+            };
             inner.KeyUp += (s, e) => properties.RaiseKeyUp(this, e);
         }
 
@@ -223,10 +235,28 @@ namespace DevExpress.XtraEditors
             Controls.Add(inner);
             HookInner(inner);
             inner.TextChanged += (s, e) => { if (!SettingInner) UserChanged(ParseText(inner.Text)); };
+            inner.KeyDown += (s, e) => { if ((e.KeyCode == Keys.Up || e.KeyCode == Keys.Down) && IsNumeric && DoSpin(e.KeyCode == Keys.Up)) e.Handled = true; };
             Size = new Size(100, 20);
         }
 
         internal virtual Control CreateInner() => new TextBox { BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle };
+        public event SpinEventHandler Spin;
+        bool IsNumeric => RI is RepositoryItemTextEdit p && p.Mask.MaskType == MaskType.Numeric && !(this is ComboBoxEdit);
+
+        /// <summary>Up, Down and the wheel step a numeric value by one, unless a Spin handler marks it handled.</summary>
+        bool DoSpin(bool up)
+        {
+            var e = new SpinEventArgs(up);
+            Spin?.Invoke(this, e);
+            if (e.Handled || Properties.ReadOnly) return true;
+            decimal v = 0;
+            if (EditValue != null) try { v = Convert.ToDecimal(EditValue); } catch (Exception) { }
+            UserChanged(v + (up ? 1 : -1));
+            return true;
+        }
+        internal override void OnInnerWheel(HandledMouseEventArgs e) { if (IsNumeric && inner.Focused) { DoSpin(e.Delta > 0); e.Handled = true; } }
+        public bool CanUndo => (inner as TextBox)?.CanUndo ?? false;
+        public void Undo() { if (inner is TextBox tb) { tb.Undo(); } }
         internal override RepositoryItem CreateDefaultProperties() => new RepositoryItemTextEdit();
         public override string EditorTypeName => "TextEdit";
         public new RepositoryItemTextEdit Properties => (RepositoryItemTextEdit)RI;
@@ -620,7 +650,6 @@ namespace DevExpress.XtraEditors
 
     public class SpinEdit : ButtonEdit
     {
-        public event SpinEventHandler Spin;
         internal override RepositoryItem CreateDefaultProperties() => new RepositoryItemSpinEdit();
         public override string EditorTypeName => "SpinEdit";
         public decimal Value { get => EditValue == null ? 0m : Convert.ToDecimal(EditValue); set => EditValue = value; }
@@ -703,7 +732,8 @@ namespace DevExpress.XtraEditors
         public bool ShowLineShadow { get; set; }
         public LineOrientation LineOrientation { get; set; }
         public bool LineVisible { get; set; }
-        public new ImageAlignToText ImageAlignToText { get; set; }
+        public ImageAlignToText ImageAlignToText { get; set; }
+        public bool AutoSizeInLayoutControl { get; set; }
         public string ToolTip { get; set; }
     }
     public enum LabelLineStyle { Default, Solid }
@@ -887,6 +917,16 @@ namespace DevExpress.XtraEditors.Controls
 
     public class SerializableAppearanceObject : AppearanceObject { }
 
+    /// <summary>Gives the editors' own texts; a derived localizer set as Active replaces them.</summary>
+    public class Localizer
+    {
+        static Localizer active = new Localizer();
+        public static Localizer Active { get => active; set => active = value ?? new Localizer(); }
+        public virtual string Language => "English";
+        public virtual string GetLocalizedString(StringId id) => id.ToString();
+    }
+    public enum StringId { None, OK, Cancel, DateEditToday, DateEditClear, CalcButtonMC, TextEditMenuCopy, TextEditMenuCut, TextEditMenuPaste, TextEditMenuDelete, TextEditMenuSelectAll, TextEditMenuUndo }
+
     public class EditorButtonCollection : CollectionBase
     {
         public event EventHandler CollectionChanged;
@@ -939,6 +979,7 @@ namespace DevExpress.XtraEditors.Controls
         public LookUpColumnInfo(string fieldName) { FieldName = fieldName; }
         public LookUpColumnInfo(string fieldName, string caption) { FieldName = fieldName; Caption = caption; }
         public LookUpColumnInfo(string fieldName, int width) { FieldName = fieldName; Width = width; }
+        public LookUpColumnInfo(string fieldName, int width, string caption) { FieldName = fieldName; Width = width; Caption = caption; }
         public LookUpColumnInfo(string fieldName, string caption, int width) { FieldName = fieldName; Caption = caption; Width = width; }
         public LookUpColumnInfo(string fieldName, string caption, int width, FormatType formatType, string formatString, bool visible, HorzAlignment alignment)
         { FieldName = fieldName; Caption = caption; Width = width; FormatType = formatType; FormatString = formatString; Visible = visible; Alignment = alignment; }
@@ -1039,7 +1080,7 @@ namespace DevExpress.XtraEditors.Popup
         public CalendarControl()
         {
             Month = new MonthCalendar { MaxSelectionCount = 1, Dock = DockStyle.Top };
-            ClearButton = new SimpleButton { Text = "Clear", Dock = DockStyle.Bottom };
+            ClearButton = new SimpleButton { Text = Localizer.Active.GetLocalizedString(StringId.DateEditClear), Dock = DockStyle.Bottom };
             Controls.Add(Month);
             Controls.Add(ClearButton);
         }

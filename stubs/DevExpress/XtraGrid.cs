@@ -20,11 +20,11 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraPrinting;
 
 namespace DevExpress.XtraGrid
 {
     public enum ColumnSortMode { Default, Value, DisplayText, Custom }
-    public enum GridMultiSelectMode { RowSelect, CellSelect }
 
     /// <summary>The grid: a DataGridView with a footer, shown through the MainView.</summary>
     public class GridControl : UserControl, ISupportInitialize
@@ -61,12 +61,17 @@ namespace DevExpress.XtraGrid
                 if (mainView == value) return;
                 mainView?.Detach();
                 mainView = value;
-                if (value != null) { value.GridControl = this; if (!ViewCollection.Contains(value)) ViewCollection.Add(value); value.Attach(); }
+                if (value != null) { value.GridControl = this; if (!ViewCollection.Contains(value)) ViewCollection.Add(value); value.Attach(); if (dataSource != null) value.SetDataSource(dataSource); }
             }
         }
         public BaseView DefaultView => mainView;
         public BaseView FocusedView { get => mainView; set { } }
         public ViewCollection ViewCollection { get; } = new ViewCollection();
+        public ViewCollection Views => ViewCollection;
+        /// <summary>Raised for a key in the grid or its editor before the grid handles it.</summary>
+        public event KeyEventHandler ProcessGridKey;
+        internal bool RaiseProcessGridKey(KeyEventArgs e) { ProcessGridKey?.Invoke(this, e); return e.Handled; }
+        internal event EventHandler DataSourceSet;
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
         public ControlNavigator EmbeddedNavigator { get; } = new ControlNavigator();
         public bool UseEmbeddedNavigator { get; set; }
@@ -78,7 +83,7 @@ namespace DevExpress.XtraGrid
         public object DataSource
         {
             get => dataSource;
-            set { dataSource = value; mainView?.SetDataSource(value); }
+            set { dataSource = value; mainView?.SetDataSource(value); DataSourceSet?.Invoke(this, EventArgs.Empty); }
         }
 
         public void RefreshDataSource() { mainView?.RefreshData(); }
@@ -88,6 +93,7 @@ namespace DevExpress.XtraGrid
         public void BeginInit() { }
         public void EndInit() { }
         public void ExportToXlsx(string path) => (mainView as ColumnView)?.ExportToXlsx(path);
+        public void ExportToXlsx(string path, XlsxExportOptions options) => (mainView as ColumnView)?.ExportToXlsx(path, options);
         public void ExportToXls(string path) => (mainView as ColumnView)?.ExportToXls(path);
         public override void Refresh() { base.Refresh(); Grid.Invalidate(); (mainView as ColumnView)?.UpdateFooter(); }
     }
@@ -131,6 +137,38 @@ namespace DevExpress.XtraGrid
     {
         public GridSplitContainer() { Panel2Collapsed = true; }
         public GridControl Grid { get; set; }
+        public GridControl SplitChildGrid { get; private set; }
+        public bool IsSplitViewVisible => !Panel2Collapsed;
+
+        /// <summary>Shows a second grid over the same data in the second half; with SynchronizeFocusedRow both keep the same focused row.</summary>
+        public void ShowSplitView()
+        {
+            if (SplitChildGrid == null)
+            {
+                SplitChildGrid = new GridControl { Dock = DockStyle.Fill };
+                Panel2.Controls.Add(SplitChildGrid);
+                var view = new GridView();
+                if (Grid?.MainView is ColumnView cv) foreach (GridColumn c in cv.Columns) { var n = view.CreateColumn(); n.FieldName = c.FieldName; n.Caption = c.Caption; n.ColumnEdit = c.ColumnEdit; n.VisibleIndex = c.VisibleIndex; view.Columns.Add(n); }
+                SplitChildGrid.MainView = view;
+                if (Grid != null)
+                {
+                    SplitChildGrid.DataSource = Grid.DataSource;
+                    Grid.DataSourceSet += (s, e) => SplitChildGrid.DataSource = Grid.DataSource;
+                    Grid.Grid.CurrentCellChanged += (s, e) => Sync(Grid, SplitChildGrid);
+                    SplitChildGrid.Grid.CurrentCellChanged += (s, e) => Sync(SplitChildGrid, Grid);
+                }
+            }
+            Panel2Collapsed = false;
+        }
+        public void HideSplitView() => Panel2Collapsed = true;
+        bool syncing;
+        void Sync(GridControl from, GridControl to)
+        {
+            if (syncing || SynchronizeFocusedRow == DefaultBoolean.False || !(from.MainView is ColumnView f) || !(to.MainView is ColumnView t)) return;
+            syncing = true;
+            try { var row = f.GetFocusedRow(); for (int i = 0; i < t.RowCount; i++) if (Equals(t.GetRow(i), row)) { t.FocusedRowHandle = i; break; } }
+            finally { syncing = false; }
+        }
         public bool Horizontal { get => Orientation == Orientation.Vertical; set => Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
         public int SplitterPosition { get => SplitterDistance; set { if (value > 0) try { SplitterDistance = value; } catch (InvalidOperationException) { } } }
         public DefaultBoolean SynchronizeExpandCollapse { get; set; }
@@ -247,6 +285,7 @@ namespace DevExpress.XtraGrid.Columns
         public int ImageIndex { get; set; } = -1;
         public Type ColumnType => View?.FieldType(fieldName) ?? typeof(object);
         public void BestFit() => View?.BestFitColumn(this);
+        public void Resize(int width) => Width = width;
         void Changed() => View?.LayoutChanged();
         public override string ToString() => Caption;
 
@@ -649,7 +688,8 @@ namespace DevExpress.XtraGrid.Views.Base
         internal BaseEdit activeEditor;
         GridColumn editorColumn;
         int editorRow = -1;
-        bool rowModified, building, initializing, attached;
+        bool rowModified, building, initializing;
+        DataGridView attachedGrid;
         object pendingNewRow;
         int lastFocusedHandle = GridControl.InvalidRowHandle;
         GridColumn lastFocusedColumn;
@@ -685,6 +725,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public int ColumnPanelRowHeight { get; set; } = -1;
         public int FooterPanelHeight { get; set; } = -1;
         public int GroupRowHeight { get; set; } = -1;
+        public int PreviewLineCount { get; set; } = -1;
         public int IndicatorWidth { get; set; } = -1;
         public int HorzScrollStep { get; set; }
         public ScrollVisibility HorzScrollVisibility { get; set; }
@@ -727,7 +768,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public event CustomColumnDataEventHandler CustomUnboundColumnData;
         public event EventHandler Layout;
 
-        internal DataGridView Grid => GridControl?.Grid;
+        internal DataGridView Grid => GridControl?.MainView == this ? GridControl.Grid : null;
+        bool listHooked;
 
         public virtual GridColumn CreateColumn() => new GridColumn();
 
@@ -740,9 +782,11 @@ namespace DevExpress.XtraGrid.Views.Base
             pendingNewRow = null;
             rowModified = false;
             unboundValues.Clear();
-            if (source is BindingSource bs)
+            if (source is BindingSource bs) Source.DataSource = bs;
+            else if (source is IEnumerable en && !(source is IList) && !(source is IListSource) && !(source is string))
             {
-                Source.DataSource = bs;
+                // A query result is read into a list once; its DataRows are shown through their row views.
+                Source.DataSource = new ArrayList(en.Cast<object>().Select(o => o is DataRow r ? r.Table.DefaultView.Cast<DataRowView>().FirstOrDefault(v => v.Row == r) ?? (object)r : o).ToList());
             }
             else Source.DataSource = source;
             if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns && source != null) PopulateColumns();
@@ -767,13 +811,13 @@ namespace DevExpress.XtraGrid.Views.Base
             LayoutChanged();
         }
 
-        internal Type FieldType(string field) => Source.GetItemProperties(null).Find(field, true)?.PropertyType;
+        internal Type FieldType(string field) => Prop(field)?.PropertyType;
 
         internal override void Attach()
         {
             var g = Grid;
-            if (g == null || attached) { LayoutChanged(); return; }
-            attached = true;
+            if (g == null || attachedGrid == g) { LayoutChanged(); return; }
+            attachedGrid = g;
             g.DataSource = Source;
             g.CellFormatting += OnCellFormatting;
             g.CurrentCellChanged += (s, e) => OnCurrentCellChanged();
@@ -794,7 +838,7 @@ namespace DevExpress.XtraGrid.Views.Base
             g.ColumnWidthChanged += (s, e) => LayoutFooter();
             g.Scroll += (s, e) => { LayoutFooter(); if (activeEditor != null) CloseEditor(); };
             g.RowPrePaint += OnRowPrePaint;
-            Source.ListChanged += (s, e) => UpdateFooter();
+            if (!listHooked) { Source.ListChanged += (s, e) => UpdateFooter(); listHooked = true; }
             LayoutChanged();
         }
 
@@ -830,7 +874,6 @@ namespace DevExpress.XtraGrid.Views.Base
                     {
                         Name = string.IsNullOrEmpty(c.Name) ? c.FieldName : c.Name,
                         HeaderText = c.OptionsColumn.ShowCaption ? c.Caption : "",
-                        DataPropertyName = Source.GetItemProperties(null).Find(c.FieldName, true) != null ? c.FieldName : null,
                         Tag = c,
                         SortMode = DataGridViewColumnSortMode.Programmatic,
                         Width = Math.Max(c.Width, 5),
@@ -869,7 +912,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             var c = ColumnOf(e.ColumnIndex);
             if (c == null || e.RowIndex < 0) return;
-            object value = Grid.Columns[e.ColumnIndex].DataPropertyName == null ? GetRowCellValue(e.RowIndex, c) : e.Value;
+            object value = GetRowCellValue(e.RowIndex, c);
             string text = c.GetDisplayText(value);
             if (CustomColumnDisplayText != null) { var a = new CustomColumnDisplayTextEventArgs(c, value, text, e.RowIndex); CustomColumnDisplayText(this, a); text = a.DisplayText; }
             e.Value = text;
@@ -928,7 +971,12 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetVisibleIndex(int rowHandle) => ToIndex(rowHandle);
         public int GetVisibleRowHandle(int visibleIndex) => visibleIndex;
 
-        PropertyDescriptor Prop(string field) => string.IsNullOrEmpty(field) ? null : Source.GetItemProperties(null).Find(field, true);
+        PropertyDescriptor Prop(string field)
+        {
+            if (string.IsNullOrEmpty(field)) return null;
+            // A list of DataRowView or of objects whose type the list does not name has its members on the items.
+            return Source.GetItemProperties(null).Find(field, true) ?? (Source.Count > 0 && Source[0] != null ? TypeDescriptor.GetProperties(Source[0]).Find(field, true) : null);
+        }
 
         public object GetRowCellValue(int rowHandle, string fieldName) => GetRowCellValue(rowHandle, Columns.ColumnByFieldName(fieldName), fieldName);
         public object GetRowCellValue(int rowHandle, GridColumn column) => GetRowCellValue(rowHandle, column, column?.FieldName);
@@ -1129,11 +1177,14 @@ namespace DevExpress.XtraGrid.Views.Base
             editor.EditValue = GetRowCellValue(FocusedRowHandle, c);
             editor.IsModified = false;
             var rect = g.GetCellDisplayRectangle(g.CurrentCell.ColumnIndex, row, false);
+            rect.Offset(g.Location);
             editor.Bounds = rect;
             editor.KeyDown += OnEditorKeyDown;
             editor.EditValueChanged += (s, e) => { if (activeEditor == editor) CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(FocusedRowHandle, c, editor.EditValue)); };
             activeEditor = editor;
-            g.Controls.Add(editor);
+            // The editor sits on the GridControl, over the cell, as the code expects of an in-place editor's Parent.
+            GridControl.Controls.Add(editor);
+            editor.BringToFront();
             editor.Focus();
             if (editor is TextEdit te && OptionsBehavior.AutoSelectAllInEditor) te.SelectAll();
             ShownEditor?.Invoke(this, EventArgs.Empty);
@@ -1141,6 +1192,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         void OnEditorKeyDown(object sender, KeyEventArgs e)
         {
+            if (GridControl != null && GridControl.RaiseProcessGridKey(e)) return;
             RaiseKeyDown(e);
             if (e.Handled) return;
             if (e.KeyCode == Keys.Enter) { CloseEditor(); Grid?.Focus(); e.Handled = true; }
@@ -1167,19 +1219,24 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool PostEditor()
         {
             if (activeEditor == null || !activeEditor.IsModified) return true;
-            var v = new BaseContainerValidateEditorEventArgs(activeEditor.EditValue);
+            object parsed;
+            try { parsed = activeEditor.RI.Parse(activeEditor, activeEditor.EditValue); }
+            catch (Exception ex) { parsed = null; var bad = new BaseContainerValidateEditorEventArgs(activeEditor.EditValue) { Valid = false, ErrorText = ex.Message }; return InvalidEditorValue(bad); }
+            var v = new BaseContainerValidateEditorEventArgs(parsed);
             ValidatingEditor?.Invoke(this, v);
-            if (!v.Valid)
-            {
-                var ie = new InvalidValueExceptionEventArgs(v.ErrorText, v.Value);
-                InvalidValueException?.Invoke(this, ie);
-                if (ie.ExceptionMode == ExceptionMode.DisplayError) MessageBox.Show(ie.ErrorText, ie.WindowCaption);
-                return false;
-            }
+            if (!v.Valid) return InvalidEditorValue(v);
             var ed = activeEditor; var col = editorColumn; int row = editorRow;
             ed.IsModified = false;
             SetRowCellValue(PendingIndex == row && pendingNewRow != null ? GridControl.NewItemRowHandle : row, col, v.Value);
             return true;
+        }
+        bool InvalidEditorValue(BaseContainerValidateEditorEventArgs v)
+        {
+            var ie = new InvalidValueExceptionEventArgs(v.ErrorText, v.Value);
+            InvalidValueException?.Invoke(this, ie);
+            if (ie.ExceptionMode == ExceptionMode.DisplayError) MessageBox.Show(ie.ErrorText, ie.WindowCaption);
+            if (ie.ExceptionMode == ExceptionMode.Ignore) { HideEditor(); return true; }
+            return false;
         }
         public bool ValidateEditor() => PostEditor();
         public void CloseEditor() { if (PostEditor()) HideEditor(); }
@@ -1196,6 +1253,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         void OnGridKeyDown(object sender, KeyEventArgs e)
         {
+            if (GridControl.RaiseProcessGridKey(e)) return;
             RaiseKeyDown(e);
             if (e.Handled) return;
             if (e.KeyCode == Keys.F2 || e.KeyCode == Keys.Enter && activeEditor == null && OptionsBehavior.Editable) { ShowEditor(); e.Handled = activeEditor != null; }
@@ -1451,13 +1509,20 @@ namespace DevExpress.XtraGrid.Views.Base
             using (var wb = BuildWorkbook())
             using (var fs = System.IO.File.Create(path)) wb.SaveAs(fs);
         }
-        public void ExportToXlsx(string path, object options) => ExportToXlsx(path);
+        public void ExportToXlsx(string path, XlsxExportOptions options)
+        {
+            using (var wb = BuildWorkbook(options?.SheetName))
+            {
+                if (options != null && !options.ShowGridLines) foreach (var ws in wb.Worksheets) ws.ShowGridLines = false;
+                wb.SaveAs(path);
+            }
+        }
 
-        ClosedXML.Excel.XLWorkbook BuildWorkbook()
+        ClosedXML.Excel.XLWorkbook BuildWorkbook(string sheetName = null)
         {
             CloseEditor();
             var wb = new ClosedXML.Excel.XLWorkbook();
-            var ws = wb.Worksheets.Add(string.IsNullOrEmpty(ViewCaption) ? "Sheet" : ViewCaption);
+            var ws = wb.Worksheets.Add(!string.IsNullOrEmpty(sheetName) ? sheetName : string.IsNullOrEmpty(ViewCaption) ? "Sheet" : ViewCaption);
             var cols = Columns.Cast<GridColumn>().Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
             for (int j = 0; j < cols.Count; j++) { ws.Cell(1, j + 1).Value = cols[j].Caption; ws.Cell(1, j + 1).Style.Font.Bold = true; }
             for (int i = 0; i < Source.Count; i++)
@@ -1503,6 +1568,7 @@ namespace DevExpress.XtraGrid.Views.Base
 namespace DevExpress.XtraGrid.Views.Grid
 {
     public enum NewItemRowPosition { None, Top, Bottom }
+    public enum GridMultiSelectMode { RowSelect, CellSelect }
 
     public class InitNewRowEventArgs : EventArgs
     {
@@ -1663,6 +1729,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public void Remove(BandedGridColumn column) { column.OwnerBand = null; }
         internal void AddQuiet(BandedGridColumn c) { if (!List.Contains(c)) List.Add(c); }
         internal void RemoveQuiet(BandedGridColumn c) => List.Remove(c);
+        public int IndexOf(GridColumn c) => List.IndexOf(c);
         public int VisibleColumnCount => List.Cast<BandedGridColumn>().Count(c => c.Visible);
     }
 
@@ -1719,4 +1786,4 @@ namespace DevExpress.XtraGrid.Views.Layout
     public class LayoutView : DevExpress.XtraGrid.Views.Base.ColumnView { }
 }
 
-namespace DevExpress.XtraGrid.Drawing { }
+namespace DevExpress.XtraGrid.Drawing { public class GridPainter { } }

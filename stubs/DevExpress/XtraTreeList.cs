@@ -520,7 +520,9 @@ namespace DevExpress.XtraTreeList
             editor.inplace = true;
             editor.EditValue = GetNodeValue(node, col);
             editor.IsModified = false;
-            editor.Bounds = Grid.GetCellDisplayRectangle(Grid.CurrentCell.ColumnIndex, Grid.CurrentCell.RowIndex, false);
+            var rect = Grid.GetCellDisplayRectangle(Grid.CurrentCell.ColumnIndex, Grid.CurrentCell.RowIndex, false);
+            rect.Offset(Grid.Location);
+            editor.Bounds = rect;
             editor.EditValueChanged += (s, e) => { if (activeEditor == editor) CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(col, node, editor.EditValue)); };
             editor.KeyDown += (s, e) =>
             {
@@ -530,7 +532,8 @@ namespace DevExpress.XtraTreeList
             };
             editor.KeyUp += (s, e) => OnKeyUp(e);
             activeEditor = editor; editorNode = node; editorColumn = col;
-            Grid.Controls.Add(editor);
+            Controls.Add(editor);
+            editor.BringToFront();
             editor.Focus();
             ShownEditor?.Invoke(this, EventArgs.Empty);
         }
