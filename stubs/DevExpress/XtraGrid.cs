@@ -304,8 +304,8 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumnCollection(ColumnView view) { this.view = view; }
         public GridColumn this[int index] => (GridColumn)List[index];
         public GridColumn this[string fieldName] => ColumnByFieldName(fieldName) ?? ColumnByName(fieldName);
-        public GridColumn ColumnByFieldName(string fieldName) => List.Cast<GridColumn>().FirstOrDefault(c => c.FieldName == fieldName);
-        public GridColumn ColumnByName(string name) => List.Cast<GridColumn>().FirstOrDefault(c => c.Name == name);
+        public GridColumn ColumnByFieldName(string fieldName) => InnerList.Cast<GridColumn>().FirstOrDefault(c => c.FieldName == fieldName);
+        public GridColumn ColumnByName(string name) => InnerList.Cast<GridColumn>().FirstOrDefault(c => c.Name == name);
         public int Add(GridColumn column) { if (List.Contains(column)) return List.IndexOf(column); column.View = view; int i = List.Add(column); view.LayoutChanged(); return i; }
         public GridColumn Add() { var c = view.CreateColumn(); Add(c); return c; }
         public void AddRange(GridColumn[] columns) { foreach (var c in columns) { c.View = view; if (!List.Contains(c)) List.Add(c); } view.LayoutChanged(); }
@@ -316,7 +316,7 @@ namespace DevExpress.XtraGrid.Columns
         public int IndexOf(GridColumn column) => List.IndexOf(column);
         public bool Contains(GridColumn column) => List.Contains(column);
         protected override void OnClearComplete() => view.LayoutChanged();
-        IEnumerator<GridColumn> IEnumerable<GridColumn>.GetEnumerator() => List.Cast<GridColumn>().GetEnumerator();
+        IEnumerator<GridColumn> IEnumerable<GridColumn>.GetEnumerator() => InnerList.Cast<GridColumn>().GetEnumerator();
     }
 
     public class GridColumnSortInfo
