@@ -145,7 +145,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemPopupBase : RepositoryItemButtonEdit
     {
-        public RepositoryItemPopupBase() { Buttons.Add(new EditorButton(ButtonPredefines.Combo)); }
         public int PopupWidth { get; set; }
         public Size PopupFormMinSize { get; set; }
         public Size PopupFormSize { get; set; }

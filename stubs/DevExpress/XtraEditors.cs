@@ -345,6 +345,14 @@ namespace DevExpress.XtraEditors
                 btn.Click += (s, e) => PerformClick(eb);
                 buttonPanel.Controls.Add(btn);
             }
+            // A popup editor always has its drop-down button, whether or not the designer listed it.
+            if (this is PopupBaseEdit && !(this is ComboBoxEdit) && !((RepositoryItemButtonEdit)RI).Buttons.Cast<EditorButton>().Any(b => b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown))
+            {
+                var drop = new EditorButton(ButtonPredefines.Combo);
+                var btn = new Button { Text = "▼", Width = 20, Height = 20, Dock = DockStyle.Right, Margin = Padding.Empty, FlatStyle = FlatStyle.System };
+                btn.Click += (s, e) => PerformClick(drop);
+                buttonPanel.Controls.Add(btn);
+            }
         }
 
         public void PerformClick(EditorButton button)
@@ -405,7 +413,6 @@ namespace DevExpress.XtraEditors
     /// <summary>A date editor: a text box and a button that opens a calendar popup.</summary>
     public class DateEdit : PopupBaseEdit
     {
-        public DateEdit() { if (((RepositoryItemButtonEdit)RI).Buttons.Count == 0) ((RepositoryItemButtonEdit)RI).Buttons.Add(new EditorButton(ButtonPredefines.Combo)); }
         internal override RepositoryItem CreateDefaultProperties() => new RepositoryItemDateEdit();
         public override string EditorTypeName => "DateEdit";
         public new RepositoryItemDateEdit Properties => (RepositoryItemDateEdit)RI;
@@ -703,7 +710,6 @@ namespace DevExpress.XtraEditors
     /// <summary>A button edit whose drop-down shows a PopupContainerControl.</summary>
     public class PopupContainerEdit : PopupBaseEdit
     {
-        public PopupContainerEdit() { if (((RepositoryItemButtonEdit)RI).Buttons.Count == 0) ((RepositoryItemButtonEdit)RI).Buttons.Add(new EditorButton(ButtonPredefines.Combo)); }
         internal override RepositoryItem CreateDefaultProperties() => new RepositoryItemPopupContainerEdit();
         public override string EditorTypeName => "PopupContainerEdit";
         public new RepositoryItemPopupContainerEdit Properties => (RepositoryItemPopupContainerEdit)RI;
@@ -762,8 +768,10 @@ namespace DevExpress.XtraEditors
     public class SimpleButtonImageOptions { public Image Image { get; set; } public ImageLocation Location { get; set; } }
 
     /// <summary>A panel with a border.</summary>
-    public class PanelControl : Panel
+    public class PanelControl : Panel, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         BorderStyles borderStyle;
         public PanelControl() { Appearance.Changed += (s, e) => Appearance.ApplyTo(this); }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
@@ -773,8 +781,10 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A group box with a caption.</summary>
-    public class GroupControl : GroupBox
+    public class GroupControl : GroupBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public GroupControl() { AppearanceCaption.Changed += (s, e) => AppearanceCaption.ApplyTo(this); }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
@@ -1147,8 +1157,10 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     public enum ErrorType { Default, Information, Warning, Critical, User1, User2, User3, User4, User5, User6, User7, User8, User9, None }
 
     /// <summary>Marks editors with an error icon and text, through a Windows Forms ErrorProvider.</summary>
-    public class DXErrorProvider : Component
+    public class DXErrorProvider : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         readonly ErrorProvider provider = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
         readonly Dictionary<Control, string> errors = new Dictionary<Control, string>();
         public DXErrorProvider() { }
