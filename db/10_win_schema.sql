@@ -134,7 +134,7 @@ CREATE TABLE StoreDocLine (
 -- Financial documents; IsLocked is set by DatabasePublicData_RefreshDataLock from the block date.
 CREATE TABLE FinancialDoc (
   FinancialDocID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  DocDate DATE NOT NULL,
+  FinancialDocDate DATETIME NOT NULL,
   PartnerISKCodeID INT NULL,
   IsLocked BOOLEAN NOT NULL DEFAULT 0
 );

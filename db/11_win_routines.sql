@@ -21,7 +21,7 @@ BEGIN
   DECLARE blockDays INT DEFAULT NULL;
   SELECT Value INTO blockDays FROM tjdDatabasePublicData WHERE DataID = 2;
   UPDATE FinancialDoc
-     SET IsLocked = CASE WHEN blockDays IS NOT NULL AND DocDate <= DATE_ADD('1753-01-01', INTERVAL blockDays DAY) THEN 1 ELSE 0 END;
+     SET IsLocked = CASE WHEN blockDays IS NOT NULL AND FinancialDocDate < DATE_ADD('1753-01-01', INTERVAL blockDays + 1 DAY) THEN 1 ELSE 0 END;
 END//
 
 -- Stores one relief of the relief import for a chair: a relief of the same chair, kind, start and

@@ -12,23 +12,23 @@ INSERT INTO tjdUsers (UserID, LoginName, UserName, IsAdmin) VALUES
 (1, 'lorlarex', 'Administrators', 1),
 (2, 'anna', 'Anna Ozola', 0);
 
+-- The dialogs take CountryID 7 for Latvia (the VAT tab's sample row); 1 to 4 are the model seed's.
 INSERT INTO Country (CountryID, CountryCode, CountryName) VALUES
-(1, 'AT', 'Austrija'), (2, 'BE', 'Beļģija'), (3, 'DE', 'Vācija'), (4, 'DK', 'Dānija'), (5, 'EE', 'Igaunija'),
-(6, 'FI', 'Somija'), (7, 'LV', 'Latvija'), (8, 'LT', 'Lietuva'), (9, 'PL', 'Polija'), (10, 'SE', 'Zviedrija');
+(5, 'AT', 'Austrija'), (6, 'DE', 'Vācija'), (7, 'LV', 'Latvija'), (8, 'FI', 'Somija'), (9, 'PL', 'Polija'), (10, 'SE', 'Zviedrija');
 
 INSERT INTO Bank (BankCode, BankName) VALUES
 ('HABALV22', 'Swedbank AS'), ('UNLALV2X', 'AS SEB banka'), ('RIKOLV2X', 'AS Luminor Bank'), ('PARXLV22', 'AS Citadele banka');
 
 INSERT INTO Partner (PartnerID, PartnerName, PhysicalPersonFirstName, PhysicalPersonIdentityNo, DefaultChairID, IsEmployee, IsWarehouse, IsCargoCarrier) VALUES
-(1, 'Bērziņš', 'Jānis', '010180-10001', 1, 1, 0, 0),
-(2, 'Kalniņa', 'Ilze', '020285-10002', 2, 1, 0, 0),
-(3, 'Ozola', 'Anna', '030390-10003', 3, 1, 0, 0),
-(4, 'Centrālā noliktava', NULL, NULL, NULL, 0, 1, 0),
-(5, 'Veikala noliktava', NULL, NULL, NULL, 0, 1, 0),
-(6, 'SIA Kravas', NULL, NULL, NULL, 0, 0, 1);
+(101, 'Bērziņš', 'Jānis', '010180-10001', 1, 1, 0, 0),
+(102, 'Kalniņa', 'Ilze', '020285-10002', 2, 1, 0, 0),
+(103, 'Ozola', 'Anna', '030390-10003', 3, 1, 0, 0),
+(104, 'Centrālā noliktava', NULL, NULL, NULL, 0, 1, 0),
+(105, 'Veikala noliktava', NULL, NULL, NULL, 0, 1, 0),
+(106, 'SIA Kravas', NULL, NULL, NULL, 0, 0, 1);
 
 INSERT INTO PartnerChair (ChairID, PartnerID, ChairName) VALUES
-(1, 1, 'Valdes loceklis'), (2, 2, 'Galvenā grāmatvede'), (3, 3, 'Grāmatvede');
+(1, 101, 'Valdes loceklis'), (2, 102, 'Galvenā grāmatvede'), (3, 103, 'Grāmatvede');
 
 INSERT INTO PartnerChairIncomeTaxDiscountType (TypeID, Title, Amount) VALUES
 (1, 'Neapliekamais minimums', 500.00),
@@ -61,13 +61,9 @@ INSERT INTO ProductPriceType (TypeID, TypeName) VALUES (1, 'Mazumtirdzniecības 
 INSERT INTO StoreDoc (StoreDocID, DocDate, DocStatus) VALUES (1, '2024-02-01', 0), (2, '2024-02-02', 1), (3, '2024-02-03', 2);
 INSERT INTO StoreDocLine (StoreDocID, ProductID, Quantity, ReservedQuantity) VALUES (1, 1, 5, 0), (2, 1, 3, 3), (3, 2, 2, 2);
 
-INSERT INTO FinancialDoc (FinancialDocID, DocDate, PartnerISKCodeID, IsLocked) VALUES (1, '2024-01-15', NULL, 0), (2, '2024-03-10', NULL, 0);
-INSERT INTO FinancialDocLine (FinancialDocID, DebetId, CreditId, Amount) VALUES (1, 2310, 5310, 121.00), (2, 7110, 2610, 50.00);
-
 -- Shared settings: one row per DataID; Description holds the text, Value the same value when it is a whole number.
 INSERT INTO tjdDatabasePublicData (DataID, Value, Description, AllowNull) VALUES
 (3, NULL, 'EUR', 0),-- default currency
-(28, NULL, 'Norvales', 1),-- application developer
 (1, NULL, 'Paraugs 2024', 0),-- txtDataName
 (2, NULL, '', 1),-- dteBlockDate
 (6, NULL, 'SIA "Paraugs"', 0),-- txtCompanyName
@@ -194,9 +190,9 @@ INSERT INTO tjdDatabasePublicData (DataID, Value, Description, AllowNull) VALUES
 (219, 1, '1', 1),-- lokSumInWords
 (220, NULL, '0.00', 1),-- txtCategorySpareTaxValue
 (700, NULL, 'Uzņēmumu', 1),-- cboAccountPlan
-(701, 0, '0', 1),-- chkInstSectorCode
+(701, -1, '-1', 1),-- chkInstSectorCode
 (702, 0, '0', 1),-- chkDepartment
-(703, 0, '0', 1),-- chkFundingTarget
+(703, -1, '-1', 1),-- chkFundingTarget
 (704, 0, '0', 1);-- chkInOutClassifCode
 
 -- User defaults (UserID 0), copied for a user who has no value of his own.
@@ -216,10 +212,10 @@ INSERT INTO tjdDatabaseUserData (UserID, DataID, Value) VALUES
 (0, 506, '0'),-- chkUserStoreDocEmailEInvoice
 (0, 507, '0'),-- chkUserStoreDocSendEmail
 (0, 508, '1'),-- lokUserCatalogPriceDocumentPrice
-(0, 509, '6'),-- lokUserDefaultCargoCarrier
+(0, 509, '106'),-- lokUserDefaultCargoCarrier
 (0, 510, '1'),-- lokUserDefaultPriceType
 (0, 511, '0'),-- lokUserDefaultSumCalculateFrom
-(0, 512, '4'),-- lokUserDefaultWarehouse
+(0, 512, '104'),-- lokUserDefaultWarehouse
 (0, 513, '1'),-- lokUserItemChoiseAfter
 (0, 514, '1'),-- lokUserItemChoiseApply
 (0, 515, '1'),-- lokUserItemChoiseOffer
