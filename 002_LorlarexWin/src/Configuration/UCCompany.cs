@@ -511,7 +511,7 @@ namespace Lorlarex.Win.Configuration
         private bool HasFilledFinDoc()
         {
             string sqlString = string.Format("select [FinancialDocLineID] from [FinancialDocLine] where [DebetId] is not null OR [CreditId] is not null OR [DebetDepartmentID] is not null OR [CreditDepartmentID] is not null OR [DebetEconClasifCodeID] is not null OR [CreditEconClasifCodeID] is not null OR [DebetFundingTargetID] is not null OR [CreditFundingTargetID] is not null");
-            System.Data.SqlClient.SqlDataReader sr = DbSession.GetDbSession().GetReader(sqlString);
+            System.Data.Common.DbDataReader sr = DbSession.GetDbSession().GetReader(sqlString);
             // At most one row is read. The first row returns true, and no rows returns false. The
             // same pattern repeats in the helpers below.
             while (sr.Read())
@@ -526,7 +526,7 @@ namespace Lorlarex.Win.Configuration
         private bool DepartmentIsUsed()
         {
             string sqlString = string.Format("select [FinancialDocLineID] from [FinancialDocLine] where [DebetDepartmentID] is not null OR [CreditDepartmentID] is not null");
-            System.Data.SqlClient.SqlDataReader sr = DbSession.GetDbSession().GetReader(sqlString);
+            System.Data.Common.DbDataReader sr = DbSession.GetDbSession().GetReader(sqlString);
             while (sr.Read())
             {
                 if (sr[0] == DBNull.Value)
@@ -540,7 +540,7 @@ namespace Lorlarex.Win.Configuration
         {
             // Institutional sector codes are stored on the document header, not on its lines.
             string sqlString = string.Format("select [FinancialDocID] from [FinancialDoc] where PartnerISKCodeID is not null");
-            System.Data.SqlClient.SqlDataReader sr = DbSession.GetDbSession().GetReader(sqlString);
+            System.Data.Common.DbDataReader sr = DbSession.GetDbSession().GetReader(sqlString);
             while (sr.Read())
             {
                 if (sr[0] == DBNull.Value)
@@ -554,7 +554,7 @@ namespace Lorlarex.Win.Configuration
         private bool EconClasifCodeIsUsed()
         {
             string sqlString = string.Format("select [FinancialDocLineID] from [FinancialDocLine] where [DebetEconClasifCodeID] is not null OR [CreditEconClasifCodeID] is not null");
-            System.Data.SqlClient.SqlDataReader sr = DbSession.GetDbSession().GetReader(sqlString);
+            System.Data.Common.DbDataReader sr = DbSession.GetDbSession().GetReader(sqlString);
             while (sr.Read())
             {
                 if (sr[0] == DBNull.Value)
@@ -567,7 +567,7 @@ namespace Lorlarex.Win.Configuration
         private bool FundingTargetIsUsed()
         {
             string sqlString = string.Format("select [FinancialDocLineID] from [FinancialDocLine] where [DebetFundingTargetID] is not null OR [CreditFundingTargetID] is not null");
-            System.Data.SqlClient.SqlDataReader sr = DbSession.GetDbSession().GetReader(sqlString);
+            System.Data.Common.DbDataReader sr = DbSession.GetDbSession().GetReader(sqlString);
             while (sr.Read())
             {
                 if (sr[0] == DBNull.Value)

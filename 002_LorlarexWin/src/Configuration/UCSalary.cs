@@ -4,7 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using Lorlarex.Data;
 using Lorlarex.Data.DataObjects;
-using Lorlarex.Data.DataObjects.DataSets;
+using static Lorlarex.Data.DataObjects.DataSets;
 using System.Linq;
 
 namespace Lorlarex.Win.Configuration
