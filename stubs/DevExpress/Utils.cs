@@ -83,7 +83,7 @@ namespace DevExpress.Utils
         internal void ApplyTo(Control c)
         {
             if (font != null) c.Font = font;
-            if (!backColor.IsEmpty) c.BackColor = backColor;
+            if (!backColor.IsEmpty && backColor != Color.Transparent) c.BackColor = backColor;
             if (!foreColor.IsEmpty) c.ForeColor = foreColor;
         }
 

@@ -96,7 +96,9 @@ namespace Lorlarex.Win.Forms.MessageBox
             this.picIcon.TabIndex = 1010;
             this.picIcon.Tag = "";
             // iconList
-            this.iconList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("iconList.ImageStream")));
+            // Mono can neither write nor read an ImageListStreamer resource, so blank placeholders stand in for the four icons:
+            // this.iconList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("iconList.ImageStream")));
+            this.iconList.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
             this.iconList.TransparentColor = System.Drawing.Color.Transparent;
             this.iconList.Images.SetKeyName(0, "Error");
             this.iconList.Images.SetKeyName(1, "Question");
