@@ -10,6 +10,7 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>PartnerEditLursoftForm against the Lursoft stand-in, as the host opens it.</summary>
+    [Collection("Settings")]
     public class LursoftTests : IClassFixture<LursoftTests.StandIn>, IDisposable
     {
         public class StandIn : IDisposable
