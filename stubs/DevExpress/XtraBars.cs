@@ -406,6 +406,7 @@ namespace DevExpress.XtraNavBar
             Items = new NavItemCollection(this);
             Controls.Add(panel);
             Appearance.Background.Changed += (s, e) => Appearance.Background.ApplyTo(panel);
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
         }
         public NavGroupCollection Groups { get; }
         public NavItemCollection Items { get; }
@@ -433,7 +434,7 @@ namespace DevExpress.XtraNavBar
                 if (selected == value) return;
                 selected = value;
                 PaintSelection();
-                SelectedLinkChanged?.Invoke(this, new DevExpress.XtraNavBar.ViewInfo.NavBarSelectedLinkChangedEventArgs(value?.Group, value));
+                if (init == 0) SelectedLinkChanged?.Invoke(this, new DevExpress.XtraNavBar.ViewInfo.NavBarSelectedLinkChangedEventArgs(value?.Group, value));
             }
         }
         public int SelectedLinkIndex => selected?.Group?.ItemLinks.IndexOf(selected) ?? -1;
