@@ -86,8 +86,8 @@ namespace Security.Tests
             Assert.Empty(messages);
             Assert.Equal("Meklēšanas rezultāti. Uzņēmumi 1-7 no 7", Field<Control>(form, "lblSearchResult").Text);
             string data = Field<Control>(form, "rchData").Text;
-            Assert.Contains("Nosaukums: Ziemeļu Koks, SIA\n", data);
-            Assert.Contains("Reģistrēts: 2001-03-15\nReģistrs: Komercreģistrs\n", data);
+            Assert.Contains("Nosaukums: Ziemeļu Koks, SIA\r\n", data);
+            Assert.Contains("Reģistrēts: 2001-03-15\r\nReģistrs: Komercreģistrs\r\n", data);
 
             Click("btnOk");
             Assert.Equal(new[] { "Ziemeļu Koks, SIA", " ", "40003000011", "67000011", "", "", "Brīvības iela 12", "Rīga", "LV-1010", "Rīga" },

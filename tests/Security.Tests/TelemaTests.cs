@@ -34,7 +34,7 @@ namespace Security.Tests
             Assert.True(com.Init(endpoint, "tk-01-5f2c9a", "LV-EDI-01"));
             string up = Path.Combine(folder, "R-200.sv3up");
             File.WriteAllText(up, "<sv3><doc no=\"R-200\"/></sv3>");
-            var sent = (string[])com.sendDocument(up, "4750000000017", "Lorlarex Demo SIA", "40003000999", "LV40003000999");
+            var sent = (string[])com.sendDocument(up, "4751000000001", "Lorlarex Demo SIA", "40003000999", "LV40003000999");
             Assert.Equal("delivered", sent[1]);
 
             string inbox = Directory.CreateDirectory(Path.Combine(folder, "in")).FullName;
@@ -42,8 +42,8 @@ namespace Security.Tests
             Assert.Equal("<sv3><doc no=\"R-200\"/></sv3>", File.ReadAllText(Path.Combine(inbox, sent[0] + ".sv3up")));
             Assert.Equal(3, Directory.GetFiles(inbox).Length);
 
-            Assert.True(com.markDocumentReceived("T1001", "4750000000017", "Lorlarex Demo SIA", "40003000999", "LV40003000999"));
-            Assert.True(com.markMultipleDocumentReceived(new[] { "T1002", sent[0] }, "4750000000017", "Lorlarex Demo SIA", "40003000999", "LV40003000999"));
+            Assert.True(com.markDocumentReceived("T1001", "4751000000001", "Lorlarex Demo SIA", "40003000999", "LV40003000999"));
+            Assert.True(com.markMultipleDocumentReceived(new[] { "T1002", sent[0] }, "4751000000001", "Lorlarex Demo SIA", "40003000999", "LV40003000999"));
             Assert.Equal(0, com.getDocsToImport(Directory.CreateDirectory(Path.Combine(folder, "again")).FullName));
             com.logSessionEnd();
             Assert.Contains("3 received, 3 marked received, 1 sent", File.ReadAllText(Lorlarex.Data.Telema.LogFile));
@@ -56,7 +56,7 @@ namespace Security.Tests
             Assert.False(com.Init(endpoint, "nepareiza", "LV-EDI-01"));
             Assert.Equal(new[] { "fail" }, (string[])com.sendDocument(Path.Combine(folder, "x.sv3up"), "", "", "", ""));
             Assert.True(com.Init(endpoint, "tk-01-5f2c9a", "LV-EDI-01"));
-            Assert.False(com.markDocumentReceived("T9999", "4750000000017", "", "", ""));
+            Assert.False(com.markDocumentReceived("T9999", "4751000000001", "", "", ""));
             Assert.False(com.markDocumentReceived("T1001", "4750000000048", "", "", ""));
             string log = File.ReadAllText(Lorlarex.Data.Telema.LogFile);
             Assert.Contains("Failed @Init() - Initializes Telema connection. Error msg:Channel: 401", log);
