@@ -7,7 +7,7 @@ using static Lorlarex.Win.Common.CommonFunctions;
 namespace Security.Tests
 {
     /// <summary>Firmas.lv login, session, watched list and monitoring check against the stand-in.</summary>
-    [Collection("Settings")]
+    [Collection("ConfigurationForm")] // one at a time with the other tests that open forms and set Settings
     public class FirmasTests : IClassFixture<FirmasTests.StandIn>
     {
         public class StandIn : IDisposable

@@ -10,7 +10,7 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>PartnerEditLursoftForm against the Lursoft stand-in, as the host opens it.</summary>
-    [Collection("Settings")]
+    [Collection("ConfigurationForm")] // one at a time with the other tests that open forms and set Settings
     public class LursoftTests : IClassFixture<LursoftTests.StandIn>, IDisposable
     {
         public class StandIn : IDisposable

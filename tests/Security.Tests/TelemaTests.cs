@@ -7,6 +7,7 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>TelemaCOM, as the host calls it through COM, against the Telema stand-in.</summary>
+    [Collection("ConfigurationForm")] // one at a time with the other tests that open forms
     public class TelemaTests : IDisposable
     {
         private readonly Services.Telema telema = new Services.Telema();
