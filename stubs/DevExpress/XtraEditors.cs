@@ -92,6 +92,7 @@ namespace DevExpress.XtraEditors
         {
             properties = CreateRepositoryItem();
             properties.SetOwnerEdit(this);
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
         }
 
         /// <summary>Takes a grid's repository item as this (in-place) editor's Properties.</summary>

@@ -40,5 +40,74 @@ namespace Security.Tests
             });
             Assert.Empty(ui.Messages);
         }
+
+        [Fact]
+        public void OkSavesSharedUserVatAndSkinChanges()
+        {
+            string company = Db("select Description from tjdDatabasePublicData where DataID = 6");
+            string vatNo = Db("select VatNo from tjdDatabasePublicVatNo where IsDefault = 1");
+            try
+            {
+                ConfigUi.Run("lorlarex", u =>
+                {
+                    u.Control<TextEdit>("txtCompanyName").Text = "SIA \"Jaunais\"";
+                    u.Control<TextEdit>("txtUserPhone").Text = "+371 29999999";
+                    u.Control<ComboBoxEdit>("cboUserFormSkin").EditValue = "Caramel";
+                    var vat = u.Control<DevExpress.XtraGrid.GridControl>("grdVATRequisites");
+                    var view = (DevExpress.XtraGrid.Views.Grid.GridView)vat.MainView;
+                    view.SetRowCellValue(0, "VatNo", "40003999999");
+                    view.UpdateCurrentRow();
+                    u.PressOk();
+                    Assert.True(u.Form.IsDisposed);
+                });
+                Assert.Equal("SIA \"Jaunais\"", Db("select Description from tjdDatabasePublicData where DataID = 6"));
+                Assert.Equal("+371 29999999", Db("select Value from tjdDatabaseUserData where UserID = 1 and DataID = 52"));
+                Assert.Equal("Caramel", Db("select Value from tjdDatabaseUserData where UserID = 1 and DataID = 55"));
+                Assert.Equal("40003999999", Db("select VatNo from tjdDatabasePublicVatNo where IsDefault = 1"));
+                ConfigUi.Run("lorlarex", u =>
+                {
+                    Assert.Equal("SIA \"Jaunais\"", u.Control<TextEdit>("txtCompanyName").Text);
+                    Assert.Equal("+371 29999999", u.Control<TextEdit>("txtUserPhone").Text);
+                    Assert.Equal("Caramel", u.Control<ComboBoxEdit>("cboUserFormSkin").EditValue);
+                });
+            }
+            finally
+            {
+                Db($"update tjdDatabasePublicData set Description = '{company.Replace("'", "''")}' where DataID = 6");
+                Db($"update tjdDatabasePublicVatNo set VatNo = '{vatNo}' where IsDefault = 1");
+                Db("delete from tjdDatabaseUserData where UserID = 1 and DataID in (52, 55)");
+            }
+        }
+
+        [Fact]
+        public void NonAdminCannotEditOrSaveSharedSettings()
+        {
+            string company = Db("select Description from tjdDatabasePublicData where DataID = 6");
+            ConfigUi.Run("anna", u =>
+            {
+                Assert.False(u.Control<GroupBox>("grpDatabase", "companyPanel").Enabled);
+                Assert.False(u.Control<GroupBox>("grpDatabase", "salaryPanel").Enabled);
+                Assert.True(u.Control<TextEdit>("txtDataName").Properties.ReadOnly);
+                u.Control<TextEdit>("txtCompanyName").Text = "Cits";
+                u.PressOk();
+            });
+            Assert.Equal(company, Db("select Description from tjdDatabasePublicData where DataID = 6"));
+        }
+
+        [Fact]
+        public void RefusedAccountPlanChangeShowsTheErrorAndSavesNothing()
+        {
+            // The seed's financial document lines use accounts, so the plan may not change.
+            ConfigUi ui = ConfigUi.Run("lorlarex", u =>
+            {
+                // As the user picks it in the drop-down list (the stand-in's user path).
+                var plan = u.Control<ComboBoxEdit>("cboAccountPlan");
+                typeof(BaseEdit).GetMethod("UserChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(plan, new object[] { "Valsts un pašvaldību" });
+                Assert.Equal("Uzņēmumu", plan.EditValue);
+                u.PressOk();
+            });
+            Assert.Contains("Kontu plānu nav iespējams mainīt, jo tas ir izmantots sistēmā!", ui.Messages);
+            Assert.Equal("Uzņēmumu", Db("select Description from tjdDatabasePublicData where DataID = 700"));
+        }
     }
 }
