@@ -14,7 +14,7 @@ INSERT INTO tjdUsers (UserID, LoginName, UserName, IsAdmin) VALUES
 
 -- The dialogs take CountryID 7 for Latvia (the VAT tab's sample row); 1 to 4 are the model seed's.
 INSERT INTO Country (CountryID, CountryCode, CountryName) VALUES
-(5, 'AT', 'Austrija'), (6, 'DE', 'Vācija'), (7, 'LV', 'Latvija'), (8, 'FI', 'Somija'), (9, 'PL', 'Polija'), (10, 'SE', 'Zviedrija');
+(5, 'AT', 'Austrija'), (6, 'DE', 'Vācija'), (8, 'FI', 'Somija'), (9, 'PL', 'Polija'), (10, 'SE', 'Zviedrija');
 
 INSERT INTO Bank (BankCode, BankName) VALUES
 ('HABALV22', 'Swedbank AS'), ('UNLALV2X', 'AS SEB banka'), ('RIKOLV2X', 'AS Luminor Bank'), ('PARXLV22', 'AS Citadele banka');
@@ -51,7 +51,7 @@ INSERT INTO PartnerTypeTaxSocial (TypeID, Title, EmployeeRate, EmployerRate) VAL
 (6, 'Valdes loceklis', 10.50, 23.59),
 (7, 'Valdes loceklis (pensionārs)', 9.50, 21.23);
 
-INSERT INTO tjdDatabasePublicVatNo (CountryID, VatNo, IsDefault) VALUES (7, '40003123456', 1);
+INSERT INTO tjdDatabasePublicVatNo (CountryID, VatNo, IsDefault) VALUES (1, '40003123456', 1);
 INSERT INTO tjdDatabasePublicNaceCode (NaceCode, NaceCodeName, IsDefault) VALUES
 ('69.20', 'Grāmatvedības, uzskaites, revīzijas pakalpojumi', 1), ('62.01', 'Datorprogrammēšana', 0);
 

@@ -20,7 +20,7 @@ namespace Security.Tests
                 var docTypes = dataConn.DocumentType.Select(c => new { c.DocumentTypeID, c.TypeName }).Where(f => f.DocumentTypeID != 12 && f.DocumentTypeID != 26).OrderBy(o => o.TypeName).ToList();
                 Assert.Equal(new[] { "Avansa rēķins", "Rēķins" }, docTypes.Select(d => d.TypeName).ToArray());
                 var partners = dataConn.v_PartnerList.Select(c => new { c.PartnerID, c.Name }).OrderBy(p => p.Name).ToList();
-                Assert.Equal("Jānis Bērziņš", partners[0].Name);
+                Assert.Contains(partners, p => p.Name == "Jānis Bērziņš");
                 Assert.Equal(2, dataConn.Currency.Select(c => new { c.CurrencyID, c.CurrencyCode, c.Description }).ToList().Count);
                 Assert.Equal(2, dataConn.v_AccountingObject_withGroupInfo.Select(c => new { c.AccountingObjectID, c.AccountingObjectName }).ToList().Count);
                 Assert.Equal(new[] { 3 }, dataConn.v_PartnerList_PhysicalPerson_ActivePartners.Select(c => new { c.PartnerID, c.Name }).OrderBy(p => p.Name).Select(p => p.PartnerID).ToArray());

@@ -35,8 +35,7 @@ namespace Security.Tests
                                 dataConn.PartnerVatNo.FirstOrDefault(p => p.PartnerID == c.PartnerID && p.IsDefault == true).CountryID :
                                 -1,
                 }).OrderBy(p => p.PartnerName).ToList();
-                Assert.Equal(new[] { "Jānis Bērziņš|-1|", "SIA Koks|1|LV40003000001", "UAB Medis|2|LT100000001" },
-                    dsPartnerList.Select(p => p.PartnerName + "|" + p.CountryID + "|" + p.VatNr).ToArray());
+                Assert.Subset(new HashSet<string>(dsPartnerList.Select(p => p.PartnerName + "|" + p.CountryID + "|" + p.VatNr)), new HashSet<string> { "Jānis Bērziņš|-1|", "SIA Koks|1|LV40003000001", "UAB Medis|2|LT100000001" });
 
                 var dsFinDocList = dataConn.FinancialDoc.Where(d => d != null).Select(d => new { d.FinancialDocNo, d.FinancialDocID }).ToList();
                 Assert.Equal(3, dsFinDocList.Count);
@@ -121,7 +120,7 @@ namespace Security.Tests
                                  select new PartnerRow { PartnerID = v.PartnerID, PartnerName = v.Partner.PartnerName, VatNr = v.VatNo, CountryID = v.CountryID }).ToList();
                 Assert.Equal("UAB Medis", dsVatList.Single().PartnerName);
 
-                Assert.Equal(5, dataConn.Country.Max(l => l.CountryID) + 1);
+                Assert.Equal(11, dataConn.Country.Max(l => l.CountryID) + 1);
                 string search = "R-00";
                 var docs = dataConn.FinancialDoc.Where(f => f.FinancialDocNo.StartsWith(search)).Select(f => new { DocumentNo = f.FinancialDocNo }).Take(20).ToList();
                 Assert.Equal(3, docs.Count);

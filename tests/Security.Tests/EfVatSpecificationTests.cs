@@ -21,7 +21,7 @@ namespace Security.Tests
                 Assert.Equal(2d, bFilterList.Single(l => l.LineType == 2).floValue1);
 
                 Assert.Equal(2, dataConn.DocumentGroup.Select(c => new { c.DocumentGroupID, c.GroupName }).ToList().Count);
-                Assert.Equal(4, dataConn.Country.Select(c => new { c.CountryCode, c.CountryName }).ToList().Count);
+                Assert.Equal(9, dataConn.Country.Select(c => new { c.CountryCode, c.CountryName }).ToList().Count);
                 Assert.Equal("1100", dataConn.BudgetItem.Select(c => new { c.BudgetItemID, c.BudgetItemCode, c.BudgetItemDescription }).OrderBy(o => o.BudgetItemCode).First().BudgetItemCode);
                 Assert.Equal(2, dataConn.PartnerTypeTax.Select(c => new { c.TaxTypeID, c.TaxTypeName }).ToList().Count);
                 var taxTypes = dataConn.tjdTaxType.Select(c => new { TaxTypeID = (((int?)c.TaxTypePercent) ?? -1), c.TaxTypeName }).ToList();
