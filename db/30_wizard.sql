@@ -1,10 +1,10 @@
 -- Seed rows for the income-tax relief import (Host tax-import): employees with their positions, and
 -- the relief kinds under the titles that the wizard's steps look up.
 
--- Employees: Jānis Bērziņš is matched by personal code, Anna Kalniņa by name (examples/Host/data).
-INSERT INTO Partner (PartnerName, PhysicalPersonFirstName, PhysicalPersonIdentityNo, IsEmployee) VALUES ('Bērziņš', 'Jānis', '010180-12345', 1);
+-- Employees: Kārlis Liepiņš is matched by personal code, Anna Kalniņa by name (examples/Host/data).
+INSERT INTO Partner (PartnerName, PhysicalPersonFirstName, PhysicalPersonIdentityNo, IsEmployee) VALUES ('Liepiņš', 'Kārlis', '110181-12345', 1);
 SET @partner = LAST_INSERT_ID();
-INSERT INTO PartnerChair (PartnerID, ChairName) VALUES (@partner, 'Grāmatvedis');
+INSERT INTO PartnerChair (PartnerID, ChairName) VALUES (@partner, 'Programmētājs');
 UPDATE Partner SET DefaultChairID = LAST_INSERT_ID() WHERE PartnerID = @partner;
 
 INSERT INTO Partner (PartnerName, PhysicalPersonFirstName, PhysicalPersonIdentityNo, IsEmployee) VALUES ('Kalniņa', 'Anna', '150292-11223', 1);
@@ -12,11 +12,6 @@ SET @partner = LAST_INSERT_ID();
 INSERT INTO PartnerChair (PartnerID, ChairName) VALUES (@partner, 'Ekonomiste');
 UPDATE Partner SET DefaultChairID = LAST_INSERT_ID() WHERE PartnerID = @partner;
 INSERT INTO PartnerChair (PartnerID, ChairName) VALUES (@partner, 'Kasiere');
-
-INSERT INTO Partner (PartnerName, PhysicalPersonFirstName, PhysicalPersonIdentityNo, IsEmployee) VALUES ('Ozols', 'Pēteris', '220375-10101', 1);
-SET @partner = LAST_INSERT_ID();
-INSERT INTO PartnerChair (PartnerID, ChairName) VALUES (@partner, 'Noliktavas pārzinis');
-UPDATE Partner SET DefaultChairID = LAST_INSERT_ID() WHERE PartnerID = @partner;
 
 -- Relief kinds that the wizard maps the file's reliefs to, added where no kind has the title yet.
 INSERT INTO PartnerChairIncomeTaxDiscountType (TypeID, Title, Amount)

@@ -713,7 +713,8 @@ namespace Lorlarex.Win
         {
             // This reads the private static key that Control uses to store Click handlers in its
             // Events list. SimpleButton inherits from Control, so the key applies to it as well.
-            FieldInfo f1 = typeof(Control).GetField("EventClick", BindingFlags.Static | BindingFlags.NonPublic);
+            // Mono keeps the key in Control.ClickEvent where .NET Framework has Control.EventClick.
+            FieldInfo f1 = typeof(Control).GetField("EventClick", BindingFlags.Static | BindingFlags.NonPublic) ?? typeof(Control).GetField("ClickEvent", BindingFlags.Static | BindingFlags.NonPublic);
             object obj = f1.GetValue(b);
             PropertyInfo pi = b.GetType().GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance);
             EventHandlerList list = (EventHandlerList)pi.GetValue(b, null);
