@@ -2,12 +2,12 @@
 -- the relief kinds under the titles that the wizard's steps look up.
 
 -- Employees: Kārlis Liepiņš is matched by personal code, Anna Kalniņa by name (examples/Host/data).
-INSERT INTO Partner (PartnerName, PhysicalPersonFirstName, PhysicalPersonIdentityNo, IsEmployee) VALUES ('Liepiņš', 'Kārlis', '110181-12345', 1);
+INSERT INTO Partner (PartnerName, PhysicalPersonFirstName, PhysicalPersonIdentityNo, IsEmployee, TaxTypeID, PartnerTypeID) VALUES ('Liepiņš', 'Kārlis', '110181-12345', 1, 2, 2);
 SET @partner = LAST_INSERT_ID();
 INSERT INTO PartnerChair (PartnerID, ChairName) VALUES (@partner, 'Programmētājs');
 UPDATE Partner SET DefaultChairID = LAST_INSERT_ID() WHERE PartnerID = @partner;
 
-INSERT INTO Partner (PartnerName, PhysicalPersonFirstName, PhysicalPersonIdentityNo, IsEmployee) VALUES ('Kalniņa', 'Anna', '150292-11223', 1);
+INSERT INTO Partner (PartnerName, PhysicalPersonFirstName, PhysicalPersonIdentityNo, IsEmployee, TaxTypeID, PartnerTypeID) VALUES ('Kalniņa', 'Anna', '150292-11223', 1, 2, 2);
 SET @partner = LAST_INSERT_ID();
 INSERT INTO PartnerChair (PartnerID, ChairName) VALUES (@partner, 'Ekonomiste');
 UPDATE Partner SET DefaultChairID = LAST_INSERT_ID() WHERE PartnerID = @partner;

@@ -83,7 +83,8 @@ namespace DevExpress.Utils
         internal void ApplyTo(Control c)
         {
             if (font != null) c.Font = font;
-            if (!backColor.IsEmpty) c.BackColor = backColor;
+            // Text boxes refuse a transparent background (ArgumentException); they keep their own.
+            if (!backColor.IsEmpty) try { c.BackColor = backColor; } catch (ArgumentException) { }
             if (!foreColor.IsEmpty) c.ForeColor = foreColor;
         }
 

@@ -75,7 +75,9 @@ namespace DevExpress.XtraGrid
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
         public ControlNavigator EmbeddedNavigator { get; } = new ControlNavigator();
         public bool UseEmbeddedNavigator { get; set; }
-        public string DataMember { get; set; }
+        string dataMember;
+        /// <summary>The table of a DataSet source that the grid shows.</summary>
+        public string DataMember { get => dataMember; set { dataMember = value; if (dataSource != null) DataSource = dataSource; } }
         public GridLevelTree LevelTree { get; } = new GridLevelTree();
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
         public bool ShowOnlyPredefinedDetails { get; set; }
@@ -153,7 +155,7 @@ namespace DevExpress.XtraGrid
                 if (Grid != null)
                 {
                     SplitChildGrid.DataSource = Grid.DataSource;
-                    Grid.DataSourceSet += (s, e) => SplitChildGrid.DataSource = Grid.DataSource;
+                    Grid.DataSourceSet += (s, e) => { SplitChildGrid.DataMember = Grid.DataMember; SplitChildGrid.DataSource = Grid.DataSource; };
                     Grid.Grid.CurrentCellChanged += (s, e) => Sync(Grid, SplitChildGrid);
                     SplitChildGrid.Grid.CurrentCellChanged += (s, e) => Sync(SplitChildGrid, Grid);
                 }
@@ -788,7 +790,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 // A query result is read into a list once; its DataRows are shown through their row views.
                 Source.DataSource = new ArrayList(en.Cast<object>().Select(o => o is DataRow r ? r.Table.DefaultView.Cast<DataRowView>().FirstOrDefault(v => v.Row == r) ?? (object)r : o).ToList());
             }
-            else Source.DataSource = source;
+            else { Source.DataSource = source; Source.DataMember = source is DataSet ? GridControl?.DataMember ?? "" : ""; }
             if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns && source != null) PopulateColumns();
             else LayoutChanged();
             ApplySort();
