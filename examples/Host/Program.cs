@@ -15,7 +15,7 @@ namespace Host
         {
             if (args.Length == 0)
             {
-                Console.Error.WriteLine("Host VERB [--server S] [--database D] [--user U] [--password P]; verbs: config");
+                Console.Error.WriteLine("Host VERB [--server S] [--database D] [--user U] [--password P]; verbs: config, tax-import, reconciliation");
                 return 2;
             }
             string server = Option(args, "--server", "127.0.0.1");
@@ -31,6 +31,11 @@ namespace Host
                 case "config":
                     Application.Run(new Lorlarex.Win.Configuration.ConfigurationForm(""));
                     return 0;
+                case "tax-import":
+                    Application.Run(new Lorlarex.Win.Forms.IncomeTaxDiscountImport.IncomeTaxDiscountImportForm("", session));
+                    return 0;
+                case "reconciliation":
+                    return Reconciliation.Run(args);
                 default:
                     Console.Error.WriteLine("Unknown verb: " + args[0]);
                     return 2;
