@@ -82,7 +82,7 @@ INSERT IGNORE INTO tjdUsers (UserID, LoginName) VALUES (1, 'lorlarex');
 INSERT IGNORE INTO tjdDatabasePublicData (DataID, Description, Value) VALUES
   (28, 'Contoso Ledger', NULL), (700, 'Uzņēmumu', NULL), (701, NULL, -1), (702, NULL, 0), (703, NULL, -1), (704, NULL, 0);
 INSERT IGNORE INTO tjdDatabaseUserData (UserID, DataID, Value) VALUES
-  (1, 50, 'SIA'), (1, 51, 'Koks un Partneri'), (1, 52, '40003000001'), (1, 54, 'LV40003000001');
+  (1, 50, 'Jānis'), (1, 51, 'Kalniņš'), (1, 52, '+371 67000001'), (1, 54, 'Grāmatvedis');
 
 -- The triggers fill Fullpath and HierarchyLevel.
 INSERT IGNORE INTO SectionClassificators (ID, Name, Code, ParentID, SectionGroupID) VALUES (1, 'Sadaļas', 'S', NULL, 1);

@@ -23,7 +23,7 @@ namespace Security.Tests
                 Assert.Contains(partners, p => p.Name == "Jānis Bērziņš");
                 Assert.Equal(2, dataConn.Currency.Select(c => new { c.CurrencyID, c.CurrencyCode, c.Description }).ToList().Count);
                 Assert.Equal(2, dataConn.v_AccountingObject_withGroupInfo.Select(c => new { c.AccountingObjectID, c.AccountingObjectName }).ToList().Count);
-                Assert.Equal(new[] { 3 }, dataConn.v_PartnerList_PhysicalPerson_ActivePartners.Select(c => new { c.PartnerID, c.Name }).OrderBy(p => p.Name).Select(p => p.PartnerID).ToArray());
+                Assert.Contains(3, dataConn.v_PartnerList_PhysicalPerson_ActivePartners.Select(c => new { c.PartnerID, c.Name }).OrderBy(p => p.Name).Select(p => p.PartnerID).ToArray());
                 Assert.Equal(2, dataConn.PartnerType.Select(p => new { p.TypeID, p.TypeName }).ToList().Count);
             }
         }

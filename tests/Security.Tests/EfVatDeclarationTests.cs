@@ -140,7 +140,7 @@ namespace Security.Tests
                 string companyName = (dataConn.tjdDatabaseUserData.FirstOrDefault(d => d.UserID == usrID && d.DataID == 50) != null ? dataConn.tjdDatabaseUserData.FirstOrDefault(d => d.UserID == usrID && d.DataID == 50).Value : "");
                 companyName = companyName + (dataConn.tjdDatabaseUserData.FirstOrDefault(d => d.UserID == usrID && d.DataID == 51) != null ? " " + dataConn.tjdDatabaseUserData.FirstOrDefault(d => d.UserID == usrID && d.DataID == 51).Value : "");
                 Assert.Equal("Contoso Ledger", appDeveloper);
-                Assert.Equal("SIA Koks un Partneri", companyName);
+                Assert.Equal("Jānis Kalniņš", companyName);
             }
         }
 

@@ -9,6 +9,7 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>The reconciliation statement (Host reconciliation) built from the host's tables and the session.</summary>
+    [Collection("ConfigurationForm")]
     public class ReconciliationTests
     {
         [Fact]

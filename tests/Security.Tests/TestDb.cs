@@ -1,8 +1,4 @@
 using System;
-using Xunit;
-
-// The data layer keeps one current session (DbSession) and its settings: test classes run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Security.Tests
 {
