@@ -46,6 +46,8 @@ using SBCDPClient;
 
 namespace SBWinCertStorage
 {
+    // The file reads WinCrypt constants through the unit name; the alias names a class that holds them and __Global.
+    using SBWinCrypt = global::SBWinCrypt.WinCryptUnit;
     [ToolboxItem(true)]
     [SBTypes.PopulateAsyncMethods(true)]
     internal class TElWinCertStorage : TElCustomCertStorage
@@ -669,7 +671,7 @@ namespace SBWinCertStorage
                 }
             }
 
-            SBWinCrypt._CRYPT_KEY_PROV_INFO provInfo = new SBWinCrypt._CRYPT_KEY_PROV_INFO();
+            global::SBWinCrypt._CRYPT_KEY_PROV_INFO provInfo = new global::SBWinCrypt._CRYPT_KEY_PROV_INFO();
 
             provInfo.pwszContainerName = Marshal.StringToCoTaskMemUni(strContainer);
             uint dwSize = 0;
@@ -708,7 +710,7 @@ namespace SBWinCertStorage
                 IntPtr str = IntPtr.Zero;
                 string strProvName = ProvName;
                 uint dwFlags;
-                SBWinCrypt._CRYPT_KEY_PROV_INFO keyProvInfo = new SBWinCrypt._CRYPT_KEY_PROV_INFO();
+                global::SBWinCrypt._CRYPT_KEY_PROV_INFO keyProvInfo = new global::SBWinCrypt._CRYPT_KEY_PROV_INFO();
                 keyProvInfo.pwszContainerName = Marshal.StringToCoTaskMemUni(ContName);
                 switch (AccessType)
                 {
@@ -1171,7 +1173,7 @@ namespace SBWinCertStorage
                 result.CertStorage = this;
                 result.StorageName = "";
 
-                SBWinCrypt.CERT_CONTEXT CertCtx = new SBWinCrypt.CERT_CONTEXT();
+                global::SBWinCrypt.CERT_CONTEXT CertCtx = new global::SBWinCrypt.CERT_CONTEXT();
                 Marshal.PtrToStructure(Ctx, CertCtx);
 
                 SBUtils.__Global.SetLength(ref pvCert, (int) CertCtx.cbCertEncoded);
@@ -1262,7 +1264,7 @@ namespace SBWinCertStorage
 
                 var ctx = (IntPtr)FCtxList[Index];
 
-                SBWinCrypt.CERT_CONTEXT CertCtx = new SBWinCrypt.CERT_CONTEXT();
+                global::SBWinCrypt.CERT_CONTEXT CertCtx = new global::SBWinCrypt.CERT_CONTEXT();
                 Marshal.PtrToStructure(ctx, CertCtx);
                 SBUtils.__Global.SetLength(ref certEncoded, (int) CertCtx.cbCertEncoded);
                 Marshal.Copy(CertCtx.pbCertEncoded, certEncoded, 0, (int) CertCtx.cbCertEncoded);
@@ -1607,7 +1609,7 @@ namespace SBWinCertStorage
             {
                 try
                 {
-                    SBWinCrypt.CRYPTUI_SELECTCERTIFICATE_STRUCT selectCert = new SBWinCrypt.CRYPTUI_SELECTCERTIFICATE_STRUCT();
+                    global::SBWinCrypt.CRYPTUI_SELECTCERTIFICATE_STRUCT selectCert = new global::SBWinCrypt.CRYPTUI_SELECTCERTIFICATE_STRUCT();
                     var pinnedStores = GCHandle.Alloc(FSystemStoresCtx, GCHandleType.Pinned);
                     IntPtr suPtr;
                     int certNum;
@@ -1667,7 +1669,7 @@ namespace SBWinCertStorage
                         pinnedStores.Free();
                         obj = selectCert;
                         SBUtils.__Global.FreeAndNil(ref obj);
-                        selectCert = (SBWinCrypt.CRYPTUI_SELECTCERTIFICATE_STRUCT)obj;
+                        selectCert = (global::SBWinCrypt.CRYPTUI_SELECTCERTIFICATE_STRUCT)obj;
                     }
                 }
                 finally
@@ -1928,7 +1930,7 @@ namespace SBWinCertStorage
                     Stores.BeginUpdate();
                     try
                     {
-                        if (bFailed && (SBWinCrypt.__Global.CertEnumSystemStore(dwAccess, IntPtr.Zero, (IntPtr)pinnedStores, new SBWinCrypt.PFN_CERT_ENUM_SYSTEM_STORE(__Global.CBF)) == 0))
+                        if (bFailed && (SBWinCrypt.__Global.CertEnumSystemStore(dwAccess, IntPtr.Zero, (IntPtr)pinnedStores, new global::SBWinCrypt.PFN_CERT_ENUM_SYSTEM_STORE(__Global.CBF)) == 0))
                         {
                             Stores.Add("ROOT");
                             Stores.Add("CA");
@@ -1960,7 +1962,7 @@ namespace SBWinCertStorage
                     try
                     {
                         IntPtr strPtr = Marshal.StringToCoTaskMemUni(SystemStore);
-                        SBWinCrypt.__Global.CertEnumPhysicalStore(strPtr, dwAccess, (IntPtr)pinnedStore, new SBWinCrypt.PFN_CERT_ENUM_PHYSICAL_STORE(__Global.CBFPhysical));
+                        SBWinCrypt.__Global.CertEnumPhysicalStore(strPtr, dwAccess, (IntPtr)pinnedStore, new global::SBWinCrypt.PFN_CERT_ENUM_PHYSICAL_STORE(__Global.CBFPhysical));
                         Marshal.FreeCoTaskMem(strPtr);
                     }
                     finally

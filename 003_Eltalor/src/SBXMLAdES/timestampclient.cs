@@ -1,5 +1,10 @@
 namespace SBXMLAdES
 {
+	// The file calls unit-level routines through the unit name; these aliases name the units' __Global classes.
+	using SBUtils = global::SBUtils.__Global;
+	using SBStrUtils = global::SBStrUtils.__Global;
+	using SBXMLDefs = global::SBXMLDefs.__Global;
+	using SBXMLSec = global::SBXMLSec.__Global;
 	using System;
 	using System.Collections;
 	using System.Security;
@@ -75,11 +80,11 @@ namespace SBXMLAdES
 			Clear();
 			
 			if (Element == null)
-				throw new SBXMLDefs.EElXMLAdESError(725003, "No XML element available.");
+				throw new global::SBXMLDefs.EElXMLAdESError(725003, "No XML element available.");
 			// Element names are matched case-insensitively, but the namespace URI must match
 			// exactly.
 			if (!(Element is SBXMLCore.TElXMLDOMElement) || SBStrUtils.LowerCase(Element.LocalName) != SBStrUtils.LowerCase(FName) || Element.NamespaceURI != FNamespaceURI)
-				throw new SBXMLDefs.EElXMLAdESError(725009, "Invalid XML element.");
+				throw new global::SBXMLDefs.EElXMLAdESError(725009, "Invalid XML element.");
 			
 			FXMLElement = Element;
 			FID = Element["Id"];
@@ -206,7 +211,7 @@ namespace SBXMLAdES
 		public override SBXMLCore.TElXMLDOMElement SaveToXML(SBXMLCore.TElXMLDOMDocument Document, SBXMLCore.TElXMLCustomFormatter Formatter)
 		{
 			if (Document == null)
-				throw new SBXMLDefs.EElXMLAdESError(725002, "No XML document available.");
+				throw new global::SBXMLDefs.EElXMLAdESError(725002, "No XML document available.");
 			
 			// FXMLElement is set to the new element here, while
 			// TElXMLTimeStampValidationData.SaveToXML leaves it unchanged.
@@ -484,9 +489,9 @@ public class MetaClass:TElXMLAdESElement.MetaClass
 			Clear();
 			
 			if (Element == null)
-				throw new SBXMLDefs.EElXMLAdESError(725003, "No XML element available.");
+				throw new global::SBXMLDefs.EElXMLAdESError(725003, "No XML element available.");
 			if (!(Element is SBXMLCore.TElXMLDOMElement) || SBStrUtils.LowerCase(Element.LocalName) != SBStrUtils.LowerCase(FName) || Element.NamespaceURI != FNamespaceURI)
-				throw new SBXMLDefs.EElXMLAdESError(725009, "Invalid XML element.");
+				throw new global::SBXMLDefs.EElXMLAdESError(725009, "Invalid XML element.");
 			
 			FXMLElement = Element;
 			FID = Element["Id"];
@@ -504,7 +509,7 @@ public class MetaClass:TElXMLAdESElement.MetaClass
 		public override SBXMLCore.TElXMLDOMElement SaveToXML(SBXMLCore.TElXMLDOMDocument Document, SBXMLCore.TElXMLCustomFormatter Formatter)
 		{
 			if (Document == null)
-				throw new SBXMLDefs.EElXMLAdESError(725002, "No XML document available.");
+				throw new global::SBXMLDefs.EElXMLAdESError(725002, "No XML document available.");
 			
 			SBXMLCore.TElXMLDOMElement Result = Document.CreateElementNS(FNamespaceURI, FName);
 			
@@ -646,7 +651,7 @@ public class MetaClass:TElXMLAdESElement.MetaClass
 	/// The list owns its items: Delete and Clear free them, so an item must not be shared with
 	/// another owner.
 	/// </summary>
-	internal class TElXMLTimeStampValidationDataList : SBUtils.TSBDisposableBase
+	internal class TElXMLTimeStampValidationDataList : global::SBUtils.TSBDisposableBase
 	{
 		protected ArrayList FTSPValidationDataList;
 		
@@ -661,7 +666,7 @@ public class MetaClass:TElXMLAdESElement.MetaClass
 			if ((Index >= 0) && (Index < _ref_this.@Count))
 				return FTSPValidationDataList[Index] as TElXMLTimeStampValidationData;
 			else
-				throw new SBXMLDefs.EElXMLAdESError(724995, "Index out of bounds ({0}).", Index);
+				throw new global::SBXMLDefs.EElXMLAdESError(724995, "Index out of bounds ({0}).", Index);
 		}
 		
 		public TElXMLTimeStampValidationDataList()
@@ -705,7 +710,7 @@ public class MetaClass:TElXMLAdESElement.MetaClass
 				FTSPValidationDataList.RemoveAt(Index);
 			}
 			else
-				throw new SBXMLDefs.EElXMLAdESError(724995, "Index out of bounds ({0}).", Index);
+				throw new global::SBXMLDefs.EElXMLAdESError(724995, "Index out of bounds ({0}).", Index);
 		}
 		
 		public void  Clear()

@@ -1,0 +1,9 @@
+// Stands in for the unit SBAlgorithm, which the repo lacks: only what the SB*/cs* code calls.
+namespace SBAlgorithm
+{
+	internal partial class SBHashFunction
+	{
+		public SBHashFunction() { }
+	}
+
+}

@@ -1,0 +1,4 @@
+// Stands in for the unit SBCP_RSA_OAEP, which the repo lacks: only what the SB*/cs* code calls.
+namespace SBCP_RSA_OAEP
+{
+}

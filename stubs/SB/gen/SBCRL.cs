@@ -1,0 +1,26 @@
+// Stands in for the unit SBCRL, which the repo lacks: only what the SB*/cs* code calls.
+namespace SBCRL
+{
+	internal partial class __Global
+	{
+		public __Global() { }
+		public static object CRLObjectFactory() => throw new System.NotImplementedException();
+	}
+
+	internal partial class TElAbstractCRL : global::SBXMLCore.TElXMLDOMElement
+	{
+		public TElAbstractCRL() { }
+		public string FName;
+		public global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument a1) => throw new System.NotImplementedException();
+		public void LoadFromBuffer(byte[] a1) => throw new System.NotImplementedException();
+		public void SaveToBuffer(ref byte[] a1, ref int a2) => throw new System.NotImplementedException();
+		public void Free() => throw new System.NotImplementedException();
+		public global::SBRDN.TElRelativeDistinguishedName Issuer;
+		public global::System.DateTime ThisUpdate;
+		public object Extensions;
+		public bool SameCRL(object a1, bool a2) => throw new System.NotImplementedException();
+	}
+
+	internal delegate void TSBXAdESStoreCRLEvent(global::SBXMLAdESIntf.TElXAdESProcessor a0, global::SBCRL.TElAbstractCRL a1, ref string a2);
+
+}

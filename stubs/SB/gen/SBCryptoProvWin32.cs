@@ -1,0 +1,113 @@
+// Stands in for the unit SBCryptoProvWin32, which the repo lacks: only what the SB*/cs* code calls.
+namespace SBCryptoProvWin32
+{
+	internal partial class EElWin32CryptoProviderError : global::System.Exception
+	{
+		public EElWin32CryptoProviderError() { }
+		public EElWin32CryptoProviderError(int a1, string a2) { }
+		public EElWin32CryptoProviderError(int a1, string a2, object a3) { }
+		public EElWin32CryptoProviderError(string a1) { }
+		public EElWin32CryptoProviderError(int a1, int a2, string a3, int a4) { }
+	}
+
+	internal partial class SBSharedResource
+	{
+		public SBSharedResource() { }
+		internal partial class TElSharedResource
+		{
+			public TElSharedResource() { }
+			public void WaitToWrite() => throw new System.NotImplementedException();
+			public void Done() => throw new System.NotImplementedException();
+		}
+
+	}
+
+	internal partial class TElCNGCryptoProviderHandleManager
+	{
+		public TElCNGCryptoProviderHandleManager() { }
+		public int OpenCNGStorageProvider(ref global::System.IntPtr a1, object a2, int a3) => throw new System.NotImplementedException();
+		public void FreeCNGStorageProvider(global::System.IntPtr a1) => throw new System.NotImplementedException();
+		public void CNGStorageProviderAddRef(global::System.IntPtr a1) => throw new System.NotImplementedException();
+	}
+
+	internal partial class TElWin32AlgorithmInfo : global::SBX509.TElX509Certificate
+	{
+		public TElWin32AlgorithmInfo() { }
+		public int FAlgorithm;
+		public bool FFIPSCompliant;
+		public object FDefaultKeySize;
+		public object FDefaultBlockSize;
+		public object FBits;
+		public int FWin32Algorithm;
+	}
+
+	internal partial class TElWin32CryptoContext : global::SBCryptoProv.TElCustomCryptoContext
+	{
+		public TElWin32CryptoContext() { }
+		public bool FUseOAEP;
+		public global::SBCryptoProv.TElCustomCryptoKey FKey;
+		public bool FUsePSS;
+		public bool FUseAlgorithmPrefix;
+		public int FHashAlgorithm;
+		public int Algorithm;
+		public bool FPlainECDSA;
+		public TElWin32CryptoContext(int a1, int a2, global::SBCryptoProv.TElCustomCryptoKey a3, object a4, global::SBCryptoProvWin32.TElWin32CryptoProvider a5, global::SBCryptoProv.TElCPParameters a6) { }
+		public TElWin32CryptoContext(byte[] a1, byte[] a2, int a3, global::SBCryptoProv.TElCustomCryptoKey a4, object a5, global::SBCryptoProvWin32.TElWin32CryptoProvider a6, global::SBCryptoProv.TElCPParameters a7) { }
+		public int FContextType;
+		public global::System.IntPtr FKeyHandle;
+		public byte[] FSpool;
+		public int FAlgorithm;
+		public int BlockSize;
+		public byte[] FOtherSpool;
+		public int Padding;
+		public bool FInputIsHash;
+		public global::SBCryptoProv.TElCustomCryptoKey FHashContext;
+		public byte[] FSignSource;
+		public bool FOperationDone;
+		public int FOperationResult;
+		public byte[] FSignature;
+		public global::System.IntPtr FHashHandle;
+		public global::System.IntPtr FExtraHashHandle;
+		public object FHashFuncOID;
+	}
+
+	partial class TElWin32CryptoKey
+	{
+		public int Algorithm;
+		public byte[] IV;
+	}
+
+	internal partial class TElWin32ProviderInfo
+	{
+		public TElWin32ProviderInfo() { }
+		public bool Init(int a1, string a2, bool a3, bool a4) => throw new System.NotImplementedException();
+		public void SecurityCriticalDispose() => throw new System.NotImplementedException();
+		public bool FCNGProviderInfo;
+		public bool InitCNG(bool a1, bool a2) => throw new System.NotImplementedException();
+		public void Dispose() => throw new System.NotImplementedException();
+		public bool FFIPSCompliant;
+		public bool IsAlgorithmSupported(int a1, int a2, int a3, bool a4) => throw new System.NotImplementedException();
+		public global::SBUtils.TElByteArrayList FSupportedAlgorithms;
+		public global::SBCryptoProvWin32.TElWin32AlgorithmInfo GetAlgorithmInfo(int a1, int a2, int a3, bool a4, int a5) => throw new System.NotImplementedException();
+		public global::System.IntPtr FProvHandle;
+		public int FProviderType;
+		public string FProviderName;
+	}
+
+	internal enum TSBWin32CryptoContextOperation
+	{
+		ccoEncrypt,
+		ccoDecrypt,
+		ccoSignDetached,
+		ccoVerifyDetached,
+		ccoHash
+	}
+
+	internal partial class TSBWin32CryptoContextType
+	{
+		public TSBWin32CryptoContextType() { }
+		public const int WCCT_Encrypt = unchecked((int)1000);
+		public const int WCCT_Hash = unchecked((int)1001);
+	}
+
+}

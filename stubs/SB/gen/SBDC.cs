@@ -1,0 +1,31 @@
+// Stands in for the unit SBDC, which the repo lacks: only what the SB*/cs* code calls.
+namespace SBDC
+{
+	internal partial class SBDC
+	{
+		public SBDC() { }
+	}
+
+	internal partial class TElDCAsyncState
+	{
+		public TElDCAsyncState() { }
+		public global::SBDC.TElDCBaseMessage FindMessageByType(object a1) => throw new System.NotImplementedException();
+	}
+
+	internal partial class TElDCBaseMessage
+	{
+		public TElDCBaseMessage() { }
+	}
+
+	internal partial class TElDCOperationResponseMessage
+	{
+		public TElDCOperationResponseMessage() { }
+		internal partial class MetaClass
+		{
+			public MetaClass() { }
+			public static object Instance;
+		}
+
+	}
+
+}

@@ -1,0 +1,71 @@
+// Stands in for the unit SBHTTPSCommon, which the repo lacks: only what the SB*/cs* code calls.
+namespace SBHTTPSCommon
+{
+	internal partial class __Global
+	{
+		public static void FreeAndNil(ref object a1) => throw new System.NotImplementedException();
+		public static void ReleaseString(ref string a1) => throw new System.NotImplementedException();
+		public static void ReleaseArray(ref long[] a1) => throw new System.NotImplementedException();
+		public static void SetLength(ref long[] a1, int a2) => throw new System.NotImplementedException();
+		public static int GetWkDay(string a1) => throw new System.NotImplementedException();
+		public static int GetMon(string a1) => throw new System.NotImplementedException();
+		public static global::System.TimeSpan StrToTimeEx(string a1) => throw new System.NotImplementedException();
+		public static int GetWeekDay(object a1) => throw new System.NotImplementedException();
+	}
+
+	internal partial class SBZCommonUnit
+	{
+		public SBZCommonUnit() { }
+		public static object __Global;
+		internal partial class TZStreamRec
+		{
+			public TZStreamRec() { }
+			public byte[] next_in;
+			public int next_in_index;
+			public int avail_in;
+			public byte[] next_out;
+			public int next_out_index;
+			public int avail_out;
+		}
+
+	}
+
+	internal partial class SBZlib
+	{
+		public SBZlib() { }
+		public static object __Global;
+		internal partial class TZlibContext
+		{
+			public TZlibContext() { }
+		}
+
+	}
+
+	partial class TElHTTPCompressedProcessor
+	{
+		public global::SBHTTPSCommon.TGZHeaderSkipped SkipGZHeader(byte[] a1, ref int a2, ref int a3, object a4) => throw new System.NotImplementedException();
+	}
+
+	partial class TElHTTPRanges
+	{
+		public long GetRangeEnd(int a1) => throw new System.NotImplementedException();
+		public void SetRangeEnd(int a1, long a2) => throw new System.NotImplementedException();
+		public long GetRangeStart(int a1) => throw new System.NotImplementedException();
+		public void SetRangeStart(int a1, long a2) => throw new System.NotImplementedException();
+		public void SetRangeCount(int a1) => throw new System.NotImplementedException();
+	}
+
+	internal enum TGZHeaderSkipped
+	{
+		gzFinished,
+		gzNone
+	}
+
+	internal enum TSBHTTPChunkState
+	{
+		chSize,
+		chData,
+		chHeader
+	}
+
+}

@@ -1,0 +1,51 @@
+// Stands in for the unit SBSSLClient, which the repo lacks: only what the SB*/cs* code calls.
+namespace SBSSLClient
+{
+	internal partial class __Global
+	{
+		public static byte[] SSL3ContentTypes;
+		public static int[] SSL3HandshakeTypes;
+		public static byte[] SSL2Suites;
+		public static global::SBSSLCommon.TSBEncryptAlgorithm[] SSL2SuitesEncryptions;
+		public static bool[] SSL2SuitesExportables;
+		public static byte[] SSL3Suites;
+		public static global::SBSSLCommon.TSBEncryptAlgorithm[] SSL3SuitesEncryptions;
+		public static byte[] SSL3SuitesExchanges;
+		public static byte[] SSL3SuitesSignatures;
+		public static byte[] SSL3SuitesDigests;
+		public static bool[] SSL3SuitesExportables;
+		public static byte[] TLS1Suites;
+		public static global::SBSSLCommon.TSBEncryptAlgorithm[] TLS1SuitesEncryptions;
+		public static byte[] TLS1SuitesExchanges;
+		public static byte[] TLS1SuitesSignatures;
+		public static byte[] TLS1SuitesDigests;
+		public static bool[] TLS1SuitesExportables;
+	}
+
+	internal enum TClientCertificateType
+	{
+		ccRSA
+	}
+
+	partial class TElSSLClient
+	{
+		public void SSL3AddToHash(byte[] a1) => throw new System.NotImplementedException();
+		public void SSL3PreCalculateKeys() => throw new System.NotImplementedException();
+		public void SSL3CalculateKeys() => throw new System.NotImplementedException();
+		public void SSL3CalculateFinishedDigest(object a1, ref byte[] a2) => throw new System.NotImplementedException();
+		public void SSL3CalculateMACData(byte[] a1, object a2, object a3, ref byte[] a4, ref int a5) => throw new System.NotImplementedException();
+		public void DoError(object a1, bool a2, bool a3) => throw new System.NotImplementedException();
+		public void SSL3DecryptRecord(byte[] a1, ref byte[] a2) => throw new System.NotImplementedException();
+		public bool SSL3VerifyMAC(byte[] a1, object a2) => throw new System.NotImplementedException();
+		public void SSL3ParseOnHandshakeLayer(byte[] a1) => throw new System.NotImplementedException();
+		public void SSL3ParseOnChangeCipherSpecLayer() => throw new System.NotImplementedException();
+		public void SSL3ParseApplicationData(byte[] a1) => throw new System.NotImplementedException();
+		public global::SBCryptoProv.TElCustomCryptoKey FDHParams;
+		public global::SBCryptoProv.TElCustomCryptoKey FECParams;
+		public byte[] FECKey;
+		public global::SBCryptoProv.TElCustomCryptoKey FSRPParams;
+		public TElSSLClient(global::System.ComponentModel.Component a1) { }
+		public TElSSLClient() { }
+	}
+
+}

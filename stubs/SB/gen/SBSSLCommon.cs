@@ -1,0 +1,183 @@
+// Stands in for the unit SBSSLCommon, which the repo lacks: only what the SB*/cs* code calls.
+namespace SBSSLCommon
+{
+	internal partial class __Global
+	{
+		public static object ConvertAlertDescriptionToErrorCode(object a1) => throw new System.NotImplementedException();
+		public static global::SBSSLCommon.TSBAlertDescription ConvertSSLError(byte a1) => throw new System.NotImplementedException();
+		public static int GetTlsCurveByCurve(int a1) => throw new System.NotImplementedException();
+		public static int Length(object a1) => throw new System.NotImplementedException();
+		public static byte[] CloneArray(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
+		public static void ReleaseArray(ref byte[] a1) => throw new System.NotImplementedException();
+		public static void SetLength(ref byte[] a1, int a2) => throw new System.NotImplementedException();
+		public static byte[] SBConcatArrays(byte a1, byte[] a2) => throw new System.NotImplementedException();
+		public static global::SBX509.TElX509Certificate CloneArray(byte[] a1) => throw new System.NotImplementedException();
+		public static void SBMove(byte[] a1, int a2, byte[] a3, int a4, int a5) => throw new System.NotImplementedException();
+		public static object Min(object a1, int a2) => throw new System.NotImplementedException();
+		public static byte[] EmptyArray() => throw new System.NotImplementedException();
+		public static void FreeAndNil(ref object a1) => throw new System.NotImplementedException();
+		public static void SetLength(ref int[] a1, int a2) => throw new System.NotImplementedException();
+		public static void ReleaseArray(ref int[] a1) => throw new System.NotImplementedException();
+	}
+
+	internal partial class SBRDN
+	{
+		public SBRDN() { }
+		internal partial class TElRelativeDistinguishedName
+		{
+			public TElRelativeDistinguishedName() { }
+			public void SaveToTag(global::SBASN1Tree.TElASN1ConstrainedTag a1) => throw new System.NotImplementedException();
+			public void Assign(global::SBSSLCommon.SBRDN.TElRelativeDistinguishedName a1) => throw new System.NotImplementedException();
+		}
+
+	}
+
+	internal partial class SBSSLConstants
+	{
+		public SBSSLConstants() { }
+		public static object __Global;
+		internal enum TElSSLCertificateType
+		{
+			ctX509
+		}
+
+	}
+
+	internal partial class TElSSLConstants
+	{
+		public TElSSLConstants() { }
+		public static int SSL_EXT_SRP;
+		public static int SSL_EXT_SIGNATURE_ALGORITHMS;
+		public static int SSL_EXT_S_RENEGOTIATION_INFO;
+		public static int SSL_EXT_C_SESSION_TICKET;
+		public static int SSL_EXT_C_STATUS_REQUESTv2;
+		public static int SSL_EXT_C_STATUS_REQUEST;
+		public static byte SSL_CERT_STATUS_OCSP;
+		public static byte SSL_CERT_STATUS_OCSP_MULTI;
+	}
+
+	internal enum TSBAlertDescription
+	{
+		adCloseNotify,
+		adUnexpectedMessage,
+		adBadRecordMac,
+		adDecompressionFailure,
+		adHandshakeFailure,
+		adNoCertificate,
+		adBadCertificate,
+		adUnsupportedCertificate,
+		adCertificateRevoked,
+		adCertificateExpired,
+		adCertificateUnknown,
+		adIllegalParameter,
+		adInsufficientSecurity,
+		adBadRecordMAC,
+		adDecryptionFailed
+	}
+
+	internal enum TSBAlertLevel
+	{
+		alWarning,
+		alFatal
+	}
+
+	internal enum TSBCAIdentifierType
+	{
+		caitPreAgreed,
+		caitKeySHA1Hash,
+		caitCertSHA1Hash,
+		caitX509Name
+	}
+
+	internal enum TSBCertChainType
+	{
+		cctIndividualCerts
+	}
+
+	internal enum TSBCertificateStatusType
+	{
+		cstOCSPMulti,
+		cstOCSP
+	}
+
+	internal enum TSBCloseReason
+	{
+		crClose,
+		crError
+	}
+
+	internal delegate void TSBDataEvent(global::SBHTTPSClient.TElHTTPSClient a0, byte[] a1);
+
+	internal partial class TSBDigestAlgorithm
+	{
+		public TSBDigestAlgorithm() { }
+	}
+
+	internal enum TSBEncryptAlgorithm
+	{
+		eaNULL,
+		eaRC4,
+		eaRC2,
+		eaDESCBC,
+		eaTripleDESCBC,
+		eaIDEACBC,
+		eaAES128CBC,
+		eaAES256CBC,
+		eaCamellia128CBC,
+		eaCamellia256CBC,
+		eaSEEDCBC,
+		eaAES128GCM,
+		eaAES256GCM,
+		eaCamellia128GCM,
+		eaCamellia256GCM,
+		eaChaCha20Poly1305,
+		caNONE
+	}
+
+	internal partial class TSBKeyExchangeAlgorithm
+	{
+		public TSBKeyExchangeAlgorithm() { }
+	}
+
+	internal partial class TSBSignatureAlgorithm
+	{
+		public TSBSignatureAlgorithm() { }
+	}
+
+	internal enum TSBSSLFragmentLength
+	{
+		fl512,
+		fl1024,
+		fl2048,
+		fl4096,
+		flUnknown
+	}
+
+	internal enum TSSL3ContentType
+	{
+		ctChangeCipherSpec,
+		ctHandshake,
+		ctAlert,
+		ctUnknown,
+		ctApplicationData,
+		cttHandshake,
+		cttChangeCipherSpec
+	}
+
+	internal enum TSSL3HandshakeType
+	{
+		htFinished,
+		htClientKeyExchange,
+		htCertificate,
+		htCertificateVerify
+	}
+
+	internal enum TSSL3KeyExchangeAlgorithms
+	{
+		kaRSA,
+		kaDHAnon,
+		kaDHE,
+		kaDH
+	}
+
+}

@@ -1,0 +1,15 @@
+// Stands in for the unit SBSSLConstants, which the repo lacks: only what the SB*/cs* code calls.
+namespace SBSSLConstants
+{
+	internal enum TElSSLCertificateType
+	{
+		ctRawKey,
+		ctX509
+	}
+
+	internal enum TSBSSLServerNameType
+	{
+		sbHostName
+	}
+
+}

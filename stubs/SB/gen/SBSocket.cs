@@ -1,0 +1,9 @@
+// Stands in for the unit SBSocket, which the repo lacks: only what the SB*/cs* code calls.
+namespace SBSocket
+{
+	internal partial class TElSocket
+	{
+		public TElSocket() { }
+	}
+
+}

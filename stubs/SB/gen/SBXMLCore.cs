@@ -1,0 +1,136 @@
+// Stands in for the unit SBXMLCore, which the repo lacks: only what the SB*/cs* code calls.
+namespace SBXMLCore
+{
+	internal partial class __Global
+	{
+		public static string XMLGetPrefix(string a1) => throw new System.NotImplementedException();
+		public static string XMLGetLocalName(string a1) => throw new System.NotImplementedException();
+		public static bool isXMLblank(object a1) => throw new System.NotImplementedException();
+		public static bool isletter(object a1) => throw new System.NotImplementedException();
+		public static void ReadArr(object a1, byte[] a2) => throw new System.NotImplementedException();
+		public static bool XMLCharPropsInitialized;
+		public static void InitializeXMLCharProps() => throw new System.NotImplementedException();
+		public static int ntAttribute;
+	}
+
+	internal partial class TElXMLCustomElement
+	{
+		public virtual void Clear() => throw new System.NotImplementedException();
+		public void Free() => throw new System.NotImplementedException();
+		public global::SBXMLCore.TElXMLDOMElement FXMLElement;
+		public TElXMLCustomElement() { }
+		public global::SBXMLCore.TElXMLDOMElement XMLElement;
+		public global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument a1) => throw new System.NotImplementedException();
+		public virtual void Destroy() => throw new System.NotImplementedException();
+		public virtual void LoadFromXML(global::SBXMLCore.TElXMLDOMElement Element) => throw new System.NotImplementedException();
+		public virtual global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument Document, global::SBXMLCore.TElXMLCustomFormatter Formatter) => throw new System.NotImplementedException();
+		public virtual bool CheckTimestamp(global::SBTSPClient.TElClientTSPInfo Info, global::SBCryptoProv.TElCustomCryptoProviderManager Manager, global::SBCryptoProv.TElCustomCryptoProvider Prov) => throw new System.NotImplementedException();
+		public virtual int Timestamp(global::SBTSPClient.TElCustomTSPClient TSPClient, global::SBCryptoProv.TElCustomCryptoProviderManager Manager, global::SBCryptoProv.TElCustomCryptoProvider Prov) => throw new System.NotImplementedException();
+		public void ReleaseString(ref string a1) => throw new System.NotImplementedException();
+		public void FreeAndNil(ref object a1) => throw new System.NotImplementedException();
+		public global::SBXMLCore.TElXMLDOMElement FindChildElement(global::SBXMLCore.TElXMLDOMElement a1, string a2, string a3, string a4) => throw new System.NotImplementedException();
+		public int ELEMENT_NODE;
+	}
+
+	internal partial class TElXMLCustomFormatter
+	{
+		public TElXMLCustomFormatter() { }
+		public virtual void Destroy() => throw new System.NotImplementedException();
+		public virtual void AppendElement(object Parent, object Child) => throw new System.NotImplementedException();
+		public virtual global::SBXMLCore.TElXMLDOMElement AppendElement(global::SBXMLCore.TElXMLDOMElement Parent, global::SBXMLCore.TElXMLCustomElement Child, global::SBXMLCore.TElXMLDOMDocument Document) => throw new System.NotImplementedException();
+		public virtual void AppendElementWithText(global::SBXMLCore.TElXMLDOMElement Parent, global::SBXMLCore.TElXMLDOMElement Child, string ChildText, short ChildTextType) => throw new System.NotImplementedException();
+		public virtual void AppendText(global::SBXMLCore.TElXMLDOMElement Parent, string Text, object TextType) => throw new System.NotImplementedException();
+		public virtual void InsertBefore(object Parent, global::SBXMLCore.TElXMLDOMNode ChildRef, global::SBXMLCore.TElXMLCustomElement Child, global::SBXMLCore.TElXMLDOMDocument Document) => throw new System.NotImplementedException();
+		public virtual void Clear() => throw new System.NotImplementedException();
+		public virtual void Push(object Element) => throw new System.NotImplementedException();
+		public virtual void Pop() => throw new System.NotImplementedException();
+		public void AppendElementWithText(global::SBXMLCore.TElXMLDOMElement a1, global::SBXMLCore.TElXMLDOMElement a2, string a3) => throw new System.NotImplementedException();
+		public void InsertBefore(global::SBXMLCore.TElXMLDOMNode a1, global::SBXMLCore.TElXMLDOMText a2) => throw new System.NotImplementedException();
+		public void RemoveChild(global::SBXMLCore.TElXMLDOMText a1) => throw new System.NotImplementedException();
+	}
+
+	internal partial class TElXMLDOMElement : global::SBXMLCore.TElXMLDOMNode
+	{
+		public TElXMLDOMElement() { }
+		public void AppendChild(global::SBXMLCore.TElXMLDOMElement a1) => throw new System.NotImplementedException();
+		public string this[string i] { get => throw new System.NotImplementedException(); set { } }
+		public string LocalName;
+		public string NamespaceURI;
+		public global::SBXMLCore.TElXMLDOMNode CloneNode(bool a1) => throw new System.NotImplementedException();
+		public global::SBXMLCore.TElXMLDOMNode FirstChild;
+		public void InsertBefore(global::SBXMLCore.TElXMLDOMElement a1, global::SBXMLCore.TElXMLDOMElement a2) => throw new System.NotImplementedException();
+		public bool HasAttribute(string a1) => throw new System.NotImplementedException();
+		public TElXMLDOMElement(global::SBXMLCore.TElXMLDOMDocument a1) { }
+		public object fPrefix;
+		public string fNodeName;
+		public string fNamespaceURI;
+		public global::SBXMLCore.TElXMLDOMElement ParentNode;
+		public global::SBXMLCore.TElXMLDOMDocument OwnerDocument;
+		public void SetAttribute(string a1, string a2) => throw new System.NotImplementedException();
+		public int RelativeIndex;
+		public string Prefix;
+		public string GetOuterXMLCanonical(short a1, object a2) => throw new System.NotImplementedException();
+		public global::SBUtils.TElByteArrayList Attributes;
+		public void SetAttributeNS(string a1, string a2, object a3) => throw new System.NotImplementedException();
+		public string GetAttributeNS(string a1, string a2) => throw new System.NotImplementedException();
+		public string GetAttribute(string a1) => throw new System.NotImplementedException();
+		public object GetAttributeNode(string a1) => throw new System.NotImplementedException();
+		public string InnerXML;
+		public bool HasChildNodes() => throw new System.NotImplementedException();
+		public string TextContent;
+		public string NodeName;
+		public void AppendChild(global::SBXMLCore.TElXMLDOMElement a1, bool a2) => throw new System.NotImplementedException();
+		public void Free() => throw new System.NotImplementedException();
+		public void ReplaceChild(object a1, global::SBXMLCore.TElXMLDOMElement a2) => throw new System.NotImplementedException();
+		public global::SBXMLCore.TElXMLDOMNode LastChild;
+		public void RemoveChild(object a1) => throw new System.NotImplementedException();
+		public object CloneNode(bool a1, global::SBXMLCore.TElXMLDOMDocument a2) => throw new System.NotImplementedException();
+		protected internal override int GetNodeType() => throw new System.NotImplementedException();
+		protected internal override string GetLocalName() => throw new System.NotImplementedException();
+		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
+		protected internal override void InternalSaveToStream(short aMethod) => throw new System.NotImplementedException();
+		public bool fDisablePrefixUpdate;
+		public byte[] GetCurrentNSURI(string a1) => throw new System.NotImplementedException();
+		public void UpdatePrefix(bool a1) => throw new System.NotImplementedException();
+	}
+
+	internal partial class TElXMLDOMText : global::SBXMLCore.TElXMLDOMNode
+	{
+		public TElXMLDOMText() { }
+		public TElXMLDOMText(global::SBXMLCore.TElXMLDOMDocument a1) { }
+		public string fNodeValue;
+		public global::SBXMLCore.TElXMLCustomFormatter ParentNode;
+		protected internal override int GetNodeType() => throw new System.NotImplementedException();
+		protected internal override string GetLocalName() => throw new System.NotImplementedException();
+		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
+		protected internal override void InternalSaveToStream(short aMethod) => throw new System.NotImplementedException();
+		public object Data;
+		public void AppendData(object a1) => throw new System.NotImplementedException();
+	}
+
+	internal partial class TElXMLNamespaceMap
+	{
+		public TElXMLNamespaceMap() { }
+		public void AddNamespace(object a1, object a2) => throw new System.NotImplementedException();
+		public string FindNamespace(object a1) => throw new System.NotImplementedException();
+		public int Count;
+		public string this[int i] { get => throw new System.NotImplementedException(); set { } }
+		public string get_URI(int a1) => throw new System.NotImplementedException();
+		public void Add(global::SBXMLCore.TElXMLNamespaceMap a1, bool a2) => throw new System.NotImplementedException();
+	}
+
+	internal enum TElXMLNodeType
+	{
+		ntAttribute,
+		ntElement,
+		ntText,
+		ntComment
+	}
+
+	internal partial class TXmlNodeType
+	{
+		public TXmlNodeType() { }
+		public static object ELEMENT_NODE;
+	}
+
+}

@@ -1,0 +1,46 @@
+// Stands in for the unit SBXMLWSSCore, which the repo lacks: only what the SB*/cs* code calls.
+namespace SBXMLWSSCore
+{
+	internal partial class SBPKCS7
+	{
+		public SBPKCS7() { }
+		public static object __Global;
+		internal partial class TElPKCS7Message
+		{
+			public TElPKCS7Message() { }
+			public int LoadFromBuffer(byte[] a1) => throw new System.NotImplementedException();
+			public global::SBXMLWSSCore.SBPKCS7.TSBPKCS7ContentType ContentType;
+			public global::SBTSPClient.TElClientTSPInfo SignedData;
+			public void SaveToBuffer(ref byte[] a1, ref int a2) => throw new System.NotImplementedException();
+		}
+
+		internal enum TSBPKCS7ContentType
+		{
+			ctSignedData
+		}
+
+	}
+
+	internal partial class TSBXMLWSSEmbedCertificate
+	{
+		public TSBXMLWSSEmbedCertificate() { }
+		public static object None;
+		public static object InBinarySecurityToken;
+		public static global::SBXMLWSSCore.TSBXMLWSSEmbedCertificate InBinarySecurityTokenAndSignature;
+		public static global::SBXMLWSSCore.TSBXMLWSSEmbedCertificate InReference;
+		public static global::SBXMLWSSCore.TSBXMLWSSEmbedCertificate InKeyValue;
+	}
+
+	internal partial class TSBXMLWSSETokenType
+	{
+		public TSBXMLWSSETokenType() { }
+		public static global::SBXMLWSSCore.TSBXMLWSSETokenType X509v3;
+		public static global::SBXMLWSSCore.TSBXMLWSSETokenType PKCS7;
+		public static global::SBXMLWSSCore.TSBXMLWSSETokenType X509PKIPathv1;
+		public static global::SBXMLWSSCore.TSBXMLWSSETokenType Unknown;
+		public static global::SBXMLWSSCore.TSBXMLWSSETokenType tt509v3;
+		public static global::SBXMLWSSCore.TSBXMLWSSETokenType ttPKCS7;
+		public static global::SBXMLWSSCore.TSBXMLWSSETokenType ttPKIPath;
+	}
+
+}

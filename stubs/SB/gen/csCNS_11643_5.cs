@@ -1,0 +1,15 @@
+// Stands in for the unit csCNS_11643_5, which the repo lacks: only what the SB*/cs* code calls.
+namespace csCNS_11643_5
+{
+	internal partial class TPlCNS_11643_5
+	{
+		public TPlCNS_11643_5() { }
+		internal partial class MetaClass
+		{
+			public MetaClass() { }
+			public static global::SBChSConvBase.TPlCharset.MetaClass Instance;
+		}
+
+	}
+
+}
