@@ -6,34 +6,29 @@ namespace SBASN1Tree
 		public CERT_CONTEXT() { }
 	}
 
-	internal partial class SBASN1Tree
-	{
-		public SBASN1Tree() { }
-	}
-
-	internal partial class TElASN1ConstrainedTag : global::SBAlgorithmIdentifier.TElAlgorithmIdentifier
+	internal partial class TElASN1ConstrainedTag
 	{
 		public TElASN1ConstrainedTag() { }
 		public static global::SBASN1Tree.TElASN1ConstrainedTag CreateInstance() => throw new System.NotImplementedException();
 		public bool LoadFromBuffer(byte[] a1) => throw new System.NotImplementedException();
 		public int Count;
 		public global::SBAlgorithmIdentifier.TElAlgorithmIdentifier GetField(int a1) => throw new System.NotImplementedException();
-		public void SaveToBuffer(ref byte[] a1, ref int a2) => throw new System.NotImplementedException();
 		public bool LoadFromBuffer(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
+		public void SaveToBuffer(ref byte[] a1, ref int a2) => throw new System.NotImplementedException();
 		public int LoadFromBufferSingle(byte[] a1) => throw new System.NotImplementedException();
 		public int TagId;
 		public int AddField(bool a1) => throw new System.NotImplementedException();
 		public byte[] Content;
 	}
 
-	internal partial class TElASN1CustomTag : global::SBAlgorithmIdentifier.TElAlgorithmIdentifier
+	internal partial class TElASN1CustomTag
 	{
 		public TElASN1CustomTag() { }
 		public static global::SBASN1Tree.TElASN1ConstrainedTag op_Implicit(object a1) => throw new System.NotImplementedException();
 		public bool CheckType(byte a1, bool a2) => throw new System.NotImplementedException();
 	}
 
-	internal partial class TElASN1SimpleTag : global::SBAlgorithmIdentifier.TElAlgorithmIdentifier
+	internal partial class TElASN1SimpleTag
 	{
 		public TElASN1SimpleTag() { }
 		public bool WriteHeader;

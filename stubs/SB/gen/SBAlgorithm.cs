@@ -1,9 +1,4 @@
 // Stands in for the unit SBAlgorithm, which the repo lacks: only what the SB*/cs* code calls.
 namespace SBAlgorithm
 {
-	internal partial class SBHashFunction
-	{
-		public SBHashFunction() { }
-	}
-
 }

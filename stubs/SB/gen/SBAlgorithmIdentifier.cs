@@ -1,7 +1,7 @@
 // Stands in for the unit SBAlgorithmIdentifier, which the repo lacks: only what the SB*/cs* code calls.
 namespace SBAlgorithmIdentifier
 {
-	internal partial class TElAlgorithmIdentifier : global::SBASN1Tree.TElASN1ConstrainedTag
+	internal partial class TElAlgorithmIdentifier
 	{
 		public TElAlgorithmIdentifier() { }
 		public static global::SBAlgorithmIdentifier.TElAlgorithmIdentifier CreateByAlgorithm(object a1) => throw new System.NotImplementedException();

@@ -7,15 +7,15 @@ namespace SBCRL
 		public static object CRLObjectFactory() => throw new System.NotImplementedException();
 	}
 
-	internal partial class TElAbstractCRL : global::SBXMLCore.TElXMLDOMElement
+	internal partial class TElAbstractCRL
 	{
 		public TElAbstractCRL() { }
 		public string FName;
 		public global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument a1) => throw new System.NotImplementedException();
-		public void LoadFromBuffer(byte[] a1) => throw new System.NotImplementedException();
 		public void SaveToBuffer(ref byte[] a1, ref int a2) => throw new System.NotImplementedException();
-		public void Free() => throw new System.NotImplementedException();
 		public global::SBRDN.TElRelativeDistinguishedName Issuer;
+		public void LoadFromBuffer(byte[] a1) => throw new System.NotImplementedException();
+		public void Free() => throw new System.NotImplementedException();
 		public global::System.DateTime ThisUpdate;
 		public object Extensions;
 		public bool SameCRL(object a1, bool a2) => throw new System.NotImplementedException();

@@ -5,6 +5,7 @@ namespace SBConstants
 	{
 		public static void RegisterCharset(object a1) => throw new System.NotImplementedException();
 		public static int GetAlgorithmByOID(byte[] a1, bool a2) => throw new System.NotImplementedException();
+		public static string SafePath(string a1) => throw new System.NotImplementedException();
 		public static object SB_OID_SHA1;
 		public static object SB_OID_MD2;
 		public static object SB_OID_MD4;
@@ -37,10 +38,11 @@ namespace SBConstants
 		public static void ReleaseString(ref string a1) => throw new System.NotImplementedException();
 		public static void ReleaseArray(ref long[] a1) => throw new System.NotImplementedException();
 		public static void SetLength(ref long[] a1, int a2) => throw new System.NotImplementedException();
-		public static string SafePath(string a1) => throw new System.NotImplementedException();
 		public static byte[] CRLFByteArray;
 		public static object CRLFCRLFByteArray;
 		public static byte[] SSL3ContentTypes;
+		public static bool IsHashAlgorithm(int a1) => throw new System.NotImplementedException();
+		public static int GetHashAlgorithmBySigAlgorithm(int a1) => throw new System.NotImplementedException();
 		public static object SSL2Suites;
 		public static byte[] SSL2SuitesEncryptions;
 		public static bool[] SSL2SuitesExportables;
@@ -56,8 +58,6 @@ namespace SBConstants
 		public static byte[] TLS1SuitesSignatures;
 		public static byte[] TLS1SuitesDigests;
 		public static bool[] TLS1SuitesExportables;
-		public static bool IsHashAlgorithm(int a1) => throw new System.NotImplementedException();
-		public static int GetHashAlgorithmBySigAlgorithm(int a1) => throw new System.NotImplementedException();
 		public static int NormalizeAlgorithmConstant(int a1) => throw new System.NotImplementedException();
 		public static bool IsSymmetricKeyAlgorithm(int a1) => throw new System.NotImplementedException();
 		public static bool IsMACAlgorithm(int a1) => throw new System.NotImplementedException();
@@ -78,11 +78,6 @@ namespace SBConstants
 		public static object SB_OID_GOST_28147_1989_PARAM_CP_A;
 		public static void SetLength(ref byte[] a1, int a2) => throw new System.NotImplementedException();
 		public static void ReleaseArray(ref byte[] a1) => throw new System.NotImplementedException();
-	}
-
-	internal partial class TByteArrayConst
-	{
-		public TByteArrayConst() { }
 	}
 
 	internal delegate void TNotifyEvent(object Sender);

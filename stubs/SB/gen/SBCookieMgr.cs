@@ -10,7 +10,7 @@ namespace SBCookieMgr
 	{
 		public TElCookie() { }
 		public int Included;
-		public byte[] Domain;
+		public dynamic Domain;
 		public bool HostOnly;
 		public string Path;
 		public string Port;
@@ -27,10 +27,10 @@ namespace SBCookieMgr
 		public void ParseServerCookie(object a1, global::System.DateTime a2, ref bool a3) => throw new System.NotImplementedException();
 		public global::SBCookieMgr.TElCookie Clone() => throw new System.NotImplementedException();
 		public void Assign(object a1) => throw new System.NotImplementedException();
-		public global::SBUtils.TElByteArrayList Name;
+		public dynamic Name;
 		public global::SBXMLWSSCore.TElXMLWSSESecurityTokenReference AuthorityKeyIdentifier;
-		public global::SBXMLWSSCore.TElXMLWSSESecurityTokenReference SubjectKeyIdentifier;
 		public byte[] SHA1KeyHash;
+		public global::SBXMLWSSCore.TElXMLWSSESecurityTokenReference SubjectKeyIdentifier;
 	}
 
 }

@@ -21,28 +21,13 @@ namespace SBCryptoProv
 		public _CRYPT_KEY_PROV_INFO() { }
 	}
 
-	internal partial class SBCryptoProv
-	{
-		public SBCryptoProv() { }
-		internal partial class TElCustomCryptoProviderManager
-		{
-			public TElCustomCryptoProviderManager() { }
-		}
-
-		internal partial class TElCustomCryptoProvider
-		{
-			public TElCustomCryptoProvider() { }
-		}
-
-	}
-
 	internal partial class TElCPParameters
 	{
 		public TElCPParameters() { }
 		public void Add(byte[] a1, object a2, int a3) => throw new System.NotImplementedException();
 	}
 
-	internal partial class TElCustomCryptoContext : global::SBCryptoProvWin32.TElWin32CryptoContext
+	internal partial class TElCustomCryptoContext
 	{
 		public TElCustomCryptoContext() { }
 		public void Free() => throw new System.NotImplementedException();
@@ -90,13 +75,13 @@ namespace SBCryptoProv
 		public virtual void Persistentiate(global::SBCryptoProv.TElCPParameters Params) => throw new System.NotImplementedException();
 		public virtual void Update(global::SBCryptoProv.TElCPParameters Params) => throw new System.NotImplementedException();
 		public virtual void Commit(global::SBCryptoProv.TElCPParameters Params) => throw new System.NotImplementedException();
-		public virtual object GetMetaClass() => throw new System.NotImplementedException();
+		public virtual global::SBCryptoProv.TElCustomCryptoKey.MetaClass GetMetaClass() => throw new System.NotImplementedException();
 		public void Free() => throw new System.NotImplementedException();
 		public int Bits;
 		public byte[] Value;
 		public byte[] BytesOfString(string a1) => throw new System.NotImplementedException();
 		public byte[] CloneArray(object a1) => throw new System.NotImplementedException();
-		public void CertGetCertificateContextProperty(global::System.IntPtr a1, object a2, global::System.IntPtr a3, ref uint a4) => throw new System.NotImplementedException();
+		public int CertGetCertificateContextProperty(global::System.IntPtr a1, object a2, global::System.IntPtr a3, ref uint a4) => throw new System.NotImplementedException();
 		public uint NTE_SUCCESS;
 		public uint NCryptOpenKey(global::System.IntPtr a1, ref global::System.IntPtr a2, object a3, int a4, object a5) => throw new System.NotImplementedException();
 		public void CryptContextAddRef(global::System.IntPtr a1, global::System.IntPtr a2, int a3) => throw new System.NotImplementedException();
@@ -194,7 +179,7 @@ namespace SBCryptoProv
 		{
 			public MetaClass() { }
 			public virtual global::System.Type ActualType { get => throw new System.NotImplementedException(); }
-			public virtual object new(global::SBCryptoProv.TElCustomCryptoProvider CryptoProvider) => throw new System.NotImplementedException();
+			public virtual object @new(global::SBCryptoProv.TElCustomCryptoProvider CryptoProvider) => throw new System.NotImplementedException();
 		}
 
 	}
@@ -214,14 +199,16 @@ namespace SBCryptoProv
 		public TElCustomCryptoProvider() { }
 		public global::SBCryptoProv.TElCustomCryptoKey CreateKey(int a1, int a2, object a3) => throw new System.NotImplementedException();
 		public void Decrypt(int a1, int a2, global::SBCryptoProv.TElCustomCryptoKey a3, byte[] a4, int a5, int a6, ref byte[] a7, int a8, ref int a9, global::SBCryptoProv.TElCPParameters a10, object a11, object a12) => throw new System.NotImplementedException();
-		public void ReleaseKey(ref global::SBCryptoProv.TElCustomCryptoKey a1) => throw new System.NotImplementedException();
+		public virtual void ReleaseKey(ref global::SBCryptoProv.TElCustomCryptoKey Key) => throw new System.NotImplementedException();
 		public void Sign(int a1, global::SBCryptoProv.TElCustomCryptoKey a2, bool a3, byte[] a4, int a5, int a6, ref byte[] a7, int a8, ref int a9, global::SBCryptoProv.TElCPParameters a10, object a11, object a12) => throw new System.NotImplementedException();
-		public void HashUpdate(global::SBCryptoProv.TElCustomCryptoKey a1, byte[] a2, int a3, int a4, global::SBCryptoProv.TElCPParameters a5, object a6, object a7) => throw new System.NotImplementedException();
-		public byte[] HashFinal(global::SBCryptoProv.TElCustomCryptoKey a1, object a2, object a3, object a4) => throw new System.NotImplementedException();
-		public void ReleaseCryptoContext(ref global::SBCryptoProv.TElCustomCryptoKey a1) => throw new System.NotImplementedException();
 		internal partial class MetaClass
 		{
 			public MetaClass() { }
+			public virtual global::System.Type ActualType { get => throw new System.NotImplementedException(); }
+			public virtual void SetAsDefault() => throw new System.NotImplementedException();
+			public virtual object @new() => throw new System.NotImplementedException();
+			public virtual object @new(global::SBCryptoProv.TElCustomCryptoProviderOptions Options) => throw new System.NotImplementedException();
+			public void DoSetAsDefault(global::SBCryptoProvWin32.TElWin32CryptoProvider.MetaClass a1) => throw new System.NotImplementedException();
 		}
 
 	}
@@ -243,7 +230,7 @@ namespace SBCryptoProv
 		public virtual void Assign(global::SBCryptoProv.TElCustomCryptoProviderOptions Options) => throw new System.NotImplementedException();
 	}
 
-	internal partial class TElExternalCryptoProvider
+	internal partial class TElExternalCryptoProvider : global::SBCryptoProv.TElCustomCryptoProvider
 	{
 		public TElExternalCryptoProvider() { }
 		public object Options;
@@ -265,7 +252,6 @@ namespace SBCryptoProv
 		public virtual global::SBCryptoProv.TElCustomCryptoProvider GetDefaultInstance() => throw new System.NotImplementedException();
 		public virtual global::SBCryptoProv.TElCustomCryptoKey CreateKey(int Algorithm, int Mode, global::SBCryptoProv.TElCPParameters Params) => throw new System.NotImplementedException();
 		public virtual global::SBCryptoProv.TElCustomCryptoKey CloneKey(global::SBCryptoProv.TElCustomCryptoKey Key) => throw new System.NotImplementedException();
-		public virtual void ReleaseKey(ref global::SBCryptoProv.TElCustomCryptoKey Key) => throw new System.NotImplementedException();
 		public virtual void DeleteKey(ref global::SBCryptoProv.TElCustomCryptoKey Key) => throw new System.NotImplementedException();
 		public virtual global::SBCryptoProv.TElCustomCryptoKey DecryptKey(byte[] EncKey, int EncKeyStartIndex, int EncKeySize, byte[] EncKeyAlgOID, byte[] EncKeyAlgParams, global::SBCryptoProv.TElCustomCryptoKey Key, byte[] KeyAlgOID, byte[] KeyAlgParams, global::SBCryptoProv.TElCPParameters Params, global::SBUtils.TSBProgressFunc ProgressFunc, object ProgressData) => throw new System.NotImplementedException();
 		public virtual global::SBCryptoProv.TElCustomCryptoContext EncryptInit(int Algorithm, int Mode, global::SBCryptoProv.TElCustomCryptoKey Key, global::SBCryptoProv.TElCPParameters Params, global::SBUtils.TSBProgressFunc ProgressFunc, object ProgressData) => throw new System.NotImplementedException();
@@ -305,16 +291,6 @@ namespace SBCryptoProv
 		public virtual byte[] GetProviderProp(byte[] PropID, byte[] Default) => throw new System.NotImplementedException();
 		public virtual void SetProviderProp(byte[] PropID, byte[] Value) => throw new System.NotImplementedException();
 		public virtual global::SBCryptoProv.TElCustomCryptoProvider.MetaClass GetMetaClass() => throw new System.NotImplementedException();
-		internal partial class MetaClass
-		{
-			public MetaClass() { }
-			public void DoSetAsDefault(global::SBCryptoProvWin32.TElWin32CryptoProvider.MetaClass a1) => throw new System.NotImplementedException();
-			public virtual global::System.Type ActualType { get => throw new System.NotImplementedException(); }
-			public virtual void SetAsDefault() => throw new System.NotImplementedException();
-			public virtual object new() => throw new System.NotImplementedException();
-			public virtual object new(global::SBCryptoProv.TElCustomCryptoProviderOptions Options) => throw new System.NotImplementedException();
-		}
-
 	}
 
 	internal enum TSB2EncryptionAlgorithm

@@ -8,18 +8,8 @@ namespace SBCryptoProvWin32
 		public EElWin32CryptoProviderError(int a1, string a2, object a3) { }
 		public EElWin32CryptoProviderError(string a1) { }
 		public EElWin32CryptoProviderError(int a1, int a2, string a3, int a4) { }
-	}
-
-	internal partial class SBSharedResource
-	{
-		public SBSharedResource() { }
-		internal partial class TElSharedResource
-		{
-			public TElSharedResource() { }
-			public void WaitToWrite() => throw new System.NotImplementedException();
-			public void Done() => throw new System.NotImplementedException();
-		}
-
+		public EElWin32CryptoProviderError(int a1, string a2, int a3, string a4) { }
+		public EElWin32CryptoProviderError(int a1, int a2, string a3, string a4) { }
 	}
 
 	internal partial class TElCNGCryptoProviderHandleManager
@@ -30,7 +20,7 @@ namespace SBCryptoProvWin32
 		public void CNGStorageProviderAddRef(global::System.IntPtr a1) => throw new System.NotImplementedException();
 	}
 
-	internal partial class TElWin32AlgorithmInfo : global::SBX509.TElX509Certificate
+	internal partial class TElWin32AlgorithmInfo
 	{
 		public TElWin32AlgorithmInfo() { }
 		public int FAlgorithm;
@@ -55,13 +45,13 @@ namespace SBCryptoProvWin32
 		public TElWin32CryptoContext(byte[] a1, byte[] a2, int a3, global::SBCryptoProv.TElCustomCryptoKey a4, object a5, global::SBCryptoProvWin32.TElWin32CryptoProvider a6, global::SBCryptoProv.TElCPParameters a7) { }
 		public int FContextType;
 		public global::System.IntPtr FKeyHandle;
-		public byte[] FSpool;
+		public dynamic FSpool;
 		public int FAlgorithm;
 		public int BlockSize;
 		public byte[] FOtherSpool;
 		public int Padding;
 		public bool FInputIsHash;
-		public global::SBCryptoProv.TElCustomCryptoKey FHashContext;
+		public global::SBUtils.__Global FHashContext;
 		public byte[] FSignSource;
 		public bool FOperationDone;
 		public int FOperationResult;
@@ -69,6 +59,8 @@ namespace SBCryptoProvWin32
 		public global::System.IntPtr FHashHandle;
 		public global::System.IntPtr FExtraHashHandle;
 		public object FHashFuncOID;
+		public global::System.IntPtr FProvHandle;
+		public void SecurityCriticalDispose() => throw new System.NotImplementedException();
 	}
 
 	partial class TElWin32CryptoKey
@@ -87,7 +79,7 @@ namespace SBCryptoProvWin32
 		public void Dispose() => throw new System.NotImplementedException();
 		public bool FFIPSCompliant;
 		public bool IsAlgorithmSupported(int a1, int a2, int a3, bool a4) => throw new System.NotImplementedException();
-		public global::SBUtils.TElByteArrayList FSupportedAlgorithms;
+		public dynamic FSupportedAlgorithms;
 		public global::SBCryptoProvWin32.TElWin32AlgorithmInfo GetAlgorithmInfo(int a1, int a2, int a3, bool a4, int a5) => throw new System.NotImplementedException();
 		public global::System.IntPtr FProvHandle;
 		public int FProviderType;

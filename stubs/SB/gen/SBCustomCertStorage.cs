@@ -21,12 +21,7 @@ namespace SBCustomCertStorage
 		void AddCertTypeHandler(global::SBSSLCommon.TElSSLCertificateTypeHandler a1);
 	}
 
-	internal partial class SBCustomCertStorage
-	{
-		public SBCustomCertStorage() { }
-	}
-
-	internal partial class TElCustomCertStorage : global::SBX509.TElX509Certificate
+	internal partial class TElCustomCertStorage
 	{
 		public TElCustomCertStorage() { }
 		protected virtual int GetCount() => throw new System.NotImplementedException();
@@ -34,18 +29,18 @@ namespace SBCustomCertStorage
 		public virtual void Destroy() => throw new System.NotImplementedException();
 		public virtual void Add(object Certificate, bool CopyPrivateKey) => throw new System.NotImplementedException();
 		public virtual void Remove(int Index) => throw new System.NotImplementedException();
-		public virtual object GetMetaClass() => throw new System.NotImplementedException();
+		public virtual global::SBCustomCertStorage.TElCustomCertStorage.MetaClass GetMetaClass() => throw new System.NotImplementedException();
 		public int Count;
-		public global::SBSSLCommon.TElSSLCertificateTypeHandler this[int i] { get => throw new System.NotImplementedException(); set { } }
+		public dynamic this[int i] { get => throw new System.NotImplementedException(); set { } }
 		public void ExportTo(global::SBCustomCertStorage.TElCustomCertStorage a1) => throw new System.NotImplementedException();
 		public void Clear() => throw new System.NotImplementedException();
 		public global::SBSharedResource.TElSharedResource FSharedResource;
-		public global::SBUtils.TElByteArrayList FList;
+		public dynamic FList;
 		public bool FRebuildChains;
-		public TElCustomCertStorage(global::System.ComponentModel.Component a1) { }
 		public global::SBCryptoProv.TElCustomCryptoProviderManager CryptoProviderManager;
 		public bool IsPresent(object a1) => throw new System.NotImplementedException();
 		public int IndexOf(object a1) => throw new System.NotImplementedException();
+		public TElCustomCertStorage(global::System.ComponentModel.Component a1) { }
 		public int ChainCount;
 		public int get_Chains(int a1) => throw new System.NotImplementedException();
 		public int[] Chains;
@@ -61,6 +56,7 @@ namespace SBCustomCertStorage
 	{
 		public TElMemoryCertStorage() { }
 		public TElMemoryCertStorage(global::System.ComponentModel.Component a1) { }
+		public TElMemoryCertStorage(object a1) { }
 		public void Add(object a1, bool a2) => throw new System.NotImplementedException();
 		public int Count;
 		public global::SBX509.TElX509Certificate this[int i] { get => throw new System.NotImplementedException(); set { } }

@@ -1,11 +1,6 @@
 // Stands in for the unit SBDC, which the repo lacks: only what the SB*/cs* code calls.
 namespace SBDC
 {
-	internal partial class SBDC
-	{
-		public SBDC() { }
-	}
-
 	internal partial class TElDCAsyncState
 	{
 		public TElDCAsyncState() { }

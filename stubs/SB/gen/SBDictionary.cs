@@ -1,11 +1,6 @@
 // Stands in for the unit SBDictionary, which the repo lacks: only what the SB*/cs* code calls.
 namespace SBDictionary
 {
-	internal partial class SBDictionary
-	{
-		public SBDictionary() { }
-	}
-
 	internal partial class TElDictionary
 	{
 		public TElDictionary() { }

@@ -13,34 +13,6 @@ namespace SBHTTPSCommon
 		public static int GetWeekDay(object a1) => throw new System.NotImplementedException();
 	}
 
-	internal partial class SBZCommonUnit
-	{
-		public SBZCommonUnit() { }
-		public static object __Global;
-		internal partial class TZStreamRec
-		{
-			public TZStreamRec() { }
-			public byte[] next_in;
-			public int next_in_index;
-			public int avail_in;
-			public byte[] next_out;
-			public int next_out_index;
-			public int avail_out;
-		}
-
-	}
-
-	internal partial class SBZlib
-	{
-		public SBZlib() { }
-		public static object __Global;
-		internal partial class TZlibContext
-		{
-			public TZlibContext() { }
-		}
-
-	}
-
 	partial class TElHTTPCompressedProcessor
 	{
 		public global::SBHTTPSCommon.TGZHeaderSkipped SkipGZHeader(byte[] a1, ref int a2, ref int a3, object a4) => throw new System.NotImplementedException();

@@ -14,6 +14,7 @@ namespace SBHashFunction
 		public void UpdateStream(global::System.IO.Stream a1, long a2) => throw new System.NotImplementedException();
 		public void Update(byte[] a1) => throw new System.NotImplementedException();
 		public int Algorithm;
+		public TElHashFunction(object a1, object a2, global::SBCryptoProv.TElCustomCryptoProviderManager a3, object a4) { }
 		public void Free() => throw new System.NotImplementedException();
 	}
 

@@ -7,7 +7,7 @@ namespace SBPGPKeys
 		public virtual void Destroy() => throw new System.NotImplementedException();
 		public virtual void Assign(global::SBPGPKeys.TElPGPCustomSecretKey Source) => throw new System.NotImplementedException();
 		public virtual void AssignTo(global::SBPGPKeys.TElPGPCustomSecretKey Dest) => throw new System.NotImplementedException();
-		public global::SBXMLSec.TElXMLKeyInfoPGPData FPublicKey;
+		public dynamic FPublicKey;
 		public object FKey;
 		public global::SBPublicKeyCrypto.TElPublicKeyMaterial ExportKeyMaterial(bool a1) => throw new System.NotImplementedException();
 	}
@@ -18,9 +18,10 @@ namespace SBPGPKeys
 		public global::SBPGPKeys.TElPGPCustomSecretKey SecretKey;
 	}
 
-	internal partial class TElPGPSecretKey
+	internal partial class TElPGPSecretKey : global::SBPGPKeys.TElPGPCustomSecretKey
 	{
 		public TElPGPSecretKey() { }
+		public global::SBPublicKeyCrypto.TElPGPCustomPublicKey PublicKey;
 	}
 
 }

@@ -7,11 +7,6 @@ namespace SBPublicKeyCrypto
 		public EElPublicKeyCryptoError(int a1, string a2) { }
 	}
 
-	internal partial class SBPublicKeyCrypto
-	{
-		public SBPublicKeyCrypto() { }
-	}
-
 	internal partial class TElDHPublicKeyCrypto
 	{
 		public TElDHPublicKeyCrypto() { }
@@ -25,13 +20,13 @@ namespace SBPublicKeyCrypto
 	{
 		public TElDSAKeyMaterial() { }
 		public void Assign(object a1) => throw new System.NotImplementedException();
-		public bool PublicKey;
 		public void ImportPublicKey(byte[] a1, int a2, int a3, byte[] a4, int a5, int a6, byte[] a7, int a8, int a9, byte[] a10, int a11, int a12) => throw new System.NotImplementedException();
 		public TElDSAKeyMaterial(global::SBCryptoProv.TElCustomCryptoProviderManager a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
 		public object P;
 		public object Q;
 		public object G;
 		public object Y;
+		public bool PublicKey;
 	}
 
 	internal partial class TElDSAPublicKeyCrypto
@@ -45,8 +40,6 @@ namespace SBPublicKeyCrypto
 	internal partial class TElECKeyMaterial : global::SBPublicKeyCrypto.TElPublicKeyMaterial
 	{
 		public TElECKeyMaterial() { }
-		public bool PublicKey;
-		public void Assign(object a1) => throw new System.NotImplementedException();
 		public void Clear() => throw new System.NotImplementedException();
 		public byte[] CurveOID;
 		public int FieldType;
@@ -67,30 +60,33 @@ namespace SBPublicKeyCrypto
 		public byte[] Y;
 		public byte[] QX;
 		public byte[] QY;
+		public void Assign(object a1) => throw new System.NotImplementedException();
 		public void SavePublic(ref object a1, int a2, ref int a3) => throw new System.NotImplementedException();
 		public TElECKeyMaterial(global::SBCryptoProv.TElCustomCryptoProviderManager a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
+		public bool PublicKey;
 	}
 
 	internal partial class TElGOST2001KeyMaterial : global::SBPublicKeyCrypto.TElPublicKeyMaterial
 	{
 		public TElGOST2001KeyMaterial() { }
-		public bool PublicKey;
+		public void Assign(object a1) => throw new System.NotImplementedException();
 		public void LoadPublic(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
 		public byte[] ParamSet;
 		public byte[] DigestParamSet;
 		public byte[] EncryptionParamSet;
 		public TElGOST2001KeyMaterial(global::SBCryptoProv.TElCustomCryptoProviderManager a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
 		public object Q;
-		public void Assign(object a1) => throw new System.NotImplementedException();
+		public bool PublicKey;
 	}
 
 	internal partial class TElGOST2001PublicKeyCrypto : global::SBPublicKeyCrypto.TElPublicKeyCrypto
 	{
 		public TElGOST2001PublicKeyCrypto() { }
 		public TElGOST2001PublicKeyCrypto(global::SBCryptoProv.TElCustomCryptoProviderManager a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
+		public TElGOST2001PublicKeyCrypto(global::SBCryptoProv.TElCustomCryptoProviderManager a1, object a2) { }
 	}
 
-	internal partial class TElGOST94KeyMaterial
+	internal partial class TElGOST94KeyMaterial : global::SBPublicKeyCrypto.TElPublicKeyMaterial
 	{
 		public TElGOST94KeyMaterial() { }
 	}
@@ -99,6 +95,7 @@ namespace SBPublicKeyCrypto
 	{
 		public TElGOST94PublicKeyCrypto() { }
 		public TElGOST94PublicKeyCrypto(global::SBCryptoProv.TElCustomCryptoProviderManager a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
+		public TElGOST94PublicKeyCrypto(global::SBCryptoProv.TElCustomCryptoProviderManager a1, object a2) { }
 	}
 
 	internal partial class TElPGPCustomPublicKey
@@ -108,9 +105,10 @@ namespace SBPublicKeyCrypto
 		public byte[] KeyID() => throw new System.NotImplementedException();
 	}
 
-	internal partial class TElPGPPublicKey
+	internal partial class TElPGPPublicKey : global::SBPublicKeyCrypto.TElPGPCustomPublicKey
 	{
 		public TElPGPPublicKey() { }
+		public global::SBPGPKeys.TElPGPCustomSecretKey SecretKey;
 	}
 
 	internal partial class TElPublicKeyCrypto
@@ -143,15 +141,15 @@ namespace SBPublicKeyCrypto
 	{
 		public TElRSAKeyMaterial() { }
 		public void Assign(object a1) => throw new System.NotImplementedException();
+		public bool RawPublicKey;
 		public int HashAlgorithm;
 		public object StrLabel;
-		public bool PublicKey;
 		public bool PEMEncode;
 		public void LoadPublic(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
 		public TElRSAKeyMaterial(global::SBCryptoProv.TElCustomCryptoProviderManager a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
 		public byte[] PublicModulus;
 		public object PublicExponent;
-		public bool RawPublicKey;
+		public bool PublicKey;
 		public int MGFAlgorithm;
 		public int SaltSize;
 		public int TrailerField;
@@ -173,7 +171,9 @@ namespace SBPublicKeyCrypto
 		public object OutputEncoding;
 		public int HashAlgorithm;
 		public global::SBPublicKeyCrypto.TSBPublicKeyVerificationResult VerifyDetached(byte[] a1, int a2, int a3, byte[] a4, int a5, int a6) => throw new System.NotImplementedException();
+		public TElRSAPublicKeyCrypto(global::SBCryptoProv.TElCustomCryptoProviderManager a1, object a2) { }
 		public void Decrypt(byte[] a1, int a2, int a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
+		public TElRSAPublicKeyCrypto(int a1, global::SBCryptoProv.TElCustomCryptoProviderManager a2, object a3) { }
 	}
 
 	internal enum TSBDHPublicKeyCryptoType

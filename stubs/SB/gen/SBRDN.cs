@@ -4,8 +4,8 @@ namespace SBRDN
 	internal partial class __Global
 	{
 		public __Global() { }
-		public static string GetRDNStringValue(global::SBRDN.TElRelativeDistinguishedName a1, int a2) => throw new System.NotImplementedException();
 		public static bool NonstrictCompareRDNAsStrings(global::SBRDN.TElRelativeDistinguishedName a1, object a2) => throw new System.NotImplementedException();
+		public static string GetRDNStringValue(global::SBRDN.TElRelativeDistinguishedName a1, int a2) => throw new System.NotImplementedException();
 	}
 
 	internal partial class EElNotImplementedError : global::System.Exception
@@ -14,21 +14,17 @@ namespace SBRDN
 		public EElNotImplementedError(string a1) { }
 	}
 
-	internal partial class SBCustomCrypto
-	{
-		public SBCustomCrypto() { }
-	}
-
-	internal partial class TElRelativeDistinguishedName : global::SBCookieMgr.TElCookie
+	internal partial class TElRelativeDistinguishedName
 	{
 		public TElRelativeDistinguishedName() { }
-		public void Free() => throw new System.NotImplementedException();
-		public void Clear() => throw new System.NotImplementedException();
-		public int Count;
+		public void SaveToTag(global::SBASN1Tree.TElASN1ConstrainedTag a1) => throw new System.NotImplementedException();
 		public void Assign(object a1) => throw new System.NotImplementedException();
+		public void Free() => throw new System.NotImplementedException();
+		public int Count;
 		public byte[] get_OIDs(int a1) => throw new System.NotImplementedException();
 		public object get_Tags(int a1) => throw new System.NotImplementedException();
 		public byte[] this[int i] { get => throw new System.NotImplementedException(); set { } }
+		public void Clear() => throw new System.NotImplementedException();
 	}
 
 }

@@ -5,16 +5,16 @@ namespace SBSSLClient
 	{
 		public static byte[] SSL3ContentTypes;
 		public static int[] SSL3HandshakeTypes;
-		public static byte[] SSL2Suites;
+		public static dynamic SSL2Suites;
 		public static global::SBSSLCommon.TSBEncryptAlgorithm[] SSL2SuitesEncryptions;
 		public static bool[] SSL2SuitesExportables;
-		public static byte[] SSL3Suites;
+		public static dynamic SSL3Suites;
 		public static global::SBSSLCommon.TSBEncryptAlgorithm[] SSL3SuitesEncryptions;
 		public static byte[] SSL3SuitesExchanges;
 		public static byte[] SSL3SuitesSignatures;
 		public static byte[] SSL3SuitesDigests;
 		public static bool[] SSL3SuitesExportables;
-		public static byte[] TLS1Suites;
+		public static dynamic TLS1Suites;
 		public static global::SBSSLCommon.TSBEncryptAlgorithm[] TLS1SuitesEncryptions;
 		public static byte[] TLS1SuitesExchanges;
 		public static byte[] TLS1SuitesSignatures;

@@ -11,7 +11,7 @@ namespace SBSSLCommon
 		public static void ReleaseArray(ref byte[] a1) => throw new System.NotImplementedException();
 		public static void SetLength(ref byte[] a1, int a2) => throw new System.NotImplementedException();
 		public static byte[] SBConcatArrays(byte a1, byte[] a2) => throw new System.NotImplementedException();
-		public static global::SBX509.TElX509Certificate CloneArray(byte[] a1) => throw new System.NotImplementedException();
+		public static byte[] CloneArray(byte[] a1) => throw new System.NotImplementedException();
 		public static void SBMove(byte[] a1, int a2, byte[] a3, int a4, int a5) => throw new System.NotImplementedException();
 		public static object Min(object a1, int a2) => throw new System.NotImplementedException();
 		public static byte[] EmptyArray() => throw new System.NotImplementedException();
@@ -20,40 +20,17 @@ namespace SBSSLCommon
 		public static void ReleaseArray(ref int[] a1) => throw new System.NotImplementedException();
 	}
 
-	internal partial class SBRDN
-	{
-		public SBRDN() { }
-		internal partial class TElRelativeDistinguishedName
-		{
-			public TElRelativeDistinguishedName() { }
-			public void SaveToTag(global::SBASN1Tree.TElASN1ConstrainedTag a1) => throw new System.NotImplementedException();
-			public void Assign(global::SBSSLCommon.SBRDN.TElRelativeDistinguishedName a1) => throw new System.NotImplementedException();
-		}
-
-	}
-
-	internal partial class SBSSLConstants
-	{
-		public SBSSLConstants() { }
-		public static object __Global;
-		internal enum TElSSLCertificateType
-		{
-			ctX509
-		}
-
-	}
-
 	internal partial class TElSSLConstants
 	{
 		public TElSSLConstants() { }
 		public static int SSL_EXT_SRP;
 		public static int SSL_EXT_SIGNATURE_ALGORITHMS;
-		public static int SSL_EXT_S_RENEGOTIATION_INFO;
 		public static int SSL_EXT_C_SESSION_TICKET;
 		public static int SSL_EXT_C_STATUS_REQUESTv2;
 		public static int SSL_EXT_C_STATUS_REQUEST;
 		public static byte SSL_CERT_STATUS_OCSP;
 		public static byte SSL_CERT_STATUS_OCSP_MULTI;
+		public static int SSL_EXT_S_RENEGOTIATION_INFO;
 	}
 
 	internal enum TSBAlertDescription

@@ -18,6 +18,7 @@ namespace SBStreams
 		public bool FreeOnSent;
 		public TElDataStream(global::System.IO.MemoryStream a1, bool a2) { }
 		public int Start;
+		public TElDataStream(global::System.IO.Stream a1, bool a2) { }
 		public TElDataStream(byte[] a1) { }
 	}
 

@@ -1,11 +1,6 @@
 // Stands in for the unit SBStringList, which the repo lacks: only what the SB*/cs* code calls.
 namespace SBStringList
 {
-	internal partial class SBStringList
-	{
-		public SBStringList() { }
-	}
-
 	internal partial class TElStringList
 	{
 		public TElStringList() { }
@@ -48,7 +43,7 @@ namespace SBStringList
 		public static global::SBStringList.TElXMLRDNCompatibilityMode Custom;
 	}
 
-	internal partial class TSBDisposableObjectList : global::SBUtils.TElByteArrayList
+	internal partial class TSBDisposableObjectList
 	{
 		public TSBDisposableObjectList() { }
 	}

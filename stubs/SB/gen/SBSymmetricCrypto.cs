@@ -20,10 +20,10 @@ namespace SBSymmetricCrypto
 		public int BlockSize;
 		public byte[] Nonce;
 		public void EncryptAEAD(byte[] a1, int a2, int a3, byte[] a4, int a5, int a6, ref byte[] a7, int a8, ref int a9) => throw new System.NotImplementedException();
-		public int TagSize;
-		public object Padding;
 		public void DecryptAEAD(byte[] a1, int a2, int a3, byte[] a4, int a5, int a6, ref byte[] a7, int a8, ref int a9) => throw new System.NotImplementedException();
 		public void Decrypt(byte[] a1, int a2, int a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
+		public int TagSize;
+		public object Padding;
 		public void EncryptUpdate(object a1, int a2, int a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
 	}
 
@@ -39,9 +39,10 @@ namespace SBSymmetricCrypto
 		public TElSymmetricKeyMaterial() { }
 		public byte[] Key;
 		public object IV;
-		public TElSymmetricKeyMaterial(global::SBCryptoProv.TElCustomCryptoProviderManager a1, object a2) { }
 		public TElSymmetricKeyMaterial(global::SBCryptoProv.TElCustomCryptoProvider a1) { }
+		public TElSymmetricKeyMaterial(global::SBCryptoProv.TElCustomCryptoProviderManager a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
 		public void GenerateIV(int a1) => throw new System.NotImplementedException();
+		public TElSymmetricKeyMaterial(global::SBCryptoProv.TElCustomCryptoProviderManager a1, object a2) { }
 	}
 
 	internal enum TSBSymmetricCipherPadding

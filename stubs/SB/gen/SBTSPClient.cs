@@ -1,21 +1,6 @@
 // Stands in for the unit SBTSPClient, which the repo lacks: only what the SB*/cs* code calls.
 namespace SBTSPClient
 {
-	internal partial class SBTSPClient
-	{
-		public SBTSPClient() { }
-		internal partial class TElClientTSPInfo : global::SBTSPClient.TElClientTSPInfo
-		{
-			public TElClientTSPInfo() { }
-		}
-
-		internal partial class TElCustomTSPClient
-		{
-			public TElCustomTSPClient() { }
-		}
-
-	}
-
 	internal partial class TElClientTSPInfo
 	{
 		public TElClientTSPInfo() { }
@@ -23,7 +8,7 @@ namespace SBTSPClient
 		public byte[] MessageImprint;
 		public int ParseCMS(byte[] a1) => throw new System.NotImplementedException();
 		public int LastValidationResult;
-		public global::SBUtils.TElByteArrayList Certificates;
+		public dynamic Certificates;
 		public global::System.DateTime Time;
 		public global::SBX509.TElX509Certificate GetSignerCertificate() => throw new System.NotImplementedException();
 		public byte[] ContentType;
@@ -32,9 +17,8 @@ namespace SBTSPClient
 	internal partial class TElCustomTSPClient
 	{
 		public TElCustomTSPClient() { }
-		public void Free() => throw new System.NotImplementedException();
 		public int HashAlgorithm;
-		public int Timestamp(byte[] a1, out object a2, out object a3, out byte[] a4) => throw new System.NotImplementedException();
+		public void Free() => throw new System.NotImplementedException();
 		public int Timestamp(byte[] a1, out int a2, out int a3, out byte[] a4) => throw new System.NotImplementedException();
 	}
 

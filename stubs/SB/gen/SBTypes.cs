@@ -1,11 +1,6 @@
 // Stands in for the unit SBTypes, which the repo lacks: only what the SB*/cs* code calls.
 namespace SBTypes
 {
-	internal partial class PopulateAsyncMethodsAttribute : System.Attribute
-	{
-		public PopulateAsyncMethodsAttribute() { }
-	}
-
 	internal partial class TMessageDigest160
 	{
 		public TMessageDigest160() { }

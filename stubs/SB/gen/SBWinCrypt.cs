@@ -24,7 +24,7 @@ namespace SBWinCrypt
 		public static int CRYPT_EXPORTABLE;
 		public static int CRYPT_USER_PROTECTED;
 		public static object CALG_GR3411;
-		public static void CryptCreateHash(global::System.IntPtr a1, object a2, object a3, int a4, ref global::System.IntPtr a5) => throw new System.NotImplementedException();
+		public static int CryptCreateHash(global::System.IntPtr a1, object a2, object a3, int a4, ref global::System.IntPtr a5) => throw new System.NotImplementedException();
 		public static uint CryptHashData(global::System.IntPtr a1, global::System.IntPtr a2, uint a3, int a4) => throw new System.NotImplementedException();
 		public static object CALG_G28147;
 		public static void CryptDeriveKey(global::System.IntPtr a1, object a2, global::System.IntPtr a3, int a4, ref global::System.IntPtr a5) => throw new System.NotImplementedException();

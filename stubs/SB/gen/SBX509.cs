@@ -1,12 +1,7 @@
 // Stands in for the unit SBX509, which the repo lacks: only what the SB*/cs* code calls.
 namespace SBX509
 {
-	internal partial class SBX509
-	{
-		public SBX509() { }
-	}
-
-	internal partial class TElX509Certificate : global::SBXMLCore.TElXMLDOMElement
+	internal partial class TElX509Certificate
 	{
 		public TElX509Certificate() { }
 		public global::SBPublicKeyCrypto.TElPublicKeyMaterial KeyMaterial;
@@ -14,31 +9,32 @@ namespace SBX509
 		public void LoadFromBuffer(byte[] a1) => throw new System.NotImplementedException();
 		public void LoadKeyFromBuffer(byte[] a1) => throw new System.NotImplementedException();
 		public int CertificateSize;
-		public int[] CertificateBinary;
+		public dynamic CertificateBinary;
+		public global::SBTypes.TMessageDigest160 GetKeyHashSHA1() => throw new System.NotImplementedException();
+		public global::SBRDN.TElRelativeDistinguishedName SubjectRDN;
+		public global::SBTypes.TMessageDigest160 GetHashSHA1() => throw new System.NotImplementedException();
 		public void SaveKeyToBuffer(ref byte[] a1, ref int a2) => throw new System.NotImplementedException();
 		public object PublicKeyAlgorithmIdentifier;
 		public int PublicKeyAlgorithm;
+		public void LoadFromBuffer(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
 		public void GetRSAParams(ref byte[] a1, ref int a2, ref byte[] a3, ref int a4) => throw new System.NotImplementedException();
 		public bool PrivateKeyExists;
 		public string StorageName;
+		public TElX509Certificate(object a1) { }
 		public global::SBCryptoProv.TElCustomCryptoProvider CryptoProvider;
 		public global::SBWinCertStorage.TElWinCertStorage CertStorage;
 		public global::System.IntPtr CertHandle;
 		public int BelongsTo;
-		public global::SBTypes.TMessageDigest160 GetKeyHashSHA1() => throw new System.NotImplementedException();
-		public global::SBSSLCommon.SBRDN.TElRelativeDistinguishedName SubjectRDN;
-		public global::SBTypes.TMessageDigest160 GetHashSHA1() => throw new System.NotImplementedException();
-		public void LoadFromBuffer(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
-		public object GetHashMD5() => throw new System.NotImplementedException();
-		public global::SBCookieMgr.TElCookie IssuerRDN;
-		public byte[] SerialNumber;
-		public global::SBCryptoProv.TElCustomCryptoProviderManager CryptoProviderManager;
+		public global::SBRDN.TElRelativeDistinguishedName IssuerRDN;
 		public global::SBCookieMgr.TElCookie Extensions;
-		public string FName;
-		public global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument a1) => throw new System.NotImplementedException();
-		public void Free() => throw new System.NotImplementedException();
-		public global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument a1, object a2) => throw new System.NotImplementedException();
+		public global::SBCryptoProv.TElCustomCryptoProviderManager CryptoProviderManager;
 		public void Clone(global::SBX509.TElX509Certificate a1, bool a2) => throw new System.NotImplementedException();
+		public dynamic SerialNumber;
+		public void Free() => throw new System.NotImplementedException();
+		public string FName;
+		public global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument a1, object a2) => throw new System.NotImplementedException();
+		public object GetHashMD5() => throw new System.NotImplementedException();
+		public global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument a1) => throw new System.NotImplementedException();
 	}
 
 	internal partial class TElX509CertificateChain
@@ -71,9 +67,9 @@ namespace SBX509
 		public void AddTrustedCertificates(global::SBCustomCertStorage.TElCustomCertStorage a1) => throw new System.NotImplementedException();
 		public bool CacheValidationResults;
 		public void Validate(global::SBX509.TElX509Certificate a1, global::SBCustomCertStorage.TElCustomCertStorage a2, bool a3, object a4, ref global::SBCertValidator.TSBCertificateValidity a5, ref int a6) => throw new System.NotImplementedException();
-		public global::SBUtils.TElByteArrayList UsedCertificates;
-		public global::SBUtils.TElByteArrayList UsedCRLs;
-		public global::SBUtils.TElByteArrayList UsedOCSPResponses;
+		public dynamic UsedCertificates;
+		public dynamic UsedCRLs;
+		public dynamic UsedOCSPResponses;
 	}
 
 }

@@ -7,11 +7,6 @@ namespace SBXMLCharsets
 		public EElXMLEncodingError(int a1, string a2) { }
 	}
 
-	internal partial class SBXMLCharsets
-	{
-		public SBXMLCharsets() { }
-	}
-
 	internal partial class TElXMLCodec
 	{
 		public TElXMLCodec() { }

@@ -17,15 +17,13 @@ namespace SBXMLCore
 	{
 		public virtual void Clear() => throw new System.NotImplementedException();
 		public void Free() => throw new System.NotImplementedException();
-		public global::SBXMLCore.TElXMLDOMElement FXMLElement;
+		public dynamic FXMLElement;
 		public TElXMLCustomElement() { }
-		public global::SBXMLCore.TElXMLDOMElement XMLElement;
-		public global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument a1) => throw new System.NotImplementedException();
-		public virtual void Destroy() => throw new System.NotImplementedException();
+		public dynamic XMLElement;
+		public dynamic SaveToXML(global::SBXMLCore.TElXMLDOMDocument a1) => throw new System.NotImplementedException();
 		public virtual void LoadFromXML(global::SBXMLCore.TElXMLDOMElement Element) => throw new System.NotImplementedException();
 		public virtual global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument Document, global::SBXMLCore.TElXMLCustomFormatter Formatter) => throw new System.NotImplementedException();
-		public virtual bool CheckTimestamp(global::SBTSPClient.TElClientTSPInfo Info, global::SBCryptoProv.TElCustomCryptoProviderManager Manager, global::SBCryptoProv.TElCustomCryptoProvider Prov) => throw new System.NotImplementedException();
-		public virtual int Timestamp(global::SBTSPClient.TElCustomTSPClient TSPClient, global::SBCryptoProv.TElCustomCryptoProviderManager Manager, global::SBCryptoProv.TElCustomCryptoProvider Prov) => throw new System.NotImplementedException();
+		public virtual void Destroy() => throw new System.NotImplementedException();
 		public void ReleaseString(ref string a1) => throw new System.NotImplementedException();
 		public void FreeAndNil(ref object a1) => throw new System.NotImplementedException();
 		public global::SBXMLCore.TElXMLDOMElement FindChildElement(global::SBXMLCore.TElXMLDOMElement a1, string a2, string a3, string a4) => throw new System.NotImplementedException();
@@ -36,17 +34,77 @@ namespace SBXMLCore
 	{
 		public TElXMLCustomFormatter() { }
 		public virtual void Destroy() => throw new System.NotImplementedException();
-		public virtual void AppendElement(object Parent, object Child) => throw new System.NotImplementedException();
+		public virtual void AppendElement(global::SBXMLCore.TElXMLDOMElement Parent, object Child) => throw new System.NotImplementedException();
 		public virtual global::SBXMLCore.TElXMLDOMElement AppendElement(global::SBXMLCore.TElXMLDOMElement Parent, global::SBXMLCore.TElXMLCustomElement Child, global::SBXMLCore.TElXMLDOMDocument Document) => throw new System.NotImplementedException();
 		public virtual void AppendElementWithText(global::SBXMLCore.TElXMLDOMElement Parent, global::SBXMLCore.TElXMLDOMElement Child, string ChildText, short ChildTextType) => throw new System.NotImplementedException();
 		public virtual void AppendText(global::SBXMLCore.TElXMLDOMElement Parent, string Text, object TextType) => throw new System.NotImplementedException();
-		public virtual void InsertBefore(object Parent, global::SBXMLCore.TElXMLDOMNode ChildRef, global::SBXMLCore.TElXMLCustomElement Child, global::SBXMLCore.TElXMLDOMDocument Document) => throw new System.NotImplementedException();
+		public virtual void InsertBefore(global::SBXMLCore.TElXMLDOMElement Parent, global::SBXMLCore.TElXMLDOMNode ChildRef, global::SBXMLCore.TElXMLCustomElement Child, global::SBXMLCore.TElXMLDOMDocument Document) => throw new System.NotImplementedException();
 		public virtual void Clear() => throw new System.NotImplementedException();
-		public virtual void Push(object Element) => throw new System.NotImplementedException();
+		public virtual void Push(global::SBXMLCore.TElXMLDOMElement Element) => throw new System.NotImplementedException();
 		public virtual void Pop() => throw new System.NotImplementedException();
 		public void AppendElementWithText(global::SBXMLCore.TElXMLDOMElement a1, global::SBXMLCore.TElXMLDOMElement a2, string a3) => throw new System.NotImplementedException();
 		public void InsertBefore(global::SBXMLCore.TElXMLDOMNode a1, global::SBXMLCore.TElXMLDOMText a2) => throw new System.NotImplementedException();
 		public void RemoveChild(global::SBXMLCore.TElXMLDOMText a1) => throw new System.NotImplementedException();
+	}
+
+	internal partial class TElXMLDOMAttr : global::SBXMLCore.TElXMLDOMNode
+	{
+		public TElXMLDOMAttr() { }
+		public TElXMLDOMAttr(global::SBXMLCore.TElXMLDOMDocument a1) { }
+		public string fPrefix;
+		public string fNodeName;
+		public string NodeValue;
+		public string fNamespaceURI;
+		protected internal override int GetNodeType() => throw new System.NotImplementedException();
+		protected internal override string GetLocalName() => throw new System.NotImplementedException();
+		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
+		protected internal override void InternalSaveToStream(short aMethod) => throw new System.NotImplementedException();
+		public char Quote;
+	}
+
+	internal partial class TElXMLDOMCDATASection
+	{
+		public TElXMLDOMCDATASection() { }
+		public TElXMLDOMCDATASection(global::SBXMLCore.TElXMLDOMDocument a1) { }
+		public string fNodeValue;
+	}
+
+	internal partial class TElXMLDOMCharacterData : global::SBXMLCore.TElXMLDOMNode
+	{
+		public TElXMLDOMCharacterData() { }
+		protected internal override int GetNodeType() => throw new System.NotImplementedException();
+		protected internal override string GetLocalName() => throw new System.NotImplementedException();
+		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
+		protected internal override void InternalSaveToStream(short aMethod) => throw new System.NotImplementedException();
+		public object Data;
+	}
+
+	internal partial class TElXMLDOMComment : global::SBXMLCore.TElXMLDOMNode
+	{
+		public TElXMLDOMComment() { }
+		public TElXMLDOMComment(global::SBXMLCore.TElXMLDOMDocument a1) { }
+		public string fNodeValue;
+		protected internal override int GetNodeType() => throw new System.NotImplementedException();
+		protected internal override string GetLocalName() => throw new System.NotImplementedException();
+		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
+		protected internal override void InternalSaveToStream(short aMethod) => throw new System.NotImplementedException();
+	}
+
+	internal partial class TElXMLDOMDocumentFragment
+	{
+		public TElXMLDOMDocumentFragment() { }
+		public TElXMLDOMDocumentFragment(global::SBXMLCore.TElXMLDOMDocument a1) { }
+	}
+
+	internal partial class TElXMLDOMDocumentType : global::SBXMLCore.TElXMLDOMNode
+	{
+		public TElXMLDOMDocumentType() { }
+		public TElXMLDOMDocumentType(global::SBXMLCore.TElXMLDOMDocument a1) { }
+		public string LookupEntityByRef(string a1) => throw new System.NotImplementedException();
+		protected internal override int GetNodeType() => throw new System.NotImplementedException();
+		protected internal override string GetLocalName() => throw new System.NotImplementedException();
+		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
+		protected internal override void InternalSaveToStream(short aMethod) => throw new System.NotImplementedException();
 	}
 
 	internal partial class TElXMLDOMElement : global::SBXMLCore.TElXMLDOMNode
@@ -54,44 +112,82 @@ namespace SBXMLCore
 		public TElXMLDOMElement() { }
 		public void AppendChild(global::SBXMLCore.TElXMLDOMElement a1) => throw new System.NotImplementedException();
 		public string this[string i] { get => throw new System.NotImplementedException(); set { } }
-		public string LocalName;
+		public object LocalName;
 		public string NamespaceURI;
 		public global::SBXMLCore.TElXMLDOMNode CloneNode(bool a1) => throw new System.NotImplementedException();
-		public global::SBXMLCore.TElXMLDOMNode FirstChild;
 		public void InsertBefore(global::SBXMLCore.TElXMLDOMElement a1, global::SBXMLCore.TElXMLDOMElement a2) => throw new System.NotImplementedException();
 		public bool HasAttribute(string a1) => throw new System.NotImplementedException();
+		public global::SBXMLCore.TElXMLDOMDocument OwnerDocument;
+		public global::SBXMLCore.TElXMLDOMNode FirstChild;
+		public global::SBXMLCore.TElXMLDOMElement ParentNode;
 		public TElXMLDOMElement(global::SBXMLCore.TElXMLDOMDocument a1) { }
 		public object fPrefix;
 		public string fNodeName;
-		public string fNamespaceURI;
-		public global::SBXMLCore.TElXMLDOMElement ParentNode;
-		public global::SBXMLCore.TElXMLDOMDocument OwnerDocument;
-		public void SetAttribute(string a1, string a2) => throw new System.NotImplementedException();
-		public int RelativeIndex;
 		public string Prefix;
 		public string GetOuterXMLCanonical(short a1, object a2) => throw new System.NotImplementedException();
-		public global::SBUtils.TElByteArrayList Attributes;
+		public dynamic Attributes;
 		public void SetAttributeNS(string a1, string a2, object a3) => throw new System.NotImplementedException();
+		public int RelativeIndex;
+		public string fNamespaceURI;
+		public void SetAttribute(string a1, string a2) => throw new System.NotImplementedException();
 		public string GetAttributeNS(string a1, string a2) => throw new System.NotImplementedException();
 		public string GetAttribute(string a1) => throw new System.NotImplementedException();
 		public object GetAttributeNode(string a1) => throw new System.NotImplementedException();
-		public string InnerXML;
-		public bool HasChildNodes() => throw new System.NotImplementedException();
+		public void AppendChild(global::SBXMLCore.TElXMLDOMElement a1, bool a2) => throw new System.NotImplementedException();
 		public string TextContent;
 		public string NodeName;
-		public void AppendChild(global::SBXMLCore.TElXMLDOMElement a1, bool a2) => throw new System.NotImplementedException();
+		public object CloneNode(bool a1, global::SBXMLCore.TElXMLDOMDocument a2) => throw new System.NotImplementedException();
+		public string InnerXML;
+		public bool HasChildNodes() => throw new System.NotImplementedException();
 		public void Free() => throw new System.NotImplementedException();
 		public void ReplaceChild(object a1, global::SBXMLCore.TElXMLDOMElement a2) => throw new System.NotImplementedException();
-		public global::SBXMLCore.TElXMLDOMNode LastChild;
+		public object LastChild;
 		public void RemoveChild(object a1) => throw new System.NotImplementedException();
-		public object CloneNode(bool a1, global::SBXMLCore.TElXMLDOMDocument a2) => throw new System.NotImplementedException();
 		protected internal override int GetNodeType() => throw new System.NotImplementedException();
 		protected internal override string GetLocalName() => throw new System.NotImplementedException();
 		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
 		protected internal override void InternalSaveToStream(short aMethod) => throw new System.NotImplementedException();
+		public dynamic GetCurrentNSURI(string a1) => throw new System.NotImplementedException();
 		public bool fDisablePrefixUpdate;
-		public byte[] GetCurrentNSURI(string a1) => throw new System.NotImplementedException();
 		public void UpdatePrefix(bool a1) => throw new System.NotImplementedException();
+	}
+
+	internal partial class TElXMLDOMEntity
+	{
+		public TElXMLDOMEntity() { }
+		public TElXMLDOMEntity(global::SBXMLCore.TElXMLDOMDocument a1) { }
+		public string fNodeName;
+	}
+
+	internal partial class TElXMLDOMEntityReference
+	{
+		public TElXMLDOMEntityReference() { }
+		public TElXMLDOMEntityReference(global::SBXMLCore.TElXMLDOMDocument a1) { }
+		public string fNodeName;
+	}
+
+	internal partial class TElXMLDOMImplementation
+	{
+		public TElXMLDOMImplementation() { }
+	}
+
+	internal partial class TElXMLDOMNamedNodeMap
+	{
+		public TElXMLDOMNamedNodeMap() { }
+		public int Count;
+		public global::SBXMLCore.TElXMLDOMNode get_ItemDefault(int a1) => throw new System.NotImplementedException();
+	}
+
+	internal partial class TElXMLDOMProcessingInstruction : global::SBXMLCore.TElXMLDOMNode
+	{
+		public TElXMLDOMProcessingInstruction() { }
+		public TElXMLDOMProcessingInstruction(global::SBXMLCore.TElXMLDOMDocument a1) { }
+		public string fNodeName;
+		public string fNodeValue;
+		protected internal override int GetNodeType() => throw new System.NotImplementedException();
+		protected internal override string GetLocalName() => throw new System.NotImplementedException();
+		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
+		protected internal override void InternalSaveToStream(short aMethod) => throw new System.NotImplementedException();
 	}
 
 	internal partial class TElXMLDOMText : global::SBXMLCore.TElXMLDOMNode
@@ -104,7 +200,7 @@ namespace SBXMLCore
 		protected internal override string GetLocalName() => throw new System.NotImplementedException();
 		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
 		protected internal override void InternalSaveToStream(short aMethod) => throw new System.NotImplementedException();
-		public object Data;
+		public string Data;
 		public void AppendData(object a1) => throw new System.NotImplementedException();
 	}
 
@@ -112,19 +208,19 @@ namespace SBXMLCore
 	{
 		public TElXMLNamespaceMap() { }
 		public void AddNamespace(object a1, object a2) => throw new System.NotImplementedException();
-		public string FindNamespace(object a1) => throw new System.NotImplementedException();
+		public void Add(global::SBXMLCore.TElXMLNamespaceMap a1, bool a2) => throw new System.NotImplementedException();
 		public int Count;
 		public string this[int i] { get => throw new System.NotImplementedException(); set { } }
 		public string get_URI(int a1) => throw new System.NotImplementedException();
-		public void Add(global::SBXMLCore.TElXMLNamespaceMap a1, bool a2) => throw new System.NotImplementedException();
+		public string FindNamespace(object a1) => throw new System.NotImplementedException();
 	}
 
-	internal enum TElXMLNodeType
+	internal static class TElXMLNodeType
 	{
-		ntAttribute,
-		ntElement,
-		ntText,
-		ntComment
+		public const int ntAttribute = 0;
+		public const int ntElement = 1;
+		public const int ntText = 2;
+		public const int ntComment = 3;
 	}
 
 	internal partial class TXmlNodeType

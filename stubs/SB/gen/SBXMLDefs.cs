@@ -36,6 +36,7 @@ namespace SBXMLDefs
 		public EElXMLError() { }
 		public EElXMLError(int a1, string a2) { }
 		public EElXMLError(int a1, string a2, int a3) { }
+		public EElXMLError(int a1, string a2, string a3) { }
 	}
 
 	internal partial class EElXMLSecurityError : global::System.Exception
@@ -44,9 +45,22 @@ namespace SBXMLDefs
 		public EElXMLSecurityError(int a1, string a2) { }
 		public EElXMLSecurityError(string a1) { }
 		public EElXMLSecurityError(int a1, int a2, string a3) { }
+		public EElXMLSecurityError(int a1, string a2, global::System.Exception a3) { }
+		public EElXMLSecurityError(int a1, string a2, bool a3) { }
+		public EElXMLSecurityError(int a1, string a2, string a3) { }
+		public EElXMLSecurityError(int a1, string a2, int a3) { }
 		public EElXMLSecurityError(int a1, string a2, string a3, int a4) { }
+		public EElXMLSecurityError(int a1, string a2, int a3, string a4) { }
+		public EElXMLSecurityError(int a1, string a2, int a3, int a4) { }
+		public EElXMLSecurityError(int a1, string a2, string a3, string a4) { }
 		public EElXMLSecurityError(int a1, string a2, string a3, int a4, int a5) { }
+		public EElXMLSecurityError(int a1, string a2, int a3, int a4, int a5) { }
 		public EElXMLSecurityError(int a1, string a2, int a3, int a4, int a5, int a6) { }
+		public EElXMLSecurityError(int a1, int a2, string a3, string a4) { }
+		public EElXMLSecurityError(int a1, int a2, string a3, int a4) { }
+		public EElXMLSecurityError(int a1, int a2, string a3, int a4, int a5) { }
+		public EElXMLSecurityError(int a1, int a2, string a3, int a4, string a5) { }
+		public EElXMLSecurityError(int a1, int a2, string a3, string a4, string a5) { }
 	}
 
 	internal partial class EElXMLTransformError : global::System.Exception
@@ -54,6 +68,7 @@ namespace SBXMLDefs
 		public EElXMLTransformError() { }
 		public EElXMLTransformError(int a1, string a2) { }
 		public EElXMLTransformError(int a1, string a2, string a3, string a4) { }
+		public EElXMLTransformError(int a1, string a2, int a3) { }
 		public EElXMLTransformError(int a1, string a2, object[] a3) { }
 	}
 
@@ -79,105 +94,6 @@ namespace SBXMLDefs
 	{
 		public EXMLDOMWrongDocument() { }
 		public EXMLDOMWrongDocument(int a1, string a2) { }
-	}
-
-	internal partial class SBXMLDefs
-	{
-		public SBXMLDefs() { }
-		public static object __Global;
-	}
-
-	internal partial class SBXMLPath
-	{
-		public SBXMLPath() { }
-	}
-
-	internal partial class TElXMLDOMAttr
-	{
-		public TElXMLDOMAttr() { }
-		public TElXMLDOMAttr(global::SBXMLCore.TElXMLDOMDocument a1) { }
-		public string fPrefix;
-		public string fNodeName;
-		public string NodeValue;
-		public string fNamespaceURI;
-	}
-
-	internal partial class TElXMLDOMCDATASection
-	{
-		public TElXMLDOMCDATASection() { }
-		public TElXMLDOMCDATASection(global::SBXMLCore.TElXMLDOMDocument a1) { }
-		public string fNodeValue;
-	}
-
-	internal partial class TElXMLDOMCharacterData
-	{
-		public TElXMLDOMCharacterData() { }
-	}
-
-	internal partial class TElXMLDOMComment : global::SBXMLCore.TElXMLDOMNode
-	{
-		public TElXMLDOMComment() { }
-		public TElXMLDOMComment(global::SBXMLCore.TElXMLDOMDocument a1) { }
-		public string fNodeValue;
-		protected internal override int GetNodeType() => throw new System.NotImplementedException();
-		protected internal override string GetLocalName() => throw new System.NotImplementedException();
-		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
-		protected internal override void InternalSaveToStream(short aMethod) => throw new System.NotImplementedException();
-	}
-
-	internal partial class TElXMLDOMDocumentFragment
-	{
-		public TElXMLDOMDocumentFragment() { }
-		public TElXMLDOMDocumentFragment(global::SBXMLCore.TElXMLDOMDocument a1) { }
-	}
-
-	internal partial class TElXMLDOMDocumentType : global::SBXMLCore.TElXMLDOMNode
-	{
-		public TElXMLDOMDocumentType() { }
-		public TElXMLDOMDocumentType(global::SBXMLCore.TElXMLDOMDocument a1) { }
-		public string LookupEntityByRef(string a1) => throw new System.NotImplementedException();
-		protected internal override int GetNodeType() => throw new System.NotImplementedException();
-		protected internal override string GetLocalName() => throw new System.NotImplementedException();
-		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
-		protected internal override void InternalSaveToStream(short aMethod) => throw new System.NotImplementedException();
-	}
-
-	internal partial class TElXMLDOMEntity
-	{
-		public TElXMLDOMEntity() { }
-		public TElXMLDOMEntity(global::SBXMLCore.TElXMLDOMDocument a1) { }
-		public string fNodeName;
-	}
-
-	internal partial class TElXMLDOMEntityReference
-	{
-		public TElXMLDOMEntityReference() { }
-		public TElXMLDOMEntityReference(global::SBXMLCore.TElXMLDOMDocument a1) { }
-		public string fNodeName;
-	}
-
-	internal partial class TElXMLDOMImplementation
-	{
-		public TElXMLDOMImplementation() { }
-	}
-
-	internal partial class TElXMLDOMNamedNodeMap
-	{
-		public TElXMLDOMNamedNodeMap() { }
-		public int Count;
-		public global::SBXMLCore.TElXMLDOMNode get_ItemDefault(int a1) => throw new System.NotImplementedException();
-	}
-
-	internal partial class TElXMLDOMProcessingInstruction : global::SBXMLCore.TElXMLDOMNode
-	{
-		public TElXMLDOMProcessingInstruction() { }
-		public TElXMLDOMProcessingInstruction(global::SBXMLCore.TElXMLDOMDocument a1) { }
-		public string fNodeName;
-		public string fNodeValue;
-		protected internal override int GetNodeType() => throw new System.NotImplementedException();
-		protected internal override string GetLocalName() => throw new System.NotImplementedException();
-		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
-		protected internal override void InternalSaveToStream(short aMethod) => throw new System.NotImplementedException();
 	}
 
 	internal delegate void TSBXMLFormatElementEvent(global::SBXMLSec.TElXMLFormatter a0, global::SBXMLCore.TElXMLDOMElement a1, int a2, string a3, ref string a4, ref string a5);

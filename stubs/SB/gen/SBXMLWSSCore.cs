@@ -1,26 +1,6 @@
 // Stands in for the unit SBXMLWSSCore, which the repo lacks: only what the SB*/cs* code calls.
 namespace SBXMLWSSCore
 {
-	internal partial class SBPKCS7
-	{
-		public SBPKCS7() { }
-		public static object __Global;
-		internal partial class TElPKCS7Message
-		{
-			public TElPKCS7Message() { }
-			public int LoadFromBuffer(byte[] a1) => throw new System.NotImplementedException();
-			public global::SBXMLWSSCore.SBPKCS7.TSBPKCS7ContentType ContentType;
-			public global::SBTSPClient.TElClientTSPInfo SignedData;
-			public void SaveToBuffer(ref byte[] a1, ref int a2) => throw new System.NotImplementedException();
-		}
-
-		internal enum TSBPKCS7ContentType
-		{
-			ctSignedData
-		}
-
-	}
-
 	internal partial class TSBXMLWSSEmbedCertificate
 	{
 		public TSBXMLWSSEmbedCertificate() { }
