@@ -13,11 +13,11 @@ namespace SBASN1Tree
 		public bool LoadFromBuffer(byte[] a1) => throw new System.NotImplementedException();
 		public int Count;
 		public global::SBAlgorithmIdentifier.TElAlgorithmIdentifier GetField(int a1) => throw new System.NotImplementedException();
-		public bool LoadFromBuffer(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
-		public void SaveToBuffer(ref byte[] a1, ref int a2) => throw new System.NotImplementedException();
 		public int LoadFromBufferSingle(byte[] a1) => throw new System.NotImplementedException();
 		public int TagId;
 		public int AddField(bool a1) => throw new System.NotImplementedException();
+		public void SaveToBuffer(ref byte[] a1, ref int a2) => throw new System.NotImplementedException();
+		public bool LoadFromBuffer(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
 		public byte[] Content;
 	}
 

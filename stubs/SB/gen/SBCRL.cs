@@ -14,10 +14,10 @@ namespace SBCRL
 		public global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument a1) => throw new System.NotImplementedException();
 		public void SaveToBuffer(ref byte[] a1, ref int a2) => throw new System.NotImplementedException();
 		public global::SBRDN.TElRelativeDistinguishedName Issuer;
-		public void LoadFromBuffer(byte[] a1) => throw new System.NotImplementedException();
-		public void Free() => throw new System.NotImplementedException();
 		public global::System.DateTime ThisUpdate;
 		public object Extensions;
+		public void LoadFromBuffer(byte[] a1) => throw new System.NotImplementedException();
+		public void Free() => throw new System.NotImplementedException();
 		public bool SameCRL(object a1, bool a2) => throw new System.NotImplementedException();
 	}
 

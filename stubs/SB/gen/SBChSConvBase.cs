@@ -22,6 +22,7 @@ namespace SBChSConvBase
 			public virtual global::System.Type ActualType { get => throw new System.NotImplementedException(); }
 			public virtual object @new() => throw new System.NotImplementedException();
 			public virtual object @new(int Shift) => throw new System.NotImplementedException();
+			public virtual object @new(bool NoInit) => throw new System.NotImplementedException();
 			public static global::SBChSConvBase.TPlCharset.MetaClass Instance;
 		}
 
@@ -40,6 +41,7 @@ namespace SBChSConvBase
 			public virtual global::System.Type ActualType { get => throw new System.NotImplementedException(); }
 			public virtual object @new() => throw new System.NotImplementedException();
 			public virtual object @new(int Shift) => throw new System.NotImplementedException();
+			public virtual object @new(bool NoInit) => throw new System.NotImplementedException();
 		}
 
 	}
@@ -58,6 +60,7 @@ namespace SBChSConvBase
 			public virtual global::System.Type ActualType { get => throw new System.NotImplementedException(); }
 			public virtual object @new() => throw new System.NotImplementedException();
 			public virtual object @new(int Shift) => throw new System.NotImplementedException();
+			public virtual object @new(bool NoInit) => throw new System.NotImplementedException();
 		}
 
 	}
@@ -80,6 +83,7 @@ namespace SBChSConvBase
 			public virtual global::System.Type ActualType { get => throw new System.NotImplementedException(); }
 			public virtual object @new() => throw new System.NotImplementedException();
 			public virtual object @new(bool NoInit) => throw new System.NotImplementedException();
+			public virtual object @new(int Shift) => throw new System.NotImplementedException();
 		}
 
 	}
@@ -105,6 +109,7 @@ namespace SBChSConvBase
 			public virtual global::System.Type ActualType { get => throw new System.NotImplementedException(); }
 			public virtual object @new() => throw new System.NotImplementedException();
 			public virtual object @new(bool NoInit) => throw new System.NotImplementedException();
+			public virtual object @new(int Shift) => throw new System.NotImplementedException();
 		}
 
 	}
@@ -144,6 +149,7 @@ namespace SBChSConvBase
 			public virtual global::System.Type ActualType { get => throw new System.NotImplementedException(); }
 			public virtual object @new() => throw new System.NotImplementedException();
 			public virtual object @new(int Shift) => throw new System.NotImplementedException();
+			public virtual object @new(bool NoInit) => throw new System.NotImplementedException();
 		}
 
 	}
@@ -163,6 +169,7 @@ namespace SBChSConvBase
 			public virtual global::System.Type ActualType { get => throw new System.NotImplementedException(); }
 			public virtual object @new() => throw new System.NotImplementedException();
 			public virtual object @new(int Shift) => throw new System.NotImplementedException();
+			public virtual object @new(bool NoInit) => throw new System.NotImplementedException();
 		}
 
 	}

@@ -5,7 +5,6 @@ namespace SBConstants
 	{
 		public static void RegisterCharset(object a1) => throw new System.NotImplementedException();
 		public static int GetAlgorithmByOID(byte[] a1, bool a2) => throw new System.NotImplementedException();
-		public static string SafePath(string a1) => throw new System.NotImplementedException();
 		public static object SB_OID_SHA1;
 		public static object SB_OID_MD2;
 		public static object SB_OID_MD4;
@@ -34,30 +33,10 @@ namespace SBConstants
 		public static object SB_OID_GOST_R3411_1994;
 		public static object SB_OID_WHIRLPOOL;
 		public static object SB_OID_POLY1305_ELDOS;
-		public static void FreeAndNil(ref object a1) => throw new System.NotImplementedException();
-		public static void ReleaseString(ref string a1) => throw new System.NotImplementedException();
-		public static void ReleaseArray(ref long[] a1) => throw new System.NotImplementedException();
-		public static void SetLength(ref long[] a1, int a2) => throw new System.NotImplementedException();
 		public static byte[] CRLFByteArray;
-		public static object CRLFCRLFByteArray;
-		public static byte[] SSL3ContentTypes;
+		public static byte[] CRLFCRLFByteArray;
 		public static bool IsHashAlgorithm(int a1) => throw new System.NotImplementedException();
 		public static int GetHashAlgorithmBySigAlgorithm(int a1) => throw new System.NotImplementedException();
-		public static object SSL2Suites;
-		public static byte[] SSL2SuitesEncryptions;
-		public static bool[] SSL2SuitesExportables;
-		public static object SSL3Suites;
-		public static byte[] SSL3SuitesEncryptions;
-		public static byte[] SSL3SuitesExchanges;
-		public static byte[] SSL3SuitesSignatures;
-		public static byte[] SSL3SuitesDigests;
-		public static bool[] SSL3SuitesExportables;
-		public static object TLS1Suites;
-		public static byte[] TLS1SuitesEncryptions;
-		public static byte[] TLS1SuitesExchanges;
-		public static byte[] TLS1SuitesSignatures;
-		public static byte[] TLS1SuitesDigests;
-		public static bool[] TLS1SuitesExportables;
 		public static int NormalizeAlgorithmConstant(int a1) => throw new System.NotImplementedException();
 		public static bool IsSymmetricKeyAlgorithm(int a1) => throw new System.NotImplementedException();
 		public static bool IsMACAlgorithm(int a1) => throw new System.NotImplementedException();
@@ -66,18 +45,10 @@ namespace SBConstants
 		public static byte[] GetOIDByAlgorithm(object a1) => throw new System.NotImplementedException();
 		public static object SB_OID_RC2_CBC;
 		public static object SB_OID_RC4;
-		public static object CBF;
-		public static object CBFPhysical;
-		public static object XMLGetPrefix(string a1) => throw new System.NotImplementedException();
-		public static object XMLGetLocalName(string a1) => throw new System.NotImplementedException();
-		public static bool isXMLblank(object a1) => throw new System.NotImplementedException();
-		public static bool isletter(object a1) => throw new System.NotImplementedException();
-		public static object SB_OID_RSAENCRYPTION;
+		public static byte[] SB_OID_RSAENCRYPTION;
 		public static object SB_OID_EC_GOST_CP_A;
 		public static object SB_OID_GOST_R3411_1994_PARAM_CP;
 		public static object SB_OID_GOST_28147_1989_PARAM_CP_A;
-		public static void SetLength(ref byte[] a1, int a2) => throw new System.NotImplementedException();
-		public static void ReleaseArray(ref byte[] a1) => throw new System.NotImplementedException();
 	}
 
 	internal delegate void TNotifyEvent(object Sender);

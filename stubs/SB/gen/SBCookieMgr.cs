@@ -19,7 +19,7 @@ namespace SBCookieMgr
 		public bool Persistent;
 		public void LoadFromXMLNode(global::SBXMLCore.TElXMLDOMElement a1) => throw new System.NotImplementedException();
 		public bool Discard;
-		public int Expires;
+		public dynamic Expires;
 		public void SaveToXMLNode(global::SBXMLCore.TElXMLDOMElement a1) => throw new System.NotImplementedException();
 		public bool Secure;
 		public int Format;
@@ -28,9 +28,9 @@ namespace SBCookieMgr
 		public global::SBCookieMgr.TElCookie Clone() => throw new System.NotImplementedException();
 		public void Assign(object a1) => throw new System.NotImplementedException();
 		public dynamic Name;
-		public global::SBXMLWSSCore.TElXMLWSSESecurityTokenReference AuthorityKeyIdentifier;
 		public byte[] SHA1KeyHash;
 		public global::SBXMLWSSCore.TElXMLWSSESecurityTokenReference SubjectKeyIdentifier;
+		public global::SBXMLWSSCore.TElXMLWSSESecurityTokenReference AuthorityKeyIdentifier;
 	}
 
 }

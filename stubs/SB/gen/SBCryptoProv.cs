@@ -3,7 +3,6 @@ namespace SBCryptoProv
 {
 	internal partial class __Global
 	{
-		public static byte[] SB_KEYPROP_GOST_R3410_DIGEST_PARAMSET;
 		public static object SB_ALGPROP_DEFAULT_KEY_SIZE;
 		public static object SB_ALGPROP_BLOCK_SIZE;
 		public static object SB_ALGPROP_DIGEST_SIZE;
@@ -14,6 +13,7 @@ namespace SBCryptoProv
 		public static object SB_CTXPROP_HASH_FUNC_OID;
 		public static object SB_CTXPROP_ALGORITHM_SCHEME;
 		public static object SB_CTXPROP_INPUT_IS_HASH;
+		public static object SB_KEYPROP_GOST_R3410_DIGEST_PARAMSET;
 	}
 
 	internal partial class _CRYPT_KEY_PROV_INFO
@@ -24,7 +24,7 @@ namespace SBCryptoProv
 	internal partial class TElCPParameters
 	{
 		public TElCPParameters() { }
-		public void Add(byte[] a1, object a2, int a3) => throw new System.NotImplementedException();
+		public void Add(object a1, object a2, int a3) => throw new System.NotImplementedException();
 	}
 
 	internal partial class TElCustomCryptoContext
@@ -79,102 +79,11 @@ namespace SBCryptoProv
 		public void Free() => throw new System.NotImplementedException();
 		public int Bits;
 		public byte[] Value;
-		public byte[] BytesOfString(string a1) => throw new System.NotImplementedException();
-		public byte[] CloneArray(object a1) => throw new System.NotImplementedException();
-		public int CertGetCertificateContextProperty(global::System.IntPtr a1, object a2, global::System.IntPtr a3, ref uint a4) => throw new System.NotImplementedException();
-		public uint NTE_SUCCESS;
-		public uint NCryptOpenKey(global::System.IntPtr a1, ref global::System.IntPtr a2, object a3, int a4, object a5) => throw new System.NotImplementedException();
-		public void CryptContextAddRef(global::System.IntPtr a1, global::System.IntPtr a2, int a3) => throw new System.NotImplementedException();
-		public object PLAINTEXTKEYBLOB;
-		public object CUR_BLOB_VERSION;
-		public void SBMove(byte[] a1, int a2, byte[] a3, int a4, int a5) => throw new System.NotImplementedException();
-		public uint CRYPT_MODE_ECB;
-		public void SBRndGenerate(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
-		public string BinaryToString(byte[] a1) => throw new System.NotImplementedException();
-		public global::SBHTTPSClient.TElHTTPSClient FCryptoProvider;
-		public uint PP_KEYEXCHANGE_PIN;
-		public uint PP_SIGNATURE_PIN;
-		public void NCryptFreeObject(global::System.IntPtr a1) => throw new System.NotImplementedException();
-		public int NCryptGetProperty(global::System.IntPtr a1, string a2, global::System.IntPtr a3, int a4, ref uint a5, int a6) => throw new System.NotImplementedException();
-		public uint GetDWordLEFromByteArray(byte[] a1, int a2) => throw new System.NotImplementedException();
-		public void CryptSetProvParam(global::System.IntPtr a1, uint a2, global::System.IntPtr a3, int a4) => throw new System.NotImplementedException();
-		public bool FDisposed;
 		public TElCustomCryptoKey(global::SBCryptoProv.TElCustomCryptoProvider a1) { }
-		public void GenerateRSAKeyPair(int a1, global::SBCryptoProv.TElCPParameters a2) => throw new System.NotImplementedException();
-		public byte[] SB_KEYPROP_EC_Q;
-		public void InternalImportPublic(byte[] a1, int a2, int a3, ref int a4, ref byte[] a5, ref byte[] a6) => throw new System.NotImplementedException();
-		public void ReleaseArrays(ref byte[] a1, ref byte[] a2) => throw new System.NotImplementedException();
-		public void InternalExportPublic(int a1, byte[] a2, byte[] a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
-		public bool IsExportable;
-		public byte[] CloneArray(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
-		public void ReleaseArrays(ref byte[] a1, ref byte[] a2, ref byte[] a3, ref byte[] a4, ref byte[] a5, ref byte[] a6, ref byte[] a7, ref byte[] a8, ref byte[] a9) => throw new System.NotImplementedException();
-		public void ReleaseArrays(ref byte[] a1, ref byte[] a2, ref byte[] a3, ref byte[] a4, ref byte[] a5, ref byte[] a6) => throw new System.NotImplementedException();
-		public void ReleaseArrays(ref byte[] a1, ref byte[] a2, ref byte[] a3) => throw new System.NotImplementedException();
-		public global::SBCryptoProv.TElCustomCryptoProvider CryptoProvider;
-		public byte[] SB_KEYPROP_WIN32_CERTCONTEXT;
-		public byte[] GetBufferFromPointer(global::System.IntPtr a1) => throw new System.NotImplementedException();
-		public void CryptDuplicateKey(global::System.IntPtr a1, global::System.IntPtr a2, int a3, ref global::System.IntPtr a4) => throw new System.NotImplementedException();
-		public bool CompareContent(byte[] a1, object a2) => throw new System.NotImplementedException();
-		public global::System.IntPtr GetPointerFromBuffer(byte[] a1) => throw new System.NotImplementedException();
-		public object SB_KEYPROP_RSA_RAWKEY;
-		public bool GetBoolFromBuffer(byte[] a1, bool a2) => throw new System.NotImplementedException();
-		public object SB_KEYPROP_WIN32_CONTAINERNAME;
-		public object SB_KEYPROP_WIN32_PROVIDERNAME;
-		public object SB_KEYPROP_WIN32_KEYEXCHANGEPIN;
-		public object SB_KEYPROP_WIN32_SIGNATUREPIN;
-		public object SB_KEYPROP_WIN32_CNG_KEY_HANDLE;
-		public object SB_KEYPROP_WIN32_CNG_PROV_HANDLE;
-		public object GetInt64BEFromByteArray(byte[] a1, int a2) => throw new System.NotImplementedException();
-		public object SB_KEYPROP_DSA_P;
-		public object SB_KEYPROP_DSA_Q;
-		public object SB_KEYPROP_DSA_G;
-		public object SB_KEYPROP_DSA_Y;
-		public object SB_KEYPROP_EC_CURVE;
-		public object SB_KEYPROP_EC_CURVE_INT;
-		public int GetIntegerPropFromBuffer(byte[] a1, int a2) => throw new System.NotImplementedException();
-		public object SB_KEYPROP_EC_FIELD;
-		public object SB_OID_FLD_CUSTOM;
-		public object SB_KEYPROP_EC_FIELD_INT;
-		public object SB_KEYPROP_EC_FIELD_TYPE;
-		public object SB_OID_FLD_TYPE_FP;
-		public object SB_OID_FLD_TYPE_F2M;
-		public object SB_KEYPROP_EC_FIELD_TYPE_INT;
-		public object SB_KEYPROP_EC_P;
-		public object SB_KEYPROP_EC_M;
-		public object SB_KEYPROP_EC_K1;
-		public object SB_KEYPROP_EC_K2;
-		public object SB_KEYPROP_EC_K3;
-		public object SB_KEYPROP_EC_A;
-		public object SB_KEYPROP_EC_B;
-		public object SB_KEYPROP_EC_N;
-		public object SB_KEYPROP_EC_H;
-		public object SB_KEYPROP_EC_X;
-		public object SB_KEYPROP_EC_Y;
-		public object SB_KEYPROP_EC_SEED;
-		public object SB_KEYPROP_EC_BP;
-		public object SB_KEYPROP_EC_QX;
-		public object SB_KEYPROP_EC_QY;
-		public object SB_KEYPROP_EC_D;
-		public object SB_KEYPROP_EC_COMPRESS_POINTS;
-		public object SB_KEYPROP_EC_HYBRID_POINTS;
-		public object SB_KEYPROP_HASH_ALGORITHM;
 		public int Algorithm;
 		public bool IsSecret;
+		public bool IsExportable;
 		public byte[] GetKeyProp(object a1, object a2) => throw new System.NotImplementedException();
-		public object SB_KEYPROP_MGF_ALGORITHM;
-		public object SB_KEYPROP_KEYFORMAT;
-		public object SB_KEYPROP_RSA_M;
-		public bool CompareMem(byte[] a1, int a2, byte[] a3, int a4, int a5) => throw new System.NotImplementedException();
-		public object SB_KEYPROP_RSA_E;
-		public object SB_KEYPROP_RSA_D;
-		public object SB_KEYPROP_DSA_X;
-		public uint BCRYPT_ECDSA_PUBLIC_P256_MAGIC;
-		public uint BCRYPT_ECDSA_PUBLIC_P384_MAGIC;
-		public uint BCRYPT_ECDSA_PUBLIC_P521_MAGIC;
-		public byte[] PrefixByteArray(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
-		public void GetByteArrayFromDWordLE(uint a1, byte[] a2, int a3) => throw new System.NotImplementedException();
-		public uint CRYPT_MODE_CBC;
-		public uint CRYPT_MODE_CFB;
 		internal partial class MetaClass
 		{
 			public MetaClass() { }
@@ -228,13 +137,14 @@ namespace SBCryptoProv
 		public TElCustomCryptoProviderOptions() { }
 		protected virtual void Init() => throw new System.NotImplementedException();
 		public virtual void Assign(global::SBCryptoProv.TElCustomCryptoProviderOptions Options) => throw new System.NotImplementedException();
+		public bool StoreKeys;
 	}
 
 	internal partial class TElExternalCryptoProvider : global::SBCryptoProv.TElCustomCryptoProvider
 	{
 		public TElExternalCryptoProvider() { }
 		public object Options;
-		public object FOptions;
+		public global::SBCryptoProv.TElCustomCryptoProviderOptions FOptions;
 		public global::SBCryptoProv.TElCustomCryptoProviderManager FCryptoProviderManager;
 		public bool OwnsObject(global::SBCryptoProv.TElCustomCryptoKey a1) => throw new System.NotImplementedException();
 		public TElExternalCryptoProvider(object a1) { }
@@ -251,6 +161,7 @@ namespace SBCryptoProv
 		public virtual int GetAlgorithmClass(byte[] AlgOID, byte[] AlgParams) => throw new System.NotImplementedException();
 		public virtual global::SBCryptoProv.TElCustomCryptoProvider GetDefaultInstance() => throw new System.NotImplementedException();
 		public virtual global::SBCryptoProv.TElCustomCryptoKey CreateKey(int Algorithm, int Mode, global::SBCryptoProv.TElCPParameters Params) => throw new System.NotImplementedException();
+		public virtual global::SBCryptoProv.TElCustomCryptoKey CreateKey(byte[] AlgOID, byte[] AlgParams, global::SBCryptoProv.TElCPParameters Params) => throw new System.NotImplementedException();
 		public virtual global::SBCryptoProv.TElCustomCryptoKey CloneKey(global::SBCryptoProv.TElCustomCryptoKey Key) => throw new System.NotImplementedException();
 		public virtual void DeleteKey(ref global::SBCryptoProv.TElCustomCryptoKey Key) => throw new System.NotImplementedException();
 		public virtual global::SBCryptoProv.TElCustomCryptoKey DecryptKey(byte[] EncKey, int EncKeyStartIndex, int EncKeySize, byte[] EncKeyAlgOID, byte[] EncKeyAlgParams, global::SBCryptoProv.TElCustomCryptoKey Key, byte[] KeyAlgOID, byte[] KeyAlgParams, global::SBCryptoProv.TElCPParameters Params, global::SBUtils.TSBProgressFunc ProgressFunc, object ProgressData) => throw new System.NotImplementedException();

@@ -5,7 +5,7 @@ namespace SBCryptoProvUtils
 	{
 		public static byte[] GetBufferFromInteger(object a1) => throw new System.NotImplementedException();
 		public static void ExtractSymmetricCipherParams(byte[] a1, byte[] a2, ref int a3, ref byte[] a4) => throw new System.NotImplementedException();
-		public static object GetBufferFromBool(bool a1) => throw new System.NotImplementedException();
+		public static byte[] GetBufferFromBool(bool a1) => throw new System.NotImplementedException();
 	}
 
 }

@@ -51,14 +51,14 @@ namespace SBCryptoProvWin32
 		public byte[] FOtherSpool;
 		public int Padding;
 		public bool FInputIsHash;
-		public global::SBUtils.__Global FHashContext;
+		public dynamic FHashContext;
 		public byte[] FSignSource;
 		public bool FOperationDone;
 		public int FOperationResult;
 		public byte[] FSignature;
 		public global::System.IntPtr FHashHandle;
 		public global::System.IntPtr FExtraHashHandle;
-		public object FHashFuncOID;
+		public byte[] FHashFuncOID;
 		public global::System.IntPtr FProvHandle;
 		public void SecurityCriticalDispose() => throw new System.NotImplementedException();
 	}
@@ -98,8 +98,8 @@ namespace SBCryptoProvWin32
 	internal partial class TSBWin32CryptoContextType
 	{
 		public TSBWin32CryptoContextType() { }
-		public const int WCCT_Encrypt = unchecked((int)1000);
-		public const int WCCT_Hash = unchecked((int)1001);
+		public const int WCCT_Encrypt = unchecked((int)1002);
+		public const int WCCT_Hash = unchecked((int)1003);
 	}
 
 }

@@ -34,16 +34,17 @@ namespace SBCustomCertStorage
 		public dynamic this[int i] { get => throw new System.NotImplementedException(); set { } }
 		public void ExportTo(global::SBCustomCertStorage.TElCustomCertStorage a1) => throw new System.NotImplementedException();
 		public void Clear() => throw new System.NotImplementedException();
+		public global::SBCryptoProv.TElCustomCryptoProviderManager CryptoProviderManager;
+		public bool IsPresent(object a1) => throw new System.NotImplementedException();
 		public global::SBSharedResource.TElSharedResource FSharedResource;
 		public dynamic FList;
 		public bool FRebuildChains;
-		public global::SBCryptoProv.TElCustomCryptoProviderManager CryptoProviderManager;
-		public bool IsPresent(object a1) => throw new System.NotImplementedException();
-		public int IndexOf(object a1) => throw new System.NotImplementedException();
-		public TElCustomCertStorage(global::System.ComponentModel.Component a1) { }
 		public int ChainCount;
 		public int get_Chains(int a1) => throw new System.NotImplementedException();
+		public int IndexOf(object a1) => throw new System.NotImplementedException();
 		public int[] Chains;
+		public TElCustomCertStorage(global::System.ComponentModel.Component a1) { }
+		public virtual void Add(global::SBX509.TElX509Certificate Certificate, bool CopyPrivateKey) => throw new System.NotImplementedException();
 		internal partial class MetaClass
 		{
 			public MetaClass() { }
@@ -57,10 +58,10 @@ namespace SBCustomCertStorage
 		public TElMemoryCertStorage() { }
 		public TElMemoryCertStorage(global::System.ComponentModel.Component a1) { }
 		public TElMemoryCertStorage(object a1) { }
-		public void Add(object a1, bool a2) => throw new System.NotImplementedException();
 		public int Count;
 		public global::SBX509.TElX509Certificate this[int i] { get => throw new System.NotImplementedException(); set { } }
 		public bool Contains(global::SBX509.TElX509Certificate a1) => throw new System.NotImplementedException();
+		public void Add(global::SBX509.TElX509Certificate a1, bool a2) => throw new System.NotImplementedException();
 		public int IndexOf(object a1) => throw new System.NotImplementedException();
 		public void Remove(int a1) => throw new System.NotImplementedException();
 		public int FindFirst(global::SBCertValidator.TElCertificateLookup a1) => throw new System.NotImplementedException();

@@ -7,9 +7,9 @@ namespace SBHTTPSCommon
 		public static void ReleaseString(ref string a1) => throw new System.NotImplementedException();
 		public static void ReleaseArray(ref long[] a1) => throw new System.NotImplementedException();
 		public static void SetLength(ref long[] a1, int a2) => throw new System.NotImplementedException();
-		public static int GetWkDay(string a1) => throw new System.NotImplementedException();
+		public static int GetWkDay(object a1) => throw new System.NotImplementedException();
 		public static int GetMon(string a1) => throw new System.NotImplementedException();
-		public static global::System.TimeSpan StrToTimeEx(string a1) => throw new System.NotImplementedException();
+		public static global::System.TimeSpan StrToTimeEx(object a1) => throw new System.NotImplementedException();
 		public static int GetWeekDay(object a1) => throw new System.NotImplementedException();
 	}
 

@@ -20,13 +20,13 @@ namespace SBPublicKeyCrypto
 	{
 		public TElDSAKeyMaterial() { }
 		public void Assign(object a1) => throw new System.NotImplementedException();
+		public bool PublicKey;
 		public void ImportPublicKey(byte[] a1, int a2, int a3, byte[] a4, int a5, int a6, byte[] a7, int a8, int a9, byte[] a10, int a11, int a12) => throw new System.NotImplementedException();
 		public TElDSAKeyMaterial(global::SBCryptoProv.TElCustomCryptoProviderManager a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
-		public object P;
-		public object Q;
-		public object G;
-		public object Y;
-		public bool PublicKey;
+		public byte[] P;
+		public byte[] Q;
+		public byte[] G;
+		public byte[] Y;
 	}
 
 	internal partial class TElDSAPublicKeyCrypto
@@ -40,6 +40,7 @@ namespace SBPublicKeyCrypto
 	internal partial class TElECKeyMaterial : global::SBPublicKeyCrypto.TElPublicKeyMaterial
 	{
 		public TElECKeyMaterial() { }
+		public bool PublicKey;
 		public void Clear() => throw new System.NotImplementedException();
 		public byte[] CurveOID;
 		public int FieldType;
@@ -60,23 +61,22 @@ namespace SBPublicKeyCrypto
 		public byte[] Y;
 		public byte[] QX;
 		public byte[] QY;
-		public void Assign(object a1) => throw new System.NotImplementedException();
 		public void SavePublic(ref object a1, int a2, ref int a3) => throw new System.NotImplementedException();
 		public TElECKeyMaterial(global::SBCryptoProv.TElCustomCryptoProviderManager a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
-		public bool PublicKey;
+		public void Assign(object a1) => throw new System.NotImplementedException();
 	}
 
 	internal partial class TElGOST2001KeyMaterial : global::SBPublicKeyCrypto.TElPublicKeyMaterial
 	{
 		public TElGOST2001KeyMaterial() { }
+		public bool PublicKey;
 		public void Assign(object a1) => throw new System.NotImplementedException();
 		public void LoadPublic(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
 		public byte[] ParamSet;
 		public byte[] DigestParamSet;
 		public byte[] EncryptionParamSet;
 		public TElGOST2001KeyMaterial(global::SBCryptoProv.TElCustomCryptoProviderManager a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
-		public object Q;
-		public bool PublicKey;
+		public byte[] Q;
 	}
 
 	internal partial class TElGOST2001PublicKeyCrypto : global::SBPublicKeyCrypto.TElPublicKeyCrypto
@@ -140,19 +140,19 @@ namespace SBPublicKeyCrypto
 	internal partial class TElRSAKeyMaterial : global::SBPublicKeyCrypto.TElPublicKeyMaterial
 	{
 		public TElRSAKeyMaterial() { }
-		public void Assign(object a1) => throw new System.NotImplementedException();
-		public bool RawPublicKey;
 		public int HashAlgorithm;
+		public bool RawPublicKey;
+		public void Assign(object a1) => throw new System.NotImplementedException();
 		public object StrLabel;
-		public bool PEMEncode;
-		public void LoadPublic(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
-		public TElRSAKeyMaterial(global::SBCryptoProv.TElCustomCryptoProviderManager a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
-		public byte[] PublicModulus;
-		public object PublicExponent;
 		public bool PublicKey;
 		public int MGFAlgorithm;
 		public int SaltSize;
 		public int TrailerField;
+		public bool PEMEncode;
+		public void LoadPublic(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
+		public TElRSAKeyMaterial(global::SBCryptoProv.TElCustomCryptoProviderManager a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
+		public byte[] PublicModulus;
+		public byte[] PublicExponent;
 	}
 
 	internal partial class TElRSAPublicKeyCrypto
@@ -161,17 +161,17 @@ namespace SBPublicKeyCrypto
 		public object KeyMaterial;
 		public object CryptoType;
 		public void Encrypt(object a1, int a2, int a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
-		public bool InputIsHash;
-		public bool UseAlgorithmPrefix;
-		public void SignDetached(byte[] a1, int a2, int a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
-		public TElRSAPublicKeyCrypto(global::SBCryptoProv.TElCustomCryptoProvider a1) { }
-		public TElRSAPublicKeyCrypto(object a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
 		public TElRSAPublicKeyCrypto(int a1, global::SBCryptoProv.TElCustomCryptoProviderManager a2, global::SBCryptoProv.TElCustomCryptoProvider a3) { }
 		public object InputEncoding;
 		public object OutputEncoding;
+		public bool InputIsHash;
+		public bool UseAlgorithmPrefix;
 		public int HashAlgorithm;
 		public global::SBPublicKeyCrypto.TSBPublicKeyVerificationResult VerifyDetached(byte[] a1, int a2, int a3, byte[] a4, int a5, int a6) => throw new System.NotImplementedException();
+		public void SignDetached(byte[] a1, int a2, int a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
 		public TElRSAPublicKeyCrypto(global::SBCryptoProv.TElCustomCryptoProviderManager a1, object a2) { }
+		public TElRSAPublicKeyCrypto(global::SBCryptoProv.TElCustomCryptoProvider a1) { }
+		public TElRSAPublicKeyCrypto(object a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
 		public void Decrypt(byte[] a1, int a2, int a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
 		public TElRSAPublicKeyCrypto(int a1, global::SBCryptoProv.TElCustomCryptoProviderManager a2, object a3) { }
 	}
@@ -196,8 +196,8 @@ namespace SBPublicKeyCrypto
 	internal enum TSBRSAPublicKeyCryptoType
 	{
 		rsapktPKCS1,
-		rsapktSSL3,
 		rsapktPSS,
+		rsapktSSL3,
 		rsapktOAEP
 	}
 

@@ -4,7 +4,7 @@ namespace SBRDN
 	internal partial class __Global
 	{
 		public __Global() { }
-		public static bool NonstrictCompareRDNAsStrings(global::SBRDN.TElRelativeDistinguishedName a1, object a2) => throw new System.NotImplementedException();
+		public static bool NonstrictCompareRDNAsStrings(global::SBRDN.TElRelativeDistinguishedName a1, global::SBRDN.TElRelativeDistinguishedName a2) => throw new System.NotImplementedException();
 		public static string GetRDNStringValue(global::SBRDN.TElRelativeDistinguishedName a1, int a2) => throw new System.NotImplementedException();
 	}
 
@@ -17,14 +17,14 @@ namespace SBRDN
 	internal partial class TElRelativeDistinguishedName
 	{
 		public TElRelativeDistinguishedName() { }
-		public void SaveToTag(global::SBASN1Tree.TElASN1ConstrainedTag a1) => throw new System.NotImplementedException();
-		public void Assign(object a1) => throw new System.NotImplementedException();
 		public void Free() => throw new System.NotImplementedException();
+		public void Clear() => throw new System.NotImplementedException();
 		public int Count;
+		public void Assign(object a1) => throw new System.NotImplementedException();
+		public void SaveToTag(global::SBASN1Tree.TElASN1ConstrainedTag a1) => throw new System.NotImplementedException();
 		public byte[] get_OIDs(int a1) => throw new System.NotImplementedException();
 		public object get_Tags(int a1) => throw new System.NotImplementedException();
 		public byte[] this[int i] { get => throw new System.NotImplementedException(); set { } }
-		public void Clear() => throw new System.NotImplementedException();
 	}
 
 }

@@ -4,21 +4,21 @@ namespace SBSSLClient
 	internal partial class __Global
 	{
 		public static byte[] SSL3ContentTypes;
-		public static int[] SSL3HandshakeTypes;
+		public static byte[] SSL3HandshakeTypes;
 		public static dynamic SSL2Suites;
 		public static global::SBSSLCommon.TSBEncryptAlgorithm[] SSL2SuitesEncryptions;
 		public static bool[] SSL2SuitesExportables;
 		public static dynamic SSL3Suites;
 		public static global::SBSSLCommon.TSBEncryptAlgorithm[] SSL3SuitesEncryptions;
-		public static byte[] SSL3SuitesExchanges;
-		public static byte[] SSL3SuitesSignatures;
-		public static byte[] SSL3SuitesDigests;
+		public static global::SBSSLCommon.TSBKeyExchangeAlgorithm[] SSL3SuitesExchanges;
+		public static global::SBSSLCommon.TSBSignatureAlgorithm[] SSL3SuitesSignatures;
+		public static global::SBSSLCommon.TSBDigestAlgorithm[] SSL3SuitesDigests;
 		public static bool[] SSL3SuitesExportables;
 		public static dynamic TLS1Suites;
 		public static global::SBSSLCommon.TSBEncryptAlgorithm[] TLS1SuitesEncryptions;
-		public static byte[] TLS1SuitesExchanges;
-		public static byte[] TLS1SuitesSignatures;
-		public static byte[] TLS1SuitesDigests;
+		public static global::SBSSLCommon.TSBKeyExchangeAlgorithm[] TLS1SuitesExchanges;
+		public static global::SBSSLCommon.TSBSignatureAlgorithm[] TLS1SuitesSignatures;
+		public static global::SBSSLCommon.TSBDigestAlgorithm[] TLS1SuitesDigests;
 		public static bool[] TLS1SuitesExportables;
 	}
 

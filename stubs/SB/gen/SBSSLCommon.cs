@@ -5,18 +5,18 @@ namespace SBSSLCommon
 	{
 		public static object ConvertAlertDescriptionToErrorCode(object a1) => throw new System.NotImplementedException();
 		public static global::SBSSLCommon.TSBAlertDescription ConvertSSLError(byte a1) => throw new System.NotImplementedException();
-		public static int GetTlsCurveByCurve(int a1) => throw new System.NotImplementedException();
 		public static int Length(object a1) => throw new System.NotImplementedException();
+		public static byte[] CloneArray(byte[] a1) => throw new System.NotImplementedException();
 		public static byte[] CloneArray(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
 		public static void ReleaseArray(ref byte[] a1) => throw new System.NotImplementedException();
-		public static void SetLength(ref byte[] a1, int a2) => throw new System.NotImplementedException();
-		public static byte[] SBConcatArrays(byte a1, byte[] a2) => throw new System.NotImplementedException();
-		public static byte[] CloneArray(byte[] a1) => throw new System.NotImplementedException();
+		public static void SetLength(ref int[] a1, int a2) => throw new System.NotImplementedException();
 		public static void SBMove(byte[] a1, int a2, byte[] a3, int a4, int a5) => throw new System.NotImplementedException();
+		public static byte[] SBConcatArrays(byte a1, byte[] a2) => throw new System.NotImplementedException();
 		public static object Min(object a1, int a2) => throw new System.NotImplementedException();
 		public static byte[] EmptyArray() => throw new System.NotImplementedException();
 		public static void FreeAndNil(ref object a1) => throw new System.NotImplementedException();
-		public static void SetLength(ref int[] a1, int a2) => throw new System.NotImplementedException();
+		public static int GetTlsCurveByCurve(int a1) => throw new System.NotImplementedException();
+		public static void SetLength(ref byte[] a1, int a2) => throw new System.NotImplementedException();
 		public static void ReleaseArray(ref int[] a1) => throw new System.NotImplementedException();
 	}
 
@@ -25,12 +25,12 @@ namespace SBSSLCommon
 		public TElSSLConstants() { }
 		public static int SSL_EXT_SRP;
 		public static int SSL_EXT_SIGNATURE_ALGORITHMS;
+		public static int SSL_EXT_S_RENEGOTIATION_INFO;
 		public static int SSL_EXT_C_SESSION_TICKET;
 		public static int SSL_EXT_C_STATUS_REQUESTv2;
 		public static int SSL_EXT_C_STATUS_REQUEST;
 		public static byte SSL_CERT_STATUS_OCSP;
 		public static byte SSL_CERT_STATUS_OCSP_MULTI;
-		public static int SSL_EXT_S_RENEGOTIATION_INFO;
 	}
 
 	internal enum TSBAlertDescription
@@ -62,8 +62,8 @@ namespace SBSSLCommon
 	{
 		caitPreAgreed,
 		caitKeySHA1Hash,
-		caitCertSHA1Hash,
-		caitX509Name
+		caitX509Name,
+		caitCertSHA1Hash
 	}
 
 	internal enum TSBCertChainType
@@ -85,9 +85,11 @@ namespace SBSSLCommon
 
 	internal delegate void TSBDataEvent(global::SBHTTPSClient.TElHTTPSClient a0, byte[] a1);
 
-	internal partial class TSBDigestAlgorithm
+	internal enum TSBDigestAlgorithm
 	{
-		public TSBDigestAlgorithm() { }
+		daNULL,
+		daNONE,
+		daMD5
 	}
 
 	internal enum TSBEncryptAlgorithm
@@ -111,14 +113,34 @@ namespace SBSSLCommon
 		caNONE
 	}
 
-	internal partial class TSBKeyExchangeAlgorithm
+	internal enum TSBKeyExchangeAlgorithm
 	{
-		public TSBKeyExchangeAlgorithm() { }
+		kaNULL,
+		kaDHanon,
+		kaPSK,
+		kaRSA,
+		kaRSAPSK,
+		kaDH,
+		kaDHE,
+		kaDHEPSK,
+		kaECDH_ECDSA,
+		kaECDHE_ECDSA,
+		kaECDH_RSA,
+		kaECDHE_RSA,
+		kaECDH_anon,
+		kaECDHE_PSK,
+		kaSRP
 	}
 
-	internal partial class TSBSignatureAlgorithm
+	internal enum TSBSignatureAlgorithm
 	{
-		public TSBSignatureAlgorithm() { }
+		saNull,
+		saRSA
+	}
+
+	internal partial class TSBSRPParams
+	{
+		public TSBSRPParams() { }
 	}
 
 	internal enum TSBSSLFragmentLength
@@ -135,10 +157,10 @@ namespace SBSSLCommon
 		ctChangeCipherSpec,
 		ctHandshake,
 		ctAlert,
-		ctUnknown,
-		ctApplicationData,
 		cttHandshake,
-		cttChangeCipherSpec
+		cttChangeCipherSpec,
+		ctUnknown,
+		ctApplicationData
 	}
 
 	internal enum TSSL3HandshakeType

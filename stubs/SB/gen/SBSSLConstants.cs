@@ -9,8 +9,8 @@ namespace SBSSLConstants
 
 	internal enum TElSSLCertificateType
 	{
-		ctX509,
-		ctRawKey
+		ctRawKey,
+		ctX509
 	}
 
 	internal enum TSBSSLServerNameType

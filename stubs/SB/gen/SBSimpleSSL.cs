@@ -4,15 +4,15 @@ namespace SBSimpleSSL
 	internal partial class TElCustomSimpleSSLClient
 	{
 		public TElCustomSimpleSSLClient() { }
-		protected virtual void HandleIncomingData(object Sender, byte[] Buffer) => throw new System.NotImplementedException();
-		protected virtual bool GetWebTunnelSettings(out string Address, out int Port, out int Auth, out string UserId, out string Password, global::SBStringList.TElStringList Headers) => throw new System.NotImplementedException();
-		public virtual void Destroy() => throw new System.NotImplementedException();
-		protected virtual bool UseIPv6 { get => throw new System.NotImplementedException(); set { } }
 		protected virtual void StartTLS() => throw new System.NotImplementedException();
 		protected virtual void StopTLS(bool Silent) => throw new System.NotImplementedException();
 		protected virtual string Address { get => throw new System.NotImplementedException(); set { } }
 		protected virtual bool Enabled { get => throw new System.NotImplementedException(); set { } }
 		protected virtual int Port { get => throw new System.NotImplementedException(); set { } }
+		protected virtual bool UseIPv6 { get => throw new System.NotImplementedException(); set { } }
+		protected virtual void HandleIncomingData(object Sender, byte[] Buffer) => throw new System.NotImplementedException();
+		protected virtual bool GetWebTunnelSettings(out string Address, out int Port, out int Auth, out string UserId, out string Password, global::SBStringList.TElStringList Headers) => throw new System.NotImplementedException();
+		public virtual void Destroy() => throw new System.NotImplementedException();
 		public object FSocket;
 		public void Open() => throw new System.NotImplementedException();
 		public string GetAddress() => throw new System.NotImplementedException();

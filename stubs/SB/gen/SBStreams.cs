@@ -4,11 +4,11 @@ namespace SBStreams
 	internal partial class __Global
 	{
 		public __Global() { }
-		public static void StreamClear(global::System.IO.Stream a1) => throw new System.NotImplementedException();
 		public static int StreamSize(object a1) => throw new System.NotImplementedException();
+		public static int StreamPosition(object a1) => throw new System.NotImplementedException();
+		public static void StreamClear(global::System.IO.Stream a1) => throw new System.NotImplementedException();
 		public static void StreamRewind(global::System.IO.Stream a1) => throw new System.NotImplementedException();
 		public static void StreamRead(global::System.IO.Stream a1, ref byte[] a2, int a3, int a4) => throw new System.NotImplementedException();
-		public static int StreamPosition(object a1) => throw new System.NotImplementedException();
 	}
 
 	internal partial class TElDataStream

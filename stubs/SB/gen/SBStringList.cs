@@ -8,9 +8,9 @@ namespace SBStringList
 		public string this[int i] { get => throw new System.NotImplementedException(); set { } }
 		public string Text;
 		public void Clear() => throw new System.NotImplementedException();
-		public void Insert(int a1, string a2) => throw new System.NotImplementedException();
 		public void Assign(global::SBStringList.TElStringList a1) => throw new System.NotImplementedException();
 		public string Value(string a1) => throw new System.NotImplementedException();
+		public void Insert(int a1, string a2) => throw new System.NotImplementedException();
 		public void SetValue(string a1, string a2) => throw new System.NotImplementedException();
 		public void Add(object a1) => throw new System.NotImplementedException();
 		public void RemoveAt(int a1) => throw new System.NotImplementedException();
@@ -31,8 +31,8 @@ namespace SBStringList
 		public bool ReturnEmptyTokens;
 		public object SourceString;
 		public global::SBStringList.TElStringList GetAll() => throw new System.NotImplementedException();
-		public void GetAll(global::SBStringList.TElStringList a1) => throw new System.NotImplementedException();
 		public bool GetNext(ref string a1) => throw new System.NotImplementedException();
+		public void GetAll(global::SBStringList.TElStringList a1) => throw new System.NotImplementedException();
 	}
 
 	internal partial class TElXMLRDNCompatibilityMode

@@ -8,7 +8,7 @@ namespace SBSymmetricCrypto
 		public object Padding;
 		public int BlockSize;
 		public global::SBSymmetricCrypto.TElSymmetricKeyMaterial KeyMaterial;
-		public void Decrypt(byte[] a1, object a2, int a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
+		public void Decrypt(byte[] a1, int a2, int a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
 	}
 
 	internal partial class TElSymmetricCrypto
@@ -20,10 +20,10 @@ namespace SBSymmetricCrypto
 		public int BlockSize;
 		public byte[] Nonce;
 		public void EncryptAEAD(byte[] a1, int a2, int a3, byte[] a4, int a5, int a6, ref byte[] a7, int a8, ref int a9) => throw new System.NotImplementedException();
-		public void DecryptAEAD(byte[] a1, int a2, int a3, byte[] a4, int a5, int a6, ref byte[] a7, int a8, ref int a9) => throw new System.NotImplementedException();
-		public void Decrypt(byte[] a1, int a2, int a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
 		public int TagSize;
 		public object Padding;
+		public void DecryptAEAD(byte[] a1, int a2, int a3, byte[] a4, int a5, int a6, ref byte[] a7, int a8, ref int a9) => throw new System.NotImplementedException();
+		public void Decrypt(byte[] a1, int a2, int a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
 		public void EncryptUpdate(object a1, int a2, int a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
 	}
 
@@ -38,7 +38,7 @@ namespace SBSymmetricCrypto
 	{
 		public TElSymmetricKeyMaterial() { }
 		public byte[] Key;
-		public object IV;
+		public byte[] IV;
 		public TElSymmetricKeyMaterial(global::SBCryptoProv.TElCustomCryptoProvider a1) { }
 		public TElSymmetricKeyMaterial(global::SBCryptoProv.TElCustomCryptoProviderManager a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
 		public void GenerateIV(int a1) => throw new System.NotImplementedException();

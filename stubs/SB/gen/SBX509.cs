@@ -5,31 +5,31 @@ namespace SBX509
 	{
 		public TElX509Certificate() { }
 		public global::SBPublicKeyCrypto.TElPublicKeyMaterial KeyMaterial;
+		public void LoadFromBuffer(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
 		public TElX509Certificate(global::SBUtils.TSBComponentBase a1) { }
 		public void LoadFromBuffer(byte[] a1) => throw new System.NotImplementedException();
 		public void LoadKeyFromBuffer(byte[] a1) => throw new System.NotImplementedException();
 		public int CertificateSize;
-		public dynamic CertificateBinary;
-		public global::SBTypes.TMessageDigest160 GetKeyHashSHA1() => throw new System.NotImplementedException();
-		public global::SBRDN.TElRelativeDistinguishedName SubjectRDN;
-		public global::SBTypes.TMessageDigest160 GetHashSHA1() => throw new System.NotImplementedException();
+		public byte[] CertificateBinary;
 		public void SaveKeyToBuffer(ref byte[] a1, ref int a2) => throw new System.NotImplementedException();
 		public object PublicKeyAlgorithmIdentifier;
 		public int PublicKeyAlgorithm;
-		public void LoadFromBuffer(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
-		public void GetRSAParams(ref byte[] a1, ref int a2, ref byte[] a3, ref int a4) => throw new System.NotImplementedException();
 		public bool PrivateKeyExists;
+		public void GetRSAParams(ref byte[] a1, ref int a2, ref byte[] a3, ref int a4) => throw new System.NotImplementedException();
 		public string StorageName;
 		public TElX509Certificate(object a1) { }
 		public global::SBCryptoProv.TElCustomCryptoProvider CryptoProvider;
 		public global::SBWinCertStorage.TElWinCertStorage CertStorage;
 		public global::System.IntPtr CertHandle;
 		public int BelongsTo;
-		public global::SBRDN.TElRelativeDistinguishedName IssuerRDN;
-		public global::SBCookieMgr.TElCookie Extensions;
 		public global::SBCryptoProv.TElCustomCryptoProviderManager CryptoProviderManager;
 		public void Clone(global::SBX509.TElX509Certificate a1, bool a2) => throw new System.NotImplementedException();
+		public global::SBRDN.TElRelativeDistinguishedName IssuerRDN;
 		public dynamic SerialNumber;
+		public object SubjectRDN;
+		public global::SBCookieMgr.TElCookie Extensions;
+		public global::SBTypes.TMessageDigest160 GetKeyHashSHA1() => throw new System.NotImplementedException();
+		public global::SBTypes.TMessageDigest160 GetHashSHA1() => throw new System.NotImplementedException();
 		public void Free() => throw new System.NotImplementedException();
 		public string FName;
 		public global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument a1, object a2) => throw new System.NotImplementedException();
@@ -41,7 +41,7 @@ namespace SBX509
 	{
 		public TElX509CertificateChain() { }
 		public int Count;
-		public object this[int i] { get => throw new System.NotImplementedException(); set { } }
+		public global::SBX509.TElX509Certificate this[int i] { get => throw new System.NotImplementedException(); set { } }
 	}
 
 	internal partial class TElX509CertificateValidator

@@ -13,21 +13,16 @@ namespace SBXMLCore
 		public static int ntAttribute;
 	}
 
-	internal partial class TElXMLCustomElement
+	internal partial class TElXMLCustomElement : global::SBUtils.TSBDisposableBase
 	{
 		public virtual void Clear() => throw new System.NotImplementedException();
 		public void Free() => throw new System.NotImplementedException();
 		public dynamic FXMLElement;
 		public TElXMLCustomElement() { }
-		public dynamic XMLElement;
 		public dynamic SaveToXML(global::SBXMLCore.TElXMLDOMDocument a1) => throw new System.NotImplementedException();
+		public dynamic XMLElement;
 		public virtual void LoadFromXML(global::SBXMLCore.TElXMLDOMElement Element) => throw new System.NotImplementedException();
 		public virtual global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument Document, global::SBXMLCore.TElXMLCustomFormatter Formatter) => throw new System.NotImplementedException();
-		public virtual void Destroy() => throw new System.NotImplementedException();
-		public void ReleaseString(ref string a1) => throw new System.NotImplementedException();
-		public void FreeAndNil(ref object a1) => throw new System.NotImplementedException();
-		public global::SBXMLCore.TElXMLDOMElement FindChildElement(global::SBXMLCore.TElXMLDOMElement a1, string a2, string a3, string a4) => throw new System.NotImplementedException();
-		public int ELEMENT_NODE;
 	}
 
 	internal partial class TElXMLCustomFormatter
@@ -43,14 +38,16 @@ namespace SBXMLCore
 		public virtual void Push(global::SBXMLCore.TElXMLDOMElement Element) => throw new System.NotImplementedException();
 		public virtual void Pop() => throw new System.NotImplementedException();
 		public void AppendElementWithText(global::SBXMLCore.TElXMLDOMElement a1, global::SBXMLCore.TElXMLDOMElement a2, string a3) => throw new System.NotImplementedException();
+		public virtual void AppendElement(global::SBXMLCore.TElXMLDOMElement Parent, global::SBXMLCore.TElXMLDOMElement Child) => throw new System.NotImplementedException();
 		public void InsertBefore(global::SBXMLCore.TElXMLDOMNode a1, global::SBXMLCore.TElXMLDOMText a2) => throw new System.NotImplementedException();
 		public void RemoveChild(global::SBXMLCore.TElXMLDOMText a1) => throw new System.NotImplementedException();
+		public virtual void AppendText(global::SBXMLCore.TElXMLDOMElement Parent, string Text, short TextType) => throw new System.NotImplementedException();
 	}
 
 	internal partial class TElXMLDOMAttr : global::SBXMLCore.TElXMLDOMNode
 	{
-		public TElXMLDOMAttr() { }
-		public TElXMLDOMAttr(global::SBXMLCore.TElXMLDOMDocument a1) { }
+		public TElXMLDOMAttr() : base(null) { }
+		public TElXMLDOMAttr(global::SBXMLCore.TElXMLDOMDocument a1) : base(null) { }
 		public string fPrefix;
 		public string fNodeName;
 		public string NodeValue;
@@ -71,7 +68,7 @@ namespace SBXMLCore
 
 	internal partial class TElXMLDOMCharacterData : global::SBXMLCore.TElXMLDOMNode
 	{
-		public TElXMLDOMCharacterData() { }
+		public TElXMLDOMCharacterData() : base(null) { }
 		protected internal override int GetNodeType() => throw new System.NotImplementedException();
 		protected internal override string GetLocalName() => throw new System.NotImplementedException();
 		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
@@ -81,8 +78,8 @@ namespace SBXMLCore
 
 	internal partial class TElXMLDOMComment : global::SBXMLCore.TElXMLDOMNode
 	{
-		public TElXMLDOMComment() { }
-		public TElXMLDOMComment(global::SBXMLCore.TElXMLDOMDocument a1) { }
+		public TElXMLDOMComment() : base(null) { }
+		public TElXMLDOMComment(global::SBXMLCore.TElXMLDOMDocument a1) : base(null) { }
 		public string fNodeValue;
 		protected internal override int GetNodeType() => throw new System.NotImplementedException();
 		protected internal override string GetLocalName() => throw new System.NotImplementedException();
@@ -98,8 +95,8 @@ namespace SBXMLCore
 
 	internal partial class TElXMLDOMDocumentType : global::SBXMLCore.TElXMLDOMNode
 	{
-		public TElXMLDOMDocumentType() { }
-		public TElXMLDOMDocumentType(global::SBXMLCore.TElXMLDOMDocument a1) { }
+		public TElXMLDOMDocumentType() : base(null) { }
+		public TElXMLDOMDocumentType(global::SBXMLCore.TElXMLDOMDocument a1) : base(null) { }
 		public string LookupEntityByRef(string a1) => throw new System.NotImplementedException();
 		protected internal override int GetNodeType() => throw new System.NotImplementedException();
 		protected internal override string GetLocalName() => throw new System.NotImplementedException();
@@ -109,37 +106,37 @@ namespace SBXMLCore
 
 	internal partial class TElXMLDOMElement : global::SBXMLCore.TElXMLDOMNode
 	{
-		public TElXMLDOMElement() { }
-		public void AppendChild(global::SBXMLCore.TElXMLDOMElement a1) => throw new System.NotImplementedException();
-		public string this[string i] { get => throw new System.NotImplementedException(); set { } }
+		public TElXMLDOMElement() : base(null) { }
 		public object LocalName;
 		public string NamespaceURI;
 		public global::SBXMLCore.TElXMLDOMNode CloneNode(bool a1) => throw new System.NotImplementedException();
+		public void AppendChild(global::SBXMLCore.TElXMLDOMNode a1) => throw new System.NotImplementedException();
 		public void InsertBefore(global::SBXMLCore.TElXMLDOMElement a1, global::SBXMLCore.TElXMLDOMElement a2) => throw new System.NotImplementedException();
 		public bool HasAttribute(string a1) => throw new System.NotImplementedException();
-		public global::SBXMLCore.TElXMLDOMDocument OwnerDocument;
-		public global::SBXMLCore.TElXMLDOMNode FirstChild;
+		public string this[string i] { get => throw new System.NotImplementedException(); set { } }
 		public global::SBXMLCore.TElXMLDOMElement ParentNode;
-		public TElXMLDOMElement(global::SBXMLCore.TElXMLDOMDocument a1) { }
-		public object fPrefix;
-		public string fNodeName;
+		public global::SBXMLCore.TElXMLDOMDocument OwnerDocument;
 		public string Prefix;
 		public string GetOuterXMLCanonical(short a1, object a2) => throw new System.NotImplementedException();
-		public dynamic Attributes;
-		public void SetAttributeNS(string a1, string a2, object a3) => throw new System.NotImplementedException();
-		public int RelativeIndex;
-		public string fNamespaceURI;
 		public void SetAttribute(string a1, string a2) => throw new System.NotImplementedException();
+		public dynamic Attributes;
+		public global::SBXMLCore.TElXMLDOMNode FirstChild;
+		public TElXMLDOMElement(global::SBXMLCore.TElXMLDOMDocument a1) : base(null) { }
+		public object fPrefix;
+		public string fNodeName;
+		public string fNamespaceURI;
+		public object GetAttributeNode(string a1) => throw new System.NotImplementedException();
+		public void SetAttributeNS(string a1, string a2, object a3) => throw new System.NotImplementedException();
 		public string GetAttributeNS(string a1, string a2) => throw new System.NotImplementedException();
 		public string GetAttribute(string a1) => throw new System.NotImplementedException();
-		public object GetAttributeNode(string a1) => throw new System.NotImplementedException();
 		public void AppendChild(global::SBXMLCore.TElXMLDOMElement a1, bool a2) => throw new System.NotImplementedException();
 		public string TextContent;
 		public string NodeName;
-		public object CloneNode(bool a1, global::SBXMLCore.TElXMLDOMDocument a2) => throw new System.NotImplementedException();
 		public string InnerXML;
 		public bool HasChildNodes() => throw new System.NotImplementedException();
+		public int RelativeIndex;
 		public void Free() => throw new System.NotImplementedException();
+		public object CloneNode(bool a1, global::SBXMLCore.TElXMLDOMDocument a2) => throw new System.NotImplementedException();
 		public void ReplaceChild(object a1, global::SBXMLCore.TElXMLDOMElement a2) => throw new System.NotImplementedException();
 		public object LastChild;
 		public void RemoveChild(object a1) => throw new System.NotImplementedException();
@@ -147,9 +144,9 @@ namespace SBXMLCore
 		protected internal override string GetLocalName() => throw new System.NotImplementedException();
 		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
 		protected internal override void InternalSaveToStream(short aMethod) => throw new System.NotImplementedException();
-		public dynamic GetCurrentNSURI(string a1) => throw new System.NotImplementedException();
 		public bool fDisablePrefixUpdate;
 		public void UpdatePrefix(bool a1) => throw new System.NotImplementedException();
+		public dynamic GetCurrentNSURI(string a1) => throw new System.NotImplementedException();
 	}
 
 	internal partial class TElXMLDOMEntity
@@ -180,8 +177,8 @@ namespace SBXMLCore
 
 	internal partial class TElXMLDOMProcessingInstruction : global::SBXMLCore.TElXMLDOMNode
 	{
-		public TElXMLDOMProcessingInstruction() { }
-		public TElXMLDOMProcessingInstruction(global::SBXMLCore.TElXMLDOMDocument a1) { }
+		public TElXMLDOMProcessingInstruction() : base(null) { }
+		public TElXMLDOMProcessingInstruction(global::SBXMLCore.TElXMLDOMDocument a1) : base(null) { }
 		public string fNodeName;
 		public string fNodeValue;
 		protected internal override int GetNodeType() => throw new System.NotImplementedException();
@@ -192,15 +189,15 @@ namespace SBXMLCore
 
 	internal partial class TElXMLDOMText : global::SBXMLCore.TElXMLDOMNode
 	{
-		public TElXMLDOMText() { }
-		public TElXMLDOMText(global::SBXMLCore.TElXMLDOMDocument a1) { }
+		public TElXMLDOMText() : base(null) { }
+		public TElXMLDOMText(global::SBXMLCore.TElXMLDOMDocument a1) : base(null) { }
 		public string fNodeValue;
 		public global::SBXMLCore.TElXMLCustomFormatter ParentNode;
 		protected internal override int GetNodeType() => throw new System.NotImplementedException();
 		protected internal override string GetLocalName() => throw new System.NotImplementedException();
 		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
 		protected internal override void InternalSaveToStream(short aMethod) => throw new System.NotImplementedException();
-		public string Data;
+		public object Data;
 		public void AppendData(object a1) => throw new System.NotImplementedException();
 	}
 
@@ -208,11 +205,11 @@ namespace SBXMLCore
 	{
 		public TElXMLNamespaceMap() { }
 		public void AddNamespace(object a1, object a2) => throw new System.NotImplementedException();
+		public string FindNamespace(object a1) => throw new System.NotImplementedException();
 		public void Add(global::SBXMLCore.TElXMLNamespaceMap a1, bool a2) => throw new System.NotImplementedException();
 		public int Count;
 		public string this[int i] { get => throw new System.NotImplementedException(); set { } }
 		public string get_URI(int a1) => throw new System.NotImplementedException();
-		public string FindNamespace(object a1) => throw new System.NotImplementedException();
 	}
 
 	internal static class TElXMLNodeType

@@ -3,6 +3,20 @@ namespace SBXMLDefs
 {
 	internal partial class __Global
 	{
+		public static string EmptyXMLString;
+		public static int XML_ELEMENT_NODE;
+		public static object xmlSignatureAlgorithmGOSTR341094_GOSTR3411;
+		public static object xmlSignatureAlgorithmGOSTR34102001_GOSTR3411;
+		public static object xmlSOAPEnvelopeNamespace_v1_2;
+		public static object xmlCanonicalization;
+		public static object xmlCanonicalizationWithComments;
+		public static object xmlCanonicalization_v1_1;
+		public static object xmlCanonicalizationWithComments_v1_1;
+		public static object xmlCanonicalizationExcl;
+		public static object xmlCanonicalizationExclWithComments;
+		public static object xmlDigestMethodGOSTR3411;
+		public static object xmlXPathFilter2;
+		public static object xmlXPath;
 	}
 
 	internal partial class EElXMLAdESError : global::System.Exception
