@@ -45,7 +45,7 @@ namespace SBCryptoProvWin32
 		public TElWin32CryptoContext(byte[] a1, byte[] a2, int a3, global::SBCryptoProv.TElCustomCryptoKey a4, object a5, global::SBCryptoProvWin32.TElWin32CryptoProvider a6, global::SBCryptoProv.TElCPParameters a7) { }
 		public int FContextType;
 		public global::System.IntPtr FKeyHandle;
-		public dynamic FSpool;
+		public byte[] FSpool;
 		public int FAlgorithm;
 		public int BlockSize;
 		public byte[] FOtherSpool;

@@ -27,7 +27,7 @@ namespace SBOAuth2
 	{
 		public TElOAuth2RedirectReceiver() { }
 		public global::SBStringList.TElStringList ResponsePage;
-		public object OnComplete;
+		public global::SBConstants.TNotifyEvent OnComplete;
 		public object UseIPv6;
 		public string AuthorizationCode;
 		public void Activate(string a1) => throw new System.NotImplementedException();

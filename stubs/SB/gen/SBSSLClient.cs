@@ -29,6 +29,9 @@ namespace SBSSLClient
 
 	partial class TElSSLClient
 	{
+		public global::SBSSLCommon.TSSL2CipherSuite[] FSSL2ClientCipherSuites;
+		public global::SBSSLCommon.TSSL2CipherSuite[] FSSL2ServerCipherSuites;
+		public global::SBSSLCommon.TSSL2CipherSuite FSSL2CurrentCipherSuite;
 		public void SSL3AddToHash(byte[] a1) => throw new System.NotImplementedException();
 		public void SSL3PreCalculateKeys() => throw new System.NotImplementedException();
 		public void SSL3CalculateKeys() => throw new System.NotImplementedException();

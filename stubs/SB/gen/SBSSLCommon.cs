@@ -1,23 +1,11 @@
 // Stands in for the unit SBSSLCommon, which the repo lacks: only what the SB*/cs* code calls.
 namespace SBSSLCommon
 {
-	internal partial class __Global
+	internal partial class __Global : global::SBUtils.__Global
 	{
 		public static object ConvertAlertDescriptionToErrorCode(object a1) => throw new System.NotImplementedException();
 		public static global::SBSSLCommon.TSBAlertDescription ConvertSSLError(byte a1) => throw new System.NotImplementedException();
-		public static int Length(object a1) => throw new System.NotImplementedException();
-		public static byte[] CloneArray(byte[] a1) => throw new System.NotImplementedException();
-		public static byte[] CloneArray(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
-		public static void ReleaseArray(ref byte[] a1) => throw new System.NotImplementedException();
-		public static void SetLength(ref int[] a1, int a2) => throw new System.NotImplementedException();
-		public static void SBMove(byte[] a1, int a2, byte[] a3, int a4, int a5) => throw new System.NotImplementedException();
-		public static byte[] SBConcatArrays(byte a1, byte[] a2) => throw new System.NotImplementedException();
-		public static object Min(object a1, int a2) => throw new System.NotImplementedException();
-		public static byte[] EmptyArray() => throw new System.NotImplementedException();
-		public static void FreeAndNil(ref object a1) => throw new System.NotImplementedException();
 		public static int GetTlsCurveByCurve(int a1) => throw new System.NotImplementedException();
-		public static void SetLength(ref byte[] a1, int a2) => throw new System.NotImplementedException();
-		public static void ReleaseArray(ref int[] a1) => throw new System.NotImplementedException();
 	}
 
 	internal partial class TElSSLConstants
@@ -177,6 +165,21 @@ namespace SBSSLCommon
 		kaDHAnon,
 		kaDHE,
 		kaDH
+	}
+
+	internal partial class TSSL2CipherSuite
+	{
+		public byte First, Second, Third;
+		public global::SBCryptoProv.TSB2EncryptionAlgorithm EncryptAlgorithm;
+		public bool Exportable;
+	}
+
+	internal partial class TSSL3CipherSuite
+	{
+		public TSBEncryptAlgorithm EncryptAlgorithm;
+		public int IVSize, HashSize;
+		public TSSL3KeyExchangeAlgorithms KeyExchangeAlgorithm;
+		public TSBDigestAlgorithm DigestAlgorithm;
 	}
 
 }

@@ -16,7 +16,7 @@ namespace SBStrUtils
 		public static bool StringEquals(string a1, string a2) => throw new System.NotImplementedException();
 		public static byte[] SBCopy(byte[] a1) => throw new System.NotImplementedException();
 		public static byte[] SBCopy(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
-		public static byte[] StrToUTF8(string a1) => throw new System.NotImplementedException();
+		public static byte[] StrToUTF8(string a1) => global::System.Text.Encoding.UTF8.GetBytes(a1 ?? "");
 		public static byte[] EncodeString(string a1, string a2) => throw new System.NotImplementedException();
 		public static void ParseURL(string a1, bool a2, ref string a3, ref string a4, ref string a5, ref string a6, ref ushort a7, ref string a8, ref string a9, ref string a10) => throw new System.NotImplementedException();
 		public static string StringSubstring(string a1, int a2) => throw new System.NotImplementedException();

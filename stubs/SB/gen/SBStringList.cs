@@ -14,7 +14,7 @@ namespace SBStringList
 		public void SetValue(string a1, string a2) => throw new System.NotImplementedException();
 		public void Add(object a1) => throw new System.NotImplementedException();
 		public void RemoveAt(int a1) => throw new System.NotImplementedException();
-		public object OnChange;
+		public global::SBConstants.TNotifyEvent OnChange;
 		public void BeginUpdate() => throw new System.NotImplementedException();
 		public void EndUpdate() => throw new System.NotImplementedException();
 		public int IndexOf(string a1) => throw new System.NotImplementedException();

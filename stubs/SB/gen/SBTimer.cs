@@ -5,7 +5,7 @@ namespace SBTimer
 	{
 		public TElTimer() { }
 		public bool Enabled;
-		public object OnTimer;
+		public global::SBConstants.TNotifyEvent OnTimer;
 		public int Interval;
 	}
 

@@ -3,21 +3,32 @@ namespace SBUtils
 {
 	partial class __Global
 	{
-		public static void FreeAndNil(ref object a1) => throw new System.NotImplementedException();
-		public static byte[] EmptyArray() => throw new System.NotImplementedException();
+		public static void FreeAndNil<T>(ref T a1) where T : class { (a1 as global::System.IDisposable)?.Dispose(); a1 = null; }
+		public static byte[] EmptyArray() => new byte[0];
+		public static void SetLength<T>(ref T[] a1, int a2) => global::System.Array.Resize(ref a1, a2);
+		public static void SetLength(ref object a1, int a2) { var a = (global::System.Array)a1; var r = global::System.Array.CreateInstance(a.GetType().GetElementType(), a2); global::System.Array.Copy(a, r, global::System.Math.Min(a.Length, a2)); a1 = r; }
+		public static void ReleaseArray<T>(ref T[] a1) => a1 = null;
+		public static void ReleaseArrays(params byte[][] a) { }
+		public static void ReleaseArrays(ref byte[] a1, ref byte[] a2) { a1 = a2 = null; }
+		public static void ReleaseArrays(ref byte[] a1, ref byte[] a2, ref byte[] a3) { a1 = a2 = a3 = null; }
+		public static void ReleaseArrays(ref byte[] a1, ref byte[] a2, ref byte[] a3, ref byte[] a4, ref byte[] a5, ref byte[] a6) { a1 = a2 = a3 = a4 = a5 = a6 = null; }
+		public static void ReleaseArrays(ref byte[] a1, ref byte[] a2, ref byte[] a3, ref byte[] a4, ref byte[] a5, ref byte[] a6, ref byte[] a7, ref byte[] a8, ref byte[] a9) { a1 = a2 = a3 = a4 = a5 = a6 = a7 = a8 = a9 = null; }
+		public static byte[] SBConcatArrays(params byte[][] a) => SBConcatMultipleArrays(a);
+		public static byte[] SBConcatArrays(byte a1, byte[] a2) => SBConcatMultipleArrays(new[] { new[] { a1 }, a2 });
+		public static byte[] SBConcatMultipleArrays(byte[][] a) { var r = new System.Collections.Generic.List<byte>(); foreach (var x in a) if (x != null) r.AddRange(x); return r.ToArray(); }
+		public static void SBMove(global::System.Array a1, int a2, global::System.Array a3, int a4, int a5) => global::System.Array.Copy(a1, a2, a3, a4, a5);
+		public static T[] CloneArray<T>(T[] a1) => a1 == null ? null : (T[])a1.Clone();
+		public static byte[] CloneArray(byte[] a1, int a2, int a3) { var r = new byte[a3]; global::System.Array.Copy(a1, a2, r, 0, a3); return r; }
+		public static int Length(global::System.Array a1) => a1 == null ? 0 : a1.Length;
+		public static int Length(string a1) => a1 == null ? 0 : a1.Length;
 		public static bool CompareContent(byte[] a1, object a2) => throw new System.NotImplementedException();
 		public static bool DomainsMatch(string a1, object a2, object a3) => throw new System.NotImplementedException();
 		public static bool DefaultExceptionHandler(global::System.Exception a1) => throw new System.NotImplementedException();
-		public static void SetLength(ref byte[] a1, int a2) => throw new System.NotImplementedException();
 		public static void ReleaseString(ref string a1) => throw new System.NotImplementedException();
 		public static dynamic UTCNow() => throw new System.NotImplementedException();
 		public static int GetTimeLen() => throw new System.NotImplementedException();
 		public static object GetRemainingDays() => throw new System.NotImplementedException();
-		public static byte[] SBConcatArrays(byte[] a1, byte[] a2) => throw new System.NotImplementedException();
-		public static void SBMove(object a1, int a2, object a3, int a4, int a5) => throw new System.NotImplementedException();
-		public static void ReleaseArray(ref byte[] a1) => throw new System.NotImplementedException();
 		public static global::System.DateTime EmptyDateTime() => throw new System.NotImplementedException();
-		public static byte[] CloneArray(object a1, int a2, int a3) => throw new System.NotImplementedException();
 		public static bool IsEmptyDateTime(global::System.DateTime a1) => throw new System.NotImplementedException();
 		public static object DateTimeUtcNow() => throw new System.NotImplementedException();
 		public static bool DateTimeAfter(object a1, global::System.DateTime a2) => throw new System.NotImplementedException();
@@ -30,8 +41,8 @@ namespace SBUtils
 		public static void FillChar(byte[] a1, int a2, int a3, int a4) => throw new System.NotImplementedException();
 		public static byte[] TrimLeadingZeros(object a1) => throw new System.NotImplementedException();
 		public static uint TickDiff(uint a1, object a2) => throw new System.NotImplementedException();
-		public static void ReleaseArrays(ref byte[] a1, ref byte[] a2) => throw new System.NotImplementedException();
-		public static object Min(long a1, object a2) => throw new System.NotImplementedException();
+		public static int Min(int a1, int a2) => global::System.Math.Min(a1, a2);
+		public static long Min(long a1, long a2) => global::System.Math.Min(a1, a2);
 		public static string StringOfBytes(byte[] a1) => throw new System.NotImplementedException();
 		public static object IntToHex(int a1, int a2) => throw new System.NotImplementedException();
 		public static byte[] BytesOfString(object a1) => throw new System.NotImplementedException();
@@ -50,24 +61,17 @@ namespace SBUtils
 		public static void RequestCertificateChain() => throw new System.NotImplementedException();
 		public static dynamic FClientCertificates;
 		public static void DoError(object a1, bool a2, bool a3) => throw new System.NotImplementedException();
-		public static object ConvertAlertDescriptionToErrorCode(object a1) => throw new System.NotImplementedException();
 		public static void DoCloseConnection(object a1) => throw new System.NotImplementedException();
 		public static void DoCertificateNeeded(ref byte[] a1, ref int a2, ref byte[] a3, ref int a4, object a5) => throw new System.NotImplementedException();
 		public static global::SBCryptoProvWin32.TElWin32CryptoProvider FOutputCrypto;
-		public static void SBRndGenerate(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
 		public static void SSL2CalcMACData(byte[] a1, int a2, int a3, object a4, ref byte[] a5) => throw new System.NotImplementedException();
-		public static byte[] CloneArray(byte[] a1) => throw new System.NotImplementedException();
 		public static int FSSL2ClientSequenceNumber;
 		public static void DoSend(byte[] a1) => throw new System.NotImplementedException();
 		public static byte[] FOutBuffer;
 		public static byte[] FSSL2ConnectionID;
-		public static byte[] FSSL2ClientCipherSuites;
-		public static uint SBRndGenerate(uint a1) => throw new System.NotImplementedException();
-		public static global::SBSSLCommon.TElSSLConnectionInfo FSSL2CurrentCipherSuite;
 		public static byte[] FSSL2MasterKey;
 		public static void SSL2GenerateKeys() => throw new System.NotImplementedException();
 		public static object FRSAParams;
-		public static byte[] FSSL2ServerCipherSuites;
 		public static byte[] FSSL2InitVector;
 		public static byte[] FSSL2ClientReadKey;
 		public static byte[] FSSL2ClientWriteKey;
@@ -98,8 +102,6 @@ namespace SBUtils
 		public static void SwapUInt16(object a1, ref byte[] a2, ref int a3) => throw new System.NotImplementedException();
 		public static long SwapInt64(long a1) => throw new System.NotImplementedException();
 		public static ushort SwapUInt16(byte[] a1, uint a2) => throw new System.NotImplementedException();
-		public static byte[] SBConcatMultipleArrays(byte[][] a1) => throw new System.NotImplementedException();
-		public static int Length(byte[] a1) => throw new System.NotImplementedException();
 		public static object PUBLICKEYBLOB;
 		public static uint NTE_SUCCESS;
 		public static bool CompareMem(byte[] a1, byte[] a2) => throw new System.NotImplementedException();
@@ -116,9 +118,6 @@ namespace SBUtils
 		public static void InternalExportPublic(int a1, byte[] a2, byte[] a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
 		public static bool IsExportable;
 		public static int BufferBitCount(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
-		public static void ReleaseArrays(ref byte[] a1, ref byte[] a2, ref byte[] a3, ref byte[] a4, ref byte[] a5, ref byte[] a6, ref byte[] a7, ref byte[] a8, ref byte[] a9) => throw new System.NotImplementedException();
-		public static void ReleaseArrays(ref byte[] a1, ref byte[] a2, ref byte[] a3, ref byte[] a4, ref byte[] a5, ref byte[] a6) => throw new System.NotImplementedException();
-		public static void ReleaseArrays(ref byte[] a1, ref byte[] a2, ref byte[] a3) => throw new System.NotImplementedException();
 		public static byte[] SB_KEYPROP_WIN32_CERTCONTEXT;
 		public static byte[] GetBufferFromPointer(global::System.IntPtr a1) => throw new System.NotImplementedException();
 		public static global::System.IntPtr GetPointerFromBuffer(byte[] a1) => throw new System.NotImplementedException();
@@ -183,7 +182,6 @@ namespace SBUtils
 		public static void ReadArr(object a1, byte[] a2) => throw new System.NotImplementedException();
 		public static bool XMLCharPropsInitialized;
 		public static void InitializeXMLCharProps() => throw new System.NotImplementedException();
-		public static byte[] SBConcatArrays(byte[] a1, byte[] a2, byte[] a3) => throw new System.NotImplementedException();
 		public static byte[] GetByteArrayFromDWordBE(uint a1) => throw new System.NotImplementedException();
 		public static byte[] SB_CERT_OID_COMMON_NAME;
 		public static byte[] SB_CERT_OID_COUNTRY;
@@ -208,25 +206,11 @@ namespace SBUtils
 		public static void StringToBinary(string a1, ref byte[] a2, ref int a3) => throw new System.NotImplementedException();
 		public static short xcmExclCanon;
 		public static short xcmExclCanonComment;
-		public static byte[] StrToUTF8(string a1) => throw new System.NotImplementedException();
 		public static short xcmNone;
 		public static int TEXT_NODE;
 		public static int COMMENT_NODE;
 		public static int PROCESSING_INSTRUCTION_NODE;
-		public static void SetLength(ref object a1, int a2) => throw new System.NotImplementedException();
-		public static void SetLength(ref byte[][] a1, int a2) => throw new System.NotImplementedException();
-		public static void SetLength(ref global::System.IntPtr[] a1, int a2) => throw new System.NotImplementedException();
 		public static void SwapUInt16(ushort a1, ref byte[] a2) => throw new System.NotImplementedException();
-		public static void SetLength(ref bool[] a1, int a2) => throw new System.NotImplementedException();
-		public static void ReleaseArray(ref bool[] a1) => throw new System.NotImplementedException();
-		public static void SetLength(ref int[] a1, int a2) => throw new System.NotImplementedException();
-		public static void ReleaseArray(ref int[] a1) => throw new System.NotImplementedException();
-		public static void SetLength(ref long[] a1, int a2) => throw new System.NotImplementedException();
-		public static void SetLength(ref char[] a1, int a2) => throw new System.NotImplementedException();
-		public static void ReleaseArray(ref char[] a1) => throw new System.NotImplementedException();
-		public static void ReleaseArray(ref object a1) => throw new System.NotImplementedException();
-		public static void ReleaseArray(ref byte[][] a1) => throw new System.NotImplementedException();
-		public static void SetLength(ref string[] a1, int a2) => throw new System.NotImplementedException();
 	}
 
 	internal partial class EConvertError : global::System.Exception
@@ -294,10 +278,10 @@ namespace SBUtils
 		public global::SBCustomCertStorage.TSSL3State FSSL3State;
 		public bool FSecureHandshake;
 		public bool FRenegotiating;
-		public int[] FOutBuffer;
+		public byte[] FOutBuffer;
 		public void DoCloseConnection(object a1) => throw new System.NotImplementedException();
 		public void Free() => throw new System.NotImplementedException();
-		public global::SBSSLCommon.TElSSLConnectionInfo FSSL3CurrentCipherSuite;
+		public global::SBSSLCommon.TSSL3CipherSuite FSSL3CurrentCipherSuite;
 		public byte[] FSSL3PreMasterSecret;
 		public global::SBPublicKeyCrypto.TElRSAKeyMaterial FRSAParams;
 		public byte[] FSSL3DHPreMasterSecret;
@@ -305,7 +289,7 @@ namespace SBUtils
 		public object FByteHandshakeBuffer;
 		public object FByteHandshakeBufferIndex;
 		public object FSSL3MasterSecret;
-		public global::SBSSLCommon.TElSSLConnectionInfo FSSL3PrevCipherSuite;
+		public global::SBSSLCommon.TSSL3CipherSuite FSSL3PrevCipherSuite;
 		public global::SBSymmetricCrypto.TElSymmetricCrypto FOutputCrypto;
 		public global::SBPublicKeyCrypto.TSBPublicKeyVerificationResult VerifyDSA(byte[] a1, byte[] a2, global::SBPublicKeyCrypto.TElDSAKeyMaterial a3, short a4) => throw new System.NotImplementedException();
 		public global::SBPublicKeyCrypto.TSBPublicKeyVerificationResult VerifyECDSA(byte[] a1, byte[] a2, global::SBPublicKeyCrypto.TElECKeyMaterial a3, short a4) => throw new System.NotImplementedException();
