@@ -1,20 +1,14 @@
 // Stands in for the unit SBASN1Tree, which the repo lacks: only what the SB*/cs* code calls.
 namespace SBASN1Tree
 {
-	internal partial class CERT_CONTEXT
-	{
-		public CERT_CONTEXT() { }
-	}
-
-	internal partial class TElASN1ConstrainedTag
+	internal partial class TElASN1ConstrainedTag : TElASN1CustomTag
 	{
 		public TElASN1ConstrainedTag() { }
-		public static global::SBASN1Tree.TElASN1ConstrainedTag CreateInstance() => throw new System.NotImplementedException();
+		public static global::SBASN1Tree.TElASN1ConstrainedTag CreateInstance() => new TElASN1ConstrainedTag();
 		public bool LoadFromBuffer(byte[] a1) => throw new System.NotImplementedException();
 		public int Count;
-		public global::SBAlgorithmIdentifier.TElAlgorithmIdentifier GetField(int a1) => throw new System.NotImplementedException();
+		public TElASN1CustomTag GetField(int a1) => throw new System.NotImplementedException();
 		public int LoadFromBufferSingle(byte[] a1) => throw new System.NotImplementedException();
-		public int TagId;
 		public int AddField(bool a1) => throw new System.NotImplementedException();
 		public void SaveToBuffer(ref byte[] a1, ref int a2) => throw new System.NotImplementedException();
 		public bool LoadFromBuffer(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
@@ -24,16 +18,16 @@ namespace SBASN1Tree
 	internal partial class TElASN1CustomTag
 	{
 		public TElASN1CustomTag() { }
-		public static global::SBASN1Tree.TElASN1ConstrainedTag op_Implicit(object a1) => throw new System.NotImplementedException();
-		public bool CheckType(byte a1, bool a2) => throw new System.NotImplementedException();
+		public int TagId;
+		public bool WriteHeader;
+		public static global::SBASN1Tree.TElASN1ConstrainedTag op_Implicit(TElASN1CustomTag a1) => (TElASN1ConstrainedTag)a1;
+		public bool CheckType(int a1, bool a2) => TagId == a1 && (this is TElASN1ConstrainedTag) == a2;
 	}
 
-	internal partial class TElASN1SimpleTag
+	internal partial class TElASN1SimpleTag : TElASN1CustomTag
 	{
 		public TElASN1SimpleTag() { }
-		public bool WriteHeader;
 		public byte[] Content;
-		public object TagId;
 		public void SaveToBuffer(ref byte[] a1, int a2, ref int a3) => throw new System.NotImplementedException();
 	}
 

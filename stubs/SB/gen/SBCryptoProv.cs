@@ -16,11 +16,6 @@ namespace SBCryptoProv
 		public static object SB_KEYPROP_GOST_R3410_DIGEST_PARAMSET;
 	}
 
-	internal partial class _CRYPT_KEY_PROV_INFO
-	{
-		public _CRYPT_KEY_PROV_INFO() { }
-	}
-
 	internal partial class TElCPParameters
 	{
 		public TElCPParameters() { }
@@ -79,7 +74,8 @@ namespace SBCryptoProv
 		public void Free() => throw new System.NotImplementedException();
 		public int Bits;
 		public byte[] Value;
-		public TElCustomCryptoKey(global::SBCryptoProv.TElCustomCryptoProvider a1) { }
+		public global::SBCryptoProv.TElCustomCryptoProvider FCryptoProvider;
+		public TElCustomCryptoKey(global::SBCryptoProv.TElCustomCryptoProvider a1) { FCryptoProvider = a1; }
 		public int Algorithm;
 		public bool IsSecret;
 		public bool IsExportable;
@@ -106,6 +102,9 @@ namespace SBCryptoProv
 	internal partial class TElCustomCryptoProvider
 	{
 		public TElCustomCryptoProvider() { }
+		public global::SBCryptoProv.TElCustomCryptoProviderOptions Options => FOptions;
+		public global::SBCryptoProv.TElCustomCryptoProviderOptions FOptions;
+		public global::SBCryptoProv.TElCustomCryptoProviderManager FCryptoProviderManager;
 		public global::SBCryptoProv.TElCustomCryptoKey CreateKey(int a1, int a2, object a3) => throw new System.NotImplementedException();
 		public void Decrypt(int a1, int a2, global::SBCryptoProv.TElCustomCryptoKey a3, byte[] a4, int a5, int a6, ref byte[] a7, int a8, ref int a9, global::SBCryptoProv.TElCPParameters a10, object a11, object a12) => throw new System.NotImplementedException();
 		public virtual void ReleaseKey(ref global::SBCryptoProv.TElCustomCryptoKey Key) => throw new System.NotImplementedException();
@@ -143,9 +142,6 @@ namespace SBCryptoProv
 	internal partial class TElExternalCryptoProvider : global::SBCryptoProv.TElCustomCryptoProvider
 	{
 		public TElExternalCryptoProvider() { }
-		public object Options;
-		public global::SBCryptoProv.TElCustomCryptoProviderOptions FOptions;
-		public global::SBCryptoProv.TElCustomCryptoProviderManager FCryptoProviderManager;
 		public bool OwnsObject(global::SBCryptoProv.TElCustomCryptoKey a1) => throw new System.NotImplementedException();
 		public TElExternalCryptoProvider(object a1) { }
 		protected virtual global::SBCryptoProv.TElCustomCryptoProviderOptions CreateOptions() => throw new System.NotImplementedException();

@@ -12,10 +12,17 @@ namespace SBCryptoProvWin32
 		public EElWin32CryptoProviderError(int a1, int a2, string a3, string a4) { }
 	}
 
+	partial class __Global
+	{
+		// A pointer-sized value read back from its bytes (4 or 8, little-endian).
+		public static global::System.IntPtr IntPtrFromBuffer(byte[] a1, int a2, int a3) => a3 >= 8 ? (global::System.IntPtr)global::System.BitConverter.ToInt64(a1, a2) : (global::System.IntPtr)global::System.BitConverter.ToInt32(a1, a2);
+	}
+
 	internal partial class TElCNGCryptoProviderHandleManager
 	{
 		public TElCNGCryptoProviderHandleManager() { }
-		public int OpenCNGStorageProvider(ref global::System.IntPtr a1, object a2, int a3) => throw new System.NotImplementedException();
+		public uint OpenCNGStorageProvider(ref global::System.IntPtr a1, global::System.IntPtr a2, int a3) => throw new System.NotImplementedException();
+		public uint OpenCNGStorageProvider(ref global::System.IntPtr a1, string a2, int a3) => throw new System.NotImplementedException();
 		public void FreeCNGStorageProvider(global::System.IntPtr a1) => throw new System.NotImplementedException();
 		public void CNGStorageProviderAddRef(global::System.IntPtr a1) => throw new System.NotImplementedException();
 	}

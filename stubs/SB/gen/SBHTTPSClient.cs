@@ -61,7 +61,7 @@ namespace SBHTTPSClient
 		public int OnCertificateValidate;
 		public int FOnCertificateValidate;
 		public void RemoveInputDataHandler() => throw new System.NotImplementedException();
-		public object Client;
+		public global::SBSSLClient.TElSSLClient Client;
 		public global::SBSocket.TElSocket InternalSocket;
 		public bool GetUseIPv6() => throw new System.NotImplementedException();
 		public void SetUseIPv6(bool a1) => throw new System.NotImplementedException();

@@ -49,6 +49,7 @@ namespace SBSSLClient
 		public global::SBCryptoProv.TElCustomCryptoKey FSRPParams;
 		public TElSSLClient(global::System.ComponentModel.Component a1) { }
 		public TElSSLClient() { }
+		public void DataAvailable() => throw new System.NotImplementedException();
 	}
 
 }

@@ -22,7 +22,7 @@ namespace SBSharedResource
 
 	internal delegate void TSBWSCloseConnectionEvent(global::SBWebSocketCommon.TElWebSocketBase a0, bool a1, int a2);
 
-	internal delegate void TSBWSMsgReceivedEvent(global::SBWebSocketCommon.TElWebSocketBase a0, global::SBWebSocketCommon.TElWebSocketMessage a1);
+	internal delegate void TSBWSMsgReceivedEvent(object Sender, global::SBWebSocketCommon.TElWebSocketMessage a1);
 
 	internal delegate void TSBWSPongEvent(object Sender);
 

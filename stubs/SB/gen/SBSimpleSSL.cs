@@ -13,7 +13,7 @@ namespace SBSimpleSSL
 		protected virtual void HandleIncomingData(object Sender, byte[] Buffer) => throw new System.NotImplementedException();
 		protected virtual bool GetWebTunnelSettings(out string Address, out int Port, out int Auth, out string UserId, out string Password, global::SBStringList.TElStringList Headers) => throw new System.NotImplementedException();
 		public virtual void Destroy() => throw new System.NotImplementedException();
-		public object FSocket;
+		public global::SBSocket.TElSocket FSocket;
 		public void Open() => throw new System.NotImplementedException();
 		public string GetAddress() => throw new System.NotImplementedException();
 		public void SetAddress(string a1) => throw new System.NotImplementedException();
@@ -26,8 +26,8 @@ namespace SBSimpleSSL
 		public bool FUseInternalSocket;
 		public void SetUseInternalSocket(bool a1) => throw new System.NotImplementedException();
 		public TElCustomSimpleSSLClient(global::SBUtils.TSBComponentBase a1) { }
-		public object FLastOpTick;
-		public object FClient;
+		public uint FLastOpTick;
+		public global::SBSSLClient.TElSSLClient FClient;
 		public void DoClose(bool a1) => throw new System.NotImplementedException();
 		public bool FReportClosing;
 	}

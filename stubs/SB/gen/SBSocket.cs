@@ -4,6 +4,7 @@ namespace SBSocket
 	internal partial class TElSocket
 	{
 		public TElSocket() { }
+		public bool CanReceive(int a1) => throw new System.NotImplementedException();
 	}
 
 }

@@ -13,13 +13,11 @@ namespace SBStreams
 
 	internal partial class TElDataStream
 	{
-		public TElDataStream() { }
-		public byte[] Stream;
+		public global::System.IO.Stream Stream;
 		public bool FreeOnSent;
-		public TElDataStream(global::System.IO.MemoryStream a1, bool a2) { }
 		public int Start;
-		public TElDataStream(global::System.IO.Stream a1, bool a2) { }
-		public TElDataStream(byte[] a1) { }
+		public TElDataStream(global::System.IO.Stream a1, bool a2) { Stream = a1; FreeOnSent = a2; }
+		public TElDataStream(byte[] a1) : this(new global::System.IO.MemoryStream(a1), true) { }
 	}
 
 }

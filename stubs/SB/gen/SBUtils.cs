@@ -102,14 +102,10 @@ namespace SBUtils
 		public static void SwapUInt16(object a1, ref byte[] a2, ref int a3) => throw new System.NotImplementedException();
 		public static long SwapInt64(long a1) => throw new System.NotImplementedException();
 		public static ushort SwapUInt16(byte[] a1, uint a2) => throw new System.NotImplementedException();
-		public static object PUBLICKEYBLOB;
 		public static uint NTE_SUCCESS;
 		public static bool CompareMem(byte[] a1, byte[] a2) => throw new System.NotImplementedException();
 		public static int Algorithm;
-		public static object PLAINTEXTKEYBLOB;
-		public static object CUR_BLOB_VERSION;
 		public static string BinaryToString(object a1) => throw new System.NotImplementedException();
-		public static global::SBHTTPSClient.TElHTTPSClient FCryptoProvider;
 		public static uint GetDWordLEFromByteArray(byte[] a1, int a2) => throw new System.NotImplementedException();
 		public static bool FDisposed;
 		public static void GenerateRSAKeyPair(int a1, object a2) => throw new System.NotImplementedException();

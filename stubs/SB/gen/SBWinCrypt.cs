@@ -29,8 +29,8 @@ namespace SBWinCrypt
 		public static uint CRYPT_MACHINE_KEYSET;
 		public static uint CRYPT_NEWKEYSET;
 		public static int CryptAcquireContext(ref global::System.IntPtr a1, string a2, string a3, object a4, object a5) => throw new System.NotImplementedException();
-		public static int CRYPT_EXPORTABLE;
-		public static int CRYPT_USER_PROTECTED;
+		public const int CRYPT_EXPORTABLE = 0x1;
+		public const int CRYPT_USER_PROTECTED = 0x2;
 		public static uint CALG_GR3411;
 		public static object CALG_G28147;
 		public static void CryptDeriveKey(global::System.IntPtr a1, object a2, global::System.IntPtr a3, int a4, ref global::System.IntPtr a5) => throw new System.NotImplementedException();
@@ -46,7 +46,9 @@ namespace SBWinCrypt
 		public static uint PROV_RSA_AES;
 		public static void CryptContextAddRef(global::System.IntPtr a1, global::System.IntPtr a2, int a3) => throw new System.NotImplementedException();
 		public static void CryptGetKeyParam(global::System.IntPtr a1, uint a2, global::System.IntPtr a3, ref uint a4, int a5) => throw new System.NotImplementedException();
-		public static object PUBLICKEYBLOB;
+		public const byte PUBLICKEYBLOB = 0x6;
+		public const byte PLAINTEXTKEYBLOB = 0x8;
+		public const byte CUR_BLOB_VERSION = 2;
 		public static uint CRYPT_MODE_ECB;
 		public static uint CRYPT_VERIFYCONTEXT;
 		public static uint CRYPT_DELETEKEYSET;
@@ -117,11 +119,14 @@ namespace SBWinCrypt
 		public global::System.IntPtr pszAlgId;
 	}
 
+	[global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Sequential)]
 	internal partial class CERT_CONTEXT
 	{
-		public CERT_CONTEXT() { }
-		public object cbCertEncoded;
-		public int[] pbCertEncoded;
+		public uint dwCertEncodingType;
+		public global::System.IntPtr pbCertEncoded;
+		public uint cbCertEncoded;
+		public global::System.IntPtr pCertInfo;
+		public global::System.IntPtr hCertStore;
 	}
 
 	internal partial class CRYPTUI_SELECTCERTIFICATE_STRUCT
