@@ -5,18 +5,27 @@ namespace SBXMLDefs
 	{
 		public static string EmptyXMLString;
 		public static int XML_ELEMENT_NODE;
-		public static object xmlSignatureAlgorithmGOSTR341094_GOSTR3411;
-		public static object xmlSignatureAlgorithmGOSTR34102001_GOSTR3411;
-		public static object xmlSOAPEnvelopeNamespace_v1_2;
-		public static object xmlCanonicalization;
-		public static object xmlCanonicalizationWithComments;
-		public static object xmlCanonicalization_v1_1;
-		public static object xmlCanonicalizationWithComments_v1_1;
-		public static object xmlCanonicalizationExcl;
-		public static object xmlCanonicalizationExclWithComments;
-		public static object xmlDigestMethodGOSTR3411;
-		public static object xmlXPathFilter2;
-		public static object xmlXPath;
+		public static readonly TSBXMLURI xmlSignatureAlgorithmGOSTR341094_GOSTR3411 = new TSBXMLURI("http://www.w3.org/2001/04/xmldsig-more#gostr341094-gostr3411");
+		public static readonly TSBXMLURI xmlSignatureAlgorithmGOSTR34102001_GOSTR3411 = new TSBXMLURI("http://www.w3.org/2001/04/xmldsig-more#gostr34102001-gostr3411");
+		public static readonly TSBXMLURI xmlSOAPEnvelopeNamespace_v1_2 = new TSBXMLURI("http://www.w3.org/2003/05/soap-envelope");
+		public static readonly TSBXMLURI xmlCanonicalization = new TSBXMLURI("http://www.w3.org/TR/2001/REC-xml-c14n-20010315");
+		public static readonly TSBXMLURI xmlCanonicalizationWithComments = new TSBXMLURI("http://www.w3.org/TR/2001/REC-xml-c14n-20010315#WithComments");
+		public static readonly TSBXMLURI xmlCanonicalization_v1_1 = new TSBXMLURI("http://www.w3.org/2006/12/xml-c14n11");
+		public static readonly TSBXMLURI xmlCanonicalizationWithComments_v1_1 = new TSBXMLURI("http://www.w3.org/2006/12/xml-c14n11#WithComments");
+		public static readonly TSBXMLURI xmlCanonicalizationExcl = new TSBXMLURI("http://www.w3.org/2001/10/xml-exc-c14n#");
+		public static readonly TSBXMLURI xmlCanonicalizationExclWithComments = new TSBXMLURI("http://www.w3.org/2001/10/xml-exc-c14n#WithComments");
+		public static readonly TSBXMLURI xmlDigestMethodGOSTR3411 = new TSBXMLURI("http://www.w3.org/2001/04/xmldsig-more#gostr3411");
+		public static readonly TSBXMLURI xmlXPathFilter2 = new TSBXMLURI("http://www.w3.org/2002/06/xmldsig-filter2");
+		public static readonly TSBXMLURI xmlXPath = new TSBXMLURI("http://www.w3.org/TR/1999/REC-xpath-19991116");
+	}
+
+	// A URI the code compares against and writes out (the W3C/RFC identifier).
+	internal partial class TSBXMLURI
+	{
+		readonly string[] Versions;
+		public TSBXMLURI(params string[] a1) { Versions = a1; }
+		public string DefaultVersion => Versions[0];
+		public bool IsEqual(string a1) => global::System.Array.IndexOf(Versions, a1) >= 0;
 	}
 
 	internal partial class EElXMLAdESError : global::System.Exception
