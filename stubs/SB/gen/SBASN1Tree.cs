@@ -10,7 +10,6 @@ namespace SBASN1Tree
 		public TElASN1CustomTag GetField(int a1) => throw new System.NotImplementedException();
 		public int LoadFromBufferSingle(byte[] a1) => throw new System.NotImplementedException();
 		public int AddField(bool a1) => throw new System.NotImplementedException();
-		public void SaveToBuffer(ref byte[] a1, ref int a2) => throw new System.NotImplementedException();
 		public bool LoadFromBuffer(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
 		public byte[] Content;
 	}
@@ -20,6 +19,7 @@ namespace SBASN1Tree
 		public TElASN1CustomTag() { }
 		public int TagId;
 		public bool WriteHeader;
+		public virtual void SaveToBuffer(ref byte[] a1, ref int a2) => throw new System.NotImplementedException();
 		public static global::SBASN1Tree.TElASN1ConstrainedTag op_Implicit(TElASN1CustomTag a1) => (TElASN1ConstrainedTag)a1;
 		public bool CheckType(int a1, bool a2) => TagId == a1 && (this is TElASN1ConstrainedTag) == a2;
 	}

@@ -44,7 +44,7 @@ namespace SBUtils
 		public static int Min(int a1, int a2) => global::System.Math.Min(a1, a2);
 		public static long Min(long a1, long a2) => global::System.Math.Min(a1, a2);
 		public static string StringOfBytes(byte[] a1) => throw new System.NotImplementedException();
-		public static object IntToHex(int a1, int a2) => throw new System.NotImplementedException();
+		public static string IntToHex(int a1, int a2) => a1.ToString("X" + a2);
 		public static byte[] BytesOfString(object a1) => throw new System.NotImplementedException();
 		public static byte[] FSSL2SessionID;
 		public static global::SBASN1.TSSL2State FSSL2State;

@@ -19,7 +19,8 @@ namespace SBXMLCharsets
 		internal partial class MetaClass
 		{
 			public MetaClass() { }
-			public static object Instance;
+			public static readonly MetaClass Instance = new MetaClass();
+			public global::SBXMLCharsets.TElXMLCodec GetCodec(string a1) => throw new System.NotImplementedException();
 		}
 
 	}

@@ -17,10 +17,10 @@ namespace SBXMLCore
 	{
 		public virtual void Clear() => throw new System.NotImplementedException();
 		public void Free() => throw new System.NotImplementedException();
-		public dynamic FXMLElement;
+		public global::SBXMLCore.TElXMLDOMElement FXMLElement;
 		public TElXMLCustomElement() { }
-		public dynamic SaveToXML(global::SBXMLCore.TElXMLDOMDocument a1) => throw new System.NotImplementedException();
-		public dynamic XMLElement;
+		public global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument a1) => throw new System.NotImplementedException();
+		public global::SBXMLCore.TElXMLDOMElement XMLElement { get => FXMLElement; set => FXMLElement = value; }
 		public virtual void LoadFromXML(global::SBXMLCore.TElXMLDOMElement Element) => throw new System.NotImplementedException();
 		public virtual global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument Document, global::SBXMLCore.TElXMLCustomFormatter Formatter) => throw new System.NotImplementedException();
 	}
@@ -50,7 +50,6 @@ namespace SBXMLCore
 		public TElXMLDOMAttr(global::SBXMLCore.TElXMLDOMDocument a1) : base(null) { }
 		public string fPrefix;
 		public string fNodeName;
-		public string NodeValue;
 		public string fNamespaceURI;
 		protected internal override int GetNodeType() => throw new System.NotImplementedException();
 		protected internal override string GetLocalName() => throw new System.NotImplementedException();
@@ -107,20 +106,11 @@ namespace SBXMLCore
 	internal partial class TElXMLDOMElement : global::SBXMLCore.TElXMLDOMNode
 	{
 		public TElXMLDOMElement() : base(null) { }
-		public object LocalName;
-		public string NamespaceURI;
-		public global::SBXMLCore.TElXMLDOMNode CloneNode(bool a1) => throw new System.NotImplementedException();
-		public void AppendChild(global::SBXMLCore.TElXMLDOMNode a1) => throw new System.NotImplementedException();
-		public void InsertBefore(global::SBXMLCore.TElXMLDOMElement a1, global::SBXMLCore.TElXMLDOMElement a2) => throw new System.NotImplementedException();
 		public bool HasAttribute(string a1) => throw new System.NotImplementedException();
 		public string this[string i] { get => throw new System.NotImplementedException(); set { } }
-		public global::SBXMLCore.TElXMLDOMElement ParentNode;
-		public global::SBXMLCore.TElXMLDOMDocument OwnerDocument;
-		public string Prefix;
-		public string GetOuterXMLCanonical(short a1, object a2) => throw new System.NotImplementedException();
 		public void SetAttribute(string a1, string a2) => throw new System.NotImplementedException();
-		public dynamic Attributes;
-		public global::SBXMLCore.TElXMLDOMNode FirstChild;
+		public void RemoveAttribute(string a1) => throw new System.NotImplementedException();
+		public string GetOuterXMLCanonical(short a1, global::SBXMLCore.TElXMLDOMNode a2) => throw new System.NotImplementedException();
 		public TElXMLDOMElement(global::SBXMLCore.TElXMLDOMDocument a1) : base(null) { }
 		public object fPrefix;
 		public string fNodeName;
@@ -129,17 +119,9 @@ namespace SBXMLCore
 		public void SetAttributeNS(string a1, string a2, object a3) => throw new System.NotImplementedException();
 		public string GetAttributeNS(string a1, string a2) => throw new System.NotImplementedException();
 		public string GetAttribute(string a1) => throw new System.NotImplementedException();
-		public void AppendChild(global::SBXMLCore.TElXMLDOMElement a1, bool a2) => throw new System.NotImplementedException();
 		public string TextContent;
-		public string NodeName;
 		public string InnerXML;
-		public bool HasChildNodes() => throw new System.NotImplementedException();
-		public int RelativeIndex;
 		public void Free() => throw new System.NotImplementedException();
-		public object CloneNode(bool a1, global::SBXMLCore.TElXMLDOMDocument a2) => throw new System.NotImplementedException();
-		public void ReplaceChild(object a1, global::SBXMLCore.TElXMLDOMElement a2) => throw new System.NotImplementedException();
-		public object LastChild;
-		public void RemoveChild(object a1) => throw new System.NotImplementedException();
 		protected internal override int GetNodeType() => throw new System.NotImplementedException();
 		protected internal override string GetLocalName() => throw new System.NotImplementedException();
 		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
@@ -170,9 +152,12 @@ namespace SBXMLCore
 
 	internal partial class TElXMLDOMNamedNodeMap
 	{
+		readonly global::System.Collections.Generic.List<global::SBXMLCore.TElXMLDOMNode> FItems = new global::System.Collections.Generic.List<global::SBXMLCore.TElXMLDOMNode>();
 		public TElXMLDOMNamedNodeMap() { }
-		public int Count;
-		public global::SBXMLCore.TElXMLDOMNode get_ItemDefault(int a1) => throw new System.NotImplementedException();
+		public int Count => FItems.Count;
+		public global::SBXMLCore.TElXMLDOMNode get_ItemDefault(int a1) => FItems[a1];
+		public global::SBXMLCore.TElXMLDOMNode this[int a1] => FItems[a1];
+		public void Add(global::SBXMLCore.TElXMLDOMNode a1) => FItems.Add(a1);
 	}
 
 	internal partial class TElXMLDOMProcessingInstruction : global::SBXMLCore.TElXMLDOMNode
@@ -192,7 +177,6 @@ namespace SBXMLCore
 		public TElXMLDOMText() : base(null) { }
 		public TElXMLDOMText(global::SBXMLCore.TElXMLDOMDocument a1) : base(null) { }
 		public string fNodeValue;
-		public global::SBXMLCore.TElXMLCustomFormatter ParentNode;
 		protected internal override int GetNodeType() => throw new System.NotImplementedException();
 		protected internal override string GetLocalName() => throw new System.NotImplementedException();
 		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
