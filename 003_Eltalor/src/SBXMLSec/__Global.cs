@@ -2,7 +2,7 @@ using System;
 
 namespace SBXMLSec
 {
-	internal class __Global
+	internal partial class __Global
 	{
 		public const short xdmMD5 = (short) 0;
 		public const short xdmSHA1 = (short) 1;

@@ -4,7 +4,7 @@ namespace SBCRL
 	internal partial class __Global
 	{
 		public __Global() { }
-		public static object CRLObjectFactory() => throw new System.NotImplementedException();
+		public static TElCRLObjectFactory CRLObjectFactory() => TElCRLObjectFactory.Instance;
 	}
 
 	internal partial class TElAbstractCRL
@@ -15,10 +15,17 @@ namespace SBCRL
 		public void SaveToBuffer(ref byte[] a1, ref int a2) => throw new System.NotImplementedException();
 		public global::SBRDN.TElRelativeDistinguishedName Issuer;
 		public global::System.DateTime ThisUpdate;
-		public object Extensions;
+		public dynamic Extensions;
 		public void LoadFromBuffer(byte[] a1) => throw new System.NotImplementedException();
 		public void Free() => throw new System.NotImplementedException();
 		public bool SameCRL(object a1, bool a2) => throw new System.NotImplementedException();
+	}
+
+	// Makes the CRL objects that CRLObjectFactory hands out.
+	internal partial class TElCRLObjectFactory
+	{
+		internal static readonly TElCRLObjectFactory Instance = new TElCRLObjectFactory();
+		public TElAbstractCRL CreateDefaultCRLObject() => new TElAbstractCRL();
 	}
 
 	internal delegate void TSBXAdESStoreCRLEvent(global::SBXMLAdESIntf.TElXAdESProcessor a0, global::SBCRL.TElAbstractCRL a1, ref string a2);

@@ -23,7 +23,7 @@ namespace SBRDN
 		public void Assign(object a1) => throw new System.NotImplementedException();
 		public void SaveToTag(global::SBASN1Tree.TElASN1ConstrainedTag a1) => throw new System.NotImplementedException();
 		public byte[] get_OIDs(int a1) => throw new System.NotImplementedException();
-		public object get_Tags(int a1) => throw new System.NotImplementedException();
+		public int get_Tags(int a1) => throw new System.NotImplementedException();
 		public byte[] this[int i] { get => throw new System.NotImplementedException(); set { } }
 	}
 

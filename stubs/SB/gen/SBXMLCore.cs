@@ -35,6 +35,7 @@ namespace SBXMLCore
 		public virtual void AppendText(global::SBXMLCore.TElXMLDOMElement Parent, string Text, object TextType) => throw new System.NotImplementedException();
 		public virtual void InsertBefore(global::SBXMLCore.TElXMLDOMElement Parent, global::SBXMLCore.TElXMLDOMNode ChildRef, global::SBXMLCore.TElXMLCustomElement Child, global::SBXMLCore.TElXMLDOMDocument Document) => throw new System.NotImplementedException();
 		public virtual void Clear() => throw new System.NotImplementedException();
+		public virtual global::SBXMLCore.TElXMLDOMElement AppendElement(global::SBXMLCore.TElXMLDOMElement Parent, object Child, global::SBXMLCore.TElXMLDOMDocument Document) => throw new System.NotImplementedException();
 		public virtual void Push(global::SBXMLCore.TElXMLDOMElement Element) => throw new System.NotImplementedException();
 		public virtual void Pop() => throw new System.NotImplementedException();
 		public void AppendElementWithText(global::SBXMLCore.TElXMLDOMElement a1, global::SBXMLCore.TElXMLDOMElement a2, string a3) => throw new System.NotImplementedException();

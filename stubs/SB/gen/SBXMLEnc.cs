@@ -6,7 +6,7 @@ namespace SBXMLEnc
 		public byte[] AESKeyWrapDecrypt(int a1, byte[] a2, byte[] a3) => throw new System.NotImplementedException();
 	}
 
-	internal delegate void TSBXMLDecryptKeyDataEvent(object Sender);
+	internal delegate bool TSBXMLDecryptKeyDataEvent(object Sender, global::SBXMLCore.TElXMLDOMElement EncryptedData, global::SBXMLEnc.TElXMLDecryptor Decryptor, int ErrorCode, ref global::SBXMLSec.TElXMLKeyInfoData KeyData);
 
 	internal enum TSBXMLEncryptedDataType
 	{

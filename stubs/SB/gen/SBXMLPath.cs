@@ -8,6 +8,6 @@ namespace SBXMLPath
 		public global::SBXMLPath.TSBXPathCustomFunctionEvent OnCustomFunction;
 	}
 
-	internal delegate void TSBXPathCustomFunctionEvent(object Sender);
+	internal delegate void TSBXPathCustomFunctionEvent(object Sender, string FunctionName, ref global::System.Collections.ArrayList List);
 
 }
