@@ -15,7 +15,7 @@ namespace SBCertValidator
 		public byte[] SerialNumber;
 	}
 
-	internal delegate void TSBCACertificateNeededEvent(object Sender);
+	internal delegate void TSBCACertificateNeededEvent(object Sender, global::SBX509.TElX509Certificate Certificate, ref global::SBX509.TElX509Certificate CACertificate);
 
 	internal enum TSBCertificateValidity
 	{

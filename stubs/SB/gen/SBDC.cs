@@ -4,7 +4,7 @@ namespace SBDC
 	internal partial class TElDCAsyncState
 	{
 		public TElDCAsyncState() { }
-		public global::SBDC.TElDCBaseMessage FindMessageByType(object a1) => throw new System.NotImplementedException();
+		public global::SBDC.TElDCBaseMessage FindMessageByType(global::SBDC.TElDCOperationResponseMessage.MetaClass a1) => throw new System.NotImplementedException();
 	}
 
 	internal partial class TElDCBaseMessage
@@ -12,13 +12,14 @@ namespace SBDC
 		public TElDCBaseMessage() { }
 	}
 
-	internal partial class TElDCOperationResponseMessage
+	internal partial class TElDCOperationResponseMessage : TElDCBaseMessage
 	{
 		public TElDCOperationResponseMessage() { }
+		public byte[] OperationResult;
 		internal partial class MetaClass
 		{
 			public MetaClass() { }
-			public static object Instance;
+			public static readonly MetaClass Instance = new MetaClass();
 		}
 
 	}

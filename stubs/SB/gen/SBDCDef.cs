@@ -4,7 +4,13 @@ namespace SBDCDef
 	internal partial class __Global
 	{
 		public __Global() { }
-		public static object DefaultDCRequestFactory() => throw new System.NotImplementedException();
+		public static TElDCRequestFactory DefaultDCRequestFactory() => throw new System.NotImplementedException();
+	}
+
+	// Builds the requests sent to a distributed-signing server.
+	internal partial class TElDCRequestFactory
+	{
+		public global::SBDC.TElDCAsyncState CreatePKCS1SignRequest(string a1, byte[] a2, int a3, bool a4, byte[] a5, global::SBDCSec.TElDCParameters a6, ref string a7) => throw new System.NotImplementedException();
 	}
 
 }

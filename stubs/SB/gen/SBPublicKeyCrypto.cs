@@ -169,9 +169,9 @@ namespace SBPublicKeyCrypto
 		public int HashAlgorithm;
 		public global::SBPublicKeyCrypto.TSBPublicKeyVerificationResult VerifyDetached(byte[] a1, int a2, int a3, byte[] a4, int a5, int a6) => throw new System.NotImplementedException();
 		public void SignDetached(byte[] a1, int a2, int a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
-		public TElRSAPublicKeyCrypto(global::SBCryptoProv.TElCustomCryptoProviderManager a1, object a2) { }
+		public TElRSAPublicKeyCrypto(global::SBCryptoProv.TElCustomCryptoProviderManager a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
 		public TElRSAPublicKeyCrypto(global::SBCryptoProv.TElCustomCryptoProvider a1) { }
-		public TElRSAPublicKeyCrypto(object a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
+		public TElRSAPublicKeyCrypto(byte[] a1, global::SBCryptoProv.TElCustomCryptoProvider a2) { }
 		public void Decrypt(byte[] a1, int a2, int a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
 		public TElRSAPublicKeyCrypto(int a1, global::SBCryptoProv.TElCustomCryptoProviderManager a2, object a3) { }
 	}

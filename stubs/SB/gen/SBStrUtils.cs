@@ -41,7 +41,7 @@ namespace SBStrUtils
 		public static string LowerCase(object a1) => throw new System.NotImplementedException();
 		public static int StringLength(string a1) => throw new System.NotImplementedException();
 		public static byte[] StrToOID(string a1) => throw new System.NotImplementedException();
-		public static object Trim(string a1) => throw new System.NotImplementedException();
+		public static string Trim(string a1) => a1.Trim();
 	}
 
 }

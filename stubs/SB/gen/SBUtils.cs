@@ -76,7 +76,7 @@ namespace SBUtils
 		public static byte[] FSSL2ClientReadKey;
 		public static byte[] FSSL2ClientWriteKey;
 		public static byte[] FSSL2ServerCertificate;
-		public static object SB_OID_MD5_RSAENCRYPTION;
+		public static byte[] SB_OID_MD5_RSAENCRYPTION;
 		public static void SSL3GetCipherSuites() => throw new System.NotImplementedException();
 		public static void TLS1GetCipherSuites() => throw new System.NotImplementedException();
 		public static object FSSL3State;
