@@ -8,7 +8,7 @@ namespace SBConstants
 
 		private TByteArrayConst(byte[] Bytes) { FBytes = Bytes; }
 
-		public static explicit operator TByteArrayConst(string S)
+		public static implicit operator TByteArrayConst(string S)
 		{
 			var b = new byte[S.Length];
 			for (int i = 0; i < S.Length; i++)

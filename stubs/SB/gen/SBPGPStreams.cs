@@ -13,10 +13,10 @@ namespace SBPGPStreams
 
 	internal partial class TElPGPStreamIO
 	{
-		public TElPGPStreamIO() { }
-		public TElPGPStreamIO(global::System.IO.Stream a1) { }
-		public object Write;
-		public object Read;
+		readonly global::System.IO.Stream FStream;
+		public TElPGPStreamIO(global::System.IO.Stream a1) { FStream = a1; }
+		public void Write(object Sender, object Param, byte[] Buffer, int Offset, int Count) => FStream.Write(Buffer, Offset, Count);
+		public void Read(object Sender, object Param, ref byte[] Buffer, int MaxSize, ref int Read, ref bool Cancel) => Read = FStream.Read(Buffer, 0, global::System.Math.Min(MaxSize, Buffer.Length));
 	}
 
 }
