@@ -24,7 +24,7 @@ namespace Host
         {
             if (args.Length == 0)
             {
-                Console.Error.WriteLine("Host VERB [--server S] [--database D] [--user U] [--password P]; verbs: config, lursoft, firmas, telema");
+                Console.Error.WriteLine("Host VERB [--server S] [--database D] [--user U] [--password P]; verbs: config, tax-import, reconciliation, lursoft, firmas, telema");
                 return 2;
             }
             string server = Option(args, "--server", "127.0.0.1");
@@ -40,6 +40,11 @@ namespace Host
                 case "config":
                     Application.Run(new Lorlarex.Win.Configuration.ConfigurationForm(""));
                     return 0;
+                case "tax-import":
+                    Application.Run(new Lorlarex.Win.Forms.IncomeTaxDiscountImport.IncomeTaxDiscountImportForm("", session));
+                    return 0;
+                case "reconciliation":
+                    return Reconciliation.Run(args);
                 case "lursoft":
                     // Host lursoft name|code|address WORD [--partner ID] [--address URL], against: mono Services.exe lursoft
                     Settings.Default.LursoftAddress = Option(args, "--address", "http://127.0.0.1:8471/server3");
