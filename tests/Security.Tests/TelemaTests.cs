@@ -67,7 +67,8 @@ namespace Security.Tests
         [Fact]
         public void LegacySoapMode_ReadsTheInbox_AndTheLogWindowShowsErrors()
         {
-            string certificate = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "telema-client.pfx");
+            string certificate = Path.Combine(folder, "telema-client.pfx");
+            File.WriteAllBytes(certificate, DivStandIn.TestCertificate.Create("edi01").Export(System.Security.Cryptography.X509Certificates.X509ContentType.Pfx, "Klients-1"));
             Assert.False(com.InitLegacy(certificate, "Klients-1", endpoint, "edi01", "nepareizi"));
             Assert.True(com.InitLegacy(certificate, "Klients-1", endpoint, "edi01", "Soap-01"));
             Assert.Equal(1, com.getDocsToImport(folder));
