@@ -17,7 +17,7 @@ using UVSkin;
 using Lorlarex.Common;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Data;
-using static Lorlarex.InteropUC.Content.VatDeclaration;
+using Lorlarex.InteropUC.Content.VatDeclaration;
 using DevExpress.LookAndFeel;
 
 namespace Lorlarex.InteropUC.Content {

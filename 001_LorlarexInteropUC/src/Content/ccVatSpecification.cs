@@ -17,6 +17,8 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraEditors.Controls;
 using System.Data.Entity;
 using Lorlarex.Win.Forms.MessageBox;
+// Both DevExpress.XtraTreeList and DevExpress.XtraGrid.Views.Base name a CellValueChangedEventArgs; the handlers here are the grid's.
+using CellValueChangedEventArgs = DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs;
 
 namespace Lorlarex.InteropUC.Content
 {
