@@ -530,6 +530,18 @@ namespace DevExpress.XtraTab
         public bool ShowCloseButton { get; set; }
     }
 
+    public class XtraTabPageCollection : IEnumerable<XtraTabPage>
+    {
+        readonly TabControl.TabPageCollection inner;
+        internal XtraTabPageCollection(TabControl.TabPageCollection inner) { this.inner = inner; }
+        public int Count => inner.Count;
+        public XtraTabPage this[int index] => (XtraTabPage)inner[index];
+        public void Add(XtraTabPage page) => inner.Add(page);
+        public void AddRange(XtraTabPage[] pages) => inner.AddRange(pages);
+        public IEnumerator<XtraTabPage> GetEnumerator() => inner.Cast<XtraTabPage>().GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
     /// <summary>A tab control; page changes can be cancelled in SelectedPageChanging.</summary>
     public class XtraTabControl : TabControl, ISupportInitialize
     {
@@ -556,6 +568,9 @@ namespace DevExpress.XtraTab
         }
         public event TabPageChangingEventHandler SelectedPageChanging;
         public event TabPageChangedEventHandler SelectedPageChanged;
+        XtraTabPageCollection pages;
+        /// <summary>The pages as XtraTabPages (the code looks them up with LINQ).</summary>
+        public new XtraTabPageCollection TabPages => pages ?? (pages = new XtraTabPageCollection(base.TabPages));
         public XtraTabPage SelectedTabPage
         {
             get => base.SelectedTab as XtraTabPage;

@@ -38,11 +38,6 @@ namespace Lorlarex.InteropUC.Content
             this.ucReports.gvSimple.OptionsBehavior.Editable = false;
             this.ucReports.gvSimple.OptionsMenu.EnableColumnMenu = false;
             this.ucReports.gvSimple.RowClick += gvSimple_RowClick;
-
-            // The open report is focused first.
-            int handle = app == null ? -1 : this.ucReports.gvSimple.LocateByValue("ReportID", app.ReportID);
-            if (handle >= 0)
-                this.ucReports.gvSimple.FocusedRowHandle = handle;
         }
 
         void gvSimple_RowClick(object sender, DevExpress.XtraGrid.Views.Grid.RowClickEventArgs e)

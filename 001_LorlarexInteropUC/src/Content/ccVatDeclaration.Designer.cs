@@ -112,11 +112,6 @@ namespace Lorlarex.InteropUC.Content
             this.biReCalculate,
             this.barButtonItem6});
             this.barManager.MaxItemId = 9;
-            this.barManager.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
-            this.repositoryItemToggleSwitch1,
-            this.repositoryItemToggleSwitch2,
-            this.repositoryItemToggleSwitch3,
-            this.repositoryItemTextEdit1});
             this.barManager.StatusBar = this.bar3;
             // 
             // bar1
@@ -125,19 +120,18 @@ namespace Lorlarex.InteropUC.Content
             this.bar1.DockCol = 0;
             this.bar1.DockRow = 0;
             this.bar1.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
-            this.bar1.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.biNew),
-            new DevExpress.XtraBars.LinkPersistInfo(this.biOpen),
-            new DevExpress.XtraBars.LinkPersistInfo(this.biSave),
-            new DevExpress.XtraBars.LinkPersistInfo(this.barSubItem1),
-            new DevExpress.XtraBars.LinkPersistInfo(this.biSpecification),
-            new DevExpress.XtraBars.LinkPersistInfo(this.biReCalculate)});
+            this.bar1.AddItems(new DevExpress.XtraBars.BarItem[] {
+            this.biNew,
+            this.biOpen,
+            this.biSave,
+            this.barSubItem1,
+            this.biSpecification,
+            this.biReCalculate});
             this.bar1.Text = "Tools";
             // 
             // bar3
             // 
             this.bar3.BarName = "Status bar";
-            this.bar3.CanDockStyle = DevExpress.XtraBars.BarCanDockStyle.Bottom;
             this.bar3.DockCol = 0;
             this.bar3.DockRow = 0;
             this.bar3.DockStyle = DevExpress.XtraBars.BarDockStyle.Bottom;
@@ -169,9 +163,9 @@ namespace Lorlarex.InteropUC.Content
             // 
             this.barSubItem1.Caption = "barSubItem1";
             this.barSubItem1.Id = 3;
-            this.barSubItem1.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.biExportToXml),
-            new DevExpress.XtraBars.LinkPersistInfo(this.biExportToExcel)});
+            this.barSubItem1.AddItems(new DevExpress.XtraBars.BarItem[] {
+            this.biExportToXml,
+            this.biExportToExcel});
             this.barSubItem1.Name = "barSubItem1";
             // 
             // biExportToXml

@@ -46,7 +46,6 @@ namespace Lorlarex.InteropUC.Controls
             // 
             this.CustomNavigator.Dock = DockStyle.Bottom;
             this.CustomNavigator.Name = "CustomNavigator";
-            this.CustomNavigator.NavigatableControl = this.gcBaneded;
             this.CustomNavigator.Size = new System.Drawing.Size(150, 19);
             // 
             // UCBandedGridControl
