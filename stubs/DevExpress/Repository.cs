@@ -132,7 +132,12 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
-        public RepositoryItemButtonEdit() { Buttons.CollectionChanged += (s, e) => Changed(); }
+        public RepositoryItemButtonEdit()
+        {
+            Buttons.CollectionChanged += (s, e) => Changed();
+            // A plain button editor starts with its one button (the code sets Buttons[0]); popup editors add their own.
+            if (GetType() == typeof(RepositoryItemButtonEdit)) Buttons.Add(new EditorButton());
+        }
         public override string EditorTypeName => "ButtonEdit";
         internal override BaseEdit CreateDefaultEditor() => new ButtonEdit();
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();

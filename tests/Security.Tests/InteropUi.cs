@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Lorlarex.Win.Forms.MessageBox;
+
+namespace Security.Tests
+{
+    /// <summary>Drives the 001 screens as a user would: their controls by name, their bar items, their dialogs.</summary>
+    static class InteropUi
+    {
+        public static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).Single();
+
+        public static object Field(object o, string name)
+            => o.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        public static void Click(object screen, string barItem) => ((DevExpress.XtraBars.BarItem)Field(screen, barItem)).PerformClick();
+
+        /// <summary>Pumps messages until the condition holds (the screens load and calculate on background workers).</summary>
+        public static void WaitFor(Func<bool> done)
+        {
+            var until = DateTime.Now.AddSeconds(60);
+            while (!done())
+            {
+                if (DateTime.Now > until) throw new TimeoutException();
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>A form showing the control, as the host shows it.</summary>
+        public static Form Show(Control c)
+        {
+            var form = new Form { Width = 1000, Height = 600 };
+            c.Dock = DockStyle.Fill;
+            form.Controls.Add(c);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+    }
+
+    /// <summary>
+    /// Answers the modal dialogs that open while it lives, in order, each with the next answer; the text of each
+    /// message box is kept. A dialog with no answer left is closed.
+    /// </summary>
+    sealed class Dialogs : IDisposable
+    {
+        readonly Timer timer = new Timer { Interval = 50 };
+        readonly Queue<Action<Form>> answers;
+        readonly HashSet<Form> seen = new HashSet<Form>();
+        public readonly List<string> Messages = new List<string>();
+
+        public Dialogs(params Action<Form>[] answers)
+        {
+            this.answers = new Queue<Action<Form>>(answers);
+            timer.Tick += (s, e) =>
+            {
+                foreach (var f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Modal || !f.Visible || !seen.Add(f)) continue;
+                    if (f is LorlarexMessageBox) Messages.Add(InteropUi.Find<Label>(f, "lblMessageText").Text);
+                    if (this.answers.Count > 0) this.answers.Dequeue()(f); else f.Close();
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Clicks the dialog's button with this text.</summary>
+        public static Action<Form> Button(string text)
+            => f => AllControls(f).OfType<Button>().First(b => b.Visible && b.Text == text).PerformClick();
+
+        /// <summary>Types the text into the named box, then clicks the button.</summary>
+        public static Action<Form> Type(string box, string text, string button)
+            => f => { InteropUi.Find<Control>(f, box).Text = text; Button(button)(f); };
+
+        static IEnumerable<Control> AllControls(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
+
+        public void Dispose() { timer.Stop(); timer.Dispose(); }
+    }
+}

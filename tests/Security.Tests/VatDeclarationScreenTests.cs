@@ -1,0 +1,72 @@
+using System;
+using System.Linq;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.BandedGrid;
+using Lorlarex.Data;
+using Lorlarex.InteropUC.Content;
+using Lorlarex.InteropUC.Controls;
+using Xunit;
+
+namespace Security.Tests
+{
+    /// <summary>The VAT special-regime declaration screen (ccVatDeclaration) on the seeded documents; each test rolls back.</summary>
+    public class VatDeclarationScreenTests
+    {
+        static AdvBandedGridView Grid(ccVatDeclaration vd, string name) => InteropUi.Find<UCAdvancedBandedGridControlWithNavigator>(vd, name).gvAdvBanded;
+
+        static void Calculate(ccVatDeclaration vd, DateTime from, DateTime to)
+        {
+            InteropUi.Find<DateEdit>(vd, "deDateFrom").EditValue = from;
+            InteropUi.Find<DateEdit>(vd, "deDateTo").EditValue = to;
+            InteropUi.Find<SimpleButton>(vd, "btnCalculate").PerformClick();
+            InteropUi.WaitFor(() => InteropUi.Find<MarqueeProgressBarControl>(vd, "progressBar").Properties.Stopped);
+        }
+
+        [Fact]
+        public void CalculateEditSaveOverwriteOpen_AndExportRefusedWithoutLicence()
+        {
+            using (var db = EfDb.Open())
+            using (db.Database.BeginTransaction())
+            {
+                var vd = new ccVatDeclaration(db, false);
+                using (InteropUi.Show(vd))
+                {
+                    Calculate(vd, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31));
+                    var lv = Grid(vd, "ucFromLatvia");
+                    Assert.Equal(2, lv.RowCount); // R-002 and the blank entry row
+                    var row = (repVATdeclarationAppReportSpecialField)lv.GetRow(0);
+                    Assert.Equal(new object[] { "SIA Koks", "R-002", 500m, 105m, 21m }, new object[] { row.PartnerName, row.DocumentNo, row.Amount, row.AmountVAT, row.VatRate });
+                    var eu = (repVATdeclarationAppReportSpecialField)Grid(vd, "ucFromEU").GetRow(0);
+                    Assert.Equal(new object[] { "UAB Medis", 900m, 189m }, new object[] { eu.PartnerName, eu.Amount, eu.AmountVAT }); // USD at 0.9
+
+                    lv.SetRowCellValue(0, "AmountVAT", 104.5m);
+                    using (new Dialogs(Dialogs.Type("txtFieldName", "Marts 2024", "Saglabāt")))
+                        InteropUi.Click(vd, "biSave");
+                    var saved = db.repVATdeclarationAppReportSpecial.Single(r => r.ReportName == "Marts 2024");
+                    Assert.Equal(104.5m, db.repVATdeclarationAppReportSpecialField.Single(f => f.ReportID == saved.ReportID && f.ReportPart == 1).AmountVAT);
+                    Assert.Equal(900m, db.repVATdeclarationAppReportSpecialField.Single(f => f.ReportID == saved.ReportID && f.ReportPart == 2).Amount);
+
+                    using (var d = new Dialogs(Dialogs.Button("Saglabāt"), Dialogs.Button("Jā")))
+                    {
+                        InteropUi.Click(vd, "biSave");
+                        Assert.Equal("Pārskats ar šādu nosaukumu jau eksistē! Vēlaties pārrakstīt pa virsu iepriekš saglabātajam pārskatam?", d.Messages.Single());
+                    }
+                    var again = db.repVATdeclarationAppReportSpecial.Single(r => r.ReportName == "Marts 2024");
+                    Assert.Equal(2, db.repVATdeclarationAppReportSpecialField.Count(f => f.ReportID == again.ReportID));
+
+                    using (new Dialogs(f => { var g = InteropUi.Find<UCGridControl>(f, "ucReports").gvSimple; g.FocusedRowHandle = 0; Dialogs.Button("Labi")(f); }, Dialogs.Button("Nē")))
+                        InteropUi.Click(vd, "biOpen");
+                    var opened = (repVATdeclarationAppReportSpecialField)Grid(vd, "ucFromLatvia").GetRow(0);
+                    Assert.Equal("Marts 2024", vd.currentReport.ReportName);
+                    Assert.Equal(104.5m, opened.AmountVAT);
+
+                    using (var d = new Dialogs(Dialogs.Button("Labi")))
+                    {
+                        InteropUi.Click(vd, "biExportToXml");
+                        Assert.Equal("Datu eksports un imports pieejams tikai pilnajā versijā!", d.Messages.Single());
+                    }
+                }
+            }
+        }
+    }
+}
