@@ -83,7 +83,8 @@ namespace DevExpress.Utils
         internal void ApplyTo(Control c)
         {
             if (font != null) c.Font = font;
-            if (!backColor.IsEmpty) c.BackColor = backColor;
+            // A control that cannot show a transparent back colour keeps its own.
+            if (!backColor.IsEmpty) try { c.BackColor = backColor; } catch (ArgumentException) { }
             if (!foreColor.IsEmpty) c.ForeColor = foreColor;
         }
 

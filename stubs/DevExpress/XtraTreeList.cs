@@ -164,6 +164,9 @@ namespace DevExpress.XtraTreeList
             Columns = new TreeListColumnCollection(this);
             Nodes = new TreeListNodes(this, null);
             Selection = new TreeListMultiSelection(this);
+            // Mono: a form that makes its BindingContext late (when an editor's list first asks) re-binds every
+            // DataGridView under it, which drops the focused cell; the tree keeps a context of its own.
+            BindingContext = new BindingContext();
             Controls.Add(Grid);
             Grid.DataError += (s, e) => e.ThrowException = false;
             Grid.CurrentCellChanged += (s, e) => OnCurrentCellChanged();

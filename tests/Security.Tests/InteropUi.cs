@@ -29,6 +29,28 @@ namespace Security.Tests
             }
         }
 
+        /// <summary>Types a value into a grid cell through the cell's editor, as a user does.</summary>
+        public static void Edit(DevExpress.XtraGrid.Views.Base.ColumnView gv, int row, string field, object value)
+        {
+            gv.FocusedRowHandle = row;
+            gv.FocusedColumn = gv.Columns[field];
+            gv.ShowEditor();
+            gv.ActiveEditor.EditValue = value;
+            gv.ActiveEditor.IsModified = true;
+            gv.CloseEditor();
+        }
+
+        /// <summary>Types a value into a tree list node's first cell through its editor.</summary>
+        public static void Edit(DevExpress.XtraTreeList.TreeList tl, DevExpress.XtraTreeList.Nodes.TreeListNode node, object value)
+        {
+            tl.FocusedNode = node;
+            tl.FocusedColumn = tl.Columns[0];
+            tl.ShowEditor();
+            tl.ActiveEditor.EditValue = value;
+            tl.ActiveEditor.IsModified = true;
+            tl.CloseEditor();
+        }
+
         /// <summary>A form showing the control, as the host shows it.</summary>
         public static Form Show(Control c)
         {

@@ -1,0 +1,59 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Lorlarex.Data;
+using Lorlarex.InteropUC.Content;
+using Lorlarex.InteropUC.Controls;
+using Xunit;
+
+namespace Security.Tests
+{
+    /// <summary>The VAT specification set-up (ccVatSpecification): specification rows and filter lines of a declaration field; each test rolls back.</summary>
+    public class VatSpecificationScreenTests
+    {
+        static Control Open(LorlarexEntities db)
+            => (Control)Activator.CreateInstance(typeof(ccVatDeclaration).Assembly.GetType("Lorlarex.InteropUC.Content.ccVatSpecification"),
+                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { db, 0 }, null);
+
+        static void Loaded(Control spec) => InteropUi.WaitFor(() => InteropUi.Find<MarqueeProgressBarControl>(spec, "progressBar").Properties.Stopped);
+
+        [Fact]
+        public void FieldSpecificationRowAndFilterLine_AreSaved()
+        {
+            using (var db = EfDb.Open())
+            using (db.Database.BeginTransaction())
+            {
+                var spec = Open(db);
+                using (InteropUi.Show(spec))
+                {
+                    var fields = InteropUi.Find<UCGridControlWithNavigator>(spec, "ucDeclarationList").gvSimple;
+                    fields.FocusedRowHandle = 1;
+                    Loaded(spec);
+                    fields.FocusedRowHandle = 0;
+                    Loaded(spec);
+                    var field = (repVATdeclarationField)fields.GetRow(0);
+                    Assert.Equal(new object[] { 1, "100% Darījuma summa" }, new object[] { field.FieldID, field.FieldName });
+
+                    var rows = InteropUi.Find<UCBandedGridControl>(spec, "ucSpecification").gvBanded;
+                    Assert.Equal(2, rows.RowCount); // the seeded 71.10 / 53.10 row and the blank entry row
+                    InteropUi.Edit(rows, 1, "AmountDebetID", 4);
+                    InteropUi.Edit(rows, 1, "AmountCreditID", 5);
+                    Assert.True(rows.UpdateCurrentRow());
+                    Assert.Equal(new[] { "4:5:2", "6:5:2" }, db.repVATdeclarationSpecification.Where(s => s.FieldID == 1).ToList()
+                        .Select(s => s.AmountDebetID + ":" + s.AmountCreditID + ":" + s.Sign).OrderBy(x => x).ToArray());
+
+                    var tree = InteropUi.Find<UCTreeList>(spec, "ucFilter").tlSimple;
+                    var heading = tree.Nodes[0];
+                    Assert.Equal("Partnera PVN valsts reģions", heading.GetValue(0));
+                    Assert.Equal((byte?)1, heading.Nodes[0].GetValue(0));
+                    InteropUi.Edit(tree, heading.Nodes[1], (byte)3);
+                    Loaded(spec);
+                    Assert.Equal(new[] { 1d, 3d }, db.tjdFilterLine.Where(l => l.FilterID == 1 && l.LineType == 2).Select(l => l.floValue1.Value).OrderBy(v => v).ToArray());
+                    Assert.Equal(3, tree.Nodes[0].Nodes.Count);
+                }
+            }
+        }
+    }
+}
