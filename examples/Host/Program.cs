@@ -15,7 +15,7 @@ namespace Host
         {
             if (args.Length == 0)
             {
-                Console.Error.WriteLine("Host VERB [--server S] [--database D] [--user U] [--password P]; verbs: config");
+                Console.Error.WriteLine("Host VERB [--server S] [--database D] [--user U] [--password P]; verbs: config, vat-declaration, vat-specification, filter ID, sections");
                 return 2;
             }
             string server = Option(args, "--server", "127.0.0.1");
@@ -30,6 +30,19 @@ namespace Host
             {
                 case "config":
                     Application.Run(new Lorlarex.Win.Configuration.ConfigurationForm(""));
+                    return 0;
+                case "vat-declaration":
+                    Application.Run(InteropHost.Create(server, database, user, password, Lorlarex.InteropUC.ContentType.VatDeclaration));
+                    return 0;
+                case "vat-specification":
+                    Application.Run(InteropHost.Create(server, database, user, password, Lorlarex.InteropUC.ContentType.VatSpecification));
+                    return 0;
+                case "filter":
+                    Application.Run(InteropHost.Create(server, database, user, password, Lorlarex.InteropUC.ContentType.ccFilterSpecification, int.Parse(args[1])));
+                    return 0;
+                case "sections":
+                    // Tab 1 is the institutional sector codes.
+                    Application.Run(InteropHost.Create(server, database, user, password, Lorlarex.InteropUC.ContentType.ccSectionClassificatorSpecification, 0, 1));
                     return 0;
                 default:
                     Console.Error.WriteLine("Unknown verb: " + args[0]);

@@ -83,7 +83,9 @@ namespace Security.Tests
                 {
                     if (!f.Modal || !f.Visible || !seen.Add(f)) continue;
                     if (f is LorlarexMessageBox) Messages.Add(InteropUi.Find<Label>(f, "lblMessageText").Text);
-                    if (this.answers.Count > 0) this.answers.Dequeue()(f); else f.Close();
+                    // Answered after the tick returns: Mono fires no tick while one runs, and an answer may open the next dialog.
+                    var answer = this.answers.Count > 0 ? this.answers.Dequeue() : (Action<Form>)(x => x.Close());
+                    f.BeginInvoke(answer, f);
                 }
             };
             timer.Start();
