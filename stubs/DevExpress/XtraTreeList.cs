@@ -283,8 +283,9 @@ namespace DevExpress.XtraTreeList
         public void EndUpdate() { if (updateCount > 0) updateCount--; Rebuild(); }
         public void BeginUnboundLoad() => BeginUpdate();
         public void EndUnboundLoad() => EndUpdate();
-        public void BeginInit() => BeginUpdate();
-        public void EndInit() => EndUpdate();
+        // Initialisation holds nothing back: the filter editor's tree is begun and never ended.
+        public void BeginInit() { }
+        public void EndInit() => Rebuild();
         public void ClearNodes() { Nodes.ClearQuiet(); Rebuild(); }
         public void RefreshDataSource() { if (dataSource != null) BuildFromDataSource(); else Rebuild(); }
         public override void Refresh() { Rebuild(); base.Refresh(); }

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using Lorlarex.Data;
@@ -64,6 +66,47 @@ namespace Security.Tests
                     {
                         InteropUi.Click(vd, "biExportToXml");
                         Assert.Equal("Datu eksports un imports pieejams tikai pilnajā versijā!", d.Messages.Single());
+                    }
+                }
+            }
+        }
+
+        /// <summary>The exports behind the licence switch: the XML against PvnIpRezDeklv1.xsd and the grid as .xlsx.</summary>
+        [Fact]
+        public void Exports_XmlValidAgainstSchema_AndGridAsXlsx()
+        {
+            using (var db = EfDb.Open())
+            using (db.Database.BeginTransaction())
+            {
+                var vd = new ccVatDeclaration(db, true);
+                using (InteropUi.Show(vd))
+                {
+                    Calculate(vd, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31));
+                    string xml = Path.GetTempFileName(), xlsx = Path.ChangeExtension(Path.GetTempFileName(), ".xlsx");
+                    var export = typeof(ccVatDeclaration).Assembly.GetType("Lorlarex.InteropUC.Export.expVatDeclarationSpecal").GetMethod("ExportXmlToEds");
+                    var message = (string)export.Invoke(null, new object[] { "LV40003000001", "SIA Koks un Partneri", "40003000001", "LV40003000001",
+                        new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), vd.blDeclarationReportSpecialField1, vd.blDeclarationReportSpecialField2, xml, db });
+                    Assert.Equal("", message);
+                    var doc = XDocument.Load(xml);
+                    Assert.Equal(new[] { "LV:21:500.00:105.00" }, doc.Root.Element("PvnLV").Elements("R").Select(r => r.Element("Valsts").Value + ":" + r.Element("Likme").Value + ":" + r.Element("DarSumma").Value + ":" + r.Element("Pvn").Value).ToArray().Select(x => x.Replace("21.00", "21")).ToArray());
+                    Assert.Equal("LT100000001", doc.Root.Element("PvnES").Element("R").Element("PvnKodsES").Value);
+                    Assert.Equal(294m, decimal.Parse(doc.Root.Element("PvnKopa").Value, System.Globalization.CultureInfo.InvariantCulture));
+
+                    // Output the schema refuses (amounts written with a decimal comma) stops the export and writes nothing.
+                    File.Delete(xml);
+                    var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("lv-LV");
+                    try { message = (string)export.Invoke(null, new object[] { "LV40003000001", "", "", "", new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), vd.blDeclarationReportSpecialField1, vd.blDeclarationReportSpecialField2, xml, db }); }
+                    finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+                    Assert.StartsWith("Validācijas kļūda!", message);
+                    Assert.False(File.Exists(xml));
+
+                    InteropUi.Find<UCAdvancedBandedGridControlWithNavigator>(vd, "ucFromLatvia").gvAdvBanded.ExportToXlsx(xlsx);
+                    using (var wb = new ClosedXML.Excel.XLWorkbook(xlsx))
+                    {
+                        var cells = wb.Worksheet(1).CellsUsed().Select(c => c.GetString()).ToList();
+                        Assert.Contains("SIA Koks", cells);
+                        Assert.Contains("R-002", cells);
                     }
                 }
             }
