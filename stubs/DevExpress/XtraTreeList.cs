@@ -506,6 +506,8 @@ namespace DevExpress.XtraTreeList
             CloseEditor();
             var oldNode = lastFocused;
             lastFocused = node;
+            // An emptied tree (its data source cleared before the next is set) has no node to report.
+            if (node == null) return;
             FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(oldNode, node));
             SelectionChanged?.Invoke(this, EventArgs.Empty);
         }

@@ -40,6 +40,10 @@ namespace Security.Tests
             gv.CloseEditor();
         }
 
+        /// <summary>A key pressed in the grid view.</summary>
+        public static void Key(DevExpress.XtraGrid.Views.Base.BaseView view, Keys key)
+            => typeof(DevExpress.XtraGrid.Views.Base.BaseView).GetMethod("RaiseKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { new KeyEventArgs(key) });
+
         /// <summary>Types a value into a tree list node's first cell through its editor.</summary>
         public static void Edit(DevExpress.XtraTreeList.TreeList tl, DevExpress.XtraTreeList.Nodes.TreeListNode node, object value)
         {

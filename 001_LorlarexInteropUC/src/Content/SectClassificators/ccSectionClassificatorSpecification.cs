@@ -808,7 +808,7 @@ namespace Lorlarex.InteropUC.Content.SectClassificators
 
             ucEditFieldValidDates.gvSimple.Columns.Add(new GridColumn { Caption = "No", FieldName = "StartDate", Visible = true, ColumnEdit = rieTextEdit });
             ucEditFieldValidDates.gvSimple.Columns.Add(new GridColumn { Caption = "Līdz", FieldName = "EndDate", Visible = true, ColumnEdit = rieTextEdit });
-            ucEditFieldValidDates.gvSimple.Columns.Add(new GridColumn { Caption = " ", FieldName = "SectionClassificatiorID", Visible = false });
+            ucEditFieldValidDates.gvSimple.Columns.Add(new GridColumn { Caption = " ", FieldName = "SectionClassificatorID", Visible = false });
 
             ucEditFieldValidDates.gvSimple.Columns[0].OptionsFilter.AllowAutoFilter = false;
             ucEditFieldValidDates.gvSimple.Columns[0].OptionsFilter.AllowFilter = false;
@@ -1033,7 +1033,7 @@ namespace Lorlarex.InteropUC.Content.SectClassificators
                 return;
             else
             {
-                gv.SetRowCellValue(e.RowHandle, gv.Columns["SectionClassificatiorID"], (selected as SectionClassificators).ID);
+                gv.SetRowCellValue(e.RowHandle, gv.Columns["SectionClassificatorID"], (selected as SectionClassificators).ID);
             }
         }
 
