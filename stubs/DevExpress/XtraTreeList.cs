@@ -164,6 +164,9 @@ namespace DevExpress.XtraTreeList
             Columns = new TreeListColumnCollection(this);
             Nodes = new TreeListNodes(this, null);
             Selection = new TreeListMultiSelection(this);
+            // Mono: a form that makes its BindingContext late (when an editor's list first asks) re-binds every
+            // DataGridView under it, which drops the focused cell; the tree keeps a context of its own.
+            BindingContext = new BindingContext();
             Controls.Add(Grid);
             Grid.DataError += (s, e) => e.ThrowException = false;
             Grid.CurrentCellChanged += (s, e) => OnCurrentCellChanged();
@@ -280,8 +283,9 @@ namespace DevExpress.XtraTreeList
         public void EndUpdate() { if (updateCount > 0) updateCount--; Rebuild(); }
         public void BeginUnboundLoad() => BeginUpdate();
         public void EndUnboundLoad() => EndUpdate();
-        public void BeginInit() => BeginUpdate();
-        public void EndInit() => EndUpdate();
+        // Initialisation holds nothing back: the filter editor's tree is begun and never ended.
+        public void BeginInit() { }
+        public void EndInit() => Rebuild();
         public void ClearNodes() { Nodes.ClearQuiet(); Rebuild(); }
         public void RefreshDataSource() { if (dataSource != null) BuildFromDataSource(); else Rebuild(); }
         public override void Refresh() { Rebuild(); base.Refresh(); }
@@ -502,6 +506,8 @@ namespace DevExpress.XtraTreeList
             CloseEditor();
             var oldNode = lastFocused;
             lastFocused = node;
+            // An emptied tree (its data source cleared before the next is set) has no node to report.
+            if (node == null) return;
             FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(oldNode, node));
             SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
