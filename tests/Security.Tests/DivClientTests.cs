@@ -22,7 +22,7 @@ namespace Security.Tests
 
         readonly string _address;
         readonly string _keys;
-        readonly ServiceHost _host;
+        readonly System.Diagnostics.Process _host;
         readonly IntegrationClient _client;
 
         public DivClientTests()
@@ -34,14 +34,19 @@ namespace Security.Tests
             _address = "http://127.0.0.1:" + port + "/div";
             _keys = Path.Combine(Path.GetTempPath(), "div-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(_keys);
-            _host = DivStandIn.Program.Start(_address, DivStandIn.Program.DefaultDataFile, _keys);
+            // The stand-in runs in a process of its own: Mono's WCF host leaves completed ambient transactions on the
+            // pool threads it dispatches on, which would then refuse the database connections of other tests.
+            _host = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
+                $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DivStandIn.exe")}\" {_address} \"{DivStandIn.Program.DefaultDataFile}\" \"{_keys}\"")
+                { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+            _host.StandardOutput.ReadLine();
             _client = new IntegrationClient(new ClientConfiguration(_address));
         }
 
         public void Dispose()
         {
             _client.Dispose();
-            _host.Close();
+            if (!_host.HasExited) _host.Kill();
             Directory.Delete(_keys, true);
         }
 
@@ -241,7 +246,8 @@ namespace Security.Tests
         [Fact]
         public void NoService_IsTechnicalError()
         {
-            _host.Close();
+            _host.Kill();
+            _host.WaitForExit();
             Assert.Throws<TechnicalException>(() => _client.GetActiveBulkReferenceNumber("OWNER_UPDATE"));
         }
 

@@ -9,8 +9,12 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>The filter editor (ContentType 2) that tjdFilterController drives, on the seeded filter 3; each test rolls back.</summary>
+    [Collection("ConfigurationForm")]
     public class FilterEditorScreenTests
     {
+        // The screens' background workers report back on the pool, not on the runner's context that this thread blocks.
+        public FilterEditorScreenTests() { System.Threading.SynchronizationContext.SetSynchronizationContext(null); }
+
         static TreeList Tree(tjdFilterController c)
             => (TreeList)typeof(tjdFilterController).GetMethod("GetTreeList", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, null);
 

@@ -12,8 +12,12 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>The control the host shows through COM: the login properties, then ContentType; it only reads here.</summary>
+    [Collection("ConfigurationForm")]
     public class InteropUserControlTests
     {
+        // The screens' background workers report back on the pool, not on the runner's context that this thread blocks.
+        public InteropUserControlTests() { System.Threading.SynchronizationContext.SetSynchronizationContext(null); }
+
         [Fact]
         public void ShowsTheScreenOfContentType_AndReportsEditStateAndTheRowsDocument()
         {

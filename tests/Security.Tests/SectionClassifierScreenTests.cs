@@ -9,8 +9,12 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>The section classifier editor (ccSectionClassificatorSpecification) on the seeded sector codes; each test rolls back.</summary>
+    [Collection("ConfigurationForm")]
     public class SectionClassifierScreenTests
     {
+        // The screens' background workers report back on the pool, not on the runner's context that this thread blocks.
+        public SectionClassifierScreenTests() { System.Threading.SynchronizationContext.SetSynchronizationContext(null); }
+
         [Fact]
         public void AddEditDeleteClassifierWithValidityRange_DuplicateCodeRefused()
         {

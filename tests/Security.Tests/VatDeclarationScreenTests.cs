@@ -12,8 +12,12 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>The VAT special-regime declaration screen (ccVatDeclaration) on the seeded documents; each test rolls back.</summary>
+    [Collection("ConfigurationForm")]
     public class VatDeclarationScreenTests
     {
+        // The screens' background workers report back on the pool, not on the runner's context that this thread blocks.
+        public VatDeclarationScreenTests() { System.Threading.SynchronizationContext.SetSynchronizationContext(null); }
+
         static AdvBandedGridView Grid(ccVatDeclaration vd, string name) => InteropUi.Find<UCAdvancedBandedGridControlWithNavigator>(vd, name).gvAdvBanded;
 
         static void Calculate(ccVatDeclaration vd, DateTime from, DateTime to)

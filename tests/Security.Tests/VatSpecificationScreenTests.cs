@@ -11,8 +11,12 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>The VAT specification set-up (ccVatSpecification): specification rows and filter lines of a declaration field; each test rolls back.</summary>
+    [Collection("ConfigurationForm")]
     public class VatSpecificationScreenTests
     {
+        // The screens' background workers report back on the pool, not on the runner's context that this thread blocks.
+        public VatSpecificationScreenTests() { System.Threading.SynchronizationContext.SetSynchronizationContext(null); }
+
         static Control Open(LorlarexEntities db)
             => (Control)Activator.CreateInstance(typeof(ccVatDeclaration).Assembly.GetType("Lorlarex.InteropUC.Content.ccVatSpecification"),
                 BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { db, 0 }, null);
