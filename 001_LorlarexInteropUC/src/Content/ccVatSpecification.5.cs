@@ -18,8 +18,8 @@ namespace Lorlarex.InteropUC.Content
     internal partial class ccVatSpecification : XtraUserControl
     {
         /// <summary>
-        /// Loads the field's specification rows and filter lines on the worker; the grid and the
-        /// filter tree are built when it completes. A request while a load runs is dropped.
+        /// Loads the field's specification rows on the worker; its filter lines, the grid and the
+        /// filter tree follow when it completes. A request while a load runs is dropped.
         /// </summary>
         private void RunWorker(repVATdeclarationField field)
         {
@@ -33,12 +33,15 @@ namespace Lorlarex.InteropUC.Content
         {
             var field = e.Argument as repVATdeclarationField;
             InitSpecificationGrid(field);
-            InitFilterTreeList(field);
             e.Result = field;
         }
 
+        /// <summary>
+        /// The filter's editors are controls' repository items, so they are made here, on the control's thread.
+        /// </summary>
         private void bgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            InitFilterTreeList(e.Result as repVATdeclarationField);
             InitSpecificationGridColumns();
             ucSpecification.gcBaneded.DataSource = bSpecificationList;
             CreateFilterNodes();
