@@ -22,8 +22,7 @@ namespace Services
             string act = (query["act"] ?? "").Trim();
             if (act == "LOGINXML")
             {
-                var user = Data.Root.Elements("user").FirstOrDefault(u =>
-                    (string)u.Attribute("id") == query["Userid"] && (string)u.Attribute("password") == query["Password"]);
+                var user = User(query);
                 if (user == null)
                     return Error(-1, "Nepareizs lietotājvārds vai parole", new XElement(Header + "SessionId"));
                 string sessionId = Guid.NewGuid().ToString("N");

@@ -3,6 +3,7 @@
 // from the stand-in's own data file (data/*.xml, embedded).
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -106,6 +107,11 @@ namespace Services
             int mark = request.RawUrl.IndexOf('?');
             return System.Web.HttpUtility.ParseQueryString(mark < 0 ? "" : request.RawUrl.Substring(mark + 1), Encoding.UTF8);
         }
+
+        /// <summary>The data file's user whose id and password the query's Userid and Password give, or null.</summary>
+        protected XElement User(System.Collections.Specialized.NameValueCollection query)
+            => Data.Root.Elements("user").FirstOrDefault(u =>
+                (string)u.Attribute("id") == query["Userid"] && (string)u.Attribute("password") == query["Password"]);
 
         /// <summary>Lower case, Latvian letters without their marks, as the search words arrive.</summary>
         protected static string Plain(string text)

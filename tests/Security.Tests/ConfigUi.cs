@@ -23,36 +23,39 @@ namespace Security.Tests
         public static ConfigUi Run(string user, Action<ConfigUi> work)
         {
             ConfigUi ui = new ConfigUi();
+            OnUiThread(() =>
+            {
+                new DbSession(TestDb.Server, TestDb.Database, user, user);
+                using (System.Windows.Forms.Timer answering = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    answering.Tick += (s, e) => ui.AnswerOpenBoxes();
+                    answering.Start();
+                    ui.Form = new ConfigurationForm("");
+                    ui.Form.Show();
+                    Pump(1500);
+                    work(ui);
+                    Pump(300);
+                    if (!ui.Form.IsDisposed)
+                        ui.Form.Close();
+                }
+            });
+            return ui;
+        }
+
+        /// <summary>Runs the work on an STA thread of its own, as the host's UI thread, and rethrows its failure.</summary>
+        public static void OnUiThread(Action work)
+        {
             Exception failure = null;
             Thread thread = new Thread(() =>
             {
-                try
-                {
-                    new DbSession(TestDb.Server, TestDb.Database, user, user);
-                    using (System.Windows.Forms.Timer answering = new System.Windows.Forms.Timer { Interval = 50 })
-                    {
-                        answering.Tick += (s, e) => ui.AnswerOpenBoxes();
-                        answering.Start();
-                        ui.Form = new ConfigurationForm("");
-                        ui.Form.Show();
-                        Pump(1500);
-                        work(ui);
-                        Pump(300);
-                        if (!ui.Form.IsDisposed)
-                            ui.Form.Close();
-                    }
-                }
-                catch (Exception e)
-                {
-                    failure = e;
-                }
+                try { work(); }
+                catch (Exception e) { failure = e; }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             thread.Join();
             if (failure != null)
                 throw new Exception("UI thread failed", failure);
-            return ui;
         }
 
         public static void Pump(int milliseconds)

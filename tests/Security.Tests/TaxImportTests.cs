@@ -84,41 +84,28 @@ namespace Security.Tests
         /// </summary>
         private static void RunWizard(string file, List<string> messages, DialogResult answer, Action<Form, Action> work)
         {
-            Exception failure = null;
-            Thread thread = new Thread(() =>
+            ConfigUi.OnUiThread(() =>
             {
-                try
+                DbSession session = new DbSession(TestDb.Server, TestDb.Database, TestDb.User, TestDb.Password);
+                using (System.Windows.Forms.Timer answering = new System.Windows.Forms.Timer { Interval = 50 })
+                using (IncomeTaxDiscountImportForm form = new IncomeTaxDiscountImportForm("", session))
                 {
-                    DbSession session = new DbSession(TestDb.Server, TestDb.Database, TestDb.User, TestDb.Password);
-                    using (System.Windows.Forms.Timer answering = new System.Windows.Forms.Timer { Interval = 50 })
-                    using (IncomeTaxDiscountImportForm form = new IncomeTaxDiscountImportForm("", session))
+                    answering.Tick += (s, e) =>
                     {
-                        answering.Tick += (s, e) =>
+                        foreach (LorlarexMessageBox box in Application.OpenForms.OfType<LorlarexMessageBox>().ToList())
                         {
-                            foreach (LorlarexMessageBox box in Application.OpenForms.OfType<LorlarexMessageBox>().ToList())
-                            {
-                                messages.Add(ConfigUi.Get<Label>(box, "lblMessageText").Text);
-                                box.DialogResult = answer;
-                            }
-                        };
-                        answering.Start();
-                        form.Show();
-                        ConfigUi.Pump(500);
-                        Find<UCIncomeTaxDiscountImportStep1>(form).txtXmlFilePath.Text = file;
-                        SimpleButton ok = (SimpleButton)form.Controls.Find("btnOK", true).Single();
-                        work(form, () => { ok.PerformClick(); ConfigUi.Pump(300); });
-                    }
-                }
-                catch (Exception e)
-                {
-                    failure = e;
+                            messages.Add(ConfigUi.Get<Label>(box, "lblMessageText").Text);
+                            box.DialogResult = answer;
+                        }
+                    };
+                    answering.Start();
+                    form.Show();
+                    ConfigUi.Pump(500);
+                    Find<UCIncomeTaxDiscountImportStep1>(form).txtXmlFilePath.Text = file;
+                    SimpleButton ok = (SimpleButton)form.Controls.Find("btnOK", true).Single();
+                    work(form, () => { ok.PerformClick(); ConfigUi.Pump(300); });
                 }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (failure != null)
-                throw new Exception("UI thread failed", failure);
         }
 
         private static T Find<T>(Control form) where T : Control
