@@ -51,6 +51,8 @@ namespace Security.Tests
                     var saved = db.repVATdeclarationAppReportSpecial.Single(r => r.ReportName == "Marts 2024");
                     Assert.Equal(104.5m, db.repVATdeclarationAppReportSpecialField.Single(f => f.ReportID == saved.ReportID && f.ReportPart == 1).AmountVAT);
                     Assert.Equal(900m, db.repVATdeclarationAppReportSpecialField.Single(f => f.ReportID == saved.ReportID && f.ReportPart == 2).Amount);
+                    var countries = db.repVATdeclarationAppReportSpecialField.Where(f => f.ReportID == saved.ReportID).OrderBy(f => f.ReportPart).Select(f => f.CountryID).ToList();
+                    Assert.DoesNotContain(null, countries);
 
                     using (var d = new Dialogs(Dialogs.Button("Saglabāt"), Dialogs.Button("Jā")))
                     {
@@ -58,13 +60,14 @@ namespace Security.Tests
                         Assert.Equal("Pārskats ar šādu nosaukumu jau eksistē! Vēlaties pārrakstīt pa virsu iepriekš saglabātajam pārskatam?", d.Messages.Single());
                     }
                     var again = db.repVATdeclarationAppReportSpecial.Single(r => r.ReportName == "Marts 2024");
-                    Assert.Equal(2, db.repVATdeclarationAppReportSpecialField.Count(f => f.ReportID == again.ReportID));
+                    Assert.Equal(countries, db.repVATdeclarationAppReportSpecialField.Where(f => f.ReportID == again.ReportID).OrderBy(f => f.ReportPart).Select(f => f.CountryID).ToList());
 
                     using (new Dialogs(f => { var g = InteropUi.Find<UCGridControl>(f, "ucReports").gvSimple; g.FocusedRowHandle = 0; Dialogs.Button("Labi")(f); }, Dialogs.Button("Nē")))
                         InteropUi.Click(vd, "biOpen");
                     var opened = (repVATdeclarationAppReportSpecialField)Grid(vd, "ucFromLatvia").GetRow(0);
                     Assert.Equal("Marts 2024", vd.currentReport.ReportName);
                     Assert.Equal(104.5m, opened.AmountVAT);
+                    Assert.Equal(countries[0], opened.CountryID);
 
                     using (var d = new Dialogs(Dialogs.Button("Labi")))
                     {

@@ -203,8 +203,11 @@ namespace Lorlarex.InteropUC.Content
             }
 
             VatDeclarationAppReportSpecial form = new VatDeclarationAppReportSpecial(dataConn, app);
+            // Overwriting a report removes its tracked rows, and EF then clears their CountryID: each row keeps its country across the dialog.
+            var countries = blDeclarationReportSpecialField1.Concat(blDeclarationReportSpecialField2).Select(f => new { f, f.CountryID }).ToList();
             if (form.ShowDialog() == DialogResult.OK)
             {
+                countries.ForEach(c => c.f.CountryID = c.CountryID);
                 // The dialog's result replaces the current report, and its ReportID is stamped on
                 // every saved row.
                 currentReport = form.toAdd;
