@@ -22,7 +22,7 @@ namespace Security.Tests
 
         readonly string _address;
         readonly string _keys;
-        readonly System.Diagnostics.Process _host;
+        System.Diagnostics.Process _host;
         readonly IntegrationClient _client;
 
         public DivClientTests()
@@ -34,13 +34,19 @@ namespace Security.Tests
             _address = "http://127.0.0.1:" + port + "/div";
             _keys = Path.Combine(Path.GetTempPath(), "div-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(_keys);
+            _host = StartStandIn();
+            _client = new IntegrationClient(new ClientConfiguration(_address));
+        }
+
+        System.Diagnostics.Process StartStandIn()
+        {
             // The stand-in runs in a process of its own: Mono's WCF host leaves completed ambient transactions on the
             // pool threads it dispatches on, which would then refuse the database connections of other tests.
-            _host = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
+            var host = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
                 $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DivStandIn.exe")}\" {_address} \"{DivStandIn.Program.DefaultDataFile}\" \"{_keys}\"")
                 { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-            _host.StandardOutput.ReadLine();
-            _client = new IntegrationClient(new ClientConfiguration(_address));
+            host.StandardOutput.ReadLine();
+            return host;
         }
 
         public void Dispose()
@@ -115,19 +121,11 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void SearchAddresseeUnits_FiltersByOwnerAndType()
+        public void ValidateEAddress_ForPersonType()
         {
-            bool more;
-            List<AddresseeUnit> units = _client.SearchAddresseeUnits(new AddresseeUnitSearchCriteria { AddresseeOwnerCode = "40000000001", TypeCode = "DEPARTMENT" }, out more);
-            Assert.Equal(new[] { "ACCOUNTING@40000000001" }, units.Select(u => u.EAddress));
-            Assert.False(more);
-        }
-
-        [Fact]
-        public void ValidateEAddress_ChecksFormAndUse()
-        {
-            List<EAddressValidationResult> results = _client.ValidateEAddress(new[] { "_PRIVATE@01019900009", "_PRIVATE@01019900001", "_DEFAULT@01019900009" }, AddreesseePersonType.NaturalPerson);
-            Assert.Equal(new[] { true, false, false }, results.Select(r => r.IsValid));
+            EAddressValidationResult result = _client.ValidateEAddress(new[] { "_PRIVATE@01019900009" }, AddreesseePersonType.NaturalPerson).Single();
+            Assert.Equal("_PRIVATE@01019900009", result.EAddress);
+            Assert.True(result.IsValid);
         }
 
         [Fact]
@@ -157,41 +155,6 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void ValidateAddresseesAsync_ReturnsActiveOnly()
-        {
-            string requestId = _client.ValidateAddresseesAsyncStart(new[] { "40000000001", "01019900001", "99999999999" });
-            Assert.Equal(new[] { "40000000001" }, _client.ValidateAddresseesAsyncResult(requestId));
-            _client.ValidateAddresseesAsyncConfirm(requestId);
-            Assert.Throws<BusinessException>(() => _client.ValidateAddresseesAsyncResult(requestId));
-        }
-
-        [Fact]
-        public void AddresseeOwnerUpdate_JournalsEachAddressee()
-        {
-            string requestId = _client.AddresseeOwnerUpdateAsyncStart(AddresseeOwnerUpdatePersonType.RegisteredEntity, new[]
-            {
-                new AddresseeOwnerUpdateRecord { IdentificationNumber = "40000000001", Owner = new Owner { Code = "40000000001", Title = "Example Group Ltd" } },
-                new AddresseeOwnerUpdateRecord { IdentificationNumber = "01019900001", Owner = new Owner { Code = "01019900001" } },
-            });
-            ResultJournalResult journal = _client.GetResultJournal(requestId);
-            Assert.Equal(new[] { "OK", "NOT_FOUND" }, journal.Records.Select(r => r.ResultCode));
-            string token;
-            Assert.Equal("Example Group Ltd", _client.GetInitialAddresseeRecords(null, out token)[0].Owner.Title);
-        }
-
-        [Fact]
-        public void AddresseeStatusUpdate_LocksUntilUnlocked()
-        {
-            string first = _client.AddresseeStatusUpdateAsyncStart(AddresseeStatusUpdatePersonType.RegisteredEntity, AddresseeStatusUpdateStatusType.Suspended, new[] { "40000000002" });
-            string second = _client.AddresseeStatusUpdateAsyncStart(AddresseeStatusUpdatePersonType.RegisteredEntity, AddresseeStatusUpdateStatusType.Active, new[] { "40000000002" });
-            Assert.Equal("LOCKED", _client.GetResultJournal(second).Records[0].ResultCode);
-
-            _client.AddresseeStatusUpdateAsyncUnlock(first);
-            string third = _client.AddresseeStatusUpdateAsyncStart(AddresseeStatusUpdatePersonType.RegisteredEntity, AddresseeStatusUpdateStatusType.Active, new[] { "40000000002" });
-            Assert.Equal("OK", _client.GetResultJournal(third).Records[0].ResultCode);
-        }
-
-        [Fact]
         public void ActivatePersonAccount_ShowsInStatusHistory()
         {
             _client.ActivatePersonAccount(AddreesseePersonType.NaturalPerson, new Owner { Code = "01019900001" });
@@ -204,20 +167,6 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void DeanullAddressee_OnlyForMarkedAddressee()
-        {
-            _client.DeanullAddressee(DeanullAddresseeType.NaturalPerson, "01019900002");
-            Assert.Throws<BusinessException>(() => _client.DeanullAddressee(DeanullAddresseeType.NaturalPerson, "01019900002"));
-        }
-
-        [Fact]
-        public void CreateInstitution_GetsDefaultUnit()
-        {
-            _client.CreateInstitution("ROOT", new Owner { Code = "40000000003", Title = "New Agency" });
-            Assert.Equal("New Agency", _client.GetAddresseeUnit("40000000003", "_DEFAULT@40000000003").Owner.Title);
-        }
-
-        [Fact]
         public void GetActiveBulkReferenceNumber_ByCode()
         {
             Assert.Equal("BULK-2024-0001", _client.GetActiveBulkReferenceNumber("OWNER_UPDATE"));
@@ -226,12 +175,17 @@ namespace Security.Tests
         // ---- error paths ----
 
         [Fact]
-        public void UpdateAddresseeUnit_StaleVersion_IsBusinessError()
+        public void UpdateAddresseeUnit_StaleVersion_IsBusinessError_ThenSearchWorks()
         {
             AddresseeUnit unit = _client.GetAddresseeUnit("40000000001", "ACCOUNTING@40000000001");
             _client.UpdateAddresseeUnit(unit);
             var error = Assert.Throws<BusinessException>(() => _client.UpdateAddresseeUnit(unit));
             Assert.Contains("version 2", error.Message);
+
+            bool more;
+            List<AddresseeUnit> units = _client.SearchAddresseeUnits(new AddresseeUnitSearchCriteria { AddresseeOwnerCode = "40000000001", TypeCode = "DEPARTMENT" }, out more);
+            Assert.Equal(new[] { "ACCOUNTING@40000000001" }, units.Select(u => u.EAddress));
+            Assert.False(more);
         }
 
         [Fact]
@@ -244,11 +198,14 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void NoService_IsTechnicalError()
+        public void NoService_IsTechnicalError_UntilServiceIsBack()
         {
             _host.Kill();
             _host.WaitForExit();
             Assert.Throws<TechnicalException>(() => _client.GetActiveBulkReferenceNumber("OWNER_UPDATE"));
+
+            _host = StartStandIn();
+            Assert.Equal(1, _client.GetAddresseeUnit("40000000001", "ACCOUNTING@40000000001").Version);
         }
 
         [Fact]

@@ -12,13 +12,20 @@ namespace Eltalor.Div.Client
     /// </summary>
     internal sealed class IntegrationClientContext : IDisposable
     {
-        private readonly ChannelFactory<UnifiedServiceInterface> _factory;
+        private readonly InternalConfiguration _configuration;
+        private ChannelFactory<UnifiedServiceInterface> _factory;
 
         public IntegrationClientContext(InternalConfiguration configuration)
         {
+            _configuration = configuration;
+            _factory = CreateFactory(configuration);
+        }
+
+        private static ChannelFactory<UnifiedServiceInterface> CreateFactory(InternalConfiguration configuration)
+        {
             if (configuration.EndpointName != null)
             {
-                _factory = configuration.ServiceAddress == null
+                return configuration.ServiceAddress == null
                     ? new ChannelFactory<UnifiedServiceInterface>(configuration.EndpointName)
                     : new ChannelFactory<UnifiedServiceInterface>(configuration.EndpointName, new EndpointAddress(configuration.ServiceAddress));
             }
@@ -27,7 +34,7 @@ namespace Eltalor.Div.Client
                 var binding = new BasicHttpBinding();
                 binding.MaxReceivedMessageSize = int.MaxValue;
                 binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
-                _factory = new ChannelFactory<UnifiedServiceInterface>(binding, new EndpointAddress(configuration.ServiceAddress));
+                return new ChannelFactory<UnifiedServiceInterface>(binding, new EndpointAddress(configuration.ServiceAddress));
             }
         }
 
@@ -69,7 +76,13 @@ namespace Eltalor.Div.Client
             finally
             {
                 if (!closed)
+                {
                     channel.Abort();
+                    // Under Mono (not .NET) aborting a channel disposes the factory's inner channel factory,
+                    // so the factory is made again from the same configuration for the next call.
+                    _factory.Abort();
+                    _factory = CreateFactory(_configuration);
+                }
             }
         }
 
