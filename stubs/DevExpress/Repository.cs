@@ -105,7 +105,8 @@ namespace DevExpress.XtraEditors.Repository
         internal override BaseEdit CreateDefaultEditor() => new TextEdit();
         public MaskProperties Mask { get; } = new MaskProperties();
         public int MaxLength { get; set; }
-        public char PasswordChar { get; set; }
+        char passwordChar;
+        public char PasswordChar { get => passwordChar; set { passwordChar = value; Changed(); } }
         public bool UseSystemPasswordChar { get; set; }
         public CharacterCasing CharacterCasing { get; set; }
         public DefaultBoolean AllowNullInput { get; set; }
@@ -161,6 +162,7 @@ namespace DevExpress.XtraEditors.Repository
         public event CloseUpEventHandler CloseUp;
         public event ClosedEventHandler Closed;
         internal void RaiseQueryPopUp(object sender, CancelEventArgs e) => QueryPopUp?.Invoke(sender, e);
+        internal void RaiseCloseUp(object sender, CloseUpEventArgs e) => CloseUp?.Invoke(sender, e);
     }
 
     public class RepositoryItemDateEdit : RepositoryItemPopupBase
@@ -337,7 +339,8 @@ namespace DevExpress.XtraEditors.Repository
         public Color StartColor { get; set; }
         public Color EndColor { get; set; }
         public int MarqueeAnimationSpeed { get; set; } = 100;
-        public bool Stopped { get; set; }
+        bool stopped;
+        public bool Stopped { get => stopped; set { stopped = value; Changed(); } }
     }
 
     public class RepositoryItemRadioGroup : RepositoryItem

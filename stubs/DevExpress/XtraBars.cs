@@ -554,6 +554,8 @@ namespace DevExpress.XtraTab
             {
                 var page = e.TabPage as XtraTabPage;
                 if (page == current) return;
+                // A page that is not enabled cannot be selected (TabPage.Enabled alone does not stop it).
+                if (page != null && !page.PageEnabled) { e.Cancel = true; return; }
                 var args = new TabPageChangingEventArgs(current, page);
                 SelectedPageChanging?.Invoke(this, args);
                 e.Cancel = args.Cancel;

@@ -209,7 +209,7 @@ namespace DevExpress.XtraEditors
             inner.MouseEnter += (s, e) => OnMouseEnter(e);
             inner.MouseLeave += (s, e) => OnMouseLeave(e);
             inner.KeyDown += (s, e) => properties.RaiseKeyDown(this, e);
-            inner.MouseWheel += (s, e) =>
+            MouseEventHandler wheel = (s, e) =>
             {
                 // The repository item's MouseWheel handlers may mark the wheel handled, which keeps
                 // the inner control from scrolling its value.
@@ -218,6 +218,7 @@ namespace DevExpress.XtraEditors
                 if (!h.Handled) OnInnerWheel(h);
                 if (e is HandledMouseEventArgs he) he.Handled = h.Handled;
             };
+            if (inner is ComboBoxEdit.WheelComboBox cb) cb.WheelFirst += wheel; else inner.MouseWheel += wheel;
             inner.KeyUp += (s, e) => properties.RaiseKeyUp(this, e);
         }
 
@@ -341,7 +342,8 @@ namespace DevExpress.XtraEditors
             {
                 if (!ShowsButton(b)) continue;
                 var eb = b;
-                var btn = new Button { Text = b.Caption ?? (b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown ? "▼" : b.Kind == ButtonPredefines.Ellipsis ? "…" : b.Kind == ButtonPredefines.Delete ? "×" : ""), Width = b.Width > 0 ? b.Width : 20, Dock = DockStyle.Right, Margin = Padding.Empty, FlatStyle = FlatStyle.System, Image = b.Image, Enabled = b.Enabled, Tag = b };
+                // An editor's buttons take no Tab stop: Tab goes on to the next editor.
+                var btn = new Button { Text = b.Caption ?? (b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown ? "▼" : b.Kind == ButtonPredefines.Ellipsis ? "…" : b.Kind == ButtonPredefines.Delete ? "×" : ""), Width = b.Width > 0 ? b.Width : 20, Dock = DockStyle.Right, Margin = Padding.Empty, FlatStyle = FlatStyle.System, Image = b.Image, Enabled = b.Enabled, Tag = b, TabStop = false };
                 btn.Height = 20;
                 btn.Click += (s, e) => PerformClick(eb);
                 buttonPanel.Controls.Add(btn);
@@ -350,7 +352,7 @@ namespace DevExpress.XtraEditors
             if (this is PopupBaseEdit && !(this is ComboBoxEdit) && !((RepositoryItemButtonEdit)RI).Buttons.Cast<EditorButton>().Any(b => b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown))
             {
                 var drop = new EditorButton(ButtonPredefines.Combo);
-                var btn = new Button { Text = "▼", Width = 20, Height = 20, Dock = DockStyle.Right, Margin = Padding.Empty, FlatStyle = FlatStyle.System };
+                var btn = new Button { Text = "▼", Width = 20, Height = 20, Dock = DockStyle.Right, Margin = Padding.Empty, FlatStyle = FlatStyle.System, TabStop = false };
                 btn.Click += (s, e) => PerformClick(drop);
                 buttonPanel.Controls.Add(btn);
             }
@@ -401,9 +403,12 @@ namespace DevExpress.XtraEditors
         public virtual void ClosePopup()
         {
             if (popup == null) return;
+            // Hidden first: a CloseUp handler may show a dialog, and a press on it must not close the popup again.
+            popup.Hide();
             var val = popup.ResultValue;
             var e = new CloseUpEventArgs(val, popup.Accepted);
             CloseUp?.Invoke(this, e);
+            ((RepositoryItemPopupBase)RI).RaiseCloseUp(this, e);
             if (popup.Accepted && e.AcceptValue) UserChanged(e.Value);
             popup.Close();
             popup = null;
@@ -456,7 +461,19 @@ namespace DevExpress.XtraEditors
             };
             cb.DropDown += (s, e) => { FillItems(); var q = new CancelEventArgs(); ((RepositoryItemPopupBase)RI).RaiseQueryPopUp(this, q); };
         }
-        internal override Control CreateInner() => new ComboBox { DropDownStyle = ComboBoxStyle.DropDown, FlatStyle = FlatStyle.Standard };
+        internal override Control CreateInner() => new WheelComboBox { DropDownStyle = ComboBoxStyle.DropDown, FlatStyle = FlatStyle.Standard };
+
+        /// <summary>Mono's ComboBox steps its selection in OnMouseWheel before it raises MouseWheel; as in .NET, this one raises it first and steps only when it is not handled.</summary>
+        internal sealed class WheelComboBox : ComboBox
+        {
+            internal event MouseEventHandler WheelFirst;
+            protected override void OnMouseWheel(MouseEventArgs e)
+            {
+                var h = new HandledMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta);
+                WheelFirst?.Invoke(this, h);
+                if (!h.Handled) base.OnMouseWheel(h);
+            }
+        }
         internal override RepositoryItem CreateDefaultProperties() => new RepositoryItemComboBox();
         public override string EditorTypeName => "ComboBoxEdit";
         public new RepositoryItemComboBox Properties => (RepositoryItemComboBox)RI;
@@ -671,6 +688,7 @@ namespace DevExpress.XtraEditors
         internal override RepositoryItem CreateDefaultProperties() => new RepositoryItemMarqueeProgressBar();
         public override string EditorTypeName => "MarqueeProgressBarControl";
         public new RepositoryItemMarqueeProgressBar Properties => (RepositoryItemMarqueeProgressBar)RI;
+        internal override void OnPropertiesChanged() { bar.Style = Properties.Stopped ? ProgressBarStyle.Blocks : ProgressBarStyle.Marquee; base.OnPropertiesChanged(); }
     }
 
     public class RadioGroup : BaseEdit
@@ -718,7 +736,9 @@ namespace DevExpress.XtraEditors
         {
             var f = new PopupBaseForm(this);
             var c = ((RepositoryItemPopupContainerEdit)RI).PopupControl;
-            if (c != null) { c.OwnerEdit = this; f.ClientSize = c.Size; c.Dock = DockStyle.Fill; f.Controls.Add(c); c.Visible = true; }
+            // The popup takes PopupFormSize, but no lower than its controls reach.
+            var size = ((RepositoryItemPopupContainerEdit)RI).PopupFormSize;
+            if (c != null) { c.OwnerEdit = this; f.ClientSize = size.IsEmpty ? c.Size : new Size(size.Width, Math.Max(size.Height, c.Controls.Cast<Control>().Select(x => x.Bottom + x.Top).DefaultIfEmpty(0).Max())); c.Dock = DockStyle.Fill; f.Controls.Add(c); c.Visible = true; }
             return f;
         }
     }
@@ -1050,18 +1070,30 @@ namespace DevExpress.XtraEditors.Mask
 
 namespace DevExpress.XtraEditors.Popup
 {
-    /// <summary>A borderless form that opens below a popup editor.</summary>
-    public class PopupBaseForm : Form
+    /// <summary>A borderless form that opens below a popup editor; a mouse press outside it closes it.</summary>
+    public class PopupBaseForm : Form, IMessageFilter
     {
         public PopupBaseForm(PopupBaseEdit owner)
         {
             OwnerEdit = owner;
-            FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            FormBorderStyle = FormBorderStyle.None;
             ShowInTaskbar = false;
             ControlBox = false;
             Text = "";
             Deactivate += (s, e) => { if (Visible && OwnerEdit.IsPopupOpen) OwnerEdit.ClosePopup(); };
+            // Deactivate never comes without a window manager: the presses are watched instead.
+            Load += (s, e) => Application.AddMessageFilter(this);
+            FormClosed += (s, e) => Application.RemoveMessageFilter(this);
         }
+        public bool PreFilterMessage(ref Message m)
+        {
+            // WM_LBUTTONDOWN, WM_RBUTTONDOWN, WM_MBUTTONDOWN, WM_NCLBUTTONDOWN on a form other than this one and the popups
+            // opened from it (a combo box's list belongs to no form).
+            if ((m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0x207 || m.Msg == 0xA1) && Visible && OwnerEdit.IsPopupOpen && !Holds(Control.FromChildHandle(m.HWnd)?.FindForm()))
+                OwnerEdit.ClosePopup();
+            return false;
+        }
+        bool Holds(Form f) => f == null || f == this || f is PopupBaseForm p && Holds(p.OwnerEdit.FindForm());
         public PopupBaseEdit OwnerEdit { get; }
         public bool Accepted { get; set; }
         public object ResultValue { get; set; }

@@ -38,6 +38,8 @@ namespace Lorlarex.Win.Forms.MessageBox
         private void setText(string messageText)
         {
             lblMessageText.Text = messageText;
+            // Mono sizes an auto-sized label on one line, not wrapped at its MaximumSize: its wrapped height is made its minimum.
+            lblMessageText.MinimumSize = new Size(0, Math.Max(45, lblMessageText.GetPreferredSize(lblMessageText.MaximumSize).Height));
             // This keeps the icon column as tall as the wrapped message.
             picIcon.Height = lblMessageText.Height;
         }
