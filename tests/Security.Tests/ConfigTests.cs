@@ -80,6 +80,20 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void TheWheelOverAComboChangesNothing()
+        {
+            ConfigUi.Run("lorlarex", u =>
+            {
+                var decimals = u.Control<ComboBoxEdit>("cboDecimalPlace", "warehousePanel");
+                object before = decimals.EditValue;
+                // The wheel as it reaches the combo box inside the editor; the form marks it handled.
+                typeof(Control).GetMethod("OnMouseWheel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(decimals.Controls.OfType<ComboBox>().Single(), new object[] { new MouseEventArgs(MouseButtons.None, 0, 5, 5, -120) });
+                Assert.Equal(before, decimals.EditValue);
+            });
+        }
+
+        [Fact]
         public void NonAdminCannotEditOrSaveSharedSettings()
         {
             string company = Db("select Description from tjdDatabasePublicData where DataID = 6");

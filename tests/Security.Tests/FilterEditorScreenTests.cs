@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using Lorlarex.InteropUC.Controllers;
 using Xunit;
@@ -36,11 +37,17 @@ namespace Security.Tests
                     InteropUi.Edit(tree, tree.Nodes[0].Nodes[0], 1);
                     Assert.Equal(new double?[] { 1 }, partners());
 
-                    var dates = tree.Nodes[1].Nodes[0];
-                    dates.SetValue(4, new { dteValue1 = (DateTime?)new DateTime(2024, 3, 31), dteValue2 = (DateTime?)new DateTime(2024, 3, 1) });
+                    // The date line's "No … līdz" popup: both dates set in it, stored when it closes.
+                    tree.FocusedNode = tree.Nodes[1].Nodes[0];
+                    tree.ShowEditor();
+                    var edit = (PopupContainerEdit)tree.ActiveEditor;
+                    edit.ShowPopup();
+                    var range = edit.Properties.PopupControl.Controls.OfType<DateEdit>().ToArray();
+                    range[0].EditValue = new DateTime(2024, 3, 31);
+                    range[1].EditValue = new DateTime(2024, 3, 1);
                     using (var d = new Dialogs(Dialogs.Button("Labi")))
                     {
-                        InteropUi.Edit(tree, dates, "No 31.03.2024 līdz 01.03.2024");
+                        edit.ClosePopup();
                         InteropUi.WaitFor(() => d.Messages.Count == 1);
                         Assert.Equal("Pretrunīgi nosacījumi!", d.Messages.Single());
                     }

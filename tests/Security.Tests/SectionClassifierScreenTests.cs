@@ -66,5 +66,18 @@ namespace Security.Tests
                 }
             }
         }
+
+        [Fact]
+        public void ThePageThatSetting702DisablesCannotBeOpened()
+        {
+            using (var db = EfDb.Open())
+            using (var form = InteropUi.Show(new ccSectionClassificatorSpecification(db, 1)))
+            {
+                var tabs = InteropUi.Find<DevExpress.XtraTab.XtraTabControl>(form, "xTabControl");
+                var page = tabs.TabPages.First(p => p.Text == "Struktūrvienības");
+                tabs.SelectedTabPage = page;
+                Assert.NotSame(page, tabs.SelectedTabPage);
+            }
+        }
     }
 }
