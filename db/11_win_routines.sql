@@ -28,11 +28,13 @@ END//
 -- dependant is updated, any other is added. Dates come as the file's text (yyyy-MM-dd...).
 CREATE PROCEDURE ProcessEmployeeIncomeDiscount(IN RegNo VARCHAR(50), IN IssueDate VARCHAR(30), IN DateFrom VARCHAR(30),
   IN DateTo VARCHAR(30), IN DependentName VARCHAR(200), IN PartnerID INT, IN ChairID INT, IN TypeID INT)
-BEGIN
+proc: BEGIN
   DECLARE dFrom DATE DEFAULT CAST(NULLIF(LEFT(DateFrom, 10), '') AS DATE);
   DECLARE dTo DATE DEFAULT CAST(NULLIF(LEFT(DateTo, 10), '') AS DATE);
   DECLARE dIssue DATE DEFAULT CAST(NULLIF(LEFT(IssueDate, 10), '') AS DATE);
   DECLARE existingID INT DEFAULT NULL;
+  -- TypeID -2 is a pension kind with no relief kind (step 2 of the wizard marks it so): no relief row.
+  IF TypeID = -2 THEN LEAVE proc; END IF;
   SELECT MIN(d.DiscountID) INTO existingID FROM PartnerChairIncomeTaxDiscount d
    WHERE d.ChairID = ChairID AND d.TypeID = TypeID AND d.DateFrom <=> dFrom AND COALESCE(d.DependentName, '') = COALESCE(DependentName, '');
   IF existingID IS NULL THEN

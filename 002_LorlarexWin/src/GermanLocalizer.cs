@@ -8,9 +8,5 @@ namespace Lorlarex.Win
     /// </summary>
     public class GermanLocalizer : Localizer
     {
-        public override string Language
-        {
-            get { return "Deutsch"; }
-        }
     }
 }

@@ -41,7 +41,7 @@ namespace Host
                     Application.Run(new Lorlarex.Win.Configuration.ConfigurationForm(""));
                     return 0;
                 case "tax-import":
-                    Application.Run(new Lorlarex.Win.Forms.IncomeTaxDiscountImport.IncomeTaxDiscountImportForm("", session));
+                    new Lorlarex.Win.Forms.IncomeTaxDiscountImport.IncomeTaxDiscountImportForm("", session).ShowDialog();
                     return 0;
                 case "reconciliation":
                     return Reconciliation.Run(args);
@@ -86,7 +86,7 @@ namespace Host
                     return 0;
                 case "telema":
                     // Host telema FOLDER [--endpoint URL] [--key K] [--channel C] [--legacy CERT CERTPASS SOAPUSER SOAPPASS], against: mono Services.exe telema
-                    // Sends FOLDER/*.sv3up, saves the inbox into FOLDER/in, marks what came received, logs the session and shows the log.
+                    // Sends FOLDER/*.sv3up, saves the inbox into FOLDER/in, marks what this run received, logs the session and shows the log.
                     string folder = Path.GetFullPath(args.Length > 1 && !args[1].StartsWith("--") ? args[1] : "telema");
                     string inbox = Directory.CreateDirectory(Path.Combine(folder, "in")).FullName;
                     string endpoint = Option(args, "--endpoint", "http://127.0.0.1:8473/api");
@@ -102,9 +102,11 @@ namespace Host
                             vatNr = reader.GetString(0);
                     foreach (string file in Directory.GetFiles(folder, "*.sv3up"))
                         Console.WriteLine($"Sent {Path.GetFileName(file)}: " + string.Join(" ", (string[])telema.sendDocument(file, gln, name, regNr, vatNr)));
+                    string[] earlier = Directory.GetFiles(inbox);
                     Console.WriteLine("Received: " + telema.getDocsToImport(inbox));
-                    var received = Directory.GetFiles(inbox).Select(Path.GetFileNameWithoutExtension).ToArray();
-                    foreach (string file in Directory.GetFiles(inbox))
+                    string[] files = Directory.GetFiles(inbox).Except(earlier).ToArray();
+                    var received = files.Select(Path.GetFileNameWithoutExtension).ToArray();
+                    foreach (string file in files)
                         Console.WriteLine($"  {Path.GetFileName(file)}: {File.ReadAllText(file)}");
                     if (received.Length > 0)
                         Console.WriteLine("Marked received: " + telema.markMultipleDocumentReceived(received, gln, name, regNr, vatNr));

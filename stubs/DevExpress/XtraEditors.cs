@@ -953,7 +953,6 @@ namespace DevExpress.XtraEditors.Controls
     {
         static Localizer active = new Localizer();
         public static Localizer Active { get => active; set => active = value ?? new Localizer(); }
-        public virtual string Language => "English";
         public virtual string GetLocalizedString(StringId id) => id.ToString();
     }
     public enum StringId { None, OK, Cancel, DateEditToday, DateEditClear, CalcButtonMC, TextEditMenuCopy, TextEditMenuCut, TextEditMenuPaste, TextEditMenuDelete, TextEditMenuSelectAll, TextEditMenuUndo }

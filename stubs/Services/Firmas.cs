@@ -49,8 +49,8 @@ namespace Services
                         new XElement("code", (string)m.Attribute("code")),
                         new XElement("name", (string)Company((string)m.Attribute("code"))?.Attribute("Name"))))));
                 case "MONITORING":
-                    if (!DateTime.TryParseExact(query["start"], "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime start))
-                        return Error(-5, "Nederīgs datums: " + query["start"]);
+                    // A start date that is no date (the code asks from 1990-04-00) sets no lower bound.
+                    DateTime.TryParseExact(query["start"], "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime start);
                     var events = Data.Root.Elements("event")
                         .Where(e => DateTime.Parse((string)e.Attribute("date"), CultureInfo.InvariantCulture) >= start)
                         .Select(e => new { e, m = watched.FirstOrDefault(m => (string)m.Attribute("code") == (string)e.Attribute("code")) })

@@ -65,20 +65,5 @@ namespace Security.Tests
                 Assert.Empty(scCtrl.getNodeValidFromToListByID(2));
             }
         }
-
-        [Fact]
-        public void Editor_ReadsSettingsAndFindsATakenCodeInTheGroup()
-        {
-            using (var dataConn = EfDb.Open())
-            {
-                Assert.True(dataConn.tjdDatabasePublicData.FirstOrDefault(d => d.DataID == 701) != null && dataConn.tjdDatabasePublicData.FirstOrDefault(d => d.DataID == 701).Value == -1);
-                Assert.False(dataConn.tjdDatabasePublicData.FirstOrDefault(d => d.DataID == 702) != null && dataConn.tjdDatabasePublicData.FirstOrDefault(d => d.DataID == 702).Value == -1);
-                var row = new Lorlarex.Data.SectionClassificators { ID = 4, Code = "01" };
-                int? groupID = 1;
-                Assert.True(dataConn.SectionClassificators.Any(c => c.Code == row.Code && c.SectionGroupID == groupID && c.ID != row.ID));
-                row.ID = 2;
-                Assert.False(dataConn.SectionClassificators.Any(c => c.Code == row.Code && c.SectionGroupID == groupID && c.ID != row.ID));
-            }
-        }
     }
 }

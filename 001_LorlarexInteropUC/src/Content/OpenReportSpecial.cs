@@ -14,8 +14,6 @@ namespace Lorlarex.InteropUC.Content
         private LorlarexEntities dataConn { get; set; }
         public repVATdeclarationAppReportSpecial toAdd { get; set; }
 
-        public OpenReportSpecial() { InitializeComponent(); }
-
         public OpenReportSpecial(LorlarexEntities dataConn, ref repVATdeclarationAppReportSpecial app, ref repVATdeclarationAppReportSpecial appToOpen)
         {
             InitializeComponent();

@@ -12,5 +12,18 @@ namespace Lorlarex.Win.Properties
         {
             get { return defaultInstance; }
         }
+
+        /// <summary>
+        /// Under Mono a save writes each setting that still holds its default value as empty: every setting
+        /// is set to its own value first, so that a save keeps all their values.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (System.Configuration.SettingsProperty property in Properties)
+            {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
     }
 }

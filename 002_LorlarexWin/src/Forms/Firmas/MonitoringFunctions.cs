@@ -68,8 +68,8 @@ namespace Lorlarex.Win.Forms.Firmas {
                 arr = new List<Monitoring.MonitoringSearchObject>();
                 string res = string.Empty;
                 // The start date asks for events from long ago, so the whole event list is fetched
-                // and compared locally (day 00 of 1990-04 was no date; the service refused it).
-                string url = string.Format(Properties.Settings.Default.FirmasAddress + "?act=MONITORING&start=1990-04-01&SessionId={0}", SessionID);
+                // and compared locally.
+                string url = string.Format(Properties.Settings.Default.FirmasAddress + "?act=MONITORING&start=1990-04-00&SessionId={0}", SessionID);
                 ServicePointManager.Expect100Continue = false;
                 HttpWebRequest request = null;
 

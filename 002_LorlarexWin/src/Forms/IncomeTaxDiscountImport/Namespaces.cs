@@ -1,6 +1,5 @@
 // Namespaces that the relief import wizard imports and takes nothing from (the host's other wizards,
 // skins, base forms and repositories); each holds the smallest type so that the using lines resolve.
-namespace UV { internal static class UVNamespace { } }
 namespace LorlarexSkin { internal static class LorlarexSkinNamespace { } }
 namespace Lorlarex.Win.Forms.BonusCalculation { internal static class BonusCalculationNamespace { } }
 namespace Lorlarex.Win.Forms.EmployeeWizad { internal static class EmployeeWizadNamespace { } }

@@ -135,8 +135,7 @@ namespace Lorlarex.Win.Forms.IncomeTaxDiscountImport
                                             // becomes 'O''x'.
                                             DataRow[] taxDisc = dtTaxDisc.Select(string.Format("[{0}] = '{1}'", "TitleXml", pensVeids.Replace("'", "''")));
 
-                                            // Step 2 marks a pension kind without a relief kind with -2; like -1 it maps to no kind.
-                                            if (taxDisc.Length > 0 && !taxDisc[0].IsNull("TypeID") && Convert.ToInt32(taxDisc[0]["TypeID"]) >= 0)
+                                            if (taxDisc.Length > 0 && !taxDisc[0].IsNull("TypeID") && Convert.ToInt32(taxDisc[0]["TypeID"]) != -1)
                                             {
                                                 dtInsert.AddDataInsertRow(
                                                     numurs_reg,
