@@ -33,7 +33,7 @@ namespace DevExpress.XtraGrid
         public const int NewItemRowHandle = int.MinValue + 1;
         public const int AutoFilterRowHandle = int.MinValue + 2;
 
-        internal readonly DataGridView Grid = new DataGridView
+        internal readonly CellGrid Grid = new CellGrid
         {
             Dock = DockStyle.Fill, AutoGenerateColumns = false, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
             EditMode = DataGridViewEditMode.EditProgrammatically, SelectionMode = DataGridViewSelectionMode.FullRowSelect,
@@ -98,6 +98,25 @@ namespace DevExpress.XtraGrid
         public void ExportToXlsx(string path, XlsxExportOptions options) => (mainView as ColumnView)?.ExportToXlsx(path, options);
         public void ExportToXls(string path) => (mainView as ColumnView)?.ExportToXls(path);
         public override void Refresh() { base.Refresh(); Grid.Invalidate(); (mainView as ColumnView)?.UpdateFooter(); }
+
+        /// <summary>
+        /// Mono 6.8's DataGridView raises no RowValidating, and committing from RowLeave crashes it: every move of the
+        /// current cell (keys, clicks, code) passes here first, where the view may post its editor and commit the row, or refuse.
+        /// </summary>
+        internal sealed class CellGrid : DataGridView
+        {
+            internal Func<int, int, bool> Moving;
+            protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+            {
+                if ((Moving == null || Moving(columnIndex, rowIndex)) && columnIndex < ColumnCount && rowIndex < RowCount)
+                    return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+                // A refused move leaves the selection on the current row, not where the click or key put it.
+                if (IsHandleCreated) BeginInvoke((Action)(() => { ClearSelection(); if (CurrentRow != null) CurrentRow.Selected = true; }));
+                return false;
+            }
+            // Mono's OnKeyDown processes the key even when a KeyDown handler marked it handled.
+            protected override bool ProcessDataGridViewKey(KeyEventArgs e) => e.Handled || base.ProcessDataGridViewKey(e);
+        }
     }
 
     public class ViewCollection : CollectionBase
@@ -252,11 +271,12 @@ namespace DevExpress.XtraGrid.Columns
             {
                 if (visible == value) return;
                 visible = value;
-                if (!value) visibleIndex = -1;
-                else if (visibleIndex < 0) visibleIndex = View == null ? 0 : View.Columns.Cast<GridColumn>().Where(c => c.visible && c != this).Select(c => c.visibleIndex).DefaultIfEmpty(-1).Max() + 1;
+                if (!value) visibleIndex = -1; else PlaceLast();
                 Changed();
             }
         }
+        /// <summary>A column made visible goes after the visible ones; one made visible before it is added, when it is added.</summary>
+        internal void PlaceLast() { if (visible && visibleIndex < 0 && View != null) visibleIndex = View.Columns.Cast<GridColumn>().Where(c => c.visible && c != this).Select(c => c.visibleIndex).DefaultIfEmpty(-1).Max() + 1; }
         public int VisibleIndex
         {
             get => visible ? visibleIndex : -1;
@@ -295,7 +315,10 @@ namespace DevExpress.XtraGrid.Columns
         internal string GetDisplayText(object value)
         {
             var edit = RealColumnEdit;
-            if (!string.IsNullOrEmpty(DisplayFormat.FormatString) && value is IFormattable) return DisplayFormat.GetDisplayText(value);
+            // A lookup editor turns the key into its display value first; the column's format applies to that.
+            var lookUp = edit as RepositoryItemLookUpEditBase;
+            var shown = lookUp?.GetDataSourceRowByKeyValue(value) != null ? lookUp.GetDisplayValueByKeyValue(value) : value;
+            if (!string.IsNullOrEmpty(DisplayFormat.FormatString) && shown is IFormattable) return DisplayFormat.GetDisplayText(shown);
             return edit != null ? edit.GetDisplayText(value) : (value == null || value == DBNull.Value ? "" : value.ToString());
         }
     }
@@ -308,9 +331,9 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumn this[string fieldName] => ColumnByFieldName(fieldName) ?? ColumnByName(fieldName);
         public GridColumn ColumnByFieldName(string fieldName) => InnerList.Cast<GridColumn>().FirstOrDefault(c => c.FieldName == fieldName);
         public GridColumn ColumnByName(string name) => InnerList.Cast<GridColumn>().FirstOrDefault(c => c.Name == name);
-        public int Add(GridColumn column) { if (List.Contains(column)) return List.IndexOf(column); column.View = view; int i = List.Add(column); view.LayoutChanged(); return i; }
+        public int Add(GridColumn column) { if (List.Contains(column)) return List.IndexOf(column); column.View = view; column.PlaceLast(); int i = List.Add(column); view.LayoutChanged(); return i; }
         public GridColumn Add() { var c = view.CreateColumn(); Add(c); return c; }
-        public void AddRange(GridColumn[] columns) { foreach (var c in columns) { c.View = view; if (!List.Contains(c)) List.Add(c); } view.LayoutChanged(); }
+        public void AddRange(GridColumn[] columns) { foreach (var c in columns) { c.View = view; c.PlaceLast(); if (!List.Contains(c)) List.Add(c); } view.LayoutChanged(); }
         public GridColumn AddField(string fieldName) { var c = view.CreateColumn(); c.FieldName = fieldName; Add(c); return c; }
         public GridColumn AddVisible(string fieldName) { var c = AddField(fieldName); c.Visible = true; return c; }
         public GridColumn AddVisible(string fieldName, string caption) { var c = AddVisible(fieldName); c.Caption = caption; return c; }
@@ -488,7 +511,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool Editable { get; set; } = true;
         public bool ReadOnly { get; set; }
         public DefaultBoolean AllowAddRows { get; set; }
-        public DefaultBoolean AllowDeleteRows { get; set; }
+        public DefaultBoolean AllowDeleteRows { get; set; } = DefaultBoolean.Default;
         public EditorShowMode EditorShowMode { get; set; }
         public bool FocusLeaveOnTab { get; set; }
         public bool AutoPopulateColumns { get; set; } = true;
@@ -682,10 +705,25 @@ namespace DevExpress.XtraGrid.Views.Base
     }
     public class UserLookAndFeelHolder : DevExpress.LookAndFeel.UserLookAndFeel { }
 
+    /// <summary>
+    /// A view's rows. When the list is swapped, Mono's DataGridView moves to the currency manager's position before that
+    /// is brought within a shorter list, and throws: it is brought within the list first.
+    /// </summary>
+    sealed class GridSource : BindingSource
+    {
+        // CurrencyManager's protected position field: setting Position would first end the edit of the row past the end.
+        static readonly System.Reflection.FieldInfo ListPosition = typeof(CurrencyManager).GetField("listposition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        protected override void OnListChanged(ListChangedEventArgs e)
+        {
+            if (Count > 0 && CurrencyManager.Position >= Count) ListPosition.SetValue(CurrencyManager, Count - 1);
+            base.OnListChanged(e);
+        }
+    }
+
     /// <summary>A view of rows and columns over the grid's DataGridView.</summary>
     public class ColumnView : BaseView
     {
-        internal readonly BindingSource Source = new BindingSource();
+        internal readonly BindingSource Source = new GridSource();
         object dataSource;
         internal BaseEdit activeEditor;
         GridColumn editorColumn;
@@ -794,9 +832,25 @@ namespace DevExpress.XtraGrid.Views.Base
             if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns && source != null) PopulateColumns();
             else LayoutChanged();
             ApplySort();
+            ApplyRowFilter();
             RaiseDataSourceChanged();
             UpdateFooter();
             FireFocusedRowChanged();
+        }
+
+        /// <summary>Hides the rows that CustomRowFilter turns down.</summary>
+        void ApplyRowFilter()
+        {
+            var g = Grid;
+            if (g == null || CustomRowFilter == null) return;
+            for (int i = 0; i < g.Rows.Count; i++)
+            {
+                var a = new RowFilterEventArgs(GetDataSourceRowIndex(i));
+                CustomRowFilter(this, a);
+                bool visible = !a.Handled || a.Visible;
+                if (!visible && g.CurrentCell?.RowIndex == i) g.CurrentCell = null;
+                g.Rows[i].Visible = visible;
+            }
         }
 
         public void PopulateColumns()
@@ -818,6 +872,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal override void Attach()
         {
             var g = Grid;
+            if (g != null) GridControl.Grid.Moving = OnMoving;
             if (g == null || attachedGrid == g) { LayoutChanged(); return; }
             attachedGrid = g;
             g.DataSource = Source;
@@ -834,13 +889,13 @@ namespace DevExpress.XtraGrid.Views.Base
             g.KeyDown += OnGridKeyDown;
             g.KeyUp += (s, e) => RaiseKeyUp(e);
             g.KeyPress += OnGridKeyPress;
-            g.RowValidating += OnRowValidating;
             g.SelectionChanged += (s, e) => SelectionChanged?.Invoke(this, EventArgs.Empty);
             g.ColumnHeaderMouseClick += OnHeaderClick;
             g.ColumnWidthChanged += (s, e) => LayoutFooter();
             g.Scroll += (s, e) => { LayoutFooter(); if (activeEditor != null) CloseEditor(); };
             g.RowPrePaint += OnRowPrePaint;
-            if (!listHooked) { Source.ListChanged += (s, e) => UpdateFooter(); listHooked = true; }
+            if (!listHooked) { Source.ListChanged += (s, e) => { ApplyRowFilter(); UpdateFooter(); }; listHooked = true; }
+            g.VisibleChanged += (s, e) => LayoutFooter();
             LayoutChanged();
         }
 
@@ -1069,7 +1124,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (col < 0) col = 0;
                 if (Grid.Columns.Count == 0) { Source.Position = i; return; }
                 try { Grid.CurrentCell = Grid[col, i]; } catch (InvalidOperationException) { }
-                if (!OptionsSelection.MultiSelect) { Grid.ClearSelection(); Grid.Rows[i].Selected = true; }
+                if (!OptionsSelection.MultiSelect && Grid.CurrentCell?.RowIndex == i) { Grid.ClearSelection(); Grid.Rows[i].Selected = true; }
             }
         }
         int FirstFocusableGridColumn() { foreach (DataGridViewColumn c in Grid.Columns) if (c.Visible) return c.Index; return -1; }
@@ -1148,7 +1203,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (c?.RealColumnEdit is RepositoryItemCheckEdit && CanEdit(c))
             {
                 ShowEditor();
-                if (activeEditor is CheckEdit ce) { ce.UserChanged(!ce.Checked); PostEditor(); }
+                if (activeEditor is CheckEdit ce) { ce.UserChanged(!ce.Checked); CloseEditor(); }
                 return;
             }
             ShowEditor();
@@ -1180,6 +1235,8 @@ namespace DevExpress.XtraGrid.Views.Base
             editor.IsModified = false;
             var rect = g.GetCellDisplayRectangle(g.CurrentCell.ColumnIndex, row, false);
             rect.Offset(g.Location);
+            // A cell with a column error keeps its error icon, and the icon's tooltip, beside the editor.
+            if (columnErrors.ContainsKey(c)) rect.Width = Math.Max(rect.Width - 18, 10);
             editor.Bounds = rect;
             editor.KeyDown += OnEditorKeyDown;
             editor.EditValueChanged += (s, e) => { if (activeEditor == editor) CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(FocusedRowHandle, c, editor.EditValue)); };
@@ -1269,7 +1326,8 @@ namespace DevExpress.XtraGrid.Views.Base
             RaiseKeyPress(e);
             if (e.Handled || char.IsControl(e.KeyChar) || activeEditor != null) return;
             ShowEditor();
-            if (activeEditor is TextEdit te && !(te is ComboBoxEdit)) { te.UserChanged(te.ParseText(e.KeyChar.ToString())); te.SelectionStart = te.Text.Length; e.Handled = true; }
+            // The key goes into the text box itself, whose change sets the value.
+            if (activeEditor is TextEdit te && te.TextBox != null) { te.TextBox.Text = e.KeyChar.ToString(); te.SelectionStart = te.Text.Length; e.Handled = true; }
         }
 
         void OnHeaderClick(object sender, DataGridViewCellMouseEventArgs e)
@@ -1286,8 +1344,8 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Adds a new row to the data source, raises InitNewRow and focuses it.</summary>
         public void AddNewRow()
         {
-            if (pendingNewRow != null) { FocusedRowHandle = GridControl.NewItemRowHandle; return; }
             if (rowModified && !UpdateCurrentRow()) return;
+            if (pendingNewRow != null) { FocusedRowHandle = GridControl.NewItemRowHandle; return; }
             CloseEditor();
             object row;
             try { row = Source.AddNew(); } catch (Exception) { return; }
@@ -1301,16 +1359,17 @@ namespace DevExpress.XtraGrid.Views.Base
             if (OptionsNavigation.AutoFocusNewRow || true) { var first = FirstFocusableGridColumn(); if (Grid != null && first >= 0 && i >= 0) try { Grid.CurrentCell = Grid[first, i]; } catch (InvalidOperationException) { } }
         }
 
-        void OnRowValidating(object sender, DataGridViewCellCancelEventArgs e)
+        /// <summary>Before the focused cell moves: posts and closes the editor; on leaving a changed row, commits it or stays.</summary>
+        bool OnMoving(int column, int row)
         {
-            if (building) return;
-            if (activeEditor != null && !PostEditor()) { e.Cancel = true; return; }
+            var cur = Grid?.CurrentCell;
+            if (building || cur == null || cur.ColumnIndex == column && cur.RowIndex == row) return true;
+            if (activeEditor != null && !PostEditor()) return false;
             HideEditor();
-            if (!rowModified && pendingNewRow == null) return;
-            var allow = new RowAllowEventArgs(e.RowIndex, true);
+            if (row == cur.RowIndex || !rowModified && (pendingNewRow == null || cur.RowIndex != PendingIndex)) return true;
+            var allow = new RowAllowEventArgs(FocusedRowHandle, true);
             BeforeLeaveRow?.Invoke(this, allow);
-            if (!allow.Allow) { e.Cancel = true; return; }
-            if (!UpdateCurrentRow()) e.Cancel = true;
+            return allow.Allow && UpdateCurrentRow();
         }
 
         /// <summary>Validates the focused row (ValidateRow) and, when valid, posts it (RowUpdated).</summary>
@@ -1352,10 +1411,12 @@ namespace DevExpress.XtraGrid.Views.Base
         public void CancelUpdateCurrentRow()
         {
             HideEditor();
-            try { Source.CancelEdit(); } catch (Exception) { }
-            if (pendingNewRow != null && Source.IndexOf(pendingNewRow) >= 0 && Source.List is IList l && !(l is DataView)) try { Source.Remove(pendingNewRow); } catch (Exception) { }
+            // Cleared first: the rows' moves that the cancel makes commit nothing.
+            var pending = pendingNewRow;
             pendingNewRow = null;
             rowModified = false;
+            try { Source.CancelEdit(); } catch (Exception) { }
+            if (pending != null && Source.IndexOf(pending) >= 0 && Source.List is IList l && !(l is DataView)) try { Source.Remove(pending); } catch (Exception) { }
             ClearColumnErrors();
             Grid?.Invalidate();
             FireFocusedRowChanged();
@@ -1367,8 +1428,8 @@ namespace DevExpress.XtraGrid.Views.Base
             if (i < 0 || i >= Source.Count) return;
             HideEditor();
             if (Source[i] == pendingNewRow) pendingNewRow = null;
-            Source.RemoveAt(i);
             rowModified = false;
+            Source.RemoveAt(i);
             UpdateFooter();
             FireFocusedRowChanged();
         }
@@ -1392,7 +1453,8 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             if (string.IsNullOrEmpty(errorText)) columnErrors.Remove(column); else columnErrors[column] = errorText;
             int gi = GridIndexOf(column);
-            if (g != null && r >= 0 && gi >= 0) g[gi, r].ErrorText = errorText ?? "";
+            // Mono repaints no cell when its ErrorText changes.
+            if (g != null && r >= 0 && gi >= 0) { g[gi, r].ErrorText = errorText ?? ""; g.InvalidateCell(gi, r); }
         }
         public string GetColumnError(GridColumn column) => column != null && columnErrors.TryGetValue(column, out var t) ? t : "";
         public bool HasColumnErrors => columnErrors.Count > 0;
@@ -1465,7 +1527,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
                 c.SummaryItem.SummaryValue = result;
             }
-            if (!gc.Footer.Visible) return;
+            // Built while the grid is hidden too (a tab not shown yet), and laid out when it shows.
+            if (!OptionsView.ShowFooter && summed.Count == 0) return;
             gc.Footer.SuspendLayout();
             gc.Footer.Controls.Clear();
             foreach (var c in summed)

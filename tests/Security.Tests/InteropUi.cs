@@ -34,15 +34,24 @@ namespace Security.Tests
         {
             gv.FocusedRowHandle = row;
             gv.FocusedColumn = gv.Columns[field];
-            gv.ShowEditor();
-            gv.ActiveEditor.EditValue = value;
-            gv.ActiveEditor.IsModified = true;
+            Type(gv, value);
             gv.CloseEditor();
         }
 
-        /// <summary>A key pressed in the grid view.</summary>
+        /// <summary>Types a value into the focused cell's editor and leaves the editor open.</summary>
+        public static void Type(DevExpress.XtraGrid.Views.Base.ColumnView gv, object value)
+        {
+            gv.ShowEditor();
+            gv.ActiveEditor.EditValue = value;
+            gv.ActiveEditor.IsModified = true;
+        }
+
+        /// <summary>A key pressed in the grid view's grid.</summary>
         public static void Key(DevExpress.XtraGrid.Views.Base.BaseView view, Keys key)
-            => typeof(DevExpress.XtraGrid.Views.Base.BaseView).GetMethod("RaiseKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { new KeyEventArgs(key) });
+        {
+            var grid = (Control)Field(view.GridControl, "Grid");
+            grid.GetType().GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new KeyEventArgs(key) });
+        }
 
         /// <summary>Types a value into a tree list node's first cell through its editor.</summary>
         public static void Edit(DevExpress.XtraTreeList.TreeList tl, DevExpress.XtraTreeList.Nodes.TreeListNode node, object value)

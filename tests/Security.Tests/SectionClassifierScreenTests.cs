@@ -29,24 +29,26 @@ namespace Security.Tests
                     var grid = InteropUi.Find<UCGridControl>(sc, "ucSectionSpec").gvSimple;
                     Assert.Equal(new[] { "01", "02" }, Enumerable.Range(0, grid.RowCount).Select(h => (string)grid.GetRowCellValue(h, "Code")).Where(c => c != null).ToArray());
 
+                    // Rows are saved when the focus leaves them.
                     grid.AddNewRow();
                     InteropUi.Edit(grid, grid.FocusedRowHandle, "Code", "03");
                     InteropUi.Edit(grid, grid.FocusedRowHandle, "Name", "Citi");
-                    Assert.True(grid.UpdateCurrentRow());
+                    grid.FocusedRowHandle = 0;
                     var added = db.SectionClassificators.Single(s => s.Code == "03");
                     Assert.Equal(new object[] { 1, 1, "S/03" }, new object[] { added.ParentID, added.SectionGroupID, added.Fullpath });
 
                     grid.AddNewRow();
                     InteropUi.Edit(grid, grid.FocusedRowHandle, "Code", "01");
                     InteropUi.Edit(grid, grid.FocusedRowHandle, "Name", "Vēlreiz");
-                    Assert.False(grid.UpdateCurrentRow());
+                    grid.FocusedRowHandle = 0;
+                    Assert.True(grid.IsNewItemRow(grid.FocusedRowHandle));
                     Assert.Equal("Kodi nedrīkst atkārtoties!", grid.GetColumnError(grid.Columns["Code"]));
-                    grid.CancelUpdateCurrentRow();
+                    InteropUi.Key(grid, Keys.Escape);
                     Assert.Equal(1, db.SectionClassificators.Count(s => s.Code == "01"));
 
                     int row = Enumerable.Range(0, grid.RowCount).First(h => (string)grid.GetRowCellValue(h, "Code") == "03");
                     InteropUi.Edit(grid, row, "Name", "Citi sektori");
-                    Assert.True(grid.UpdateCurrentRow());
+                    grid.FocusedRowHandle = 0;
                     Assert.Equal("Citi sektori", db.SectionClassificators.AsNoTracking().Single(s => s.Code == "03").Name);
 
                     grid.FocusedRowHandle = Enumerable.Range(0, grid.RowCount).First(h => (string)grid.GetRowCellValue(h, "Code") == "03");
@@ -54,13 +56,16 @@ namespace Security.Tests
                     dates.AddNewRow();
                     InteropUi.Edit(dates, dates.FocusedRowHandle, "StartDate", new DateTime(2024, 1, 1));
                     InteropUi.Edit(dates, dates.FocusedRowHandle, "EndDate", new DateTime(2024, 12, 31));
-                    Assert.True(dates.UpdateCurrentRow());
+                    dates.AddNewRow(); // the next new row: the range typed is saved
                     var range = db.SectionClassificatorsValidFromTo.Single(v => v.SectionClassificatorID == added.ID);
                     Assert.Equal(new DateTime(2024, 12, 31), range.EndDate);
 
                     grid.FocusedRowHandle = Enumerable.Range(0, grid.RowCount).First(h => (string)grid.GetRowCellValue(h, "Code") == "03");
-                    using (new Dialogs(Dialogs.Button("Jā")))
+                    using (var d = new Dialogs(Dialogs.Button("Jā")))
+                    {
                         InteropUi.Key(grid, Keys.Delete);
+                        Assert.Equal(new[] { "Vai tiešām vēlaties dzēst lauku?" }, d.Messages); // and no load error after it
+                    }
                     Assert.False(db.SectionClassificators.Any(s => s.Code == "03"));
                     Assert.False(db.SectionClassificatorsValidFromTo.Any(v => v.SectionClassificatorID == added.ID));
                 }

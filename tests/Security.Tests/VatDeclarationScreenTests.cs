@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.BandedGrid;
@@ -45,7 +46,7 @@ namespace Security.Tests
                     var eu = (repVATdeclarationAppReportSpecialField)Grid(vd, "ucFromEU").GetRow(0);
                     Assert.Equal(new object[] { "UAB Medis", 900m, 189m }, new object[] { eu.PartnerName, eu.Amount, eu.AmountVAT }); // USD at 0.9
 
-                    lv.SetRowCellValue(0, "AmountVAT", 104.5m);
+                    InteropUi.Edit(lv, 0, "AmountVAT", 104.5m);
                     using (new Dialogs(Dialogs.Type("txtFieldName", "Marts 2024", "Saglabāt")))
                         InteropUi.Click(vd, "biSave");
                     var saved = db.repVATdeclarationAppReportSpecial.Single(r => r.ReportName == "Marts 2024");
@@ -65,6 +66,24 @@ namespace Security.Tests
                     var opened = (repVATdeclarationAppReportSpecialField)Grid(vd, "ucFromLatvia").GetRow(0);
                     Assert.Equal("Marts 2024", vd.currentReport.ReportName);
                     Assert.Equal(104.5m, opened.AmountVAT);
+
+                    // Delete asks: "Nē" keeps the row, "Jā" removes that one.
+                    var rows = Grid(vd, "ucFromLatvia");
+                    rows.FocusedRowHandle = 0;
+                    using (new Dialogs(Dialogs.Button("Nē")))
+                        InteropUi.Key(rows, Keys.Delete);
+                    Assert.Equal(2, rows.RowCount);
+                    using (new Dialogs(Dialogs.Button("Jā")))
+                        InteropUi.Key(rows, Keys.Delete);
+                    Assert.Equal(1, rows.RowCount);
+
+                    // New unsaved, then another month, each while rows past the new lists' ends are focused.
+                    using (new Dialogs(Dialogs.Button("Nē")))
+                        InteropUi.Click(vd, "biNew");
+                    Calculate(vd, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31));
+                    Grid(vd, "ucFromLatvia").FocusedRowHandle = Grid(vd, "ucFromEU").FocusedRowHandle = 1;
+                    Calculate(vd, new DateTime(2024, 2, 1), new DateTime(2024, 2, 29));
+                    Assert.Equal(new[] { 1, 1 }, new[] { Grid(vd, "ucFromLatvia").RowCount, Grid(vd, "ucFromEU").RowCount });
 
                     using (var d = new Dialogs(Dialogs.Button("Labi")))
                     {

@@ -42,11 +42,23 @@ namespace Security.Tests
 
                     var rows = InteropUi.Find<UCBandedGridControl>(spec, "ucSpecification").gvBanded;
                     Assert.Equal(2, rows.RowCount); // the seeded 71.10 / 53.10 row and the blank entry row
-                    InteropUi.Edit(rows, 1, "AmountDebetID", 4);
-                    InteropUi.Edit(rows, 1, "AmountCreditID", 5);
-                    Assert.True(rows.UpdateCurrentRow());
+                    // Return walks the row's cells; on the last row's Sign the second Return saves it.
+                    rows.FocusedRowHandle = 1;
+                    rows.FocusedColumn = rows.Columns["AmountDebetID"];
+                    InteropUi.Type(rows, 4);
+                    InteropUi.Key(rows, Keys.Return);
+                    InteropUi.Key(rows, Keys.Return);
+                    InteropUi.Type(rows, 5);
+                    for (int i = 0; i < 4; i++) InteropUi.Key(rows, Keys.Return);
                     Assert.Equal(new[] { "4:5:2", "6:5:2" }, db.repVATdeclarationSpecification.Where(s => s.FieldID == 1).ToList()
                         .Select(s => s.AmountDebetID + ":" + s.AmountCreditID + ":" + s.Sign).OrderBy(x => x).ToArray());
+
+                    // A row with a debit account only keeps the focus when it is left, and is not saved.
+                    InteropUi.Edit(rows, 2, "AmountDebetID", 4);
+                    rows.FocusedRowHandle = 0;
+                    Assert.Equal(2, rows.FocusedRowHandle);
+                    Assert.Equal("Norādiet konta kodu!", rows.GetColumnError(rows.Columns["AmountCreditID"]));
+                    Assert.Equal(2, db.repVATdeclarationSpecification.Count(s => s.FieldID == 1));
 
                     var tree = InteropUi.Find<UCTreeList>(spec, "ucFilter").tlSimple;
                     var heading = tree.Nodes[0];
