@@ -317,7 +317,7 @@ namespace DevExpress.XtraGrid.Columns
             var edit = RealColumnEdit;
             // A lookup editor turns the key into its display value first; the column's format applies to that.
             var lookUp = edit as RepositoryItemLookUpEditBase;
-            var shown = lookUp?.GetDataSourceRowByKeyValue(value) != null ? lookUp.GetDisplayValueByKeyValue(value) : value;
+            var shown = lookUp == null ? value : lookUp.GetDataSourceRowByKeyValue(value) != null ? lookUp.GetDisplayValueByKeyValue(value) : null;
             if (!string.IsNullOrEmpty(DisplayFormat.FormatString) && shown is IFormattable) return DisplayFormat.GetDisplayText(shown);
             return edit != null ? edit.GetDisplayText(value) : (value == null || value == DBNull.Value ? "" : value.ToString());
         }
@@ -894,8 +894,9 @@ namespace DevExpress.XtraGrid.Views.Base
             g.ColumnWidthChanged += (s, e) => LayoutFooter();
             g.Scroll += (s, e) => { LayoutFooter(); if (activeEditor != null) CloseEditor(); };
             g.RowPrePaint += OnRowPrePaint;
-            if (!listHooked) { Source.ListChanged += (s, e) => { ApplyRowFilter(); UpdateFooter(); }; listHooked = true; }
+            if (!listHooked) { Source.ListChanged += (s, e) => UpdateFooter(); listHooked = true; }
             g.VisibleChanged += (s, e) => LayoutFooter();
+            g.DataBindingComplete += (s, e) => ApplyRowFilter();
             LayoutChanged();
         }
 
