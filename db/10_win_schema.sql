@@ -5,7 +5,6 @@
 CREATE TABLE tjdUsers (
   UserID INT NOT NULL PRIMARY KEY,
   LoginName VARCHAR(128) NOT NULL UNIQUE,
-  UserName VARCHAR(200) NULL,
   IsAdmin BOOLEAN NOT NULL DEFAULT 0
 );
 
@@ -14,9 +13,7 @@ CREATE TABLE tjdDatabasePublicData (
   DataID INT NOT NULL PRIMARY KEY,
   Value INT NULL,
   Description VARCHAR(4000) NULL,
-  AllowNull BOOLEAN NOT NULL DEFAULT 1,
-  ChangedBy INT NULL,
-  ChangeDate DATETIME NULL
+  AllowNull BOOLEAN NOT NULL DEFAULT 1
 );
 
 -- Per-user settings by UserID and DataID; UserID 0 holds the defaults a user starts from.
@@ -119,14 +116,12 @@ CREATE TABLE ProductPriceType (
 -- Store documents; DocStatus 0 entered, 1 confirmed, 2 posted. StoreDocRepair sets ReservedQuantity.
 CREATE TABLE StoreDoc (
   StoreDocID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  DocDate DATE NOT NULL,
   DocStatus TINYINT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE StoreDocLine (
   StoreDocLineID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   StoreDocID INT NOT NULL,
-  ProductID INT NOT NULL,
   Quantity DECIMAL(18,3) NOT NULL,
   ReservedQuantity DECIMAL(18,3) NOT NULL DEFAULT 0
 );

@@ -8,11 +8,11 @@ PREPARE s FROM @grant; EXECUTE s; DEALLOCATE PREPARE s;
 SET @grant = CONCAT('GRANT ALL PRIVILEGES ON `', DATABASE(), '`.* TO ''anna''@''127.0.0.1''');
 PREPARE s FROM @grant; EXECUTE s; DEALLOCATE PREPARE s;
 
-INSERT INTO tjdUsers (UserID, LoginName, UserName, IsAdmin) VALUES
-(1, 'lorlarex', 'Administrators', 1),
-(2, 'anna', 'Anna Ozola', 0);
+INSERT INTO tjdUsers (UserID, LoginName, IsAdmin) VALUES
+(1, 'lorlarex', 1),
+(2, 'anna', 0);
 
--- The dialogs take CountryID 7 for Latvia (the VAT tab's sample row); 1 to 4 are the model seed's.
+-- Countries 1 to 4 (Latvia is 1) are the model seed's.
 INSERT INTO Country (CountryID, CountryCode, CountryName) VALUES
 (5, 'AT', 'Austrija'), (6, 'DE', 'Vācija'), (8, 'FI', 'Somija'), (9, 'PL', 'Polija'), (10, 'SE', 'Zviedrija');
 
@@ -58,8 +58,8 @@ INSERT INTO tjdDatabasePublicNaceCode (NaceCode, NaceCodeName, IsDefault) VALUES
 INSERT INTO StoreDocTradeType (StoreDocTradeTypeID, TypeName) VALUES (1, 'Pavadzīme'), (2, 'Kokmateriālu pavadzīme'), (3, 'Degvielas pavadzīme');
 INSERT INTO ProductPriceType (TypeID, TypeName) VALUES (1, 'Mazumtirdzniecības cena'), (2, 'Vairumtirdzniecības cena');
 
-INSERT INTO StoreDoc (StoreDocID, DocDate, DocStatus) VALUES (1, '2024-02-01', 0), (2, '2024-02-02', 1), (3, '2024-02-03', 2);
-INSERT INTO StoreDocLine (StoreDocID, ProductID, Quantity, ReservedQuantity) VALUES (1, 1, 5, 0), (2, 1, 3, 3), (3, 2, 2, 2);
+INSERT INTO StoreDoc (StoreDocID, DocStatus) VALUES (1, 0), (2, 1), (3, 2);
+INSERT INTO StoreDocLine (StoreDocID, Quantity, ReservedQuantity) VALUES (1, 5, 0), (2, 3, 3), (3, 2, 2);
 
 -- Shared settings: one row per DataID; Description holds the text, Value the same value when it is a whole number.
 INSERT INTO tjdDatabasePublicData (DataID, Value, Description, AllowNull) VALUES
@@ -184,7 +184,7 @@ INSERT INTO tjdDatabasePublicData (DataID, Value, Description, AllowNull) VALUES
 (213, 0, '0', 1),-- chkTurningOffFixedAssets
 (214, 0, '0', 1),-- chkUseElectronicCashRegister
 (215, 0, '0', 1),-- chkWarnMultiplePartnerInput
-(216, 7, '7', 1),-- lokDefaultCountryAdressBook
+(216, 1, '1', 1),-- lokDefaultCountryAdressBook
 (217, 1, '1', 1),-- lokFinanceDepreciation
 (218, 1, '1', 1),-- lokPrintReceipt
 (219, 1, '1', 1),-- lokSumInWords

@@ -13,22 +13,7 @@ INSERT INTO PartnerChair (PartnerID, ChairName) VALUES (@partner, 'Ekonomiste');
 UPDATE Partner SET DefaultChairID = LAST_INSERT_ID() WHERE PartnerID = @partner;
 INSERT INTO PartnerChair (PartnerID, ChairName) VALUES (@partner, 'Kasiere');
 
--- Relief kinds that the wizard maps the file's reliefs to, added where no kind has the title yet.
-INSERT INTO PartnerChairIncomeTaxDiscountType (TypeID, Title, Amount)
-SELECT COALESCE(MAX(TypeID), 0) + 1, 'Neapliekamais minimums', 500.00 FROM PartnerChairIncomeTaxDiscountType
- HAVING NOT EXISTS (SELECT 1 FROM PartnerChairIncomeTaxDiscountType WHERE Title = 'Neapliekamais minimums');
-INSERT INTO PartnerChairIncomeTaxDiscountType (TypeID, Title, Amount)
-SELECT COALESCE(MAX(TypeID), 0) + 1, 'Apgādājamais', 250.00 FROM PartnerChairIncomeTaxDiscountType
- HAVING NOT EXISTS (SELECT 1 FROM PartnerChairIncomeTaxDiscountType WHERE Title = 'Apgādājamais');
-INSERT INTO PartnerChairIncomeTaxDiscountType (TypeID, Title, Amount)
-SELECT COALESCE(MAX(TypeID), 0) + 1, 'I., II. gr. invalīds', 154.00 FROM PartnerChairIncomeTaxDiscountType
- HAVING NOT EXISTS (SELECT 1 FROM PartnerChairIncomeTaxDiscountType WHERE Title = 'I., II. gr. invalīds');
-INSERT INTO PartnerChairIncomeTaxDiscountType (TypeID, Title, Amount)
-SELECT COALESCE(MAX(TypeID), 0) + 1, 'III. gr. invalīds', 120.00 FROM PartnerChairIncomeTaxDiscountType
- HAVING NOT EXISTS (SELECT 1 FROM PartnerChairIncomeTaxDiscountType WHERE Title = 'III. gr. invalīds');
-INSERT INTO PartnerChairIncomeTaxDiscountType (TypeID, Title, Amount)
-SELECT COALESCE(MAX(TypeID), 0) + 1, 'Pretošanās kustības dalībnieks', 154.00 FROM PartnerChairIncomeTaxDiscountType
- HAVING NOT EXISTS (SELECT 1 FROM PartnerChairIncomeTaxDiscountType WHERE Title = 'Pretošanās kustības dalībnieks');
-INSERT INTO PartnerChairIncomeTaxDiscountType (TypeID, Title, Amount)
-SELECT COALESCE(MAX(TypeID), 0) + 1, 'Represētais', 154.00 FROM PartnerChairIncomeTaxDiscountType
- HAVING NOT EXISTS (SELECT 1 FROM PartnerChairIncomeTaxDiscountType WHERE Title = 'Represētais');
+-- Relief kinds under the titles that the wizard maps the file's reliefs to; 'Neapliekamais minimums' and
+-- 'Apgādājamais' are kinds 1 and 2 of db/12_win_seed.sql.
+INSERT INTO PartnerChairIncomeTaxDiscountType (TypeID, Title, Amount) VALUES
+  (9, 'I., II. gr. invalīds', 154.00), (10, 'III. gr. invalīds', 120.00), (11, 'Pretošanās kustības dalībnieks', 154.00), (12, 'Represētais', 154.00);

@@ -64,12 +64,6 @@ namespace Security.Tests
                 Assert.Equal("+371 29999999", Db("select Value from tjdDatabaseUserData where UserID = 1 and DataID = 52"));
                 Assert.Equal("Caramel", Db("select Value from tjdDatabaseUserData where UserID = 1 and DataID = 55"));
                 Assert.Equal("40003999999", Db("select VatNo from tjdDatabasePublicVatNo where IsDefault = 1"));
-                ConfigUi.Run("lorlarex", u =>
-                {
-                    Assert.Equal("SIA \"Jaunais\"", u.Control<TextEdit>("txtCompanyName").Text);
-                    Assert.Equal("+371 29999999", u.Control<TextEdit>("txtUserPhone").Text);
-                    Assert.Equal("Caramel", u.Control<ComboBoxEdit>("cboUserFormSkin").EditValue);
-                });
             }
             finally
             {

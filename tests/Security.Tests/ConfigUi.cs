@@ -17,7 +17,6 @@ namespace Security.Tests
     internal sealed class ConfigUi
     {
         public readonly List<string> Messages = new List<string>();
-        public Func<string, DialogResult> Answer = text => DialogResult.Yes;
         public ConfigurationForm Form;
 
         public static ConfigUi Run(string user, Action<ConfigUi> work)
@@ -74,7 +73,7 @@ namespace Security.Tests
             {
                 string text = Get<Label>(box, "lblMessageText").Text;
                 Messages.Add(text);
-                box.DialogResult = Answer(text);
+                box.DialogResult = DialogResult.Yes;
             }
         }
 

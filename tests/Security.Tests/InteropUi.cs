@@ -12,10 +12,7 @@ namespace Security.Tests
     {
         public static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).Single();
 
-        public static object Field(object o, string name)
-            => o.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-        public static void Click(object screen, string barItem) => ((DevExpress.XtraBars.BarItem)Field(screen, barItem)).PerformClick();
+        public static void Click(object screen, string barItem) => ((DevExpress.XtraBars.BarItem)ConfigUi.Get<object>(screen, barItem)).PerformClick();
 
         /// <summary>Pumps messages until the condition holds (the screens load and calculate on background workers).</summary>
         public static void WaitFor(Func<bool> done)
@@ -49,7 +46,7 @@ namespace Security.Tests
         /// <summary>A key pressed in the grid view's grid.</summary>
         public static void Key(DevExpress.XtraGrid.Views.Base.BaseView view, Keys key)
         {
-            var grid = (Control)Field(view.GridControl, "Grid");
+            var grid = ConfigUi.Get<Control>(view.GridControl, "Grid");
             grid.GetType().GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new KeyEventArgs(key) });
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Windows.Forms;
 using Lorlarex.Win.Forms.Lursoft;
 using Lorlarex.Win.Forms.MessageBox;
@@ -35,11 +34,6 @@ namespace Security.Tests
             form?.Dispose();
         }
 
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
-        }
-
         /// <summary>Opens the form logged in as the given user; message boxes are read and closed, the comparison box is answered Yes.</summary>
         private PartnerEditLursoftForm Open(string type, string word, string user, string password)
         {
@@ -62,7 +56,7 @@ namespace Security.Tests
             {
                 if (open is LorlarexMessageBox)
                 {
-                    messages.Add(Field<Label>(open, "lblMessageText").Text);
+                    messages.Add(ConfigUi.Get<Label>(open, "lblMessageText").Text);
                     open.Close();
                     return;
                 }
@@ -76,7 +70,7 @@ namespace Security.Tests
 
         private void Click(string button)
         {
-            ((Button)Field<Control>(form, button)).PerformClick();
+            ((Button)ConfigUi.Get<Control>(form, button)).PerformClick();
         }
 
         [Fact]
@@ -84,8 +78,8 @@ namespace Security.Tests
         {
             Open("name", "koks", "gramatvede", "Parole-2024");
             Assert.Empty(messages);
-            Assert.Equal("Meklēšanas rezultāti. Uzņēmumi 1-7 no 7", Field<Control>(form, "lblSearchResult").Text);
-            string data = Field<Control>(form, "rchData").Text;
+            Assert.Equal("Meklēšanas rezultāti. Uzņēmumi 1-7 no 7", ConfigUi.Get<Control>(form, "lblSearchResult").Text);
+            string data = ConfigUi.Get<Control>(form, "rchData").Text;
             Assert.Contains("Nosaukums: Ziemeļu Koks, SIA\r\n", data);
             Assert.Contains("Reģistrēts: 2001-03-15\r\nReģistrs: Komercreģistrs\r\n", data);
 
@@ -101,7 +95,7 @@ namespace Security.Tests
             Assert.Equal("Pieslēgšanās notikusi neveiksmīgi. Lūdzu mēģiniet atkārtoti.", messages[0]);
             Open("code", "40003999999", "gramatvede", "Parole-2024");
             Assert.Equal("Neviens ieraksts nav atrasts.", messages[1]);
-            Field<Control>(form, "txtSearch").Text = "";
+            ConfigUi.Get<Control>(form, "txtSearch").Text = "";
             Click("btnSearch");
             Assert.Equal("Lūdzu aizpildiet meklēšanas lauku.", messages[2]);
         }

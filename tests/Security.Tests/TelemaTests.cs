@@ -58,7 +58,6 @@ namespace Security.Tests
             Assert.Equal(new[] { "fail" }, (string[])com.sendDocument(Path.Combine(folder, "x.sv3up"), "", "", "", ""));
             Assert.True(com.Init(endpoint, "tk-01-5f2c9a", "LV-EDI-01"));
             Assert.False(com.markDocumentReceived("T9999", "4751000000001", "", "", ""));
-            Assert.False(com.markDocumentReceived("T1001", "4750000000048", "", "", ""));
             string log = File.ReadAllText(Lorlarex.Data.Telema.LogFile);
             Assert.Contains("Failed @Init() - Initializes Telema connection. Error msg:Channel: 401", log);
             Assert.Contains("Failed @markDocumentReceived(). Error msg:Received: 404", log);

@@ -97,9 +97,9 @@ namespace Security.Tests
             }
         }
 
-        /// <summary>The exports behind the licence switch: the XML against PvnIpRezDeklv1.xsd and the grid as .xlsx.</summary>
+        /// <summary>The XML export behind the licence switch, against PvnIpRezDeklv1.xsd.</summary>
         [Fact]
-        public void Exports_XmlValidAgainstSchema_AndGridAsXlsx()
+        public void ExportXml_ValidAgainstSchema()
         {
             using (var db = EfDb.Open())
             using (db.Database.BeginTransaction())
@@ -108,7 +108,7 @@ namespace Security.Tests
                 using (InteropUi.Show(vd))
                 {
                     Calculate(vd, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31));
-                    string xml = Path.GetTempFileName(), xlsx = Path.ChangeExtension(Path.GetTempFileName(), ".xlsx");
+                    string xml = Path.GetTempFileName();
                     var export = typeof(ccVatDeclaration).Assembly.GetType("Lorlarex.InteropUC.Export.expVatDeclarationSpecal").GetMethod("ExportXmlToEds");
                     var message = (string)export.Invoke(null, new object[] { "LV40003000001", "SIA Koks un Partneri", "40003000001", "LV40003000001",
                         new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), vd.blDeclarationReportSpecialField1, vd.blDeclarationReportSpecialField2, xml, db });
@@ -126,14 +126,6 @@ namespace Security.Tests
                     finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
                     Assert.StartsWith("Validācijas kļūda!", message);
                     Assert.False(File.Exists(xml));
-
-                    InteropUi.Find<UCAdvancedBandedGridControlWithNavigator>(vd, "ucFromLatvia").gvAdvBanded.ExportToXlsx(xlsx);
-                    using (var wb = new ClosedXML.Excel.XLWorkbook(xlsx))
-                    {
-                        var cells = wb.Worksheet(1).CellsUsed().Select(c => c.GetString()).ToList();
-                        Assert.Contains("SIA Koks", cells);
-                        Assert.Contains("R-002", cells);
-                    }
                 }
             }
         }

@@ -18,7 +18,6 @@ namespace Lorlarex.InteropUC.Content
         {
             InitializeComponent();
             this.dataConn = dataConn;
-            toAdd = appToOpen;
 
             // The same list and period text as the save dialog (VatDeclarationAppReportSpecial).
             this.ucReports.gcSimple.DataSource = (from d in dataConn.repVATdeclarationAppReportSpecial where d != null orderby d.ReportName select d)

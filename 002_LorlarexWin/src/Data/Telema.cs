@@ -15,10 +15,9 @@ namespace Lorlarex.Data
     /// </summary>
     public class Telema
     {
-        /// <summary>-1 error, 0 nothing new, 1 documents saved, 2 saved and more still waiting.</summary>
+        /// <summary>0 nothing new, 1 documents saved, 2 saved and more still waiting.</summary>
         public enum GetOrdersResult
         {
-            Error = -1,
             NoDocs = 0,
             Docs = 1,
             NewDocs = 2

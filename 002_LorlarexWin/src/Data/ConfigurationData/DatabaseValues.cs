@@ -10,7 +10,7 @@ namespace Lorlarex.Data.ConfigurationData
     /// for txtCompanyName. Keeps the values as loaded, the keys changed since ClearDirtyList, and
     /// saves the changed keys unless another user has changed them since loading.
     /// </summary>
-    public class DatabaseValues
+    public class DatabaseValues : KeyedValues
     {
         /// <summary>The DataID of each key.</summary>
         private static readonly Dictionary<string, int> dataIds = new Dictionary<string, int>
@@ -150,9 +150,6 @@ namespace Lorlarex.Data.ConfigurationData
         private static DatabaseValues instance;
         private static DatabaseValues oldValues;
 
-        private readonly Dictionary<string, string> values = new Dictionary<string, string>();
-        private readonly List<string> dirtyList = new List<string>();
-
         public static DatabaseValues GetDatabaseValuesInstance()
         {
             return instance ?? (instance = new DatabaseValues());
@@ -162,22 +159,6 @@ namespace Lorlarex.Data.ConfigurationData
         public static DatabaseValues GetDatabaseOldValuesInstance()
         {
             return oldValues ?? (oldValues = new DatabaseValues());
-        }
-
-        public string this[string key]
-        {
-            get
-            {
-                string value;
-                return values.TryGetValue(key, out value) ? value : "";
-            }
-            set
-            {
-                value = value ?? "";
-                if (this[key] != value && !dirtyList.Contains(key))
-                    dirtyList.Add(key);
-                values[key] = value;
-            }
         }
 
         /// <summary>Keys whose editor must not stay empty map to false.</summary>
@@ -208,11 +189,6 @@ namespace Lorlarex.Data.ConfigurationData
             }
         }
 
-        public void ClearDirtyList()
-        {
-            dirtyList.Clear();
-        }
-
         /// <summary>
         /// Saves the changed keys. Returns false and saves nothing when another user has stored a
         /// different value of any of them since LoadValues.
@@ -234,20 +210,18 @@ namespace Lorlarex.Data.ConfigurationData
         /// <summary>Saves the changed keys over whatever is stored.</summary>
         public void UpdateConfigurationOverride()
         {
-            DbSession session = DbSession.GetDbSession();
-            using (MySqlConnection connection = session.OpenConnection())
+            using (MySqlConnection connection = DbSession.GetDbSession().OpenConnection())
             {
                 foreach (string key in dirtyList)
                 {
                     using (MySqlCommand command = new MySqlCommand(
-                        "insert into [tjdDatabasePublicData] ([DataID], [Value], [Description], [ChangedBy], [ChangeDate]) values (@id, @value, @text, @user, now()) " +
-                        "on duplicate key update [Value] = @value, [Description] = @text, [ChangedBy] = @user, [ChangeDate] = now()", connection))
+                        "insert into [tjdDatabasePublicData] ([DataID], [Value], [Description]) values (@id, @value, @text) " +
+                        "on duplicate key update [Value] = @value, [Description] = @text", connection))
                     {
                         int number;
                         command.Parameters.AddWithValue("@id", dataIds[key]);
                         command.Parameters.AddWithValue("@value", int.TryParse(values[key], out number) ? (object)number : DBNull.Value);
                         command.Parameters.AddWithValue("@text", values[key]);
-                        command.Parameters.AddWithValue("@user", session.UserID);
                         command.ExecuteNonQuery();
                     }
                 }

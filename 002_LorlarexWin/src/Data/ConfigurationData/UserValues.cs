@@ -9,7 +9,7 @@ namespace Lorlarex.Data.ConfigurationData
     /// The settings of the session's user (tjdDatabaseUserData) by editor key, e.g. "UserFormSkin".
     /// A key the user has never saved reads the user default (UserID 0).
     /// </summary>
-    public class UserValues
+    public class UserValues : KeyedValues
     {
         /// <summary>The DataID of each key.</summary>
         private static readonly Dictionary<string, int> dataIds = new Dictionary<string, int>
@@ -90,28 +90,9 @@ namespace Lorlarex.Data.ConfigurationData
 
         private static UserValues instance;
 
-        private readonly Dictionary<string, string> values = new Dictionary<string, string>();
-        private readonly List<string> dirtyList = new List<string>();
-
         public static UserValues GetUserValuesInstance()
         {
             return instance ?? (instance = new UserValues());
-        }
-
-        public string this[string key]
-        {
-            get
-            {
-                string value;
-                return values.TryGetValue(key, out value) ? value : "";
-            }
-            set
-            {
-                value = value ?? "";
-                if (this[key] != value && !dirtyList.Contains(key))
-                    dirtyList.Add(key);
-                values[key] = value;
-            }
         }
 
         public void LoadUserValues()
@@ -136,11 +117,6 @@ namespace Lorlarex.Data.ConfigurationData
                 string value;
                 values[key.Key] = stored.TryGetValue(key.Value, out value) ? value : "";
             }
-        }
-
-        public void ClearDirtyList()
-        {
-            dirtyList.Clear();
         }
 
         /// <summary>Saves the changed keys for the session's user.</summary>
