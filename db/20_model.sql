@@ -175,7 +175,6 @@ CREATE TABLE IF NOT EXISTS repVATdeclarationAppReportSpecialField (
 -- tjdFilter
 CREATE TABLE IF NOT EXISTS tjdFilter (
   FilterID INT NOT NULL AUTO_INCREMENT,
-  FilterName VARCHAR(255) NULL,
   PRIMARY KEY (FilterID)
 );
 -- tjpFilterField
@@ -194,7 +193,6 @@ CREATE TABLE IF NOT EXISTS tjdFilterLine (
   strValue1 VARCHAR(255) NULL,
   strValue2 VARCHAR(255) NULL,
   floValue1 DOUBLE NULL,
-  floValue2 DOUBLE NULL,
   dteValue1 DATETIME NULL,
   dteValue2 DATETIME NULL,
   ValueCaption VARCHAR(255) NULL,
@@ -306,8 +304,8 @@ BEGIN
       SELECT pFilterID, pFieldID, 1, FieldName FROM tjpFilterField WHERE FieldID = pFieldID;
     INSERT INTO tjdFilterLine (FilterID, FieldID, LineType) VALUES (pFilterID, pFieldID, 3);
   END IF;
-  INSERT INTO tjdFilterLine (FilterID, FieldID, LineType, strValue1, strValue2, floValue1, floValue2, dteValue1, dteValue2, ValueCaption)
-    VALUES (pFilterID, pFieldID, 2, pStrValue1, pStrValue2, pFloValue1, pFloValue2, pDteValue1, pDteValue2, pValueCaption);
+  INSERT INTO tjdFilterLine (FilterID, FieldID, LineType, strValue1, strValue2, floValue1, dteValue1, dteValue2, ValueCaption)
+    VALUES (pFilterID, pFieldID, 2, pStrValue1, pStrValue2, pFloValue1, pDteValue1, pDteValue2, pValueCaption);
 END//
 
 DELIMITER ;

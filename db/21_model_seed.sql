@@ -46,7 +46,7 @@ INSERT INTO DimensionLink (DimensionLinkID, DimensionID, RecordID) VALUES (1, 2,
 INSERT INTO tjpFilterField (FieldID, FieldName) VALUES
   (1, 'Partneris'), (2, 'Dokumenta tips'), (3, 'Dokumenta reģistrācijas datums'), (4, 'Partnera kods'),
   (5, 'Dimensija'), (6, 'Partnera PVN valsts reģions'), (7, 'Dokumenta valūta');
-INSERT INTO tjdFilter (FilterID, FilterName) VALUES (1, 'PVN Latvijā'), (2, 'PVN ES'), (3, 'Melnraksts');
+INSERT INTO tjdFilter (FilterID) VALUES (1), (2), (3);
 INSERT INTO tjdFilterLine (LineID, FilterID, FieldID, LineType, Headline, floValue1, ValueCaption) VALUES
   (1, 1, 6, 1, 'Partnera PVN valsts reģions', NULL, NULL),
   (2, 1, 6, 2, NULL, 1, 'Latvija'),

@@ -7,6 +7,5 @@ namespace Lorlarex.Data
     public partial class tjdFilter
     {
         public int FilterID { get; set; }
-        public string FilterName { get; set; }
     }
 }

@@ -14,7 +14,6 @@ namespace Lorlarex.Data
         public string strValue1 { get; set; }
         public string strValue2 { get; set; }
         public Nullable<double> floValue1 { get; set; }
-        public Nullable<double> floValue2 { get; set; }
         public Nullable<System.DateTime> dteValue1 { get; set; }
         public Nullable<System.DateTime> dteValue2 { get; set; }
         public string ValueCaption { get; set; }
