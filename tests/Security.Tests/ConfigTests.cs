@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Lorlarex.Data;
 using Lorlarex.Data.ConfigurationData;
-using MySqlConnector;
 using Xunit;
 
 namespace Security.Tests
@@ -13,16 +12,7 @@ namespace Security.Tests
     [Collection("ConfigurationForm")]
     public class ConfigTests
     {
-        private static string Db(string sql)
-        {
-            var builder = new MySqlConnectionStringBuilder { Server = TestDb.Server, Database = TestDb.Database, UserID = TestDb.User, Password = TestDb.Password };
-            using (var connection = new MySqlConnection(builder.ConnectionString))
-            {
-                connection.Open();
-                object value = new MySqlCommand(sql, connection).ExecuteScalar();
-                return value == null || value == DBNull.Value ? null : value.ToString();
-            }
-        }
+        private static string Db(string sql) => TestDb.Sql(sql).FirstOrDefault();
 
         [Fact]
         public void OpenShowsTheDatabaseValues()

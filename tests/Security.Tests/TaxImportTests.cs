@@ -9,7 +9,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using Lorlarex.Data;
 using Lorlarex.Win.Forms.IncomeTaxDiscountImport;
 using Lorlarex.Win.Forms.MessageBox;
-using MySqlConnector;
 using Xunit;
 
 namespace Security.Tests
@@ -24,7 +23,7 @@ namespace Security.Tests
         [Fact]
         public void TwoEmployeeBooklet_WritesTheirReliefsAndShowsThem()
         {
-            Sql("delete d from PartnerChairIncomeTaxDiscount d join Partner p on p.PartnerID = d.PartnerID where p.PhysicalPersonIdentityNo in ('110181-12345', '150292-11223')");
+            TestDb.Sql("delete d from PartnerChairIncomeTaxDiscount d join Partner p on p.PartnerID = d.PartnerID where p.PhysicalPersonIdentityNo in ('110181-12345', '150292-11223')");
             List<string> messages = new List<string>();
             string[] shown = null;
             RunWizard(Path.Combine(DataDir, "booklet_two_employees.xml"), messages, DialogResult.Yes, (form, next) =>
@@ -37,7 +36,7 @@ namespace Security.Tests
             Assert.Equal(new[] { "Ekonomiste", "Programmētājs" }, shown);
             // Kārlis: minimum and a dependant; Anna: minimum, disability pension, repressed; "Pensionārs" maps to no kind.
             Assert.Equal("Liepiņš Neapliekamais minimums 2024-01-01 -|Liepiņš Apgādājamais 2024-01-01 Līga Liepiņa|Kalniņa Neapliekamais minimums 2024-02-01 -|Kalniņa I., II. gr. invalīds 2024-02-01 -|Kalniņa Represētais 2024-02-01 -",
-                string.Join("|", Sql("select concat(p.PartnerName, ' ', coalesce(t.Title, d.TypeID), ' ', d.DateFrom, ' ', coalesce(d.DependentName, '-')) from PartnerChairIncomeTaxDiscount d join Partner p on p.PartnerID = d.PartnerID " +
+                string.Join("|", TestDb.Sql("select concat(p.PartnerName, ' ', coalesce(t.Title, d.TypeID), ' ', d.DateFrom, ' ', coalesce(d.DependentName, '-')) from PartnerChairIncomeTaxDiscount d join Partner p on p.PartnerID = d.PartnerID " +
                     "left join PartnerChairIncomeTaxDiscountType t on t.TypeID = d.TypeID where p.PhysicalPersonIdentityNo in ('110181-12345', '150292-11223') order by d.DiscountID")));
         }
 
@@ -111,21 +110,6 @@ namespace Security.Tests
         private static T Find<T>(Control form) where T : Control
         {
             return (T)form.Controls.Find(typeof(T).Name, true).Single();
-        }
-
-        private static List<string> Sql(string sql)
-        {
-            MySqlConnectionStringBuilder cs = new MySqlConnectionStringBuilder { Server = TestDb.Server, Database = TestDb.Database, UserID = TestDb.User, Password = TestDb.Password, CharacterSet = "utf8mb4" };
-            List<string> result = new List<string>();
-            using (MySqlConnection connection = new MySqlConnection(cs.ConnectionString))
-            using (MySqlCommand command = new MySqlCommand(sql, connection))
-            {
-                connection.Open();
-                using (MySqlDataReader reader = command.ExecuteReader())
-                    while (reader.Read())
-                        result.Add(reader.GetString(0));
-            }
-            return result;
         }
 
         private static string FindRoot()

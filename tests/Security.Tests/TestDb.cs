@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using MySqlConnector;
 
 namespace Security.Tests
 {
@@ -9,5 +11,21 @@ namespace Security.Tests
         public const string User = "lorlarex";
         public const string Password = "lorlarex";
         public static string Database => Environment.GetEnvironmentVariable("LORLAREX_DB") ?? "lorlarex";
+
+        /// <summary>Runs the SQL; gives the first column of each row it returns (null for NULL).</summary>
+        public static List<string> Sql(string sql)
+        {
+            var builder = new MySqlConnectionStringBuilder { Server = Server, Database = Database, UserID = User, Password = Password };
+            var result = new List<string>();
+            using (var connection = new MySqlConnection(builder.ConnectionString))
+            using (var command = new MySqlCommand(sql, connection))
+            {
+                connection.Open();
+                using (var reader = command.ExecuteReader())
+                    while (reader.Read())
+                        result.Add(reader.IsDBNull(0) ? null : reader.GetValue(0).ToString());
+            }
+            return result;
+        }
     }
 }
