@@ -10,8 +10,7 @@ namespace SBChSConvBase
 {
 	internal partial class __Global
 	{
-		internal static readonly List<TPlCharset.MetaClass> Charsets = new List<TPlCharset.MetaClass>();
-		public static void RegisterCharset(TPlCharset.MetaClass a1) { lock (Charsets) Charsets.Add(a1); }
+		public static void RegisterCharset(TPlCharset.MetaClass a1) { } // no SB unit looks a registered charset up
 	}
 
 	// The bytes a charset writes, and the stream reader that can give one byte back.

@@ -4,7 +4,6 @@ namespace SBTypes
 	[System.AttributeUsage(System.AttributeTargets.Class)]
 	internal class PopulateAsyncMethodsAttribute : System.Attribute
 	{
-		public PopulateAsyncMethodsAttribute(bool Populate) { this.Populate = Populate; }
-		public bool Populate { get; }
+		public PopulateAsyncMethodsAttribute(bool Populate) { }
 	}
 }

@@ -12,9 +12,6 @@ namespace SBCRLStorage
 	internal partial class TElMemoryCRLStorage : global::SBCRLStorage.TElCustomCRLStorage
 	{
 		public TElMemoryCRLStorage() { }
-		public int Count;
-		public global::SBCRL.TElAbstractCRL this[int i] { get => throw new System.NotImplementedException(); set { } }
-		public void Add(object a1) => throw new System.NotImplementedException();
 		public void Clear() => throw new System.NotImplementedException();
 	}
 

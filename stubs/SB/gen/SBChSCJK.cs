@@ -3,7 +3,7 @@ namespace SBChSCJK
 {
 	internal partial class __Global
 	{
-		public static void RegisterCharset(object a1) => throw new System.NotImplementedException();
+		public static void RegisterCharset(global::SBChSConvBase.TPlCharset.MetaClass a1) => global::SBChSConvBase.__Global.RegisterCharset(a1);
 	}
 
 }

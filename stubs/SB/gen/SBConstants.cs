@@ -3,7 +3,6 @@ namespace SBConstants
 {
 	partial class __Global
 	{
-		public static void RegisterCharset(object a1) => throw new System.NotImplementedException();
 		public static int GetAlgorithmByOID(byte[] a1, bool a2) => throw new System.NotImplementedException();
 		public static object SB_OID_SHA1;
 		public static object SB_OID_MD2;

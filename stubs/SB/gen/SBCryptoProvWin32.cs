@@ -46,7 +46,6 @@ namespace SBCryptoProvWin32
 		public bool FUsePSS;
 		public bool FUseAlgorithmPrefix;
 		public int FHashAlgorithm;
-		public int Algorithm;
 		public bool FPlainECDSA;
 		public TElWin32CryptoContext(int a1, int a2, global::SBCryptoProv.TElCustomCryptoKey a3, object a4, global::SBCryptoProvWin32.TElWin32CryptoProvider a5, global::SBCryptoProv.TElCPParameters a6) { }
 		public TElWin32CryptoContext(byte[] a1, byte[] a2, int a3, global::SBCryptoProv.TElCustomCryptoKey a4, object a5, global::SBCryptoProvWin32.TElWin32CryptoProvider a6, global::SBCryptoProv.TElCPParameters a7) { }
@@ -72,7 +71,6 @@ namespace SBCryptoProvWin32
 
 	partial class TElWin32CryptoKey
 	{
-		public int Algorithm;
 		public byte[] IV;
 	}
 

@@ -58,16 +58,9 @@ namespace SBCustomCertStorage
 		public TElMemoryCertStorage() { }
 		public TElMemoryCertStorage(global::System.ComponentModel.Component a1) { }
 		public TElMemoryCertStorage(object a1) { }
-		public int Count;
 		public global::SBX509.TElX509Certificate this[int i] { get => throw new System.NotImplementedException(); set { } }
 		public bool Contains(global::SBX509.TElX509Certificate a1) => throw new System.NotImplementedException();
-		public void Add(global::SBX509.TElX509Certificate a1, bool a2) => throw new System.NotImplementedException();
-		public int IndexOf(object a1) => throw new System.NotImplementedException();
-		public void Remove(int a1) => throw new System.NotImplementedException();
 		public int FindFirst(global::SBCertValidator.TElCertificateLookup a1) => throw new System.NotImplementedException();
-		public void Clear() => throw new System.NotImplementedException();
-		public int ChainCount;
-		public int get_Chains(int a1) => throw new System.NotImplementedException();
 		public int FindByHashSHA1(object a1) => throw new System.NotImplementedException();
 	}
 

@@ -63,10 +63,6 @@ namespace SBHTTPSClient
 		public void RemoveInputDataHandler() => throw new System.NotImplementedException();
 		public global::SBSSLClient.TElSSLClient Client;
 		public global::SBSocket.TElSocket InternalSocket;
-		public bool GetUseIPv6() => throw new System.NotImplementedException();
-		public void SetUseIPv6(bool a1) => throw new System.NotImplementedException();
-		public byte GetByte(global::System.IO.Stream a1, ref bool a2) => throw new System.NotImplementedException();
-		public void ReturnByte() => throw new System.NotImplementedException();
 	}
 
 }

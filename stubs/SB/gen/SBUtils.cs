@@ -8,7 +8,6 @@ namespace SBUtils
 		public static void SetLength<T>(ref T[] a1, int a2) => global::System.Array.Resize(ref a1, a2);
 		public static void SetLength(ref object a1, int a2) { var a = (global::System.Array)a1; var r = global::System.Array.CreateInstance(a.GetType().GetElementType(), a2); global::System.Array.Copy(a, r, global::System.Math.Min(a.Length, a2)); a1 = r; }
 		public static void ReleaseArray<T>(ref T[] a1) => a1 = null;
-		public static void ReleaseArrays(params byte[][] a) { }
 		public static void ReleaseArrays(ref byte[] a1, ref byte[] a2) { a1 = a2 = null; }
 		public static void ReleaseArrays(ref byte[] a1, ref byte[] a2, ref byte[] a3) { a1 = a2 = a3 = null; }
 		public static void ReleaseArrays(ref byte[] a1, ref byte[] a2, ref byte[] a3, ref byte[] a4, ref byte[] a5, ref byte[] a6) { a1 = a2 = a3 = a4 = a5 = a6 = null; }
@@ -22,7 +21,6 @@ namespace SBUtils
 		public static int Length(global::System.Array a1) => a1 == null ? 0 : a1.Length;
 		public static int Length(string a1) => a1 == null ? 0 : a1.Length;
 		public static bool CompareContent(byte[] a1, object a2) => CompareMem(a1, a2 as byte[]);
-		public static bool DomainsMatch(string a1, object a2, object a3) => throw new System.NotImplementedException();
 		public static bool DefaultExceptionHandler(global::System.Exception a1) => throw new System.NotImplementedException();
 		public static void ReleaseString(ref string a1) => a1 = null;
 		public static global::System.DateTime UTCNow() => global::System.DateTime.UtcNow;
@@ -34,9 +32,7 @@ namespace SBUtils
 		public static bool DateTimeAfter(object a1, global::System.DateTime a2) => throw new System.NotImplementedException();
 		public static int DateTimeCompare(global::System.DateTime a1, object a2) => throw new System.NotImplementedException();
 		public static object DateTimeToString(global::System.DateTime a1) => throw new System.NotImplementedException();
-		public static byte[] SSL3ContentTypes;
 		public static byte[] GetByteArrayFromByte(object a1) => throw new System.NotImplementedException();
-		public static byte[] SSL3HandshakeTypes;
 		public static uint GetTickCount() => (uint)global::System.Environment.TickCount;
 		public static void FillChar(byte[] a1, int a2, int a3, int a4) => throw new System.NotImplementedException();
 		public static byte[] TrimLeadingZeros(object a1) => throw new System.NotImplementedException();
@@ -52,26 +48,18 @@ namespace SBUtils
 		public static byte[] FSSL2Challenge;
 		public static void SSL2Error(object a1, bool a2) => throw new System.NotImplementedException();
 		public static bool CompareMem(byte[] a1, int a2, object a3, int a4) => throw new System.NotImplementedException();
-		public static bool FRenegotiating;
 		public static byte[] FSSL2CertificateChallengeData;
 		public static bool FCertificateRequestReceived;
 		public static global::SBHTTPSCommon.TElHTTPMultipartList FClientCertStorage;
 		public static void CopyClientCertificates() => throw new System.NotImplementedException();
 		public static object FOnCertificateNeededEx;
 		public static void RequestCertificateChain() => throw new System.NotImplementedException();
-		public static dynamic FClientCertificates;
-		public static void DoError(object a1, bool a2, bool a3) => throw new System.NotImplementedException();
-		public static void DoCloseConnection(object a1) => throw new System.NotImplementedException();
 		public static void DoCertificateNeeded(ref byte[] a1, ref int a2, ref byte[] a3, ref int a4, object a5) => throw new System.NotImplementedException();
-		public static global::SBCryptoProvWin32.TElWin32CryptoProvider FOutputCrypto;
 		public static void SSL2CalcMACData(byte[] a1, int a2, int a3, object a4, ref byte[] a5) => throw new System.NotImplementedException();
 		public static int FSSL2ClientSequenceNumber;
-		public static void DoSend(byte[] a1) => throw new System.NotImplementedException();
-		public static byte[] FOutBuffer;
 		public static byte[] FSSL2ConnectionID;
 		public static byte[] FSSL2MasterKey;
 		public static void SSL2GenerateKeys() => throw new System.NotImplementedException();
-		public static object FRSAParams;
 		public static byte[] FSSL2InitVector;
 		public static byte[] FSSL2ClientReadKey;
 		public static byte[] FSSL2ClientWriteKey;
@@ -79,24 +67,15 @@ namespace SBUtils
 		public static byte[] SB_OID_MD5_RSAENCRYPTION;
 		public static void SSL3GetCipherSuites() => throw new System.NotImplementedException();
 		public static void TLS1GetCipherSuites() => throw new System.NotImplementedException();
-		public static object FSSL3State;
 		public static object FTLS1State;
-		public static int FSSL3ClientSeqNum;
-		public static int FSSL3ServerSeqNum;
-		public static int FByteHandshakeBufferIndex;
 		public static int FHandshakeBufferToSecretIndex;
 		public static int FByteBufferIndex;
 		public static int FByteBufferNeeded;
 		public static object FSSL3ReceiveState;
 		public static bool FKeyAvailable;
-		public static bool FSessionClosed;
 		public static void SSL3TLS1SendClientHello() => throw new System.NotImplementedException();
 		public static void SSL3SendClientHello() => throw new System.NotImplementedException();
-		public static int GetWkDay(string a1) => throw new System.NotImplementedException();
-		public static int GetMon(string a1) => throw new System.NotImplementedException();
-		public static global::System.TimeSpan StrToTimeEx(string a1) => throw new System.NotImplementedException();
 		public static int CompareStr(string a1, string a2) => string.CompareOrdinal(a1, a2);
-		public static int GetWeekDay(object a1) => throw new System.NotImplementedException();
 		public static byte[] DigestToByteArray160(object a1) => throw new System.NotImplementedException();
 		public static void RegisterGlobalObject(object a1) => throw new System.NotImplementedException();
 		public static void SwapUInt16(object a1, ref byte[] a2, ref int a3) => throw new System.NotImplementedException();
@@ -104,7 +83,6 @@ namespace SBUtils
 		public static ushort SwapUInt16(byte[] a1, uint a2) => (ushort)(a1[a2] << 8 | a1[a2 + 1]);
 		public static uint NTE_SUCCESS;
 		public static bool CompareMem(byte[] a1, byte[] a2) => global::System.Linq.Enumerable.SequenceEqual(a1 ?? new byte[0], a2 ?? new byte[0]);
-		public static int Algorithm;
 		public static string BinaryToString(object a1) => BinaryToString((byte[])a1, 0, ((byte[])a1).Length);
 		public static uint GetDWordLEFromByteArray(byte[] a1, int a2) => (uint)(a1[a2] | a1[a2 + 1] << 8 | a1[a2 + 2] << 16 | a1[a2 + 3] << 24);
 		public static bool FDisposed;
@@ -112,7 +90,6 @@ namespace SBUtils
 		public static byte[] SB_KEYPROP_EC_Q;
 		public static void InternalImportPublic(byte[] a1, int a2, int a3, ref int a4, ref byte[] a5, ref byte[] a6) => throw new System.NotImplementedException();
 		public static void InternalExportPublic(int a1, byte[] a2, byte[] a3, ref byte[] a4, int a5, ref int a6) => throw new System.NotImplementedException();
-		public static bool IsExportable;
 		public static int BufferBitCount(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
 		public static byte[] SB_KEYPROP_WIN32_CERTCONTEXT;
 		public static byte[] GetBufferFromPointer(global::System.IntPtr a1) => throw new System.NotImplementedException();
@@ -160,8 +137,6 @@ namespace SBUtils
 		public static object SB_KEYPROP_EC_HYBRID_POINTS;
 		public static object SB_KEYPROP_HASH_ALGORITHM;
 		public static bool DateTimeEquals(global::System.DateTime a1, global::System.DateTime a2) => a1 == a2;
-		public static bool IsSecret;
-		public static byte[] GetKeyProp(object a1, object a2) => throw new System.NotImplementedException();
 		public static object SB_KEYPROP_MGF_ALGORITHM;
 		public static object SB_KEYPROP_KEYFORMAT;
 		public static object SB_KEYPROP_RSA_M;
@@ -175,9 +150,6 @@ namespace SBUtils
 		public static byte[] PrefixByteArray(byte[] a1, int a2, int a3) => throw new System.NotImplementedException();
 		public static void GetByteArrayFromDWordLE(uint a1, byte[] a2, int a3) => global::System.Array.Copy(global::System.BitConverter.GetBytes(a1), 0, a2, a3, 4);
 		public static int GetDigestSizeBits(int a1) => throw new System.NotImplementedException();
-		public static void ReadArr(object a1, byte[] a2) => throw new System.NotImplementedException();
-		public static bool XMLCharPropsInitialized;
-		public static void InitializeXMLCharProps() => throw new System.NotImplementedException();
 		public static byte[] GetByteArrayFromDWordBE(uint a1) => new[] { (byte)(a1 >> 24), (byte)(a1 >> 16), (byte)(a1 >> 8), (byte)a1 };
 		public static byte[] SB_CERT_OID_COMMON_NAME;
 		public static byte[] SB_CERT_OID_COUNTRY;
@@ -189,23 +161,19 @@ namespace SBUtils
 		public static byte[] SB_CERT_OID_STREET_ADDRESS;
 		public static byte[] SB_CERT_OID_USER_ID;
 		public static byte[] SB_CERT_OID_DOMAIN_COMPONENT;
-		public static object FXMLElement;
-		public static void Clear() => throw new System.NotImplementedException();
 		public static void ReleaseString(ref string a1, bool a2) => a1 = null;
 		public static int StringLength(string a1) => a1 == null ? 0 : a1.Length;
-		public static global::SBXMLCore.TElXMLDOMElement FindChildElement(object a1, string a2, string a3, string a4) => throw new System.NotImplementedException();
-		public static short XMLElement;
-		public static int ELEMENT_NODE;
+		public const int ELEMENT_NODE = 1;
 		public static string BinaryToString(byte[] a1, int a2, int a3) => global::System.BitConverter.ToString(a1, a2, a3).Replace("-", "");
 		public static byte[] DigestToBinary160(object a1) => throw new System.NotImplementedException();
 		public static byte[] DigestToBinary128(object a1) => throw new System.NotImplementedException();
 		public static void StringToBinary(string a1, ref byte[] a2, ref int a3) => throw new System.NotImplementedException();
-		public static short xcmExclCanon;
-		public static short xcmExclCanonComment;
-		public static short xcmNone;
-		public static int TEXT_NODE;
-		public static int COMMENT_NODE;
-		public static int PROCESSING_INSTRUCTION_NODE;
+		public const short xcmExclCanon = 3;
+		public const short xcmExclCanonComment = 4;
+		public const short xcmNone = 0;
+		public const int TEXT_NODE = 3;
+		public const int COMMENT_NODE = 8;
+		public const int PROCESSING_INSTRUCTION_NODE = 7;
 		public static void SwapUInt16(ushort a1, ref byte[] a2) => throw new System.NotImplementedException();
 	}
 
@@ -217,26 +185,10 @@ namespace SBUtils
 
 	internal partial class ESecureBlackboxError : global::System.Exception
 	{
-		public ESecureBlackboxError() { }
-		public ESecureBlackboxError(int a1, int a2, string a3, string a4, string a5) { }
-		public ESecureBlackboxError(int a1, int a2, string a3, int a4, string a5) { }
-		public ESecureBlackboxError(int a1, int a2, string a3, int a4, int a5) { }
-		public ESecureBlackboxError(int a1, int a2, string a3, int a4) { }
-		public ESecureBlackboxError(int a1, int a2, string a3, string a4) { }
-		public ESecureBlackboxError(int a1, string a2, int a3, int a4, int a5, int a6) { }
-		public ESecureBlackboxError(int a1, string a2, int a3, int a4, int a5) { }
-		public ESecureBlackboxError(int a1, string a2, string a3, int a4, int a5) { }
-		public ESecureBlackboxError(int a1, string a2, string a3, string a4) { }
-		public ESecureBlackboxError(int a1, string a2, int a3, int a4) { }
-		public ESecureBlackboxError(int a1, string a2, int a3, string a4) { }
-		public ESecureBlackboxError(int a1, string a2, string a3, int a4) { }
-		public ESecureBlackboxError(int a1, string a2, int a3) { }
-		public ESecureBlackboxError(int a1, string a2, string a3) { }
-		public ESecureBlackboxError(int a1, string a2, bool a3) { }
-		public ESecureBlackboxError(int a1, string a2, global::System.Exception a3) { }
-		public ESecureBlackboxError(int a1, int a2, string a3) { }
-		public ESecureBlackboxError(int a1, string a2) { }
-		public ESecureBlackboxError(string a1) { }
+		public ESecureBlackboxError(int a1, string a2, params object[] a3) : base(a3.Length == 0 ? a2 : string.Format(a2, a3)) { ErrorCode = a1; }
+		public ESecureBlackboxError(int a1, int a2, string a3, params object[] a4) : this(a1, a3, a4) { }
+		public ESecureBlackboxError(int a1, string a2, global::System.Exception a3) : base(a2, a3) { ErrorCode = a1; }
+		public ESecureBlackboxError(string a1) : base(a1) { }
 		public int ErrorCode;
 	}
 

@@ -18,8 +18,8 @@ namespace SBWinCrypt
 		public static void CertCloseStore(global::System.IntPtr a1, int a2) => throw new System.NotImplementedException();
 		public static object PRIVATEKEYBLOB;
 		public static uint CryptExportKey(object a1, object a2, object a3, int a4, global::System.IntPtr a5, ref uint a6) => throw new System.NotImplementedException();
-		public const uint AT_KEYEXCHANGE = unchecked((uint)1000);
-		public const uint AT_SIGNATURE = unchecked((uint)1001);
+		public const uint AT_KEYEXCHANGE = unchecked((uint)1);
+		public const uint AT_SIGNATURE = unchecked((uint)2);
 		public static int CryptGetUserKey(global::System.IntPtr a1, uint a2, ref global::System.IntPtr a3) => throw new System.NotImplementedException();
 		public static void CryptDestroyKey(global::System.IntPtr a1) => throw new System.NotImplementedException();
 		public static void CryptReleaseContext(global::System.IntPtr a1, int a2) => throw new System.NotImplementedException();

@@ -10,13 +10,12 @@ namespace SBXMLCore
 		public static void ReadArr(object a1, byte[] a2) => throw new System.NotImplementedException();
 		public static bool XMLCharPropsInitialized;
 		public static void InitializeXMLCharProps() => throw new System.NotImplementedException();
-		public static int ntAttribute;
+		public const int ntAttribute = 2;
 	}
 
 	internal partial class TElXMLCustomElement : global::SBUtils.TSBDisposableBase
 	{
 		public virtual void Clear() => throw new System.NotImplementedException();
-		public void Free() => throw new System.NotImplementedException();
 		public global::SBXMLCore.TElXMLDOMElement FXMLElement;
 		public TElXMLCustomElement() { }
 		public global::SBXMLCore.TElXMLDOMElement SaveToXML(global::SBXMLCore.TElXMLDOMDocument a1) => throw new System.NotImplementedException();
@@ -122,7 +121,6 @@ namespace SBXMLCore
 		public string GetAttribute(string a1) => throw new System.NotImplementedException();
 		public string TextContent;
 		public string InnerXML;
-		public void Free() => throw new System.NotImplementedException();
 		protected internal override int GetNodeType() => throw new System.NotImplementedException();
 		protected internal override string GetLocalName() => throw new System.NotImplementedException();
 		protected internal override bool ParseFromStream(short Mode, bool aReload) => throw new System.NotImplementedException();
@@ -199,16 +197,16 @@ namespace SBXMLCore
 
 	internal static class TElXMLNodeType
 	{
-		public const int ntAttribute = 0;
+		public const int ntAttribute = 2;
 		public const int ntElement = 1;
-		public const int ntText = 2;
-		public const int ntComment = 3;
+		public const int ntText = 3;
+		public const int ntComment = 8;
 	}
 
 	internal partial class TXmlNodeType
 	{
 		public TXmlNodeType() { }
-		public static object ELEMENT_NODE;
+		public const int ELEMENT_NODE = 1;
 	}
 
 }

@@ -4,7 +4,7 @@ namespace SBXMLDefs
 	internal partial class __Global
 	{
 		public static string EmptyXMLString;
-		public static int XML_ELEMENT_NODE;
+		public const int XML_ELEMENT_NODE = 1;
 		public static readonly TSBXMLURI xmlSignatureAlgorithmGOSTR341094_GOSTR3411 = new TSBXMLURI("http://www.w3.org/2001/04/xmldsig-more#gostr341094-gostr3411");
 		public static readonly TSBXMLURI xmlSignatureAlgorithmGOSTR34102001_GOSTR3411 = new TSBXMLURI("http://www.w3.org/2001/04/xmldsig-more#gostr34102001-gostr3411");
 		public static readonly TSBXMLURI xmlSOAPEnvelopeNamespace_v1_2 = new TSBXMLURI("http://www.w3.org/2003/05/soap-envelope");
