@@ -51,16 +51,14 @@ namespace EntityFramework.MariaDb
                 var value = Convert.ToString(given[key]);
                 switch (key.ToLowerInvariant().Replace(" ", ""))
                 {
-                    case "datasource": case "server": case "address": case "addr":
+                    case "datasource":
                         var parts = value.Split(',');
                         b.Server = parts[0].Trim();
                         if (parts.Length > 1) b.Port = uint.Parse(parts[1].Trim());
                         break;
-                    case "initialcatalog": case "database": b.Database = value; break;
-                    case "userid": case "uid": case "user": b.UserID = value; break;
-                    case "password": case "pwd": b.Password = value; break;
-                    case "port": b.Port = uint.Parse(value); break;
-                    case "persistsecurityinfo": b.PersistSecurityInfo = Convert.ToBoolean(value); break;
+                    case "initialcatalog": b.Database = value; break;
+                    case "userid": b.UserID = value; break;
+                    case "password": b.Password = value; break;
                 }
             }
             b.CharacterSet = "utf8mb4";

@@ -458,9 +458,6 @@ namespace EntityFramework.MariaDb
                 case DbOrExpression or: return "(" + Scalar(or.Left) + " OR " + Scalar(or.Right) + ")";
                 case DbNotExpression not: return "(NOT " + Scalar(not.Argument) + ")";
                 case DbIsNullExpression isNull: return "(" + Scalar(isNull.Argument) + " IS NULL)";
-                case DbLikeExpression like:
-                    return "(" + Scalar(like.Argument) + " LIKE " + Scalar(like.Pattern)
-                           + (like.Escape is DbNullExpression ? "" : " ESCAPE " + Scalar(like.Escape)) + ")";
                 case DbArithmeticExpression ar: return Arithmetic(ar);
                 case DbCaseExpression cs:
                 {
@@ -479,8 +476,6 @@ namespace EntityFramework.MariaDb
                     if (s.Limit == null) s.Limit = "1";
                     return "(" + Render(s, s.Cols.Take(1).ToList(), null) + ")";
                 }
-                case DbInExpression inExpr:
-                    return "(" + Scalar(inExpr.Item) + " IN (" + string.Join(", ", inExpr.List.Select(Scalar)) + "))";
                 default:
                     throw new NotSupportedException("MariaDB provider: expression " + e.ExpressionKind);
             }

@@ -3,7 +3,6 @@
 // FIRM_XML, the company card that the host reads for the comparison box. Users, companies and events
 // come from data/firmas.xml; sessions are kept in memory.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Net;
@@ -13,30 +12,19 @@ namespace Services
 {
     public class Firmas : StandIn
     {
-        private static readonly XNamespace Header = "x-schema:http://www.firmas.lv/schemas/firmaslv_header.xsd";
-        private readonly Dictionary<string, XElement> sessions = new Dictionary<string, XElement>();
-
-        public Firmas() : base("firmas.xml") { }
+        public Firmas() : base("firmas.xml", "x-schema:http://www.firmas.lv/schemas/firmaslv_header.xsd", "error") { }
 
         protected override XElement Handle(HttpListenerRequest request, string body, ref int status)
         {
             var query = Query(request);
             string act = (query["act"] ?? "").Trim();
             if (act == "LOGINXML")
-            {
-                var user = User(query);
-                if (user == null)
-                    return Error(-1, "Nepareizs lietotājvārds vai parole", new XElement(Header + "SessionId"));
-                string sessionId = Guid.NewGuid().ToString("N");
-                sessions[sessionId] = user;
-                return new XElement("answer", new XElement(Header + "header",
-                    new XElement(Header + "SessionId", sessionId),
+                return Login(query, user => new[] {
                     new XElement(Header + "SubscriptionProfiles", (string)user.Attribute("profiles")),
                     new XElement(Header + "SubscriptionProfilesUsed", user.Elements("monitor").Count()),
-                    new XElement(Header + "SubscriptionEnd", (string)user.Attribute("end"))));
-            }
+                    new XElement(Header + "SubscriptionEnd", (string)user.Attribute("end")) });
 
-            if (!sessions.TryGetValue(query["SessionId"] ?? "", out XElement sessionUser))
+            if (!Sessions.TryGetValue(query["SessionId"] ?? "", out XElement sessionUser))
                 return Error(-3, "Sesija nav derīga");
             var watched = sessionUser.Elements("monitor").ToList();
 
@@ -46,8 +34,7 @@ namespace Services
                     return new XElement("answer", new XElement(Header + "header", new XElement(Header + "SessionId", query["SessionId"])));
                 case "MONITORING_LIST":
                     return new XElement("answer", new XElement("list", watched.Select(m => new XElement("monitor",
-                        new XElement("code", (string)m.Attribute("code")),
-                        new XElement("name", (string)Company((string)m.Attribute("code"))?.Attribute("Name"))))));
+                        new XElement("code", (string)m.Attribute("code"))))));
                 case "MONITORING":
                     // A start date that is no date (the code asks from 1990-04-00) sets no lower bound.
                     DateTime.TryParseExact(query["start"], "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime start);
@@ -77,12 +64,6 @@ namespace Services
         private XElement Company(string code)
         {
             return Data.Root.Elements("company").FirstOrDefault(c => (string)c.Attribute("RegNr") == code);
-        }
-
-        private static XElement Error(int code, string text, params object[] more)
-        {
-            return new XElement("answer", new XElement(Header + "header", more,
-                new XElement(Header + "errorCode", code), new XElement(Header + "errorText", text)));
         }
     }
 }

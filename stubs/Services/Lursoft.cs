@@ -2,7 +2,6 @@
 // it: act=LOGINXML, URSEARCH_XML, URPERSON_XML and LOGOUTXML. Users and companies come from
 // data/lursoft.xml; sessions are kept in memory.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Xml.Linq;
@@ -11,33 +10,23 @@ namespace Services
 {
     public class Lursoft : StandIn
     {
-        private static readonly XNamespace Header = "x-schema:/schemas/lursoft_header.xsd";
-        private readonly Dictionary<string, string> sessions = new Dictionary<string, string>();
-
-        public Lursoft() : base("lursoft.xml") { }
+        public Lursoft() : base("lursoft.xml", "x-schema:/schemas/lursoft_header.xsd", "Error") { }
 
         protected override XElement Handle(HttpListenerRequest request, string body, ref int status)
         {
             var query = Query(request);
             string act = (query["act"] ?? "").Trim();
             if (act == "LOGINXML")
-            {
-                var user = User(query);
-                if (user == null)
-                    return Error(-1, "Nepareizs lietotājvārds vai parole", new XElement(Header + "SessionId"));
-                string sessionId = Guid.NewGuid().ToString("N");
-                sessions[sessionId] = query["Userid"];
-                return new XElement("answer", new XElement(Header + "header", new XElement(Header + "SessionId", sessionId)));
-            }
+                return Login(query, user => null);
 
             string session = query["SessionId"] ?? "";
-            if (!sessions.ContainsKey(session))
+            if (!Sessions.ContainsKey(session))
                 return Error(-3, "Sesija nav derīga");
 
             switch (act)
             {
                 case "LOGOUTXML":
-                    sessions.Remove(session);
+                    Sessions.Remove(session);
                     return new XElement("answer", new XElement(Header + "header"));
                 case "URSEARCH_XML":
                     return Search(query);
@@ -87,12 +76,6 @@ namespace Services
         {
             string firm = (string)person.Attribute("firm");
             return string.IsNullOrEmpty(firm) ? (string)person.Attribute("fname") : firm + ", " + (string)person.Attribute("fname");
-        }
-
-        private static XElement Error(int code, string text, params object[] more)
-        {
-            return new XElement("answer", new XElement(Header + "header", more,
-                new XElement(Header + "ErrorCode", code), new XElement(Header + "ErrorText", text)));
         }
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in base for the outside servers that the Lorlarex dialogs call (Lursoft, Firmas.lv, Telema):
 // a small HTTP server on 127.0.0.1 that answers each request with XML computed from the request and
-// from the stand-in's own data file (data/*.xml, embedded).
+// from the stand-in's own data file (data/*.xml, embedded); and the login, sessions and error answer
+// that Lursoft and Firmas.lv share.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -16,12 +18,16 @@ namespace Services
     {
         private HttpListener listener;
         protected readonly XDocument Data;
+        /// <summary>The header namespace and the error elements' first word (Lursoft, Firmas.lv).</summary>
+        protected readonly XNamespace Header;
+        private readonly string error;
+        /// <summary>The logged-in users by session id.</summary>
+        protected readonly Dictionary<string, XElement> Sessions = new Dictionary<string, XElement>();
 
-        /// <summary>http://127.0.0.1:port/ once started.</summary>
-        public string BaseAddress { get; private set; }
-
-        protected StandIn(string dataFile)
+        protected StandIn(string dataFile, XNamespace header = null, string error = null)
         {
+            Header = header;
+            this.error = error;
             using (var stream = typeof(StandIn).Assembly.GetManifestResourceStream(dataFile))
                 Data = XDocument.Load(stream);
         }
@@ -47,12 +53,12 @@ namespace Services
                 port = ((IPEndPoint)probe.LocalEndpoint).Port;
                 probe.Stop();
             }
-            BaseAddress = $"http://127.0.0.1:{port}/";
+            string baseAddress = $"http://127.0.0.1:{port}/";
             listener = new HttpListener();
-            listener.Prefixes.Add(BaseAddress);
+            listener.Prefixes.Add(baseAddress);
             listener.Start();
             new Thread(Loop) { IsBackground = true }.Start();
-            return BaseAddress;
+            return baseAddress;
         }
 
         private void Loop()
@@ -112,6 +118,23 @@ namespace Services
         protected XElement User(System.Collections.Specialized.NameValueCollection query)
             => Data.Root.Elements("user").FirstOrDefault(u =>
                 (string)u.Attribute("id") == query["Userid"] && (string)u.Attribute("password") == query["Password"]);
+
+        /// <summary>act=LOGINXML: a new session for the query's user, its id and more(user) in the header.</summary>
+        protected XElement Login(System.Collections.Specialized.NameValueCollection query, Func<XElement, object> more)
+        {
+            var user = User(query);
+            if (user == null)
+                return Error(-1, "Nepareizs lietotājvārds vai parole", new XElement(Header + "SessionId"));
+            string sessionId = Guid.NewGuid().ToString("N");
+            Sessions[sessionId] = user;
+            return new XElement("answer", new XElement(Header + "header", new XElement(Header + "SessionId", sessionId), more(user)));
+        }
+
+        protected XElement Error(int code, string text, params object[] more)
+        {
+            return new XElement("answer", new XElement(Header + "header", more,
+                new XElement(Header + error + "Code", code), new XElement(Header + error + "Text", text)));
+        }
 
         /// <summary>Lower case, Latvian letters without their marks, as the search words arrive.</summary>
         protected static string Plain(string text)

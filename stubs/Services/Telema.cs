@@ -1,9 +1,9 @@
 // Stand-in for the Telema EDI service as Lorlarex.Data.Telema calls it: the REST API (X-Api-Key header,
 // channels/{id}, channels/{id}/inbox, channels/{id}/inbox/received, channels/{id}/outbox) and the older
 // SOAP mode (one POST with a SOAPAction and a user name and password in the header) with the same
-// operations. Each channel keeps an inbox and an outbox; a document sent goes to the outbox and comes
-// back into the channel's own inbox, where it stays until it is marked received. Channels and the first
-// inbox documents come from data/telema.xml.
+// operations. Each channel keeps an inbox; a document sent comes back into the channel's own inbox,
+// where it stays until it is marked received. Channels and the first inbox documents come from
+// data/telema.xml.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,7 +17,6 @@ namespace Services
     {
         private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
         private readonly Dictionary<string, List<XElement>> inbox = new Dictionary<string, List<XElement>>();
-        private readonly Dictionary<string, List<XElement>> outbox = new Dictionary<string, List<XElement>>();
         private int lastId = 2000;
 
         public Telema() : base("telema.xml")
@@ -27,7 +26,6 @@ namespace Services
                 string id = (string)channel.Attribute("id");
                 inbox[id] = channel.Elements("document").Select(d => new XElement("document", d.Attributes(),
                     Convert.ToBase64String(Encoding.UTF8.GetBytes(d.Value)))).ToList();
-                outbox[id] = new List<XElement>();
             }
         }
 
@@ -79,35 +77,26 @@ namespace Services
             switch (op)
             {
                 case "Channel":
-                    return new XElement("channel", channel.Attribute("id"), channel.Attribute("gln"), channel.Attribute("name"));
+                    return new XElement("channel", channel.Attribute("id"));
                 case "Inbox":
                     int pageSize = (int)Data.Root.Attribute("pagesize");
                     return new XElement("inbox", new XAttribute("remaining", Math.Max(0, box.Count - pageSize)), box.Take(pageSize));
                 case "Received":
                     var ids = input.Elements("id").Select(e => e.Value).ToList();
                     if ((string)input.Attribute("gln") != (string)channel.Attribute("gln"))
-                    {
-                        status = 409;
-                        return new XElement("error", "GLN nesakrīt ar kanāla GLN");
-                    }
+                        return Fault(ref status, 409, "GLN nesakrīt ar kanāla GLN");
                     var missing = ids.Where(i => box.All(d => (string)d.Attribute("id") != i)).ToList();
                     if (ids.Count == 0 || missing.Count > 0)
-                    {
-                        status = 404;
-                        return new XElement("error", "Nav tāda dokumenta: " + string.Join(", ", missing));
-                    }
+                        return Fault(ref status, 404, "Nav tāda dokumenta: " + string.Join(", ", missing));
                     box.RemoveAll(d => ids.Contains((string)d.Attribute("id")));
                     return new XElement("received", new XAttribute("count", ids.Count));
                 case "Send":
                     string newId = "T" + (++lastId);
                     string fileName = (string)input.Attribute("fileName");
-                    outbox[id].Add(new XElement("document", new XAttribute("id", newId), input.Attributes(), input.Value));
-                    box.Add(new XElement("document", new XAttribute("id", newId), new XAttribute("fileName", newId + System.IO.Path.GetExtension(fileName)),
-                        new XAttribute("sender", (string)input.Attribute("gln")), input.Value));
+                    box.Add(new XElement("document", new XAttribute("id", newId), new XAttribute("fileName", newId + System.IO.Path.GetExtension(fileName)), input.Value));
                     return new XElement("sent", new XAttribute("id", newId), new XAttribute("status", "delivered"));
                 default:
-                    status = 404;
-                    return new XElement("error", "Nav tādas darbības: " + op);
+                    return Fault(ref status, 404, "Nav tādas darbības: " + op);
             }
         }
 

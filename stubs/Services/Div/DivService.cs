@@ -172,7 +172,7 @@ namespace DivStandIn
 
         public SendMessageOutput SendMessage(SendMessageInput request)
         {
-            return new SendMessageOutput(Store(request.Envelope, new Dictionary<string, List<byte[]>>()));
+            throw new NotSupportedException();
         }
 
         string Store(EnvelopeStructure envelope, Dictionary<string, List<byte[]>> files)
@@ -382,20 +382,19 @@ namespace DivStandIn
                 && (request.EAddress == null || u.EAddress == request.EAddress)
                 && (request.TypeCode == null || u.TypeCode == request.TypeCode)
                 && (request.AddresseeUnitOwner == null || request.AddresseeUnitOwner.Title == null || (u.Owner != null && u.Owner.Title == request.AddresseeUnitOwner.Title))).ToList();
-            AddresseeUnit[] page = found.Take((int)_pageSize * 10).ToArray();
+            AddresseeUnit[] page = found.Take((int)_pageSize).ToArray();
             return new SearchAddresseeUnitOutput(page, found.Count > page.Length);
         }
 
         public ValidateEAddressOutput ValidateEAddress(ValidateEAddressInput request)
         {
             string prefix = request.Type == AddresseePersonType.NaturalPerson ? "_PRIVATE@" : "_DEFAULT@";
-            return new ValidateEAddressOutput((request.EAddresses ?? new string[0]).Select(e => new EAddressValidationResult
+            return new ValidateEAddressOutput((request.EAddresses ?? new string[0]).Select(e =>
             {
-                EAddress = e,
-                IsValid = e != null && e.StartsWith(prefix) && e.Length > prefix.Length && e.Substring(prefix.Length).All(char.IsDigit) && !IsKnownEAddress(e),
-                Reason = e == null || !e.StartsWith(prefix) || e.Length == prefix.Length || !e.Substring(prefix.Length).All(char.IsDigit)
+                string reason = e == null || !e.StartsWith(prefix) || e.Length == prefix.Length || !e.Substring(prefix.Length).All(char.IsDigit)
                     ? "E-address must be " + prefix + " followed by the identification number."
-                    : IsKnownEAddress(e) ? "E-address is already in use." : null,
+                    : IsKnownEAddress(e) ? "E-address is already in use." : null;
+                return new EAddressValidationResult { EAddress = e, IsValid = reason == null, Reason = reason };
             }).ToArray());
         }
 
@@ -415,14 +414,12 @@ namespace DivStandIn
 
         public DeactivateNaturalPersonOutput DeactivateNaturalPerson(DeactivateNaturalPersonInput request)
         {
-            SetStatus(FindAddressee(request.IdentificationNumber, "NaturalPerson"), "Inactive");
-            return new DeactivateNaturalPersonOutput();
+            throw new NotSupportedException();
         }
 
         public DeactivateLegalPersonOutput DeactivateLegalPerson(DeactivateLegalPersonInput request)
         {
-            SetStatus(FindAddressee(request.IdentificationNumber, "LegalPerson"), "Inactive");
-            return new DeactivateLegalPersonOutput();
+            throw new NotSupportedException();
         }
 
         public DeanullAddresseeOutput DeanullAddressee(DeanullAddresseeInput request)

@@ -48,10 +48,5 @@ namespace Eltalor.Div.Client
                 }
             }
         }
-
-        internal static byte[] ThumbprintBytes(X509Certificate2 certificate)
-        {
-            return certificate.GetCertHash();
-        }
     }
 }

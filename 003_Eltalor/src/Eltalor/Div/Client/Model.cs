@@ -161,7 +161,6 @@ namespace Eltalor.Div.Client
         {
             Content = content;
             Name = name;
-            Size = content.Length;
         }
 
         public MessageFile(Stream inputStream, string name)
@@ -172,13 +171,10 @@ namespace Eltalor.Div.Client
                 Content = buffer.ToArray();
             }
             Name = name;
-            Size = Content.Length;
         }
 
         public string ContentId { get; set; }
         public string Name { get; set; }
-        public string MimeType { get; set; }
-        public long Size { get; set; }
         public byte[] Content { get; set; }
 
         /// <summary>Server message ID and section count of a received file.</summary>
@@ -187,13 +183,11 @@ namespace Eltalor.Div.Client
 
         internal FileStructure SchemaType
         {
-            get { return new FileStructure { ContentId = ContentId, FileName = Name, MimeType = MimeType, Size = Size }; }
+            get { return new FileStructure { ContentId = ContentId, FileName = Name }; }
             set
             {
                 ContentId = value.ContentId;
                 Name = value.FileName;
-                MimeType = value.MimeType;
-                Size = value.Size;
             }
         }
     }
@@ -239,7 +233,7 @@ namespace Eltalor.Div.Client
             if (certificate == null)
                 throw ExceptionBuilder.ArgumentNull("certificate");
 
-            string thumbprint = Convert.ToBase64String(FileDecryptor.ThumbprintBytes(certificate));
+            string thumbprint = Convert.ToBase64String(certificate.GetCertHash());
             foreach (MessageRecipient recipient in message.Recipients)
             {
                 if (recipient.CertificateThumbprint == thumbprint)

@@ -37,7 +37,7 @@ namespace Eltalor.Div.Client.Mailbox
                 {
                     var certificate = new X509Certificate2(Convert.FromBase64String(info.PublicKey));
                     var rsa = (RSA)certificate.PublicKey.Key;
-                    info.Recipient.CertificateThumbprint = Convert.ToBase64String(FileDecryptor.ThumbprintBytes(certificate));
+                    info.Recipient.CertificateThumbprint = Convert.ToBase64String(certificate.GetCertHash());
                     info.Recipient.EncryptedKey = Convert.ToBase64String(rsa.Encrypt(key, RSAEncryptionPadding.OaepSHA1));
                 }
                 foreach (OutgoingMessageFile file in files)
@@ -49,8 +49,6 @@ namespace Eltalor.Div.Client.Mailbox
             {
                 if (string.IsNullOrEmpty(file.File.ContentId))
                     file.File.ContentId = Guid.NewGuid().ToString("N");
-                if (string.IsNullOrEmpty(file.File.MimeType))
-                    file.File.MimeType = "application/octet-stream";
 
                 byte[] buffer = file.OutputContentBuffer;
                 long index = 0;
@@ -155,7 +153,6 @@ namespace Eltalor.Div.Client.Mailbox
                         Accepted = accept,
                         Code = code,
                         Text = text,
-                        ConfirmedOn = DateTime.Now,
                     },
                 },
             };

@@ -5,17 +5,17 @@
 namespace Eltalor.Div.Client.Reference {
     using System;
     using System.Xml.Serialization;
+    using Eltalor.Div.Common;
 
     internal static class Ns {
         public const string Uui = "http://eltalor.gov.lv/xmlschemas/div/uui/2011/11";
-        public const string Div = "http://ivis.eps.gov.lv/XMLSchemas/100001/DIV/v1-0";
         public const string Address = "http://ivis.eps.gov.lv/XMLSchemas/100001/Address/v1-1";
     }
 
     // ---- the envelope (DIV schema) ----
 
-    [XmlType(Namespace=Ns.Div)]
-    [XmlRoot("Envelope", Namespace=Ns.Div)]
+    [XmlType(Namespace=Envelope.SchemaNamespace)]
+    [XmlRoot("Envelope", Namespace=Envelope.SchemaNamespace)]
     public class EnvelopeStructure {
         public SenderDocumentStructure SenderDocument { get; set; }
         public ServerTransportMetadataStructure ServerTransportMetadata { get; set; }
@@ -23,7 +23,7 @@ namespace Eltalor.Div.Client.Reference {
         public ConfirmationEntryStructure[] RecipientConfirmations { get; set; }
     }
 
-    [XmlType(Namespace=Ns.Div)]
+    [XmlType(Namespace=Envelope.SchemaNamespace)]
     public class SenderDocumentStructure {
         [XmlAttribute]
         public string Id { get; set; }
@@ -40,20 +40,20 @@ namespace Eltalor.Div.Client.Reference {
         public FileStructure[] Files { get; set; }
     }
 
-    [XmlType(Namespace=Ns.Div)]
-    [XmlRoot("ServerConfirmationPart", Namespace=Ns.Div)]
+    [XmlType(Namespace=Envelope.SchemaNamespace)]
+    [XmlRoot("ServerConfirmationPart", Namespace=Envelope.SchemaNamespace)]
     public class ServerConfirmationPartStructure {
         public ServerTransportMetadataStructure ServerTransportMetadata { get; set; }
     }
 
-    [XmlType(Namespace=Ns.Div)]
-    [XmlRoot("RecipientConfirmationPart", Namespace=Ns.Div)]
+    [XmlType(Namespace=Envelope.SchemaNamespace)]
+    [XmlRoot("RecipientConfirmationPart", Namespace=Envelope.SchemaNamespace)]
     public class RecipientConfirmationPartStructure {
         [XmlArrayItem("ConfirmationEntry")]
         public ConfirmationEntryStructure[] RecipientConfirmations { get; set; }
     }
 
-    [XmlType(Namespace=Ns.Div)]
+    [XmlType(Namespace=Envelope.SchemaNamespace)]
     public class ServerTransportMetadataStructure {
         public string ServerRefNumber { get; set; }
         public DateTime ServerReceivedTime { get; set; }
@@ -61,7 +61,7 @@ namespace Eltalor.Div.Client.Reference {
         public DateTime AvailabilityTime { get; set; }
     }
 
-    [XmlType(Namespace=Ns.Div)]
+    [XmlType(Namespace=Envelope.SchemaNamespace)]
     public class ConfirmationEntryStructure {
         [XmlAttribute]
         public string Id { get; set; }
@@ -69,17 +69,16 @@ namespace Eltalor.Div.Client.Reference {
         public bool Accepted { get; set; }
         public string Code { get; set; }
         public string Text { get; set; }
-        public DateTime ConfirmedOn { get; set; }
     }
 
-    [XmlType(Namespace=Ns.Div)]
+    [XmlType(Namespace=Envelope.SchemaNamespace)]
     public class RecipientEntryStructure {
         public string RecipientEAddress { get; set; }
         public CorrespondentStructure RecipientInfo { get; set; }
         public EncryptionInfoStructure EncryptionInfo { get; set; }
     }
 
-    [XmlType(Namespace=Ns.Div)]
+    [XmlType(Namespace=Envelope.SchemaNamespace)]
     public class EncryptionInfoStructure {
         [XmlElement(DataType="base64Binary")]
         public byte[] CertificateThumbprint { get; set; }
@@ -87,7 +86,7 @@ namespace Eltalor.Div.Client.Reference {
         public byte[] Key { get; set; }
     }
 
-    [XmlType(Namespace=Ns.Div)]
+    [XmlType(Namespace=Envelope.SchemaNamespace)]
     public class CorrespondentStructure {
         [XmlElement("Institution", typeof(InstitutionDataStructure))]
         [XmlElement("PrivatePerson", typeof(PrivatePersonDataStructure))]
@@ -95,13 +94,13 @@ namespace Eltalor.Div.Client.Reference {
         public object Item { get; set; }
     }
 
-    [XmlType(Namespace=Ns.Div)]
+    [XmlType(Namespace=Envelope.SchemaNamespace)]
     public class InstitutionDataStructure {
         public string RegistrationNumber { get; set; }
         public string Title { get; set; }
     }
 
-    [XmlType(Namespace=Ns.Div)]
+    [XmlType(Namespace=Envelope.SchemaNamespace)]
     public class PrivatePersonDataStructure {
         public string PersonCode { get; set; }
         public string FirstName { get; set; }
@@ -109,13 +108,13 @@ namespace Eltalor.Div.Client.Reference {
         public AddressStructure Address { get; set; }
     }
 
-    [XmlType(Namespace=Ns.Div)]
+    [XmlType(Namespace=Envelope.SchemaNamespace)]
     [XmlInclude(typeof(InformationSystemTypeStructure))]
     public class CodeStructure {
         public string Value { get; set; }
     }
 
-    [XmlType(Namespace=Ns.Div)]
+    [XmlType(Namespace=Envelope.SchemaNamespace)]
     public class InformationSystemTypeStructure : CodeStructure {
     }
 
@@ -138,19 +137,17 @@ namespace Eltalor.Div.Client.Reference {
         public string AddressText { get; set; }
     }
 
-    [XmlType(Namespace=Ns.Div)]
+    [XmlType(Namespace=Envelope.SchemaNamespace)]
     public class OfficerStructure {
         public string FirstName { get; set; }
         public string Surname { get; set; }
         public string Position { get; set; }
     }
 
-    [XmlType(Namespace=Ns.Div)]
+    [XmlType(Namespace=Envelope.SchemaNamespace)]
     public class FileStructure {
         public string ContentId { get; set; }
         public string FileName { get; set; }
-        public string MimeType { get; set; }
-        public long Size { get; set; }
     }
 
     // ---- the service's own data types ----

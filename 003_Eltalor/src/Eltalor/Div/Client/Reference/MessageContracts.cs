@@ -11,13 +11,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://ivis.eps.gov.lv/XMLSchemas/100001/DIV/v1-0", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(Namespace="http://ivis.eps.gov.lv/XMLSchemas/100001/DIV/v1-0")]
         public EnvelopeStructure Envelope;
-        
-        public SendMessageInput() {
-        }
-        
-        public SendMessageInput(EnvelopeStructure Envelope) {
-            this.Envelope = Envelope;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -29,13 +22,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string MessageId;
-        
-        public SendMessageOutput() {
-        }
-        
-        public SendMessageOutput(string MessageId) {
-            this.MessageId = MessageId;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -152,13 +138,6 @@ namespace Eltalor.Div.Client.Reference {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         public int MaxResultCount;
-        
-        public GetNotificationListInput() {
-        }
-        
-        public GetNotificationListInput(int MaxResultCount) {
-            this.MaxResultCount = MaxResultCount;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -171,13 +150,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         [System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.microsoft.com/2003/10/Serialization/Arrays")]
         public long[] NotificationIds;
-        
-        public ConfirmNotificationListInput() {
-        }
-        
-        public ConfirmNotificationListInput(long[] NotificationIds) {
-            this.NotificationIds = NotificationIds;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -199,13 +171,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public AddresseeUnit AddresseeUnit;
-        
-        public CreateAddresseeUnitInput() {
-        }
-        
-        public CreateAddresseeUnitInput(AddresseeUnit AddresseeUnit) {
-            this.AddresseeUnit = AddresseeUnit;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -234,15 +199,6 @@ namespace Eltalor.Div.Client.Reference {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=2)]
         public long Version;
-        
-        public DeleteAddresseeUnitInput() {
-        }
-        
-        public DeleteAddresseeUnitInput(string AddresseeOwnerCode, string EAddress, long Version) {
-            this.AddresseeOwnerCode = AddresseeOwnerCode;
-            this.EAddress = EAddress;
-            this.Version = Version;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -348,14 +304,6 @@ namespace Eltalor.Div.Client.Reference {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=1)]
         public AddresseePersonType Type;
-        
-        public ValidateEAddressInput() {
-        }
-        
-        public ValidateEAddressInput(string[] EAddresses, AddresseePersonType Type) {
-            this.EAddresses = EAddresses;
-            this.Type = Type;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -367,13 +315,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public Owner Owner;
-        
-        public ActivateNaturalPersonAccountInput() {
-        }
-        
-        public ActivateNaturalPersonAccountInput(Owner Owner) {
-            this.Owner = Owner;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -395,13 +336,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public Owner Owner;
-        
-        public ActivateLegalPersonAccountInput() {
-        }
-        
-        public ActivateLegalPersonAccountInput(Owner Owner) {
-            this.Owner = Owner;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -423,13 +357,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string IdentificationNumber;
-        
-        public DeactivateNaturalPersonInput() {
-        }
-        
-        public DeactivateNaturalPersonInput(string IdentificationNumber) {
-            this.IdentificationNumber = IdentificationNumber;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -451,13 +378,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string IdentificationNumber;
-        
-        public DeactivateLegalPersonInput() {
-        }
-        
-        public DeactivateLegalPersonInput(string IdentificationNumber) {
-            this.IdentificationNumber = IdentificationNumber;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -489,13 +409,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string BulkOperationCode;
-        
-        public GetActiveBulkReferenceNumberInput() {
-        }
-        
-        public GetActiveBulkReferenceNumberInput(string BulkOperationCode) {
-            this.BulkOperationCode = BulkOperationCode;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -525,13 +438,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string Token;
-        
-        public GetInitialAddresseeRecordListInput() {
-        }
-        
-        public GetInitialAddresseeRecordListInput(string Token) {
-            this.Token = Token;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -542,13 +448,6 @@ namespace Eltalor.Div.Client.Reference {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         public long LastVersion;
-        
-        public GetChangedAddresseeRecordListInput() {
-        }
-        
-        public GetChangedAddresseeRecordListInput(long LastVersion) {
-            this.LastVersion = LastVersion;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -559,13 +458,6 @@ namespace Eltalor.Div.Client.Reference {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         public long LastVersion;
-        
-        public GetChangedAddresseeRecordListAsyncStartInput() {
-        }
-        
-        public GetChangedAddresseeRecordListAsyncStartInput(long LastVersion) {
-            this.LastVersion = LastVersion;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -577,13 +469,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string RequestId;
-        
-        public GetChangedAddresseeRecordListAsyncStartOutput() {
-        }
-        
-        public GetChangedAddresseeRecordListAsyncStartOutput(string RequestId) {
-            this.RequestId = RequestId;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -595,13 +480,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string RequestId;
-        
-        public GetChangedAddresseeRecordListAsyncResultInput() {
-        }
-        
-        public GetChangedAddresseeRecordListAsyncResultInput(string RequestId) {
-            this.RequestId = RequestId;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -613,13 +491,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string RequestId;
-        
-        public GetChangedAddresseeRecordListAsyncConfirmInput() {
-        }
-        
-        public GetChangedAddresseeRecordListAsyncConfirmInput(string RequestId) {
-            this.RequestId = RequestId;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -641,13 +512,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string RequestId;
-        
-        public AddresseeOwnerUpdateAsyncStartOutput() {
-        }
-        
-        public AddresseeOwnerUpdateAsyncStartOutput(string RequestId) {
-            this.RequestId = RequestId;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -666,15 +530,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         [System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.microsoft.com/2003/10/Serialization/Arrays")]
         public string[] IdentificationNumbers;
-        
-        public AddresseeStatusUpdateAsyncStartInput() {
-        }
-        
-        public AddresseeStatusUpdateAsyncStartInput(AddresseeStatusUpdatePersonType AddresseeType, AddresseeStatusUpdateStatusType Status, string[] IdentificationNumbers) {
-            this.AddresseeType = AddresseeType;
-            this.Status = Status;
-            this.IdentificationNumbers = IdentificationNumbers;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -686,13 +541,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string RequestId;
-        
-        public AddresseeStatusUpdateAsyncStartOutput() {
-        }
-        
-        public AddresseeStatusUpdateAsyncStartOutput(string RequestId) {
-            this.RequestId = RequestId;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -704,13 +552,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string RequestId;
-        
-        public AddresseeStatusUpdateAsyncUnlockInput() {
-        }
-        
-        public AddresseeStatusUpdateAsyncUnlockInput(string RequestId) {
-            this.RequestId = RequestId;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -733,13 +574,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         [System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.microsoft.com/2003/10/Serialization/Arrays")]
         public string[] IdentificationNumbers;
-        
-        public ValidateAddresseesAsyncStartInput() {
-        }
-        
-        public ValidateAddresseesAsyncStartInput(string[] IdentificationNumbers) {
-            this.IdentificationNumbers = IdentificationNumbers;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -751,13 +585,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string RequestId;
-        
-        public ValidateAddresseesAsyncStartOutput() {
-        }
-        
-        public ValidateAddresseesAsyncStartOutput(string RequestId) {
-            this.RequestId = RequestId;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -769,13 +596,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string RequestId;
-        
-        public ValidateAddresseesAsyncResultInput() {
-        }
-        
-        public ValidateAddresseesAsyncResultInput(string RequestId) {
-            this.RequestId = RequestId;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -788,13 +608,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         [System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.microsoft.com/2003/10/Serialization/Arrays")]
         public string[] ValidIdentificationNumbers;
-        
-        public ValidateAddresseesAsyncResultOutput() {
-        }
-        
-        public ValidateAddresseesAsyncResultOutput(string[] ValidIdentificationNumbers) {
-            this.ValidIdentificationNumbers = ValidIdentificationNumbers;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -806,13 +619,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string RequestId;
-        
-        public ValidateAddresseesAsyncConfirmInput() {
-        }
-        
-        public ValidateAddresseesAsyncConfirmInput(string RequestId) {
-            this.RequestId = RequestId;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -834,13 +640,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string RequestId;
-        
-        public GetResultJournalInput() {
-        }
-        
-        public GetResultJournalInput(string RequestId) {
-            this.RequestId = RequestId;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -861,13 +660,6 @@ namespace Eltalor.Div.Client.Reference {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         public long LastVersion;
-        
-        public GetAccountStatusHistoryAsyncStartInput() {
-        }
-        
-        public GetAccountStatusHistoryAsyncStartInput(long LastVersion) {
-            this.LastVersion = LastVersion;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -879,13 +671,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string RequestId;
-        
-        public GetAccountStatusHistoryAsyncStartOutput() {
-        }
-        
-        public GetAccountStatusHistoryAsyncStartOutput(string RequestId) {
-            this.RequestId = RequestId;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -897,13 +682,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string RequestId;
-        
-        public GetAccountStatusHistoryAsyncResultInput() {
-        }
-        
-        public GetAccountStatusHistoryAsyncResultInput(string RequestId) {
-            this.RequestId = RequestId;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -915,13 +693,6 @@ namespace Eltalor.Div.Client.Reference {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://eltalor.gov.lv/xmlschemas/div/uui/2011/11", Order=0)]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string RequestId;
-        
-        public GetAccountStatusHistoryAsyncConfirmInput() {
-        }
-        
-        public GetAccountStatusHistoryAsyncConfirmInput(string RequestId) {
-            this.RequestId = RequestId;
-        }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
