@@ -65,14 +65,13 @@ namespace DevExpress.XtraEditors.Repository
         public event KeyEventHandler KeyDown;
         public event KeyEventHandler KeyUp;
         public event EventHandler Leave;
-        public event EventHandler Enter;
-        public event EventHandler Validating;
 
         internal void SetOwnerEdit(BaseEdit edit) => OwnerEdit = edit;
         internal void RaiseEditValueChanged(object sender, EventArgs e) => EditValueChanged?.Invoke(sender, e);
         internal void RaiseEditValueChanging(object sender, ChangingEventArgs e) => EditValueChanging?.Invoke(sender, e);
         internal void RaiseKeyDown(object sender, KeyEventArgs e) => KeyDown?.Invoke(sender, e);
         internal void RaiseKeyUp(object sender, KeyEventArgs e) => KeyUp?.Invoke(sender, e);
+        internal void RaiseLeave(object sender, EventArgs e) => Leave?.Invoke(sender, e);
 
         /// <summary>The text a cell or editor shows for a value.</summary>
         public virtual string GetDisplayText(object value)

@@ -220,6 +220,9 @@ namespace DevExpress.XtraEditors
             };
             if (inner is ComboBoxEdit.WheelComboBox cb) cb.WheelFirst += wheel; else inner.MouseWheel += wheel;
             inner.KeyUp += (s, e) => properties.RaiseKeyUp(this, e);
+            // Mono raises Leave while the control still holds the focus (.NET once it has moved, so IsEditorActive is
+            // false in a Leave handler); the item's Leave follows LostFocus instead.
+            inner.LostFocus += (s, e) => properties.RaiseLeave(this, e);
         }
 
         protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); if (!Enabled && !properties.AppearanceDisabled.ForeColor.IsEmpty) foreach (Control c in Controls) c.ForeColor = properties.AppearanceDisabled.ForeColor; }

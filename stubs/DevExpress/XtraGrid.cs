@@ -924,7 +924,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 g.AutoSizeColumnsMode = OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
                 Appearance.HeaderPanel.ApplyTo(g.ColumnHeadersDefaultCellStyle);
                 Appearance.Row.ApplyTo(g.DefaultCellStyle);
-                Appearance.SelectedRow.ApplyTo(MakeSelectionStyle(g.DefaultCellStyle));
+                if (!Appearance.SelectedRow.BackColor.IsEmpty) g.DefaultCellStyle.SelectionBackColor = Appearance.SelectedRow.BackColor;
+                if (!Appearance.SelectedRow.ForeColor.IsEmpty) g.DefaultCellStyle.SelectionForeColor = Appearance.SelectedRow.ForeColor;
                 if (OptionsView.EnableAppearanceOddRow) { g.AlternatingRowsDefaultCellStyle.BackColor = Appearance.OddRow.BackColor.IsEmpty ? Color.FromArgb(245, 245, 245) : Appearance.OddRow.BackColor; }
                 foreach (var c in visible)
                 {
@@ -956,8 +957,6 @@ namespace DevExpress.XtraGrid.Views.Base
             UpdateFooter();
             Layout?.Invoke(this, EventArgs.Empty);
         }
-
-        static DataGridViewCellStyle MakeSelectionStyle(DataGridViewCellStyle s) => s;
 
         internal bool NewRowsAllowed =>
             OptionsView.NewItemRowPosition != NewItemRowPosition.None && OptionsBehavior.Editable && !OptionsBehavior.ReadOnly
@@ -1255,11 +1254,12 @@ namespace DevExpress.XtraGrid.Views.Base
             if (GridControl != null && GridControl.RaiseProcessGridKey(e)) return;
             RaiseKeyDown(e);
             if (e.Handled) return;
-            if (e.KeyCode == Keys.Enter) { CloseEditor(); Grid?.Focus(); e.Handled = true; }
+            // The focus leaves the editor first, so the item's Leave handlers run before the value is posted.
+            if (e.KeyCode == Keys.Enter) { Grid?.Focus(); CloseEditor(); e.Handled = true; }
             else if (e.KeyCode == Keys.Escape) { HideEditor(); Grid?.Focus(); e.Handled = true; }
             else if (e.KeyCode == Keys.Tab || (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down) && !(sender is ComboBoxEdit))
             {
-                CloseEditor(); Grid?.Focus();
+                Grid?.Focus(); CloseEditor();
                 if (e.KeyCode == Keys.Down) MoveNext(); else if (e.KeyCode == Keys.Up) MovePrev();
                 else MoveFocusColumn(e.Shift ? -1 : 1);
                 e.Handled = true;
