@@ -29,21 +29,17 @@ namespace DevExpress.XtraEditors.Repository
         public BorderStyles BorderStyle { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public FormatInfo EditFormat { get; } = new FormatInfo();
         public BaseEdit OwnerEdit { get; private set; }
         public virtual string EditorTypeName => "BaseEdit";
-        public bool AllowMouseWheel { get; set; } = true;
         public ExportMode ExportMode { get; set; }
 
         public int BestFitWidth { get; set; } = -1;
         public event EventHandler EditValueChanged;
         public event MouseEventHandler MouseWheel;
         public event ConvertEditValueEventHandler ParseEditValue;
-        public event ConvertEditValueEventHandler FormatEditValue;
         internal void RaiseMouseWheel(object sender, MouseEventArgs e) => MouseWheel?.Invoke(sender, e);
 
         /// <summary>Lets ParseEditValue handlers turn what the user typed into the value.</summary>
@@ -53,13 +49,6 @@ namespace DevExpress.XtraEditors.Repository
             var e = new ConvertEditValueEventArgs(value);
             ParseEditValue(sender, e);
             return e.Value;
-        }
-        internal object Format(object sender, object value)
-        {
-            if (FormatEditValue == null) return value;
-            var e = new ConvertEditValueEventArgs(value);
-            FormatEditValue(sender, e);
-            return e.Handled ? e.Value : value;
         }
         public event ChangingEventHandler EditValueChanging;
         public event KeyEventHandler KeyDown;
@@ -106,13 +95,7 @@ namespace DevExpress.XtraEditors.Repository
         public int MaxLength { get; set; }
         char passwordChar;
         public char PasswordChar { get => passwordChar; set { passwordChar = value; Changed(); } }
-        public bool UseSystemPasswordChar { get; set; }
-        public CharacterCasing CharacterCasing { get; set; }
         public DefaultBoolean AllowNullInput { get; set; }
-        public bool ValidateOnEnterKey { get; set; }
-        public bool HideSelection { get; set; } = true;
-        public bool ShowNullValuePrompt { get; set; }
-        public string NullValuePrompt { get; set; }
         public bool ShowMenu { get; set; } = true;
         public override string GetDisplayText(object value)
         {
@@ -120,14 +103,6 @@ namespace DevExpress.XtraEditors.Repository
                 return f.ToString(Mask.EditMask, null);
             return base.GetDisplayText(value);
         }
-    }
-
-    public class RepositoryItemMemoEdit : RepositoryItemTextEdit
-    {
-        public override string EditorTypeName => "MemoEdit";
-        internal override BaseEdit CreateDefaultEditor() => new MemoEdit();
-        public ScrollBars ScrollBars { get; set; }
-        public bool WordWrap { get; set; } = true;
     }
 
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
@@ -144,8 +119,7 @@ namespace DevExpress.XtraEditors.Repository
         public TextEditStyles TextEditStyle { get; set; }
         public BorderStyles ButtonsStyle { get; set; }
         public event ButtonPressedEventHandler ButtonClick;
-        public event ButtonPressedEventHandler ButtonPressed;
-        internal void RaiseButtonClick(object sender, ButtonPressedEventArgs e) { ButtonPressed?.Invoke(sender, e); ButtonClick?.Invoke(sender, e); }
+        internal void RaiseButtonClick(object sender, ButtonPressedEventArgs e) => ButtonClick?.Invoke(sender, e);
     }
 
     public class RepositoryItemPopupBase : RepositoryItemButtonEdit
@@ -155,12 +129,7 @@ namespace DevExpress.XtraEditors.Repository
         public Size PopupFormSize { get; set; }
         public PopupBorderStyles PopupBorderStyle { get; set; }
         public ShowDropDown ShowDropDown { get; set; }
-        public bool CloseOnOuterMouseClick { get; set; } = true;
-        public event CancelEventHandler QueryPopUp;
-        public event EventHandler Popup;
         public event CloseUpEventHandler CloseUp;
-        public event ClosedEventHandler Closed;
-        internal void RaiseQueryPopUp(object sender, CancelEventArgs e) => QueryPopUp?.Invoke(sender, e);
         internal void RaiseCloseUp(object sender, CloseUpEventArgs e) => CloseUp?.Invoke(sender, e);
     }
 
@@ -170,20 +139,10 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "DateEdit";
         internal override BaseEdit CreateDefaultEditor() => new DateEdit();
         public bool ShowClear { get; set; } = true;
-        public bool ShowToday { get; set; } = true;
-        public bool ShowWeekNumbers { get; set; }
         public DateTime MinValue { get; set; }
         public DateTime MaxValue { get; set; }
-        public DateTime NullDate { get; set; }
         public RepositoryItemTimeEdit CalendarTimeProperties { get; } = new RepositoryItemTimeEdit();
-        public DefaultBoolean CalendarTimeEditing { get; set; }
-        public VistaCalendarViewStyle VistaCalendarViewStyle { get; set; }
-        public DefaultBoolean VistaDisplayMode { get; set; }
-        public DefaultBoolean VistaEditTime { get; set; }
-        public CalendarView CalendarView { get; set; }
     }
-    public enum VistaCalendarViewStyle { Default, MonthView, YearView }
-    public enum CalendarView { Default, Classic, Vista, TouchUI }
 
     public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
     {
@@ -197,8 +156,6 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemComboBox() { Items.CollectionChanged += (s, e) => Changed(); }
         public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
         public int DropDownRows { get; set; } = 7;
-        public bool Sorted { get; set; }
-        public bool ImmediatePopup { get; set; }
         public bool AutoComplete { get; set; } = true;
         public event EventHandler SelectedIndexChanged;
         internal void RaiseSelectedIndexChanged(object sender, EventArgs e) => SelectedIndexChanged?.Invoke(sender, e);
@@ -207,7 +164,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemLookUpEditBase : RepositoryItemComboBox
     {
         object dataSource; string displayMember = "", valueMember = "";
-        public event ProcessNewValueEventHandler ProcessNewValue;
         public object DataSource { get => dataSource; set { dataSource = value; Changed(); } }
         public string DisplayMember { get => displayMember; set { displayMember = value ?? ""; Changed(); } }
         public string ValueMember { get => valueMember; set { valueMember = value ?? ""; Changed(); } }
@@ -215,8 +171,6 @@ namespace DevExpress.XtraEditors.Repository
         public SearchMode SearchMode { get; set; }
         public bool ShowFooter { get; set; } = true;
         public bool ShowHeader { get; set; } = true;
-        public bool ShowLines { get; set; } = true;
-        public bool ThrowExceptionOnInvalidLookUpEditValueType { get; set; }
 
         /// <summary>The DataSource row whose ValueMember equals the value.</summary>
         public object GetDataSourceRowByKeyValue(object keyValue)
@@ -225,18 +179,7 @@ namespace DevExpress.XtraEditors.Repository
                 if (XtraEditors.MemberReader.Same(XtraEditors.MemberReader.Get(row, valueMember), keyValue)) return row;
             return null;
         }
-        public object GetDataSourceValue(string fieldName, int rowIndex)
-        {
-            var rows = XtraEditors.MemberReader.ToList(dataSource);
-            return rowIndex >= 0 && rowIndex < rows.Count ? XtraEditors.MemberReader.Get(rows[rowIndex], fieldName) : null;
-        }
         public object GetDisplayValueByKeyValue(object keyValue) => XtraEditors.MemberReader.Get(GetDataSourceRowByKeyValue(keyValue), displayMember);
-        public object GetKeyValueByDisplayText(string text)
-        {
-            foreach (var row in XtraEditors.MemberReader.ToList(dataSource))
-                if (FormatDisplay(XtraEditors.MemberReader.Get(row, displayMember)) == text) return XtraEditors.MemberReader.Get(row, valueMember);
-            return null;
-        }
         internal string FormatDisplay(object v) => v == null || v == DBNull.Value ? "" : DisplayFormat.GetDisplayText(v);
         public override string GetDisplayText(object value)
         {
@@ -244,8 +187,6 @@ namespace DevExpress.XtraEditors.Repository
             var row = GetDataSourceRowByKeyValue(value);
             return row == null ? (NullText ?? "") : FormatDisplay(XtraEditors.MemberReader.Get(row, displayMember));
         }
-        internal bool RaiseProcessNewValue(object sender, ProcessNewValueEventArgs e) { ProcessNewValue?.Invoke(sender, e); return e.Handled; }
-        public void ForceInitialize() { }
     }
 
     public class RepositoryItemLookUpEdit : RepositoryItemLookUpEditBase
@@ -254,11 +195,6 @@ namespace DevExpress.XtraEditors.Repository
         internal override BaseEdit CreateDefaultEditor() => new LookUpEdit();
         public LookUpColumnInfoCollection Columns { get; } = new LookUpColumnInfoCollection();
         public int PopupWidth { get; set; }
-        public HorzAlignment HeaderClickMode { get; set; }
-        public TextEditStyles TextEditStyleLookUp { get; set; }
-        public bool AutoSearchColumnIndex { get; set; }
-        public int AutoSearchColumnIndexInt { get; set; }
-        public LookUpEditCaseSensitive CaseSensitiveSearch { get; set; }
 
         /// <summary>One column for each public member of the DataSource's rows.</summary>
         public void PopulateColumns()
@@ -270,7 +206,6 @@ namespace DevExpress.XtraEditors.Repository
             foreach (PropertyDescriptor p in props) Columns.Add(new LookUpColumnInfo(p.Name, p.DisplayName));
         }
     }
-    public enum LookUpEditCaseSensitive { False, True }
 
     public class RepositoryItemCheckEdit : RepositoryItem
     {
@@ -281,12 +216,6 @@ namespace DevExpress.XtraEditors.Repository
         public string Caption { get => caption; set { caption = value ?? ""; Changed(); } }
         public object ValueChecked { get; set; } = true;
         public object ValueUnchecked { get; set; } = false;
-        public object ValueGrayed { get; set; }
-        public CheckStyles CheckStyle { get; set; }
-        public bool AllowGrayed { get; set; }
-        public HorzAlignment GlyphAlignment { get; set; }
-        public int RadioGroupIndex { get; set; } = -1;
-        public DefaultBoolean FullFocusRect { get; set; }
         internal void RaiseCheckedChanged(object sender, EventArgs e) => CheckedChanged?.Invoke(sender, e);
         public override string GetDisplayText(object value) => XtraEditors.MemberReader.Same(value, ValueChecked) ? "☑" : "☐";
     }
@@ -297,7 +226,6 @@ namespace DevExpress.XtraEditors.Repository
         internal override BaseEdit CreateDefaultEditor() => new ToggleSwitch();
         public string OnText { get; set; } = "On";
         public string OffText { get; set; } = "Off";
-        public bool ShowText { get; set; } = true;
         public override string GetDisplayText(object value) => value is bool b && b ? OnText : OffText;
     }
 
@@ -306,8 +234,6 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "HyperLinkEdit";
         internal override BaseEdit CreateDefaultEditor() => new HyperLinkEdit();
         public string Caption { get; set; }
-        public bool SingleClick { get; set; }
-        public Color LinkColor { get; set; }
         public event OpenLinkEventHandler OpenLink;
         internal void RaiseOpenLink(object sender, OpenLinkEventArgs e) => OpenLink?.Invoke(sender, e);
     }
@@ -316,28 +242,15 @@ namespace DevExpress.XtraEditors.Repository
     {
         public override string EditorTypeName => "PictureEdit";
         internal override BaseEdit CreateDefaultEditor() => new PictureEdit();
-        public PictureSizeMode SizeMode { get; set; }
         public bool ShowMenu { get; set; } = true;
-        public override string GetDisplayText(object value) => "";
-    }
-
-    public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
-    {
-        public override string EditorTypeName => "SpinEdit";
-        internal override BaseEdit CreateDefaultEditor() => new SpinEdit();
-        public decimal MinValue { get; set; }
-        public decimal MaxValue { get; set; }
-        public bool IsFloatValue { get; set; } = true;
     }
 
     public class RepositoryItemMarqueeProgressBar : RepositoryItem
     {
         public override string EditorTypeName => "MarqueeProgressBarControl";
         internal override BaseEdit CreateDefaultEditor() => new MarqueeProgressBarControl();
-        public bool ShowTitle { get; set; }
         public Color StartColor { get; set; }
         public Color EndColor { get; set; }
-        public int MarqueeAnimationSpeed { get; set; } = 100;
         bool stopped;
         public bool Stopped { get => stopped; set { stopped = value; Changed(); } }
     }
@@ -371,13 +284,6 @@ namespace DevExpress.XtraEditors.Repository
         public int Add(RepositoryItem item) => List.Contains(item) ? List.IndexOf(item) : List.Add(item);
         public void AddRange(RepositoryItem[] items) { foreach (var i in items) Add(i); }
         public bool Contains(RepositoryItem item) => List.Contains(item);
-    }
-
-    public class PersistentRepository : Component
-    {
-        public PersistentRepository() { }
-        public PersistentRepository(IContainer container) { container?.Add(this); }
-        public RepositoryItemCollection Items { get; } = new RepositoryItemCollection();
     }
 }
 

@@ -60,7 +60,6 @@ namespace DevExpress.Utils
         public bool UseForeColor { get; set; }
         public bool UseBorderColor { get; set; }
         public bool UseTextOptions { get; set; }
-        public bool UseImage { get; set; }
     }
 
     /// <summary>Font, colours and text options; a control applies them to itself when they change.</summary>
@@ -130,12 +129,7 @@ namespace DevExpress.Utils
             string.Join(Environment.NewLine, Items.Select(i => i is ToolTipItem t ? t.Text : "").Where(t => t != null));
     }
 
-    public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
-    {
-        public Control SelectedControl { get; set; }
-        public object Info { get; set; }
-    }
-    public delegate void ToolTipControllerGetActiveObjectInfoEventHandler(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e);
+    public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs { }
 
     /// <summary>Shows super tool tips on controls through a Windows Forms ToolTip.</summary>
     public class ToolTipController : Component
@@ -144,12 +138,10 @@ namespace DevExpress.Utils
         public ToolTipController() { }
         public ToolTipController(IContainer container) { container?.Add(this); }
         public static ToolTipController DefaultController { get; } = new ToolTipController();
-        public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
         public bool AllowHtmlText { get; set; }
         public void SetSuperTip(Control control, SuperToolTip tip) => toolTip.SetToolTip(control, tip?.ToString());
         public void SetToolTip(Control control, string text) => toolTip.SetToolTip(control, text);
         public void SetAllowHtmlText(Control control, DefaultBoolean value) { }
-        public void SetTitle(Control control, string title) { }
         protected override void Dispose(bool disposing) { if (disposing) toolTip.Dispose(); base.Dispose(disposing); }
     }
 
@@ -161,25 +153,12 @@ namespace DevExpress.Utils
         public void SetSuperTip(Control control, SuperToolTip tip) => DefaultController.SetSuperTip(control, tip);
         public void SetToolTip(Control control, string text) => DefaultController.SetToolTip(control, text);
         public void SetAllowHtmlText(Control control, DefaultBoolean value) { }
-        public void SetTitle(Control control, string title) { }
     }
 }
 
 namespace DevExpress.Utils.Drawing
 {
-    public class ObjectInfoArgs
-    {
-        public Rectangle Bounds { get; set; }
-        public Graphics Graphics { get; set; }
-    }
-    public class StyleObjectInfoArgs : ObjectInfoArgs { }
-    public class BaseCheckObjectInfoArgs : StyleObjectInfoArgs
-    {
-        public AppearanceObject Appearance { get; set; } = new AppearanceObject();
-        public string Caption { get; set; }
-        public Rectangle GlyphRect { get; set; }
-        public Rectangle CaptionRect { get; set; }
-    }
+    public class BaseCheckObjectInfoArgs { }
 }
 
 namespace DevExpress.Data
@@ -205,8 +184,6 @@ namespace DevExpress.LookAndFeel
         public string SkinName { get => skinName; set { skinName = value; Skins.SkinManager.Default.RegisterSkin(value); } }
         public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
         public bool UseDefaultLookAndFeel { get; set; } = true;
-        public bool UseWindowsXPTheme { get; set; }
-        public string ActiveSkinName => UseDefaultLookAndFeel && this != Default ? Default.SkinName : SkinName;
         public void SetSkinStyle(string skinName) => SkinName = skinName;
     }
 

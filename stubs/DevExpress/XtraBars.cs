@@ -14,10 +14,7 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
     public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
-    public enum BarItemPaintStyle { Standard, Caption, CaptionInMenu, CaptionGlyph }
-    public enum BarLinkUserDefines { None, PaintStyle, Width, Caption }
 
     public class ItemClickEventArgs : EventArgs
     {
@@ -30,22 +27,17 @@ namespace DevExpress.XtraBars
     /// <summary>A command; each link of it is a tool strip item that raises ItemClick when clicked.</summary>
     public class BarItem : Component
     {
-        string caption; bool enabled = true; BarItemVisibility visibility; Image glyph;
+        string caption; bool enabled = true; Image glyph;
         internal readonly List<ToolStripItem> Views = new List<ToolStripItem>();
         public BarManager Manager { get; set; }
         public string Name { get; set; }
         public int Id { get; set; }
         public string Caption { get => caption; set { caption = value; Update(); } }
         public bool Enabled { get => enabled; set { enabled = value; Update(); } }
-        public BarItemVisibility Visibility { get => visibility; set { visibility = value; Update(); } }
         public Image Glyph { get => glyph; set { glyph = value; Update(); } }
-        public Image LargeGlyph { get; set; }
         public int ImageIndex { get; set; } = -1;
-        public string Hint { get; set; }
         public SuperToolTip SuperTip { get; set; }
         public object Tag { get; set; }
-        public BarItemPaintStyle PaintStyle { get; set; }
-        public BarShortcut ItemShortcut { get; set; }
         public event ItemClickEventHandler ItemClick;
         public void PerformClick()
         {
@@ -57,24 +49,17 @@ namespace DevExpress.XtraBars
         internal ToolStripItem NewView() { var v = CreateView(); Views.Add(v); Apply(v); return v; }
         internal virtual void Apply(ToolStripItem v)
         {
-            v.Text = caption; v.Enabled = enabled; v.Image = glyph; v.ToolTipText = Hint ?? SuperTip?.ToString();
-            v.Visible = visibility == BarItemVisibility.Always || visibility == BarItemVisibility.OnlyInRuntime;
-            v.DisplayStyle = glyph != null && PaintStyle != BarItemPaintStyle.Caption ? (PaintStyle == BarItemPaintStyle.CaptionGlyph ? ToolStripItemDisplayStyle.ImageAndText : ToolStripItemDisplayStyle.Image) : ToolStripItemDisplayStyle.Text;
+            v.Text = caption; v.Enabled = enabled; v.Image = glyph; v.ToolTipText = SuperTip?.ToString();
+            v.DisplayStyle = glyph != null ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.Text;
         }
         void Update() { foreach (var v in Views) Apply(v); }
     }
-    public class BarShortcut { public BarShortcut() { } public BarShortcut(Keys key) { Key = key; } public Keys Key { get; } }
 
     public class BarButtonItem : BarItem
     {
         public BarButtonItem() { }
         public BarButtonItem(BarManager manager, string caption) { Manager = manager; Caption = caption; manager?.Items.Add(this); }
-        public BarButtonStyle ButtonStyle { get; set; }
-        public bool Down { get; set; }
-        public PopupMenuHolder DropDownControl { get; set; }
     }
-    public enum BarButtonStyle { Default, Check, DropDown, CheckDropDown }
-    public class PopupMenuHolder : Component { }
 
     public class BarCheckItem : BarItem
     {
@@ -85,18 +70,11 @@ namespace DevExpress.XtraBars
         internal override void Apply(ToolStripItem v) { base.Apply(v); if (v is ToolStripButton b) b.Checked = check; }
     }
 
-    public class BarStaticItem : BarItem
-    {
-        internal override ToolStripItem CreateView() => new ToolStripLabel();
-        public StringAlignment TextAlignment { get; set; }
-    }
-
     /// <summary>A drop-down of links.</summary>
     public class BarSubItem : BarItem
     {
         public BarSubItem() { ItemLinks = new BarItemLinkCollection(this); }
         public BarItemLinkCollection ItemLinks { get; }
-        public LinkPersistInfo[] LinksPersistInfo { set { foreach (var i in value) ItemLinks.Add(i.Item, i.BeginGroup); } }
         internal override ToolStripItem CreateView()
         {
             var d = new ToolStripDropDownButton();
@@ -104,19 +82,7 @@ namespace DevExpress.XtraBars
             d.DropDownItems.Add(new ToolStripMenuItem(" "));
             return d;
         }
-        public void AddItem(BarItem item) => ItemLinks.Add(item);
         public void AddItems(BarItem[] items) { foreach (var i in items) ItemLinks.Add(i); }
-    }
-
-    public class LinkPersistInfo
-    {
-        public LinkPersistInfo(BarItem item) { Item = item; }
-        public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
-        public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
-        public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, string caption, bool beginGroup, bool b1, bool b2, int w, Image g, BarItemPaintStyle ps) { Item = item; BeginGroup = beginGroup; }
-        public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, string caption, bool beginGroup, bool b1, bool b2, int w, Image g, BarItemPaintStyle ps, string k1, string k2) { Item = item; BeginGroup = beginGroup; }
-        public BarItem Item { get; }
-        public bool BeginGroup { get; }
     }
 
     public class BarItemLink
@@ -142,19 +108,6 @@ namespace DevExpress.XtraBars
         public IEnumerator GetEnumerator() => links.GetEnumerator();
     }
 
-    public class BarOptions
-    {
-        public bool UseWholeRow { get; set; }
-        public bool AllowQuickCustomization { get; set; } = true;
-        public bool DrawDragBorder { get; set; } = true;
-        public bool DrawSizeGrip { get; set; }
-        public bool MultiLine { get; set; }
-        public bool AllowDelete { get; set; }
-        public bool DisableCustomization { get; set; }
-        public bool DisableClose { get; set; }
-        public bool RotateWhenVertical { get; set; } = true;
-    }
-
     /// <summary>A bar: a tool strip in the manager's dock control.</summary>
     public class Bar
     {
@@ -165,15 +118,11 @@ namespace DevExpress.XtraBars
         public string BarName { get; set; }
         public string Text { get => Strip.Text; set => Strip.Text = value; }
         public BarItemLinkCollection ItemLinks { get; }
-        public BarOptions OptionsBar { get; } = new BarOptions();
         public BarDockStyle DockStyle { get; set; } = BarDockStyle.Top;
         public int DockCol { get; set; }
         public int DockRow { get; set; }
-        public Point FloatLocation { get; set; }
         public bool Visible { get => Strip.Visible; set => Strip.Visible = value; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public LinkPersistInfo[] LinksPersistInfo { set { foreach (var i in value) ItemLinks.Add(i.Item, i.BeginGroup); } }
-        public void AddItem(BarItem item) => ItemLinks.Add(item);
         public void AddItems(BarItem[] items) => ItemLinks.AddRange(items);
         internal void Build()
         {
@@ -215,14 +164,9 @@ namespace DevExpress.XtraBars
         public BarManagerItems Items { get; }
         public BarDockControlCollection DockControls { get; } = new BarDockControlCollection();
         public Control Form { get => form; set { form = value; foreach (Bar b in Bars) Place(b); } }
-        public Bar MainMenu { get; set; }
         public Bar StatusBar { get; set; }
         public object Images { get; set; }
-        public object LargeImages { get; set; }
         public int MaxItemId { get; set; }
-        public bool AllowCustomization { get; set; } = true;
-        public bool AllowQuickCustomization { get; set; } = true;
-        public bool AllowShowToolbarsPopup { get; set; } = true;
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
         public DevExpress.Utils.ToolTipController ToolTipController { get; set; }
         public event ItemClickEventHandler ItemClick;
@@ -254,7 +198,6 @@ namespace DevExpress.XtraBars
     {
         BarManager manager;
         public BarDockControl() { AutoSize = false; Height = 0; }
-        public bool CausesValidation2 { get; set; }
         public BarManager Manager
         {
             get => manager;
@@ -280,7 +223,6 @@ namespace DevExpress.XtraNavBar
         public AppearanceObject ItemActive { get; } = new AppearanceObject();
         public AppearanceObject ItemHotTracked { get; } = new AppearanceObject();
         public AppearanceObject ItemPressed { get; } = new AppearanceObject();
-        public AppearanceObject ItemDisabled { get; } = new AppearanceObject();
         public AppearanceObject NavigationPaneHeader { get; } = new AppearanceObject();
         public AppearanceObject Hint { get; } = new AppearanceObject();
         public AppearanceObject Button { get; } = new AppearanceObject();
@@ -294,12 +236,9 @@ namespace DevExpress.XtraNavBar
         public string Hint { get; set; }
         public SuperToolTip SuperTip { get; set; }
         public Image SmallImage { get; set; }
-        public Image LargeImage { get; set; }
-        public int SmallImageIndex { get; set; } = -1;
         public bool Visible { get => visible; set { visible = value; Changed?.Invoke(this, EventArgs.Empty); } }
         public object Tag { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceHotTracked { get; } = new AppearanceObject();
         public AppearanceObject AppearancePressed { get; } = new AppearanceObject();
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
         internal event EventHandler Changed;
@@ -311,11 +250,7 @@ namespace DevExpress.XtraNavBar
         public NavBarItem() { }
         public NavBarItem(string caption) { Caption = caption; }
         public bool Enabled { get => enabled; set { enabled = value; NavBar?.BuildLinks(); } }
-        public bool CanDrag { get; set; }
         internal NavBarControl NavBar { get; set; }
-        public event NavBarLinkEventHandler LinkClicked;
-        public event NavBarLinkEventHandler LinkPressed;
-        internal void RaiseLinkClicked(NavBarItemLink link) { LinkPressed?.Invoke(this, new NavBarLinkEventArgs(link)); LinkClicked?.Invoke(this, new NavBarLinkEventArgs(link)); }
     }
 
     public class NavBarItemLink
@@ -327,13 +262,6 @@ namespace DevExpress.XtraNavBar
         public bool Visible => Item.Visible;
         public bool Enabled => Item.Enabled;
     }
-
-    public class NavBarLinkEventArgs : EventArgs
-    {
-        public NavBarLinkEventArgs(NavBarItemLink link) { Link = link; }
-        public NavBarItemLink Link { get; }
-    }
-    public delegate void NavBarLinkEventHandler(object sender, NavBarLinkEventArgs e);
 
     public class NavLinkCollection : CollectionBase
     {
@@ -357,9 +285,6 @@ namespace DevExpress.XtraNavBar
         public Image BackgroundImage { get; set; }
         public int SelectedLinkIndex { get => NavBar?.SelectedLink?.Group == this ? ItemLinks.IndexOf(NavBar.SelectedLink) : -1; set { if (NavBar != null && value >= 0 && value < ItemLinks.Count) NavBar.SelectedLink = ItemLinks[value]; } }
         public NavBarItemLink SelectedLink => SelectedLinkIndex >= 0 ? ItemLinks[SelectedLinkIndex] : null;
-        public bool UseSmallImage { get; set; } = true;
-        public int GroupClientHeight { get; set; }
-        public Control ControlContainer { get; set; }
         internal NavBarControl NavBar { get; set; }
     }
 
@@ -386,13 +311,7 @@ namespace DevExpress.XtraNavBar
     public class OptionsNavPane
     {
         public int ExpandedWidth { get; set; }
-        public bool ShowExpandButton { get; set; } = true;
-        public bool ShowOverflowPanel { get; set; } = true;
-        public bool ShowSplitter { get; set; } = true;
-        public bool ShowGroupImageInHeader { get; set; }
-        public NavPaneState NavPaneState { get; set; }
     }
-    public enum NavPaneState { Expanded, Collapsed }
 
     /// <summary>The navigation bar: each group's caption and its links, one under the other.</summary>
     public class NavBarControl : Control, ISupportInitialize
@@ -420,11 +339,7 @@ namespace DevExpress.XtraNavBar
         public string ContentButtonHint { get; set; }
         public object View { get; set; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
-        public object PaintStyleKind { get; set; }
-        public object SmallImages { get; set; }
-        public object LargeImages { get; set; }
         public event DevExpress.XtraNavBar.ViewInfo.NavBarSelectedLinkChangedEventHandler SelectedLinkChanged;
-        public event NavBarLinkEventHandler LinkClicked;
 
         public NavBarItemLink SelectedLink
         {
@@ -461,7 +376,7 @@ namespace DevExpress.XtraNavBar
                     var link = l;
                     var lab = new LinkLabel { Text = l.Caption, AutoSize = false, Width = Math.Max(50, Width - 8), Height = 20, Enabled = l.Item.Enabled, Image = l.Item.SmallImage, ImageAlign = ContentAlignment.MiddleLeft, Padding = new Padding(l.Item.SmallImage != null ? 18 : 4, 0, 0, 0), Tag = l, LinkBehavior = LinkBehavior.HoverUnderline };
                     Appearance.Item.ApplyTo(lab);
-                    lab.LinkClicked += (s, e) => { link.Item.RaiseLinkClicked(link); LinkClicked?.Invoke(this, new NavBarLinkEventArgs(link)); if (AllowSelectedLink) SelectedLink = link; };
+                    lab.LinkClicked += (s, e) => { if (AllowSelectedLink) SelectedLink = link; };
                     panel.Controls.Add(lab);
                 }
             }
@@ -492,8 +407,6 @@ namespace DevExpress.XtraNavBar.ViewInfo
 namespace DevExpress.XtraTab
 {
     public enum TabOrientation { Default, Horizontal, Vertical }
-    public enum TabHeaderLocation { Top, Bottom, Left, Right }
-    public enum TabButtonShowMode { Default, Always, WhenNeeded, Never }
 
     public class TabPageChangedEventArgs : EventArgs
     {
@@ -513,8 +426,6 @@ namespace DevExpress.XtraTab
     {
         public AppearanceObject Header { get; } = new AppearanceObject();
         public AppearanceObject HeaderActive { get; } = new AppearanceObject();
-        public AppearanceObject HeaderDisabled { get; } = new AppearanceObject();
-        public AppearanceObject HeaderHotTracked { get; } = new AppearanceObject();
         public AppearanceObject PageClient { get; } = new AppearanceObject();
     }
 
@@ -523,12 +434,9 @@ namespace DevExpress.XtraTab
         public XtraTabPage() { }
         public XtraTabPage(string text) : base(text) { }
         public PageAppearance Appearance { get; } = new PageAppearance();
-        public bool PageVisible { get; set; } = true;
         public bool PageEnabled { get => Enabled; set => Enabled = value; }
         public Image Image { get; set; }
         public SuperToolTip SuperTip { get; set; }
-        public string Tooltip { get; set; }
-        public bool ShowCloseButton { get; set; }
     }
 
     public class XtraTabPageCollection : IEnumerable<XtraTabPage>
@@ -590,9 +498,7 @@ namespace DevExpress.XtraTab
         public int SelectedTabPageIndex { get => SelectedIndex; set => SelectedTabPage = value >= 0 && value < TabPages.Count ? (XtraTabPage)TabPages[value] : null; }
         public PageAppearance AppearancePage { get; } = new PageAppearance();
         public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
-        public DevExpress.XtraEditors.Controls.BorderStyles BorderStylePage { get; set; }
         public TabOrientation HeaderOrientation { get; set; }
-        public TabHeaderLocation HeaderLocation { get => Alignment == TabAlignment.Bottom ? TabHeaderLocation.Bottom : Alignment == TabAlignment.Left ? TabHeaderLocation.Left : Alignment == TabAlignment.Right ? TabHeaderLocation.Right : TabHeaderLocation.Top; set => Alignment = value == TabHeaderLocation.Bottom ? TabAlignment.Bottom : value == TabHeaderLocation.Left ? TabAlignment.Left : value == TabHeaderLocation.Right ? TabAlignment.Right : TabAlignment.Top; }
         public DefaultBoolean ShowTabHeader
         {
             get => showTabHeader;
@@ -605,7 +511,6 @@ namespace DevExpress.XtraTab
             }
         }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
-        public TabButtonShowMode ClosePageButtonShowMode { get; set; }
         public DefaultBoolean AllowGlyphSkinning { get; set; }
         public void BeginInit() { }
         public void EndInit() { current = SelectedTabPage; }

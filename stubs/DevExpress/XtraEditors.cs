@@ -69,15 +69,7 @@ namespace DevExpress.XtraEditors
         public ToolTipController ToolTipController { get; set; }
         public SuperToolTip SuperTip { get => superTip; set { superTip = value; (ToolTipController ?? ToolTipController.DefaultController).SetSuperTip(this, value); } }
         public string ToolTip { get => toolTip; set { toolTip = value; (ToolTipController ?? ToolTipController.DefaultController).SetToolTip(this, value); } }
-        public string ToolTipTitle { get; set; }
         public bool ShowToolTips { get; set; } = true;
-    }
-
-    public class BaseStyleControl : BaseControl
-    {
-        public BaseStyleControl() { Appearance.Changed += (s, e) => Appearance.ApplyTo(this); }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public BorderStyles BorderStyle { get; set; }
     }
 
     /// <summary>Base of the editors: holds the repository item (Properties) and the EditValue.</summary>
@@ -125,13 +117,11 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler EditValueChanged;
         public event ChangingEventHandler EditValueChanging;
-        public event ConvertEditValueEventHandler FormatEditValue;
         public event ConvertEditValueEventHandler ParseEditValue;
 
         public bool IsModified { get; set; }
         public string ErrorText { get; set; }
         public virtual bool IsEditorActive => Focused || ContainsFocus;
-        public object OldEditValue { get; private set; }
 
         public virtual object EditValue
         {
@@ -152,7 +142,6 @@ namespace DevExpress.XtraEditors
                 value = args.NewValue;
                 IsModified = true;
             }
-            OldEditValue = editValue;
             editValue = value;
             ShowValue();
             OnEditValueChanged();
@@ -191,8 +180,6 @@ namespace DevExpress.XtraEditors
             foreach (Control c in Controls) properties.Appearance.ApplyTo(c);
         }
 
-        public virtual bool DoValidate() { var e = new CancelEventArgs(); OnValidating(e); if (!e.Cancel) OnValidated(EventArgs.Empty); return !e.Cancel; }
-        public virtual void Reset() => EditValue = null;
         public virtual void SelectAll() { }
         public void BeginInit() { }
         public void EndInit() { ApplyAppearance(); }
@@ -295,8 +282,6 @@ namespace DevExpress.XtraEditors
                 tb.ReadOnly = p.ReadOnly;
                 if (p.MaxLength > 0) tb.MaxLength = p.MaxLength;
                 if (p.PasswordChar != '\0') tb.PasswordChar = p.PasswordChar;
-                tb.UseSystemPasswordChar = p.UseSystemPasswordChar;
-                tb.CharacterCasing = p.CharacterCasing;
                 tb.TextAlign = p.Appearance.TextOptions.HAlignment == HorzAlignment.Far ? HorizontalAlignment.Right
                     : p.Appearance.TextOptions.HAlignment == HorzAlignment.Center ? HorizontalAlignment.Center : HorizontalAlignment.Left;
             }
@@ -313,9 +298,8 @@ namespace DevExpress.XtraEditors
         {
             // The shown text becomes the display format again once the editor is left.
             base.OnLeave(e);
-            if (!(inner is ComboBox)) { var v = EditValue; if (v != null && !(v is string)) ShowValueCoreSafe(v); }
+            if (!(inner is ComboBox)) { var v = EditValue; if (v != null && !(v is string)) RefreshEditValue(); }
         }
-        void ShowValueCoreSafe(object v) { RefreshEditValue(); }
     }
 
     /// <summary>A text box with buttons at its right; a button press raises ButtonClick.</summary>
@@ -323,7 +307,6 @@ namespace DevExpress.XtraEditors
     {
         readonly FlowLayoutPanel buttonPanel = new FlowLayoutPanel { Dock = DockStyle.Right, AutoSize = true, WrapContents = false, Margin = Padding.Empty, Padding = Padding.Empty };
         public event ButtonPressedEventHandler ButtonClick;
-        public event ButtonPressedEventHandler ButtonPressed;
 
         public ButtonEdit()
         {
@@ -364,7 +347,6 @@ namespace DevExpress.XtraEditors
         public void PerformClick(EditorButton button)
         {
             var e = new ButtonPressedEventArgs(button);
-            ButtonPressed?.Invoke(this, e);
             ButtonClick?.Invoke(this, e);
             ((RepositoryItemButtonEdit)RI).RaiseButtonClick(this, e);
             OnButtonPressed(button);
@@ -376,9 +358,6 @@ namespace DevExpress.XtraEditors
     public class PopupBaseEdit : ButtonEdit
     {
         PopupBaseForm popup;
-        public event CancelEventHandler QueryPopUp;
-        public event EventHandler Popup;
-        public event ClosedEventHandler Closed;
         public event CloseUpEventHandler CloseUp;
         public bool IsPopupOpen => popup != null && popup.Visible;
 
@@ -391,15 +370,9 @@ namespace DevExpress.XtraEditors
 
         public virtual void ShowPopup()
         {
-            var q = new CancelEventArgs();
-            QueryPopUp?.Invoke(this, q);
-            ((RepositoryItemPopupBase)RI).RaiseQueryPopUp(this, q);
-            if (q.Cancel) return;
             popup = CreatePopupForm();
             popup.StartPosition = FormStartPosition.Manual;
             popup.Location = PointToScreen(new Point(0, Height));
-            popup.FormClosed += (s, e) => { Closed?.Invoke(this, new ClosedEventArgs()); };
-            Popup?.Invoke(this, EventArgs.Empty);
             popup.Show(FindForm());
         }
 
@@ -416,7 +389,6 @@ namespace DevExpress.XtraEditors
             popup.Close();
             popup = null;
         }
-        public void CancelPopup() { if (popup != null) { popup.Accepted = false; ClosePopup(); } }
     }
 
     /// <summary>A date editor: a text box and a button that opens a calendar popup.</summary>
@@ -449,7 +421,6 @@ namespace DevExpress.XtraEditors
     public class ComboBoxEdit : PopupBaseEdit
     {
         public event EventHandler SelectedIndexChanged;
-        public event EventHandler SelectedValueChanged;
 
         public ComboBoxEdit()
         {
@@ -459,10 +430,9 @@ namespace DevExpress.XtraEditors
                 if (SettingInner) return;
                 if (cb.SelectedIndex >= 0) UserChanged(ValueAt(cb.SelectedIndex));
                 SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
-                SelectedValueChanged?.Invoke(this, EventArgs.Empty);
                 ((RepositoryItemComboBox)RI).RaiseSelectedIndexChanged(this, EventArgs.Empty);
             };
-            cb.DropDown += (s, e) => { FillItems(); var q = new CancelEventArgs(); ((RepositoryItemPopupBase)RI).RaiseQueryPopUp(this, q); };
+            cb.DropDown += (s, e) => FillItems();
         }
         internal override Control CreateInner() => new WheelComboBox { DropDownStyle = ComboBoxStyle.DropDown, FlatStyle = FlatStyle.Standard };
 
@@ -564,8 +534,6 @@ namespace DevExpress.XtraEditors
 
         /// <summary>The DataSource row whose ValueMember is the EditValue.</summary>
         public object GetSelectedDataRow() => LookUpProperties.GetDataSourceRowByKeyValue(EditValue);
-        public int ItemIndex { get => SelectedIndex; set => SelectedIndex = value; }
-        public object GetColumnValue(string fieldName) => MemberReader.Get(GetSelectedDataRow(), fieldName);
     }
 
     public class LookUpEdit : LookUpEditBase
@@ -574,14 +542,11 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemLookUpEdit Properties => (RepositoryItemLookUpEdit)RI;
     }
 
-    public class ImageComboBoxEdit : ComboBoxEdit { }
-
     /// <summary>A check box; EditValue is the bool (or ValueChecked / ValueUnchecked).</summary>
     public class CheckEdit : BaseEdit
     {
         readonly CheckBox box = new CheckBox { Dock = DockStyle.Fill, AutoSize = false };
         public event EventHandler CheckedChanged;
-        public event EventHandler CheckStateChanged;
 
         public CheckEdit()
         {
@@ -607,7 +572,6 @@ namespace DevExpress.XtraEditors
         {
             base.OnEditValueChanged();
             CheckedChanged?.Invoke(this, EventArgs.Empty);
-            CheckStateChanged?.Invoke(this, EventArgs.Empty);
             Props.RaiseCheckedChanged(this, EventArgs.Empty);
         }
         internal override void ApplyAppearance() { base.ApplyAppearance(); box.Enabled = !Props.ReadOnly; }
@@ -617,7 +581,6 @@ namespace DevExpress.XtraEditors
     public class ToggleSwitch : BaseEdit
     {
         readonly CheckBox box = new CheckBox { Dock = DockStyle.Fill, Appearance = System.Windows.Forms.Appearance.Button, TextAlign = ContentAlignment.MiddleCenter };
-        public event EventHandler Toggled;
         public ToggleSwitch()
         {
             Controls.Add(box);
@@ -630,7 +593,6 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemToggleSwitch Properties => (RepositoryItemToggleSwitch)RI;
         public bool IsOn { get => EditValue is bool b && b; set => EditValue = value; }
         internal override void ShowValueCore(object value) { box.Checked = value is bool b && b; box.Text = box.Checked ? Properties.OnText : Properties.OffText; }
-        protected override void OnEditValueChanged() { base.OnEditValueChanged(); Toggled?.Invoke(this, EventArgs.Empty); }
     }
 
     /// <summary>A text box shown as a link; a click raises OpenLink.</summary>
@@ -666,21 +628,6 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemPictureEdit Properties => (RepositoryItemPictureEdit)RI;
         public Image Image { get => EditValue as Image; set => EditValue = value; }
         internal override void ShowValueCore(object value) => box.Image = value as Image;
-    }
-
-    public class MemoEdit : TextEdit
-    {
-        internal override Control CreateInner() => new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle };
-        internal override RepositoryItem CreateDefaultProperties() => new RepositoryItemMemoEdit();
-        public override string EditorTypeName => "MemoEdit";
-        public new RepositoryItemMemoEdit Properties => (RepositoryItemMemoEdit)RI;
-    }
-
-    public class SpinEdit : ButtonEdit
-    {
-        internal override RepositoryItem CreateDefaultProperties() => new RepositoryItemSpinEdit();
-        public override string EditorTypeName => "SpinEdit";
-        public decimal Value { get => EditValue == null ? 0m : Convert.ToDecimal(EditValue); set => EditValue = value; }
     }
 
     /// <summary>A marquee progress bar.</summary>
@@ -754,14 +701,11 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
         public LabelAutoSizeMode AutoSizeMode { get => autoSizeMode; set { autoSizeMode = value; AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal; } }
-        public bool AllowHtmlString { get; set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public SuperToolTip SuperTip { get; set; }
         public new BorderStyles BorderStyle { get; set; }
         public LabelLineStyle LineStyle { get; set; }
-        public bool ShowLineShadow { get; set; }
         public LineOrientation LineOrientation { get; set; }
-        public bool LineVisible { get; set; }
         public ImageAlignToText ImageAlignToText { get; set; }
         public bool AutoSizeInLayoutControl { get; set; }
         public string ToolTip { get; set; }
@@ -777,19 +721,14 @@ namespace DevExpress.XtraEditors
         public SimpleButton() { Appearance.Changed += (s, e) => Appearance.ApplyTo(this); }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearancePressed { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public ImageLocation ImageLocation { get; set; }
         public BorderStyles ButtonStyle { get; set; }
         public bool AllowFocus { get; set; } = true;
-        public bool AllowHtmlDraw { get; set; }
-        public ImageList ImageList2 { get; set; }
-        public SimpleButtonImageOptions ImageOptions { get; } = new SimpleButtonImageOptions();
         public SuperToolTip SuperTip { get => superTip; set { superTip = value; ToolTipController.DefaultController.SetSuperTip(this, value); } }
         public string ToolTip { get; set; }
     }
-    public class SimpleButtonImageOptions { public Image Image { get; set; } public ImageLocation Location { get; set; } }
 
     /// <summary>A panel with a border.</summary>
     public class PanelControl : Panel, ISupportInitialize
@@ -828,19 +767,6 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
 
-    public class XtraScrollableControl : ScrollableControl
-    {
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-    }
-
-    public static class XtraMessageBox
-    {
-        public static DialogResult Show(string text) => MessageBox.Show(text);
-        public static DialogResult Show(string text, string caption) => MessageBox.Show(text, caption);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => MessageBox.Show(text, caption, buttons, icon);
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => MessageBox.Show(owner, text, caption, buttons, icon);
-    }
-
     public class NavigatorButtonClickEventArgs : EventArgs
     {
         public NavigatorButtonClickEventArgs(NavigatorButton button) { Button = button; }
@@ -854,7 +780,6 @@ namespace DevExpress.XtraEditors
         public NavigatorButtonType ButtonType { get; }
         public bool Visible { get; set; } = true;
         public bool Enabled { get; set; } = true;
-        public string Hint { get; set; }
     }
 }
 
@@ -867,8 +792,6 @@ namespace DevExpress.XtraEditors.Controls
     public enum ExceptionMode { DisplayError, ThrowException, NoAction, Ignore }
     public enum PopupBorderStyles { Default, Simple, Flat, Style3D, NoBorder }
     public enum SearchMode { None, OnlyInPopup, AutoComplete, AutoFilter }
-    public enum PictureSizeMode { Clip, Stretch, Zoom, Squeeze, StretchHorizontal, StretchVertical }
-    public enum CheckStyles { Standard, Radio, Style1 }
     public enum ShowDropDown { Never, SingleClick, DoubleClick }
 
     public class ChangingEventArgs : CancelEventArgs
@@ -900,7 +823,6 @@ namespace DevExpress.XtraEditors.Controls
         public object DisplayValue { get; set; }
         public bool Handled { get; set; }
     }
-    public delegate void ProcessNewValueEventHandler(object sender, ProcessNewValueEventArgs e);
 
     public class ConvertEditValueEventArgs : EventArgs
     {
@@ -918,8 +840,6 @@ namespace DevExpress.XtraEditors.Controls
     }
     public delegate void SpinEventHandler(object sender, SpinEventArgs e);
 
-    public class ClosedEventArgs : EventArgs { }
-    public delegate void ClosedEventHandler(object sender, ClosedEventArgs e);
     public class CloseUpEventArgs : EventArgs
     {
         public CloseUpEventArgs(object value, bool accept) { Value = value; AcceptValue = accept; }
@@ -1036,7 +956,6 @@ namespace DevExpress.XtraEditors.Controls
         public LookUpColumnInfo this[string fieldName] => List.Cast<LookUpColumnInfo>().FirstOrDefault(c => c.FieldName == fieldName);
         public int Add(LookUpColumnInfo c) => List.Add(c);
         public void AddRange(LookUpColumnInfo[] cols) { foreach (var c in cols) List.Add(c); }
-        public int VisibleCount => List.Cast<LookUpColumnInfo>().Count(c => c.Visible);
     }
 }
 
@@ -1060,12 +979,8 @@ namespace DevExpress.XtraEditors.Mask
         public MaskType MaskType { get; set; }
         public string EditMask { get; set; } = "";
         public bool UseMaskAsDisplayFormat { get; set; }
-        public bool IgnoreMaskBlank { get; set; } = true;
-        public bool SaveLiteral { get; set; } = true;
-        public bool ShowPlaceHolders { get; set; } = true;
         public bool BeepOnError { get; set; }
         public AutoCompleteType AutoComplete { get; set; }
-        public char PlaceHolder { get; set; } = '_';
     }
     public enum AutoCompleteType { Default, None, Strong, Optimistic }
 }
@@ -1140,13 +1055,10 @@ namespace DevExpress.XtraEditors.Registrator
     public class EditorClassInfo
     {
         public EditorClassInfo(string name, Type editorType, Type propertiesType, Type viewInfoType, DevExpress.XtraEditors.Drawing.BaseEditPainter painter, bool designTimeVisible)
-        { Name = name; EditorType = editorType; PropertiesType = propertiesType; ViewInfoType = viewInfoType; Painter = painter; DesignTimeVisible = designTimeVisible; }
+        { Name = name; EditorType = editorType; PropertiesType = propertiesType; }
         public string Name { get; }
         public Type EditorType { get; }
         public Type PropertiesType { get; }
-        public Type ViewInfoType { get; }
-        public DevExpress.XtraEditors.Drawing.BaseEditPainter Painter { get; }
-        public bool DesignTimeVisible { get; }
     }
 
     public class EditorClassInfoCollection : CollectionBase
@@ -1166,8 +1078,7 @@ namespace DevExpress.XtraEditors.Registrator
     [AttributeUsage(AttributeTargets.Class)]
     public class UserRepositoryItemAttribute : Attribute
     {
-        public UserRepositoryItemAttribute(string registerMethodName) { RegisterMethodName = registerMethodName; }
-        public string RegisterMethodName { get; }
+        public UserRepositoryItemAttribute(string registerMethodName) { }
     }
 }
 

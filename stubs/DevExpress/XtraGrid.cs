@@ -31,7 +31,6 @@ namespace DevExpress.XtraGrid
     {
         public const int InvalidRowHandle = int.MinValue;
         public const int NewItemRowHandle = int.MinValue + 1;
-        public const int AutoFilterRowHandle = int.MinValue + 2;
 
         internal readonly CellGrid Grid = new CellGrid
         {
@@ -64,8 +63,7 @@ namespace DevExpress.XtraGrid
                 if (value != null) { value.GridControl = this; if (!ViewCollection.Contains(value)) ViewCollection.Add(value); value.Attach(); if (dataSource != null) value.SetDataSource(dataSource); }
             }
         }
-        public BaseView DefaultView => mainView;
-        public BaseView FocusedView { get => mainView; set { } }
+        public BaseView FocusedView => mainView;
         public ViewCollection ViewCollection { get; } = new ViewCollection();
         public ViewCollection Views => ViewCollection;
         /// <summary>Raised for a key in the grid or its editor before the grid handles it.</summary>
@@ -74,13 +72,10 @@ namespace DevExpress.XtraGrid
         internal event EventHandler DataSourceSet;
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
         public ControlNavigator EmbeddedNavigator { get; } = new ControlNavigator();
-        public bool UseEmbeddedNavigator { get; set; }
         string dataMember;
         /// <summary>The table of a DataSet source that the grid shows.</summary>
         public string DataMember { get => dataMember; set { dataMember = value; if (dataSource != null) DataSource = dataSource; } }
-        public GridLevelTree LevelTree { get; } = new GridLevelTree();
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
-        public bool ShowOnlyPredefinedDetails { get; set; }
 
         public object DataSource
         {
@@ -127,31 +122,17 @@ namespace DevExpress.XtraGrid
         public bool Contains(BaseView view) => List.Contains(view);
     }
 
-    public class GridLevelTree { public GridLevelNodeCollection Nodes { get; } = new GridLevelNodeCollection(); }
-    public class GridLevelNodeCollection : CollectionBase { }
 
     public class ControlNavigator : Panel
     {
         public NavigatorButtons Buttons { get; } = new NavigatorButtons();
         public event NavigatorButtonClickEventHandler ButtonClick;
-        public bool TextStringFormat { get; set; }
     }
     public class NavigatorButtons
     {
         public NavigatorButton Append { get; } = new NavigatorButton(NavigatorButtonType.Append);
         public NavigatorButton Remove { get; } = new NavigatorButton(NavigatorButtonType.Remove);
-        public NavigatorButton Edit { get; } = new NavigatorButton(NavigatorButtonType.Edit);
-        public NavigatorButton EndEdit { get; } = new NavigatorButton(NavigatorButtonType.EndEdit);
-        public NavigatorButton CancelEdit { get; } = new NavigatorButton(NavigatorButtonType.CancelEdit);
-        public NavigatorButton First { get; } = new NavigatorButton(NavigatorButtonType.First);
-        public NavigatorButton Last { get; } = new NavigatorButton(NavigatorButtonType.Last);
-        public NavigatorButton Next { get; } = new NavigatorButton(NavigatorButtonType.Next);
-        public NavigatorButton Prev { get; } = new NavigatorButton(NavigatorButtonType.Prev);
-        public NavigatorButton NextPage { get; } = new NavigatorButton(NavigatorButtonType.NextPage);
-        public NavigatorButton PrevPage { get; } = new NavigatorButton(NavigatorButtonType.PrevPage);
-        public NavigatorButtonCollection CustomButtons { get; } = new NavigatorButtonCollection();
     }
-    public class NavigatorButtonCollection : CollectionBase { public int Add(NavigatorButton b) => List.Add(b); }
 
     /// <summary>A split container around a grid; the second half stays collapsed until split.</summary>
     public class GridSplitContainer : SplitContainer, ISupportInitialize
@@ -159,7 +140,6 @@ namespace DevExpress.XtraGrid
         public GridSplitContainer() { Panel2Collapsed = true; }
         public GridControl Grid { get; set; }
         public GridControl SplitChildGrid { get; private set; }
-        public bool IsSplitViewVisible => !Panel2Collapsed;
 
         /// <summary>Shows a second grid over the same data in the second half; with SynchronizeFocusedRow both keep the same focused row.</summary>
         public void ShowSplitView()
@@ -181,7 +161,6 @@ namespace DevExpress.XtraGrid
             }
             Panel2Collapsed = false;
         }
-        public void HideSplitView() => Panel2Collapsed = true;
         bool syncing;
         void Sync(GridControl from, GridControl to)
         {
@@ -220,15 +199,12 @@ namespace DevExpress.XtraGrid.Columns
         public bool ShowInCustomizationForm { get; set; } = true;
         public bool TabStop { get; set; } = true;
         public DefaultBoolean AllowIncrementalSearch { get; set; }
-        public bool AllowMerge { get; set; }
-        public bool ShowInExpressionEditor { get; set; }
     }
     public class OptionsColumnFilter
     {
         public bool AllowFilter { get; set; } = true;
         public bool AllowAutoFilter { get; set; } = true;
         public DevExpress.XtraGrid.Columns.AutoFilterCondition AutoFilterCondition { get; set; }
-        public bool ImmediateUpdateAutoFilter { get; set; } = true;
     }
     public enum AutoFilterCondition { Default, Like, Equals, Contains, BeginsWith }
 
@@ -261,9 +237,7 @@ namespace DevExpress.XtraGrid.Columns
         public ColumnView View { get; internal set; }
         public string Name { get; set; }
         public string Caption { get => caption ?? fieldName; set { caption = value; Changed(); } }
-        public string CustomizationCaption { get; set; }
         public string FieldName { get => fieldName; set { fieldName = value ?? ""; Changed(); } }
-        public string FieldNameSortGroup { get; set; }
         public bool Visible
         {
             get => visible;
@@ -295,18 +269,12 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumnSummaryItem SummaryItem { get; }
         public GridColumnSummaryItemCollection Summary { get; } = new GridColumnSummaryItemCollection();
         public UnboundColumnType UnboundType { get; set; }
-        public string UnboundExpression { get; set; }
         public ColumnSortMode SortMode { get; set; }
         public ColumnSortOrder SortOrder { get => sortOrder; set { sortOrder = value; View?.ApplySort(); } }
-        public int SortIndex { get => View?.SortInfo.IndexOf(this) ?? -1; set { } }
-        public int GroupIndex { get; set; } = -1;
         public FixedStyle Fixed { get; set; }
         public object Tag { get; set; }
         public string ToolTip { get; set; }
-        public int AbsoluteIndex => View?.Columns.IndexOf(this) ?? -1;
         public int ImageIndex { get; set; } = -1;
-        public Type ColumnType => View?.FieldType(fieldName) ?? typeof(object);
-        public void BestFit() => View?.BestFitColumn(this);
         public void Resize(int width) => Width = width;
         void Changed() => View?.LayoutChanged();
         public override string ToString() => Caption;
@@ -334,9 +302,6 @@ namespace DevExpress.XtraGrid.Columns
         public int Add(GridColumn column) { if (List.Contains(column)) return List.IndexOf(column); column.View = view; column.PlaceLast(); int i = List.Add(column); view.LayoutChanged(); return i; }
         public GridColumn Add() { var c = view.CreateColumn(); Add(c); return c; }
         public void AddRange(GridColumn[] columns) { foreach (var c in columns) { c.View = view; c.PlaceLast(); if (!List.Contains(c)) List.Add(c); } view.LayoutChanged(); }
-        public GridColumn AddField(string fieldName) { var c = view.CreateColumn(); c.FieldName = fieldName; Add(c); return c; }
-        public GridColumn AddVisible(string fieldName) { var c = AddField(fieldName); c.Visible = true; return c; }
-        public GridColumn AddVisible(string fieldName, string caption) { var c = AddVisible(fieldName); c.Caption = caption; return c; }
         public void Remove(GridColumn column) { List.Remove(column); view.LayoutChanged(); }
         public int IndexOf(GridColumn column) => List.IndexOf(column);
         public bool Contains(GridColumn column) => List.Contains(column);
@@ -360,7 +325,6 @@ namespace DevExpress.XtraGrid.Columns
         public void Add(GridColumnSortInfo info) { SetSort(info); view.ApplySort(); }
         public void Add(GridColumn column, ColumnSortOrder order) => Add(new GridColumnSortInfo(column, order));
         public void AddRange(GridColumnSortInfo[] infos) { foreach (var i in infos) SetSort(i); view.ApplySort(); }
-        public void ClearAndAddRange(GridColumnSortInfo[] infos) { Clear(); AddRange(infos); }
         void SetSort(GridColumnSortInfo info)
         {
             int i = IndexOf(info.Column);
@@ -420,20 +384,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public int RowHandle { get; }
     }
     public delegate void InvalidRowExceptionEventHandler(object sender, InvalidRowExceptionEventArgs e);
-    public class BaseContainerValidateEditorEventArgs : EventArgs
-    {
-        public BaseContainerValidateEditorEventArgs(object value) { Value = value; }
-        public object Value { get; set; }
-        public bool Valid { get; set; } = true;
-        public string ErrorText { get; set; }
-    }
-    public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
-    public class InvalidValueExceptionEventArgs : ExceptionEventArgs
-    {
-        public InvalidValueExceptionEventArgs(string errorText, object value) : base(errorText, null) { Value = value; }
-        public object Value { get; set; }
-    }
-    public delegate void InvalidValueExceptionEventHandler(object sender, InvalidValueExceptionEventArgs e);
 
     public class CellValueChangedEventArgs : EventArgs
     {
@@ -446,16 +396,14 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { PrevFocusedRowHandle = prevFocusedRowHandle; FocusedRowHandle = focusedRowHandle; }
-        public int PrevFocusedRowHandle { get; }
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { FocusedRowHandle = focusedRowHandle; }
         public int FocusedRowHandle { get; }
     }
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
 
     public class FocusedColumnChangedEventArgs : EventArgs
     {
-        public FocusedColumnChangedEventArgs(GridColumn prevFocusedColumn, GridColumn focusedColumn) { PrevFocusedColumn = prevFocusedColumn; FocusedColumn = focusedColumn; }
-        public GridColumn PrevFocusedColumn { get; }
+        public FocusedColumnChangedEventArgs(GridColumn prevFocusedColumn, GridColumn focusedColumn) { FocusedColumn = focusedColumn; }
         public GridColumn FocusedColumn { get; }
     }
     public delegate void FocusedColumnChangedEventHandler(object sender, FocusedColumnChangedEventArgs e);
@@ -489,20 +437,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public ColumnSortOrder SortOrder { get; }
         public int Result { get; set; }
         public bool Handled { get; set; }
-        public object RowObject1 { get; internal set; }
-        public object RowObject2 { get; internal set; }
     }
     public delegate void CustomColumnSortEventHandler(object sender, CustomColumnSortEventArgs e);
-
-    public class CustomColumnDisplayTextEventArgs : EventArgs
-    {
-        public CustomColumnDisplayTextEventArgs(GridColumn column, object value, string displayText, int rowHandle) { Column = column; Value = value; DisplayText = displayText; ListSourceRowIndex = rowHandle; }
-        public GridColumn Column { get; }
-        public object Value { get; }
-        public string DisplayText { get; set; }
-        public int ListSourceRowIndex { get; }
-    }
-    public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
 
     public class CellValueChangingEventArgs : CellValueChangedEventArgs { public CellValueChangingEventArgs(int h, GridColumn c, object v) : base(h, c, v) { } }
 
@@ -511,29 +447,14 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool Editable { get; set; } = true;
         public bool ReadOnly { get; set; }
         public DefaultBoolean AllowAddRows { get; set; }
-        public DefaultBoolean AllowDeleteRows { get; set; } = DefaultBoolean.Default;
         public EditorShowMode EditorShowMode { get; set; }
-        public bool FocusLeaveOnTab { get; set; }
-        public bool AutoPopulateColumns { get; set; } = true;
-        public bool AutoSelectAllInEditor { get; set; } = true;
-        public bool ImmediateUpdateRowPosition { get; set; } = true;
         public bool AllowIncrementalSearch { get; set; }
-        public bool AutoExpandAllGroups { get; set; }
-        public bool AllowFixedGroups { get; set; }
-        public bool CacheValuesOnRowUpdating { get; set; }
-        public bool SmartVertScrollBar { get; set; }
-        public bool KeepFocusedRowOnUpdate { get; set; } = true;
-        public bool AllowPartialRedrawOnScrolling { get; set; }
-        public bool CopyToClipboardWithColumnHeaders { get; set; }
-        public bool AutoUpdateTotalSummary { get; set; } = true;
-        public bool AllowDeleteRowsBool { get; set; }
     }
     public class ColumnViewOptionsSelection
     {
         public bool MultiSelect { get; set; }
         public bool EnableAppearanceFocusedCell { get; set; } = true;
         public bool EnableAppearanceFocusedRow { get; set; } = true;
-        public bool EnableAppearanceHideSelection { get; set; } = true;
         public bool InvertSelection { get; set; }
         public GridMultiSelectMode MultiSelectMode { get; set; }
         public bool UseIndicatorForSelection { get; set; } = true;
@@ -542,106 +463,52 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         public bool AllowFilterEditor { get; set; } = true;
         public bool AllowColumnMRUFilterList { get; set; } = true;
-        public bool AllowMRUFilterList { get; set; } = true;
-        public bool AllowFilterIncrementalSearch { get; set; } = true;
-        public DefaultBoolean ShowAllTableValuesInFilterPopup { get; set; }
-        public bool UseNewCustomFilterDialog { get; set; }
     }
     public class ColumnViewOptionsView
     {
         public bool ShowGroupPanel { get; set; } = true;
         public bool ShowFooter { get; set; }
         public bool ShowIndicator { get; set; } = true;
-        public bool ShowColumnHeaders { get; set; } = true;
         public bool ShowBands { get; set; } = true;
         public bool ShowAutoFilterRow { get; set; }
-        public bool ShowDetailButtons { get; set; } = true;
         public bool ShowGroupExpandCollapseButtons { get; set; } = true;
-        public bool ShowGroupedColumns { get; set; }
         public DefaultBoolean ShowHorizontalLines { get; set; }
-        public DefaultBoolean ShowVerticalLines { get; set; }
         public bool EnableAppearanceOddRow { get; set; }
         public bool EnableAppearanceEvenRow { get; set; }
         public bool ColumnAutoWidth { get; set; } = true;
         public bool RowAutoHeight { get; set; }
-        public bool ShowFilterPanel { get; set; }
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
         public NewItemRowPosition NewItemRowPosition { get; set; }
-        public bool AllowCellMerge { get; set; }
-        public bool ShowPreview { get; set; }
         public GroupDrawMode GroupDrawMode { get; set; }
-        public bool AllowHtmlDrawHeaders { get; set; }
-        public bool ShowViewCaption { get; set; }
         public bool ShowButtons { get; set; } = true;
-        public bool ShowEmbeddedDetailIndent { get; set; }
-        public int HeaderFilterButtonShowMode { get; set; }
-        public bool ShowChildrenInGroupPanel { get; set; }
-        public bool AutoCalcPreviewLineCount { get; set; }
-        public bool ShowErrorPanel { get; set; }
-        public DefaultBoolean ShowIndicatorBool { get; set; }
     }
     public enum ShowFilterPanelMode { Default, ShowAlways, Never }
     public enum GroupDrawMode { Default, Standard, Office2003, Office }
     public class ColumnViewOptionsCustomization
     {
         public bool AllowColumnMoving { get; set; } = true;
-        public bool AllowColumnResizing { get; set; } = true;
         public bool AllowFilter { get; set; } = true;
         public bool AllowGroup { get; set; } = true;
         public bool AllowSort { get; set; } = true;
-        public bool AllowQuickHideColumns { get; set; } = true;
-        public bool AllowRowSizing { get; set; }
-        public bool AllowBandMoving { get; set; } = true;
-        public bool AllowBandResizing { get; set; } = true;
-        public bool AllowChangeColumnParent { get; set; }
-        public bool AllowChangeBandParent { get; set; }
-        public bool ShowBandsInCustomizationForm { get; set; } = true;
     }
     public class ColumnViewOptionsMenu
     {
         public bool EnableColumnMenu { get; set; } = true;
         public bool EnableFooterMenu { get; set; } = true;
-        public bool EnableGroupPanelMenu { get; set; } = true;
-        public bool ShowAutoFilterRowItem { get; set; } = true;
-        public bool ShowGroupSortSummaryItems { get; set; } = true;
-        public bool ShowDateTimeGroupIntervalItems { get; set; } = true;
     }
     public class ColumnViewOptionsNavigation
     {
         public bool AutoFocusNewRow { get; set; }
-        public bool AutoMoveRowFocus { get; set; } = true;
-        public bool EnterMoveNextColumn { get; set; }
-        public bool UseTabKey { get; set; } = true;
-        public bool UseOfficePageNavigation { get; set; } = true;
     }
     public class ColumnViewOptionsDetail
     {
         public bool EnableMasterViewMode { get; set; } = true;
-        public bool ShowDetailTabs { get; set; } = true;
-        public bool AllowExpandEmptyDetails { get; set; }
-        public bool SmartDetailExpand { get; set; } = true;
-        public bool AllowZoomDetail { get; set; } = true;
-        public bool EnableDetailToolTip { get; set; }
     }
-    public class ColumnViewOptionsPrint
-    {
-        public bool AutoWidth { get; set; } = true;
-        public bool PrintFooter { get; set; } = true;
-        public bool PrintHeader { get; set; } = true;
-        public bool PrintGroupFooter { get; set; } = true;
-        public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
-        public bool UsePrintStyles { get; set; } = true;
-    }
-    public class ColumnViewOptionsHint { public bool ShowCellHints { get; set; } = true; public bool ShowColumnHeaderHints { get; set; } = true; public bool ShowFooterHints { get; set; } = true; }
-    public class ColumnViewOptionsLayout { public bool StoreAllOptions { get; set; } public bool StoreAppearance { get; set; } }
-    public class ColumnViewOptionsFind { public bool AlwaysVisible { get; set; } public bool AllowFindPanel { get; set; } = true; }
 
     public class GridViewAppearances
     {
         public AppearanceObject Row { get; } = new AppearanceObject();
         public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
-        public AppearanceObject BandPanel { get; } = new AppearanceObject();
         public AppearanceObject SelectedRow { get; } = new AppearanceObject();
         public AppearanceObject FocusedRow { get; } = new AppearanceObject();
         public AppearanceObject FocusedCell { get; } = new AppearanceObject();
@@ -649,13 +516,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public AppearanceObject OddRow { get; } = new AppearanceObject();
         public AppearanceObject EvenRow { get; } = new AppearanceObject();
         public AppearanceObject FooterPanel { get; } = new AppearanceObject();
-        public AppearanceObject GroupFooter { get; } = new AppearanceObject();
-        public AppearanceObject GroupPanel { get; } = new AppearanceObject();
-        public AppearanceObject GroupRow { get; } = new AppearanceObject();
         public AppearanceObject Empty { get; } = new AppearanceObject();
         public AppearanceObject ViewCaption { get; } = new AppearanceObject();
-        public AppearanceObject TopNewRow { get; } = new AppearanceObject();
-        public AppearanceObject Preview { get; } = new AppearanceObject();
     }
 
     /// <summary>Base of the views.</summary>
@@ -666,36 +528,24 @@ namespace DevExpress.XtraGrid.Views.Base
         public string ViewCaption { get; set; }
         public virtual object DataSource => null;
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
-        public GridViewAppearances AppearancePrint { get; } = new GridViewAppearances();
         public virtual int RowCount => 0;
-        public bool IsEditing => (this as ColumnView)?.ActiveEditor != null;
         public event KeyEventHandler KeyDown;
         public event KeyEventHandler KeyUp;
         public event KeyPressEventHandler KeyPress;
         public event EventHandler Click;
-        public event EventHandler DoubleClick;
         public event MouseEventHandler MouseDown;
-        public event MouseEventHandler MouseUp;
-        public event EventHandler GotFocus;
-        public event EventHandler LostFocus;
-        public event EventHandler DataSourceChanged;
         internal void RaiseKeyDown(KeyEventArgs e) => KeyDown?.Invoke(this, e);
         internal void RaiseKeyUp(KeyEventArgs e) => KeyUp?.Invoke(this, e);
         internal void RaiseKeyPress(KeyPressEventArgs e) => KeyPress?.Invoke(this, e);
         internal void RaiseClick() => Click?.Invoke(this, EventArgs.Empty);
-        internal void RaiseDoubleClick() => DoubleClick?.Invoke(this, EventArgs.Empty);
         internal void RaiseMouseDown(MouseEventArgs e) => MouseDown?.Invoke(this, e);
-        internal void RaiseDataSourceChanged() => DataSourceChanged?.Invoke(this, EventArgs.Empty);
         internal virtual void Attach() { }
         internal virtual void Detach() { }
         internal virtual void SetDataSource(object source) { }
         public virtual void RefreshData() { }
         public void Focus() => GridControl?.Grid.Focus();
-        public bool IsFocusedView => GridControl?.ContainsFocus ?? false;
         public virtual void BeginUpdate() { }
         public virtual void EndUpdate() { }
-        public void BeginDataUpdate() => BeginUpdate();
-        public void EndDataUpdate() => EndUpdate();
         public virtual void LayoutChanged() { }
         public virtual void BeginInit() { }
         public virtual void EndInit() { }
@@ -752,36 +602,18 @@ namespace DevExpress.XtraGrid.Views.Base
         public ColumnViewOptionsMenu OptionsMenu { get; } = new ColumnViewOptionsMenu();
         public ColumnViewOptionsNavigation OptionsNavigation { get; } = new ColumnViewOptionsNavigation();
         public ColumnViewOptionsDetail OptionsDetail { get; } = new ColumnViewOptionsDetail();
-        public ColumnViewOptionsPrint OptionsPrint { get; } = new ColumnViewOptionsPrint();
-        public ColumnViewOptionsHint OptionsHint { get; } = new ColumnViewOptionsHint();
-        public ColumnViewOptionsLayout OptionsLayout { get; } = new ColumnViewOptionsLayout();
-        public ColumnViewOptionsFind OptionsFind { get; } = new ColumnViewOptionsFind();
         public ShowButtonModeEnum ShowButtonMode { get; set; }
-        public string ActiveFilterString { get; set; }
-        public bool ActiveFilterEnabled { get; set; } = true;
         public string NewItemRowText { get; set; }
-        public int FixedLineWidth { get; set; }
-        public int RowHeight { get; set; } = -1;
         public int ColumnPanelRowHeight { get; set; } = -1;
         public int FooterPanelHeight { get; set; } = -1;
-        public int GroupRowHeight { get; set; } = -1;
         public int PreviewLineCount { get; set; } = -1;
-        public int IndicatorWidth { get; set; } = -1;
-        public int HorzScrollStep { get; set; }
-        public ScrollVisibility HorzScrollVisibility { get; set; }
-        public ScrollVisibility VertScrollVisibility { get; set; }
         public GroupFooterShowMode GroupFooterShowMode { get; set; }
-        public int LevelIndent { get; set; } = -1;
-        public int PreviewIndent { get; set; } = -1;
         public BaseEdit ActiveEditor => activeEditor;
-        public string EditingValue => activeEditor?.EditValue?.ToString();
-        public ColumnViewGroupSummary GroupSummary { get; } = new ColumnViewGroupSummary();
 
         public event InitNewRowEventHandler InitNewRow;
         public event ValidateRowEventHandler ValidateRow;
         public event InvalidRowExceptionEventHandler InvalidRowException;
         public event RowObjectEventHandler RowUpdated;
-        public event RowObjectEventHandler BeforeLeaveRowEvent;
         public event RowAllowEventHandler BeforeLeaveRow;
         public event CellValueChangedEventHandler CellValueChanged;
         public event CellValueChangedEventHandler CellValueChanging;
@@ -789,23 +621,11 @@ namespace DevExpress.XtraGrid.Views.Base
         public event FocusedColumnChangedEventHandler FocusedColumnChanged;
         public event CancelEventHandler ShowingEditor;
         public event EventHandler ShownEditor;
-        public event EventHandler HiddenEditor;
-        public event BaseContainerValidateEditorEventHandler ValidatingEditor;
-        public event InvalidValueExceptionEventHandler InvalidValueException;
         public event CustomColumnSortEventHandler CustomColumnSort;
-        public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
         public event EventHandler EndSorting;
-        public event EventHandler StartSorting;
         public event RowFilterEventHandler CustomRowFilter;
-        public event EventHandler ColumnFilterChanged;
         public event FooterCellCustomDrawEventHandler CustomDrawFooterCell;
-        public event RowCellStyleEventHandler RowCellStyle;
-        public event RowStyleEventHandler RowStyle;
         public event RowClickEventHandler RowClick;
-        public event EventHandler SelectionChanged;
-        public event CustomRowCellEditEventHandler CustomRowCellEdit;
-        public event CustomRowCellEditEventHandler CustomRowCellEditForEditing;
-        public event CustomColumnDataEventHandler CustomUnboundColumnData;
         public event EventHandler Layout;
 
         internal DataGridView Grid => GridControl?.MainView == this ? GridControl.Grid : null;
@@ -829,11 +649,10 @@ namespace DevExpress.XtraGrid.Views.Base
                 Source.DataSource = new ArrayList(en.Cast<object>().Select(o => o is DataRow r ? r.Table.DefaultView.Cast<DataRowView>().FirstOrDefault(v => v.Row == r) ?? (object)r : o).ToList());
             }
             else { Source.DataSource = source; Source.DataMember = source is DataSet ? GridControl?.DataMember ?? "" : ""; }
-            if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns && source != null) PopulateColumns();
+            if (Columns.Count == 0 && source != null) PopulateColumns();
             else LayoutChanged();
             ApplySort();
             ApplyRowFilter();
-            RaiseDataSourceChanged();
             UpdateFooter();
             FireFocusedRowChanged();
         }
@@ -885,15 +704,12 @@ namespace DevExpress.XtraGrid.Views.Base
                     g.BeginInvoke((Action)(() => { if (g.CurrentCell != null && g.CurrentCell.RowIndex == e.RowIndex && g.CurrentCell.ColumnIndex == e.ColumnIndex) ShowEditorOnClick(); }));
             };
             g.CellClick += (s, e) => { if (e.RowIndex >= 0) RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), e.RowIndex)); RaiseClick(); };
-            g.CellDoubleClick += (s, e) => RaiseDoubleClick();
             g.KeyDown += OnGridKeyDown;
             g.KeyUp += (s, e) => RaiseKeyUp(e);
             g.KeyPress += OnGridKeyPress;
-            g.SelectionChanged += (s, e) => SelectionChanged?.Invoke(this, EventArgs.Empty);
             g.ColumnHeaderMouseClick += OnHeaderClick;
             g.ColumnWidthChanged += (s, e) => LayoutFooter();
             g.Scroll += (s, e) => { LayoutFooter(); if (activeEditor != null) CloseEditor(); };
-            g.RowPrePaint += OnRowPrePaint;
             if (!listHooked) { Source.ListChanged += (s, e) => UpdateFooter(); listHooked = true; }
             g.VisibleChanged += (s, e) => LayoutFooter();
             g.DataBindingComplete += (s, e) => ApplyRowFilter();
@@ -916,10 +732,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 HideEditor();
                 var visible = Columns.Cast<GridColumn>().Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
                 g.Columns.Clear();
-                g.ColumnHeadersVisible = OptionsView.ShowColumnHeaders;
                 g.RowHeadersVisible = OptionsView.ShowIndicator;
                 g.MultiSelect = OptionsSelection.MultiSelect;
-                g.AllowUserToResizeColumns = OptionsCustomization.AllowColumnResizing;
                 g.AllowUserToOrderColumns = false;
                 g.AutoSizeColumnsMode = OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
                 Appearance.HeaderPanel.ApplyTo(g.ColumnHeadersDefaultCellStyle);
@@ -971,32 +785,14 @@ namespace DevExpress.XtraGrid.Views.Base
             if (c == null || e.RowIndex < 0) return;
             object value = GetRowCellValue(e.RowIndex, c);
             string text = c.GetDisplayText(value);
-            if (CustomColumnDisplayText != null) { var a = new CustomColumnDisplayTextEventArgs(c, value, text, e.RowIndex); CustomColumnDisplayText(this, a); text = a.DisplayText; }
             e.Value = text;
             e.FormattingApplied = true;
-            if (RowCellStyle != null)
-            {
-                var app = new AppearanceObject();
-                RowCellStyle(this, new RowCellStyleEventArgs(e.RowIndex, c, app));
-                app.ApplyTo(e.CellStyle);
-            }
-        }
-
-        void OnRowPrePaint(object sender, DataGridViewRowPrePaintEventArgs e)
-        {
-            if (RowStyle == null || e.RowIndex < 0) return;
-            var app = new AppearanceObject();
-            RowStyle(this, new RowStyleEventArgs(e.RowIndex, app));
-            app.ApplyTo(Grid.Rows[e.RowIndex].DefaultCellStyle);
         }
 
         // ---- rows ----
         public override int RowCount => Grid?.Rows.Count ?? Source.Count;
         public int DataRowCount => Source.Count;
         public bool IsNewItemRow(int rowHandle) => rowHandle == GridControl.NewItemRowHandle || (pendingNewRow != null && rowHandle >= 0 && rowHandle < Source.Count && Source[rowHandle] == pendingNewRow);
-        public bool IsValidRowHandle(int rowHandle) => rowHandle >= 0 && rowHandle < Source.Count || rowHandle == GridControl.NewItemRowHandle && pendingNewRow != null;
-        public bool IsDataRow(int rowHandle) => rowHandle >= 0 && rowHandle < Source.Count;
-        public bool IsGroupRow(int rowHandle) => false;
         int PendingIndex => pendingNewRow == null ? -1 : Source.IndexOf(pendingNewRow);
         internal int ToIndex(int rowHandle) => rowHandle == GridControl.NewItemRowHandle ? PendingIndex : rowHandle;
 
@@ -1025,8 +821,6 @@ namespace DevExpress.XtraGrid.Views.Base
             if (row is DataRowView drv && drv.Row.Table == (list as DataView)?.Table) return drv.Row.Table.Rows.IndexOf(drv.Row);
             return list.IndexOf(row);
         }
-        public int GetVisibleIndex(int rowHandle) => ToIndex(rowHandle);
-        public int GetVisibleRowHandle(int visibleIndex) => visibleIndex;
 
         PropertyDescriptor Prop(string field)
         {
@@ -1045,16 +839,8 @@ namespace DevExpress.XtraGrid.Views.Base
             var p = Prop(field);
             if (p != null) { var v = p.GetValue(row); return v == DBNull.Value && !(row is DataRowView) ? null : v; }
             if (column != null && unboundValues.TryGetValue(row, out var d) && d.TryGetValue(column, out var u)) return u;
-            if (column != null && CustomUnboundColumnData != null)
-            {
-                var a = new CustomColumnDataEventArgs(column, ToIndex(rowHandle), null, true) { Row = row };
-                CustomUnboundColumnData(this, a);
-                return a.Value;
-            }
             return null;
         }
-        public object GetFocusedRowCellValue(string fieldName) => GetRowCellValue(FocusedRowHandle, fieldName);
-        public object GetFocusedRowCellValue(GridColumn column) => GetRowCellValue(FocusedRowHandle, column);
         public object GetListSourceRowCellValue(int listSourceRowIndex, string fieldName)
         {
             var list = XtraEditors.MemberReader.ToList(dataSource);
@@ -1063,16 +849,11 @@ namespace DevExpress.XtraGrid.Views.Base
         public object GetListSourceRowCellValue(int listSourceRowIndex, GridColumn column) => GetListSourceRowCellValue(listSourceRowIndex, column.FieldName);
         public string GetRowCellDisplayText(int rowHandle, string fieldName) => GetRowCellDisplayText(rowHandle, Columns.ColumnByFieldName(fieldName));
         public string GetRowCellDisplayText(int rowHandle, GridColumn column) => column == null ? "" : column.GetDisplayText(GetRowCellValue(rowHandle, column));
-        public string GetFocusedRowCellDisplayText(string fieldName) => GetRowCellDisplayText(FocusedRowHandle, fieldName);
-        public string GetFocusedRowCellDisplayText(GridColumn column) => GetRowCellDisplayText(FocusedRowHandle, column);
-        public string GetFocusedDisplayText() => GetRowCellDisplayText(FocusedRowHandle, FocusedColumn);
-        public object GetFocusedValue() => GetRowCellValue(FocusedRowHandle, FocusedColumn);
 
         public void SetRowCellValue(int rowHandle, string fieldName, object value) => SetRowCellValue(rowHandle, Columns.ColumnByFieldName(fieldName), fieldName, value);
         public void SetRowCellValue(int rowHandle, GridColumn column, object value) => SetRowCellValue(rowHandle, column, column?.FieldName, value);
         public void SetFocusedRowCellValue(string fieldName, object value) => SetRowCellValue(FocusedRowHandle, fieldName, value);
         public void SetFocusedRowCellValue(GridColumn column, object value) => SetRowCellValue(FocusedRowHandle, column, value);
-        public void SetFocusedValue(object value) => SetRowCellValue(FocusedRowHandle, FocusedColumn, value);
 
         void SetRowCellValue(int rowHandle, GridColumn column, string field, object value)
         {
@@ -1096,7 +877,6 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 if (!unboundValues.TryGetValue(row, out var d)) unboundValues[row] = d = new Dictionary<GridColumn, object>();
                 d[column] = value;
-                CustomUnboundColumnData?.Invoke(this, new CustomColumnDataEventArgs(column, ToIndex(rowHandle), value, false) { Row = row });
             }
             int idx = ToIndex(rowHandle);
             if (idx == FocusedIndex) rowModified = true;
@@ -1158,16 +938,10 @@ namespace DevExpress.XtraGrid.Views.Base
             FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, h));
         }
 
-        public bool IsFirstRow => FocusedIndex == 0;
         public bool IsLastRow => FocusedIndex == RowCount - 1;
-        public bool IsLastVisibleRow => IsLastRow;
         public void MoveNext() { if (FocusedIndex < RowCount - 1) FocusedRowHandle = FocusedIndex + 1; }
         public void MovePrev() { if (FocusedIndex > 0) FocusedRowHandle = FocusedIndex - 1; }
         public void MoveFirst() { if (RowCount > 0) FocusedRowHandle = 0; }
-        public void MoveLast() { if (RowCount > 0) FocusedRowHandle = RowCount - 1; }
-        public void MoveBy(int delta) { int i = Math.Max(0, Math.Min(RowCount - 1, FocusedIndex + delta)); if (i >= 0) FocusedRowHandle = i; }
-        public void MoveLastVisible() => MoveLast();
-        public void TopRowIndexReset() { }
 
         // ---- selection ----
         public override int[] GetSelectedRows()
@@ -1179,11 +953,6 @@ namespace DevExpress.XtraGrid.Views.Base
             return rows.OrderBy(r => r).ToArray();
         }
         public int SelectedRowsCount => GetSelectedRows().Length;
-        public void SelectRow(int rowHandle) { int i = ToIndex(rowHandle); if (Grid != null && i >= 0 && i < Grid.Rows.Count) Grid.Rows[i].Selected = true; }
-        public void UnselectRow(int rowHandle) { int i = ToIndex(rowHandle); if (Grid != null && i >= 0 && i < Grid.Rows.Count) Grid.Rows[i].Selected = false; }
-        public void SelectAll() => Grid?.SelectAll();
-        public void ClearSelection() => Grid?.ClearSelection();
-        public bool IsRowSelected(int rowHandle) => GetSelectedRows().Contains(ToIndex(rowHandle));
 
         // ---- editing ----
         internal RepositoryItem DefaultEditFor(GridColumn c)
@@ -1221,13 +990,6 @@ namespace DevExpress.XtraGrid.Views.Base
             if (ce.Cancel) return;
             int row = g.CurrentCell.RowIndex;
             var item = c.RealColumnEdit;
-            if (CustomRowCellEditForEditing != null || CustomRowCellEdit != null)
-            {
-                var a = new CustomRowCellEditEventArgs(FocusedRowHandle, c, item);
-                CustomRowCellEdit?.Invoke(this, a);
-                CustomRowCellEditForEditing?.Invoke(this, a);
-                item = a.RepositoryItem ?? item;
-            }
             var editor = item.CreateEditor();
             editor.inplace = true;
             editorColumn = c; editorRow = row;
@@ -1245,7 +1007,7 @@ namespace DevExpress.XtraGrid.Views.Base
             GridControl.Controls.Add(editor);
             editor.BringToFront();
             editor.Focus();
-            if (editor is TextEdit te && OptionsBehavior.AutoSelectAllInEditor) te.SelectAll();
+            if (editor is TextEdit te) te.SelectAll();
             ShownEditor?.Invoke(this, EventArgs.Empty);
         }
 
@@ -1281,22 +1043,11 @@ namespace DevExpress.XtraGrid.Views.Base
             if (activeEditor == null || !activeEditor.IsModified) return true;
             object parsed;
             try { parsed = activeEditor.RI.Parse(activeEditor, activeEditor.EditValue); }
-            catch (Exception ex) { parsed = null; var bad = new BaseContainerValidateEditorEventArgs(activeEditor.EditValue) { Valid = false, ErrorText = ex.Message }; return InvalidEditorValue(bad); }
-            var v = new BaseContainerValidateEditorEventArgs(parsed);
-            ValidatingEditor?.Invoke(this, v);
-            if (!v.Valid) return InvalidEditorValue(v);
+            catch (Exception ex) { MessageBox.Show(ex.Message, "Error"); return false; }
             var ed = activeEditor; var col = editorColumn; int row = editorRow;
             ed.IsModified = false;
-            SetRowCellValue(PendingIndex == row && pendingNewRow != null ? GridControl.NewItemRowHandle : row, col, v.Value);
+            SetRowCellValue(PendingIndex == row && pendingNewRow != null ? GridControl.NewItemRowHandle : row, col, parsed);
             return true;
-        }
-        bool InvalidEditorValue(BaseContainerValidateEditorEventArgs v)
-        {
-            var ie = new InvalidValueExceptionEventArgs(v.ErrorText, v.Value);
-            InvalidValueException?.Invoke(this, ie);
-            if (ie.ExceptionMode == ExceptionMode.DisplayError) MessageBox.Show(ie.ErrorText, ie.WindowCaption);
-            if (ie.ExceptionMode == ExceptionMode.Ignore) { HideEditor(); return true; }
-            return false;
         }
         public bool ValidateEditor() => PostEditor();
         public void CloseEditor() { if (PostEditor()) HideEditor(); }
@@ -1308,7 +1059,6 @@ namespace DevExpress.XtraGrid.Views.Base
             editorColumn = null; editorRow = -1;
             ed.Parent?.Controls.Remove(ed);
             ed.Dispose();
-            HiddenEditor?.Invoke(this, EventArgs.Empty);
         }
 
         void OnGridKeyDown(object sender, KeyEventArgs e)
@@ -1319,7 +1069,6 @@ namespace DevExpress.XtraGrid.Views.Base
             if (e.KeyCode == Keys.F2 || e.KeyCode == Keys.Enter && activeEditor == null && OptionsBehavior.Editable) { ShowEditor(); e.Handled = activeEditor != null; }
             else if (e.KeyCode == Keys.Down && IsLastRow && NewRowsAllowed && pendingNewRow == null) { AddNewRow(); e.Handled = true; }
             else if (e.KeyCode == Keys.Escape && rowModified) { CancelUpdateCurrentRow(); e.Handled = true; }
-            else if (e.KeyCode == Keys.Delete && OptionsBehavior.AllowDeleteRows == DefaultBoolean.True) { DeleteSelectedRows(); e.Handled = true; }
         }
 
         void OnGridKeyPress(object sender, KeyPressEventArgs e)
@@ -1434,11 +1183,8 @@ namespace DevExpress.XtraGrid.Views.Base
             UpdateFooter();
             FireFocusedRowChanged();
         }
-        public void DeleteSelectedRows() { foreach (var h in GetSelectedRows().OrderByDescending(h => h)) DeleteRow(h); }
         public void RefreshRow(int rowHandle) { int i = ToIndex(rowHandle); if (Grid != null && i >= 0 && i < Grid.Rows.Count) Grid.InvalidateRow(i); }
         public override void RefreshData() { Source.ResetBindings(false); Grid?.Invalidate(); UpdateFooter(); }
-        public void UpdateSummary() => UpdateFooter();
-        public void UpdateTotalSummary() => UpdateFooter();
 
         // ---- column errors ----
         public void SetColumnError(GridColumn column, string errorText) => SetColumnError(column, errorText, DevExpress.XtraEditors.DXErrorProvider.ErrorType.Default);
@@ -1481,7 +1227,6 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void ApplySort()
         {
             foreach (GridColumn c in Columns) SortInfo.SetFromColumn(c);
-            StartSorting?.Invoke(this, EventArgs.Empty);
             var parts = SortInfo.Cast<GridColumnSortInfo>().Where(s => Prop(s.Column.FieldName) != null)
                 .Select(s => "[" + s.Column.FieldName + "]" + (s.SortOrder == ColumnSortOrder.Descending ? " DESC" : " ASC")).ToList();
             if (Source.SupportsSorting && Source.DataSource != null)
@@ -1495,15 +1240,6 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public void BestFitColumns() { Grid?.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells); }
-        internal void BestFitColumn(GridColumn c) { int gi = GridIndexOf(c); if (gi >= 0) Grid.AutoResizeColumn(gi, DataGridViewAutoSizeColumnMode.AllCells); }
-        public void ExpandAllGroups() { }
-        public void CollapseAllGroups() { }
-        public void RefreshEditor(bool updateEditorValue) { if (updateEditorValue && activeEditor != null) activeEditor.EditValue = GetRowCellValue(FocusedRowHandle, editorColumn); }
-        public void InvalidateRow(int rowHandle) => RefreshRow(rowHandle);
-        public void InvalidateRowCell(int rowHandle, GridColumn column) => RefreshRow(rowHandle);
-        public void ShowCustomization() { }
-        public void MakeRowVisible(int rowHandle) { int i = ToIndex(rowHandle); if (Grid != null && i >= 0 && i < Grid.Rows.Count) Grid.FirstDisplayedScrollingRowIndex = i; }
-        public void MakeRowVisible(int rowHandle, bool invalidate) => MakeRowVisible(rowHandle);
 
         // ---- footer ----
         /// <summary>Computes the columns' summaries and shows them under their columns.</summary>
@@ -1539,10 +1275,9 @@ namespace DevExpress.XtraGrid.Views.Base
                 var app = new AppearanceObject();
                 app.Font = gc.Font;
                 if (!Appearance.FooterPanel.ForeColor.IsEmpty) app.ForeColor = Appearance.FooterPanel.ForeColor;
-                var args = new FooterCellCustomDrawEventArgs(c, app, label.Text);
+                var args = new FooterCellCustomDrawEventArgs(c, app);
                 CustomDrawFooterCell?.Invoke(this, args);
                 app.ApplyTo(label);
-                label.Text = args.Info.DisplayText;
                 gc.Footer.Controls.Add(label);
             }
             gc.Footer.ResumeLayout();
@@ -1577,18 +1312,18 @@ namespace DevExpress.XtraGrid.Views.Base
         }
         public void ExportToXlsx(string path, XlsxExportOptions options)
         {
-            using (var wb = BuildWorkbook(options?.SheetName))
+            using (var wb = BuildWorkbook())
             {
                 if (options != null && !options.ShowGridLines) foreach (var ws in wb.Worksheets) ws.ShowGridLines = false;
                 wb.SaveAs(path);
             }
         }
 
-        ClosedXML.Excel.XLWorkbook BuildWorkbook(string sheetName = null)
+        ClosedXML.Excel.XLWorkbook BuildWorkbook()
         {
             CloseEditor();
             var wb = new ClosedXML.Excel.XLWorkbook();
-            var ws = wb.Worksheets.Add(!string.IsNullOrEmpty(sheetName) ? sheetName : string.IsNullOrEmpty(ViewCaption) ? "Sheet" : ViewCaption);
+            var ws = wb.Worksheets.Add(string.IsNullOrEmpty(ViewCaption) ? "Sheet" : ViewCaption);
             var cols = Columns.Cast<GridColumn>().Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
             for (int j = 0; j < cols.Count; j++) { ws.Cell(1, j + 1).Value = cols[j].Caption; ws.Cell(1, j + 1).Style.Font.Bold = true; }
             for (int i = 0; i < Source.Count; i++)
@@ -1614,21 +1349,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
     }
 
-    public enum ScrollVisibility { Auto, Never, Always }
     public enum GroupFooterShowMode { Hidden, VisibleIfExpanded, VisibleAlways }
-    public class ColumnViewGroupSummary : CollectionBase { }
-
-    public class CustomColumnDataEventArgs : EventArgs
-    {
-        public CustomColumnDataEventArgs(GridColumn column, int listSourceRowIndex, object value, bool isGet) { Column = column; ListSourceRowIndex = listSourceRowIndex; Value = value; IsGetData = isGet; }
-        public GridColumn Column { get; }
-        public int ListSourceRowIndex { get; }
-        public object Value { get; set; }
-        public bool IsGetData { get; }
-        public bool IsSetData => !IsGetData;
-        public object Row { get; internal set; }
-    }
-    public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
 }
 
 namespace DevExpress.XtraGrid.Views.Grid
@@ -1651,32 +1372,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     }
     public delegate void RowClickEventHandler(object sender, RowClickEventArgs e);
 
-    public class RowCellStyleEventArgs : EventArgs
-    {
-        public RowCellStyleEventArgs(int rowHandle, GridColumn column, AppearanceObject appearance) { RowHandle = rowHandle; Column = column; Appearance = appearance; }
-        public int RowHandle { get; }
-        public GridColumn Column { get; }
-        public AppearanceObject Appearance { get; }
-    }
-    public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
-    public class RowStyleEventArgs : EventArgs
-    {
-        public RowStyleEventArgs(int rowHandle, AppearanceObject appearance) { RowHandle = rowHandle; Appearance = appearance; }
-        public int RowHandle { get; }
-        public AppearanceObject Appearance { get; }
-        public bool HighPriority { get; set; }
-    }
-    public delegate void RowStyleEventHandler(object sender, RowStyleEventArgs e);
-
-    public class CustomRowCellEditEventArgs : EventArgs
-    {
-        public CustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem item) { RowHandle = rowHandle; Column = column; RepositoryItem = item; }
-        public int RowHandle { get; }
-        public GridColumn Column { get; }
-        public RepositoryItem RepositoryItem { get; set; }
-    }
-    public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
-
     public class GridColumnReadOnlyCollection : ReadOnlyCollectionBase, IEnumerable<GridColumn>
     {
         public GridColumnReadOnlyCollection(IEnumerable<GridColumn> columns) { foreach (var c in columns) InnerList.Add(c); }
@@ -1693,34 +1388,17 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-    public class GridHitInfo
-    {
-        public int RowHandle { get; set; } = GridControl.InvalidRowHandle;
-        public GridColumn Column { get; set; }
-        public bool InRow => RowHandle >= 0;
-        public bool InRowCell => InRow && Column != null;
-        public bool InColumn { get; set; }
-    }
     public class GridViewInfo { }
 }
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-    public class FooterCellInfoArgs
-    {
-        public string DisplayText { get; set; }
-        public object Value { get; set; }
-    }
     /// <summary>Raised for each footer cell before it shows; the appearance set here is applied.</summary>
     public class FooterCellCustomDrawEventArgs : EventArgs
     {
-        public FooterCellCustomDrawEventArgs(GridColumn column, AppearanceObject appearance, string text) { Column = column; Appearance = appearance; Info = new FooterCellInfoArgs { DisplayText = text, Value = column.SummaryItem.SummaryValue }; }
+        public FooterCellCustomDrawEventArgs(GridColumn column, AppearanceObject appearance) { Column = column; Appearance = appearance; }
         public GridColumn Column { get; }
         public AppearanceObject Appearance { get; }
-        public FooterCellInfoArgs Info { get; }
-        public bool Handled { get; set; }
-        public Graphics Graphics => null;
-        public Rectangle Bounds { get; set; }
     }
     public delegate void FooterCellCustomDrawEventHandler(object sender, FooterCellCustomDrawEventArgs e);
 }
@@ -1753,7 +1431,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public bool AllowSize { get; set; } = true;
         public bool AllowPress { get; set; } = true;
         public bool ShowCaption { get; set; } = true;
-        public bool AllowHotTrack { get; set; } = true;
         public bool FixedWidth { get; set; }
         public bool ShowInCustomizationForm { get; set; } = true;
     }
@@ -1768,8 +1445,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public void AddRange(GridBand[] bands) { foreach (var b in bands) Add(b); }
         public GridBand AddBand(string caption) { var b = new GridBand { Caption = caption }; Add(b); return b; }
         public GridBand LastVisibleBand => List.Cast<GridBand>().Where(b => b.Visible).LastOrDefault();
-        public GridBand FirstVisibleBand => List.Cast<GridBand>().FirstOrDefault(b => b.Visible);
-        public int VisibleBandCount => List.Cast<GridBand>().Count(b => b.Visible);
         public void Remove(GridBand band) => List.Remove(band);
     }
 
@@ -1778,9 +1453,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         GridBand ownerBand;
         public GridBand OwnerBand { get => ownerBand; set { if (ownerBand == value) return; ownerBand?.Columns.RemoveQuiet(this); ownerBand = value; value?.Columns.AddQuiet(this); } }
         public int RowIndex { get; set; }
-        public int ColIndex { get; set; }
-        public int ColVIndex { get; set; }
-        public bool AutoFillDown { get; set; }
         public int RowCount { get; set; } = 1;
     }
 
@@ -1796,7 +1468,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         internal void AddQuiet(BandedGridColumn c) { if (!List.Contains(c)) List.Add(c); }
         internal void RemoveQuiet(BandedGridColumn c) => List.Remove(c);
         public int IndexOf(GridColumn c) => List.IndexOf(c);
-        public int VisibleColumnCount => List.Cast<BandedGridColumn>().Count(c => c.Visible);
     }
 
     /// <summary>A grid view whose columns sit in bands; the grid shows the band's columns in band order.</summary>
@@ -1809,9 +1480,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public new BandedGridColumnCollectionView Columns => new BandedGridColumnCollectionView(base.Columns);
         public override GridColumn CreateColumn() => new BandedGridColumn();
         internal void AddBandColumn(BandedGridColumn c) { if (!base.Columns.Contains(c)) base.Columns.Add(c); }
-        public BandedGridOptionsView OptionsViewBanded { get; } = new BandedGridOptionsView();
     }
-    public class BandedGridOptionsView { public bool ShowBands { get; set; } = true; }
 
     /// <summary>The banded view's columns, typed as banded columns.</summary>
     public class BandedGridColumnCollectionView : IEnumerable
@@ -1824,10 +1493,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public void AddRange(GridColumn[] columns) => inner.AddRange(columns);
         public int Add(GridColumn column) => inner.Add(column);
         public BandedGridColumn Add() => (BandedGridColumn)inner.Add();
-        public BandedGridColumn AddField(string fieldName) => (BandedGridColumn)inner.AddField(fieldName);
-        public BandedGridColumn AddVisible(string fieldName) => (BandedGridColumn)inner.AddVisible(fieldName);
-        public BandedGridColumn ColumnByFieldName(string fieldName) => (BandedGridColumn)inner.ColumnByFieldName(fieldName);
-        public BandedGridColumn ColumnByName(string name) => (BandedGridColumn)inner.ColumnByName(name);
         public void Clear() => inner.Clear();
         public void Remove(GridColumn c) => inner.Remove(c);
         public int IndexOf(GridColumn c) => inner.IndexOf(c);

@@ -33,13 +33,6 @@ namespace DevExpress.XtraTreeList
         public TreeListNode OldNode { get; }
     }
     public delegate void FocusedNodeChangedEventHandler(object sender, FocusedNodeChangedEventArgs e);
-    public class FocusedColumnChangedEventArgs : EventArgs
-    {
-        public FocusedColumnChangedEventArgs(TreeListColumn column, TreeListColumn oldColumn) { Column = column; OldColumn = oldColumn; }
-        public TreeListColumn Column { get; }
-        public TreeListColumn OldColumn { get; }
-    }
-    public delegate void FocusedColumnChangedEventHandler(object sender, FocusedColumnChangedEventArgs e);
     public class CellValueChangedEventArgs : NodeEventArgs
     {
         public CellValueChangedEventArgs(TreeListColumn column, TreeListNode node, object value) : base(node) { Column = column; Value = value; }
@@ -73,32 +66,16 @@ namespace DevExpress.XtraTreeList
         public bool ShowButtons { get; set; } = true;
         public bool ShowRoot { get; set; } = true;
         public bool ShowIndicator { get; set; } = true;
-        public bool ShowColumns { get; set; } = true;
-        public bool ShowHorzLines { get; set; } = true;
-        public bool ShowVertLines { get; set; } = true;
-        public bool ShowFocusedFrame { get; set; } = true;
-        public bool ShowSummaryFooter { get; set; }
         public bool EnableAppearanceEvenRow { get; set; }
         public bool EnableAppearanceOddRow { get; set; }
         public bool AutoWidth { get; set; } = true;
-        public bool ShowCheckBoxes { get; set; }
         public bool ShowAutoFilterRow { get; set; }
-        public bool ShowTreeLines { get; set; } = true;
     }
     public class TreeListOptionsBehavior
     {
         public bool Editable { get; set; } = true;
         public bool ReadOnly { get; set; }
         public bool AllowIncrementalSearch { get; set; }
-        public bool EnableFiltering { get; set; }
-        public bool AutoChangeParent { get; set; } = true;
-        public bool DragNodes { get; set; }
-        public bool ImmediateEditor { get; set; } = true;
-        public bool CloseEditorOnLostFocus { get; set; } = true;
-        public bool AllowExpandOnDblClick { get; set; } = true;
-        public bool PopulateServiceColumns { get; set; }
-        public bool AutoPopulateColumns { get; set; } = true;
-        public bool ShowEditorOnMouseUp { get; set; }
     }
     public class TreeListOptionsSelection
     {
@@ -124,7 +101,6 @@ namespace DevExpress.XtraTreeList
         public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
         public AppearanceObject EvenRow { get; } = new AppearanceObject();
         public AppearanceObject OddRow { get; } = new AppearanceObject();
-        public AppearanceObject TreeLine { get; } = new AppearanceObject();
         public AppearanceObject Empty { get; } = new AppearanceObject();
     }
 
@@ -154,7 +130,6 @@ namespace DevExpress.XtraTreeList
         int updateCount, nextId;
         bool building;
         TreeListNode lastFocused;
-        TreeListColumn lastFocusedColumn;
         BaseEdit activeEditor;
         TreeListNode editorNode;
         TreeListColumn editorColumn;
@@ -177,7 +152,7 @@ namespace DevExpress.XtraTreeList
                 if (e.ColumnIndex == 0 && node != null && node.HasChildren && e.X < 16 * (node.Level + 1)) { node.Expanded = !node.Expanded; return; }
                 Grid.BeginInvoke((Action)(() => { if (Grid.CurrentCell != null && Grid.CurrentCell.RowIndex == e.RowIndex && Grid.CurrentCell.ColumnIndex == e.ColumnIndex) ShowEditor(); }));
             };
-            Grid.CellDoubleClick += (s, e) => { var n = NodeAt(e.RowIndex); if (n != null && n.HasChildren && OptionsBehavior.AllowExpandOnDblClick && activeEditor == null) n.Expanded = !n.Expanded; };
+            Grid.CellDoubleClick += (s, e) => { var n = NodeAt(e.RowIndex); if (n != null && n.HasChildren && activeEditor == null) n.Expanded = !n.Expanded; };
             Grid.KeyDown += (s, e) =>
             {
                 OnKeyDown(e);
@@ -213,24 +188,15 @@ namespace DevExpress.XtraTreeList
         public LineStyle TreeLineStyle { get; set; }
         public string KeyFieldName { get; set; } = "ID";
         public string ParentFieldName { get; set; } = "ParentID";
-        public object RootValue { get; set; } = 0;
         public BaseEdit ActiveEditor => activeEditor;
-        public bool IsUnboundMode => dataSource == null;
-        public int AllNodesCount => AllNodes().Count();
 
         public event FocusedNodeChangedEventHandler FocusedNodeChanged;
-        public event FocusedColumnChangedEventHandler FocusedColumnChanged;
         public event CellValueChangedEventHandler CellValueChanged;
         public event CellValueChangedEventHandler CellValueChanging;
         public event GetCustomNodeCellEditEventHandler CustomNodeCellEdit;
-        public event GetCustomNodeCellEditEventHandler CustomNodeCellEditForEditing;
         public event CancelEventHandler ShowingEditor;
         public event EventHandler ShownEditor;
-        public event EventHandler HiddenEditor;
         public event CompareNodeValuesEventHandler CompareNodeValues;
-        public event NodeEventHandler AfterExpand;
-        public event NodeEventHandler AfterCollapse;
-        public event EventHandler SelectionChanged;
 
         public object DataSource
         {
@@ -246,7 +212,7 @@ namespace DevExpress.XtraTreeList
             if (dataSource != null)
             {
                 var rows = MemberReader.ToList(dataSource).Cast<object>().ToList();
-                if (Columns.Count == 0 && rows.Count > 0 && OptionsBehavior.AutoPopulateColumns)
+                if (Columns.Count == 0 && rows.Count > 0)
                     foreach (PropertyDescriptor p in TypeDescriptor.GetProperties(rows[0])) { var c = Columns.Add(); c.FieldName = p.Name; c.Caption = p.Name; c.VisibleIndex = Columns.Count - 1; }
                 var byKey = new Dictionary<object, TreeListNode>();
                 var nodes = new List<(TreeListNode node, object parent)>();
@@ -267,7 +233,6 @@ namespace DevExpress.XtraTreeList
         }
 
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode) => AppendNode(nodeData, parentNode, null);
-        public TreeListNode AppendNode(object nodeData, int parentNodeId) => AppendNode(nodeData, FindNodeByID(parentNodeId));
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode, object tag)
         {
             var n = new TreeListNode(++nextId, this) { Tag = tag };
@@ -290,15 +255,8 @@ namespace DevExpress.XtraTreeList
         public void RefreshDataSource() { if (dataSource != null) BuildFromDataSource(); else Rebuild(); }
         public override void Refresh() { Rebuild(); base.Refresh(); }
         public void ExpandAll() { foreach (var n in AllNodes()) n.SetExpanded(true); Rebuild(); }
-        public void CollapseAll() { foreach (var n in AllNodes()) n.SetExpanded(false); Rebuild(); }
         public void ClearSorting() { foreach (TreeListColumn c in Columns) c.SortOrderQuiet = SortOrder.None; Rebuild(); }
-        public void DeleteNode(TreeListNode node) { (node.ParentNode?.Nodes ?? Nodes).RemoveQuiet(node); Rebuild(); }
         public object GetDataRecordByNode(TreeListNode node) => node?.Record;
-        public TreeListNode FindNodeByID(int id) => AllNodes().FirstOrDefault(n => n.Id == id);
-        public TreeListNode FindNodeByKeyID(object key) => AllNodes().FirstOrDefault(n => MemberReader.Same(MemberReader.Get(n.Record, KeyFieldName), key));
-        public TreeListNode FindNodeByFieldValue(string fieldName, object value) => AllNodes().FirstOrDefault(n => MemberReader.Same(n.GetValue(fieldName), value));
-        public TreeListNode GetNodeByVisibleIndex(int index) => NodeAt(index);
-        public int GetVisibleIndexByNode(TreeListNode node) => VisibleNodes().IndexOf(node);
 
         internal IEnumerable<TreeListNode> AllNodes() => Nodes.Cast<TreeListNode>().SelectMany(n => new[] { n }.Concat(n.Descendants()));
 
@@ -332,14 +290,13 @@ namespace DevExpress.XtraTreeList
             RefreshNode(node);
         }
 
-        internal RepositoryItem EditFor(TreeListNode node, TreeListColumn column, bool forEditing)
+        internal RepositoryItem EditFor(TreeListNode node, TreeListColumn column)
         {
             var item = column.ColumnEdit;
-            if (CustomNodeCellEdit != null || forEditing && CustomNodeCellEditForEditing != null)
+            if (CustomNodeCellEdit != null)
             {
                 var e = new GetCustomNodeCellEditEventArgs(column, node, item);
                 CustomNodeCellEdit?.Invoke(this, e);
-                if (forEditing) CustomNodeCellEditForEditing?.Invoke(this, e);
                 item = e.RepositoryItem;
             }
             return item;
@@ -348,7 +305,7 @@ namespace DevExpress.XtraTreeList
         internal string DisplayText(TreeListNode node, TreeListColumn column)
         {
             var v = GetNodeValue(node, column);
-            var item = EditFor(node, column, false);
+            var item = EditFor(node, column);
             if (item != null) return item.GetDisplayText(v);
             if (!string.IsNullOrEmpty(column.Format.FormatString)) return column.Format.GetDisplayText(v);
             return v == null || v == DBNull.Value ? "" : v.ToString();
@@ -412,7 +369,6 @@ namespace DevExpress.XtraTreeList
                 var cols = Columns.Cast<TreeListColumn>().Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
                 Grid.Rows.Clear();
                 Grid.Columns.Clear();
-                Grid.ColumnHeadersVisible = OptionsView.ShowColumns;
                 Grid.RowHeadersVisible = OptionsView.ShowIndicator;
                 Grid.MultiSelect = OptionsSelection.MultiSelect;
                 Grid.AutoSizeColumnsMode = OptionsView.AutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
@@ -457,12 +413,6 @@ namespace DevExpress.XtraTreeList
             for (int i = 0; i < Grid.Columns.Count; i++) Grid.Rows[r].Cells[i].Value = CellText(node, ColumnOf(i), i == 0);
         }
 
-        internal void NodeExpandedChanged(TreeListNode node)
-        {
-            Rebuild();
-            if (node.Expanded) AfterExpand?.Invoke(this, new NodeEventArgs(node)); else AfterCollapse?.Invoke(this, new NodeEventArgs(node));
-        }
-
         internal List<TreeListNode> SelectedNodes()
         {
             var list = Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Tag as TreeListNode).Where(n => n != null).ToList();
@@ -494,13 +444,11 @@ namespace DevExpress.XtraTreeList
         public void MoveNext() { int r = Grid.CurrentCell?.RowIndex ?? -1; if (r + 1 < Grid.Rows.Count) SetFocusedNode(NodeAt(r + 1)); }
         public void MovePrev() { int r = Grid.CurrentCell?.RowIndex ?? 0; if (r > 0) SetFocusedNode(NodeAt(r - 1)); }
         public void MoveFirst() { if (Grid.Rows.Count > 0) SetFocusedNode(NodeAt(0)); }
-        public void MoveLast() { if (Grid.Rows.Count > 0) SetFocusedNode(NodeAt(Grid.Rows.Count - 1)); }
 
         void OnCurrentCellChanged()
         {
             if (building) return;
             var col = FocusedColumn;
-            if (col != lastFocusedColumn) { var old = lastFocusedColumn; lastFocusedColumn = col; FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(col, old)); }
             var node = FocusedNode;
             if (node == lastFocused) return;
             CloseEditor();
@@ -509,7 +457,6 @@ namespace DevExpress.XtraTreeList
             // An emptied tree (its data source cleared before the next is set) has no node to report.
             if (node == null) return;
             FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(oldNode, node));
-            SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
 
         // ---- editing ----
@@ -521,7 +468,7 @@ namespace DevExpress.XtraTreeList
             var ce = new CancelEventArgs();
             ShowingEditor?.Invoke(this, ce);
             if (ce.Cancel) return;
-            var item = EditFor(node, col, true) ?? new RepositoryItemTextEdit();
+            var item = EditFor(node, col) ?? new RepositoryItemTextEdit();
             var editor = item.CreateEditor();
             editor.inplace = true;
             editor.EditValue = GetNodeValue(node, col);
@@ -561,7 +508,6 @@ namespace DevExpress.XtraTreeList
             activeEditor = null; editorNode = null; editorColumn = null;
             ed.Parent?.Controls.Remove(ed);
             ed.Dispose();
-            HiddenEditor?.Invoke(this, EventArgs.Empty);
         }
 
         public void SetColumnError(TreeListColumn column, string errorText)
@@ -578,7 +524,6 @@ namespace DevExpress.XtraTreeList
             int gi = column == null ? -1 : GridIndexOf(column);
             return gi >= 0 ? Grid[gi, Grid.CurrentCell.RowIndex].ErrorText : Grid.Rows[Grid.CurrentCell.RowIndex].ErrorText;
         }
-        public void ClearColumnErrors() { foreach (DataGridViewRow r in Grid.Rows) { r.ErrorText = ""; foreach (DataGridViewCell c in r.Cells) c.ErrorText = ""; } }
     }
 
     public delegate void NodeEventHandler(object sender, NodeEventArgs e);
@@ -621,7 +566,6 @@ namespace DevExpress.XtraTreeList.Columns
         internal SortOrder SortOrderQuiet { set => sortOrder = value; }
         public int SortIndex { get; set; }
         public UnboundColumnType UnboundType { get; set; }
-        public int AbsoluteIndex => TreeList?.Columns.IndexOf(this) ?? -1;
         public object Tag { get; set; }
         void Changed() => TreeList?.Rebuild();
         public override string ToString() => Caption;
@@ -634,12 +578,9 @@ namespace DevExpress.XtraTreeList.Columns
         public TreeListColumn this[int index] => (TreeListColumn)List[index];
         public TreeListColumn this[string fieldName] => ColumnByFieldName(fieldName) ?? List.Cast<TreeListColumn>().FirstOrDefault(c => c.Name == fieldName);
         public TreeListColumn ColumnByFieldName(string fieldName) => List.Cast<TreeListColumn>().FirstOrDefault(c => c.FieldName == fieldName);
-        public TreeListColumn ColumnByName(string name) => List.Cast<TreeListColumn>().FirstOrDefault(c => c.Name == name);
         public TreeListColumn Add() { var c = new TreeListColumn(); Add(c); return c; }
         public int Add(TreeListColumn column) { column.TreeList = tree; int i = List.Add(column); tree.Rebuild(); return i; }
         public void AddRange(TreeListColumn[] columns) { foreach (var c in columns) { c.TreeList = tree; List.Add(c); } tree.Rebuild(); }
-        public TreeListColumn AddField(string fieldName) { var c = Add(); c.FieldName = fieldName; return c; }
-        public TreeListColumn AddVisible(string fieldName) { var c = AddField(fieldName); c.Visible = true; return c; }
         public int IndexOf(TreeListColumn column) => List.IndexOf(column);
         public void Remove(TreeListColumn column) { List.Remove(column); tree.Rebuild(); }
         protected override void OnClearComplete() => tree.Rebuild();
@@ -663,7 +604,7 @@ namespace DevExpress.XtraTreeList.Nodes
         public CheckState CheckState { get => Checked ? CheckState.Checked : CheckState.Unchecked; set => Checked = value == CheckState.Checked; }
         public int Level => ParentNode == null ? 0 : ParentNode.Level + 1;
         public bool HasChildren => Nodes.Count > 0;
-        public bool Expanded { get => expanded; set { if (expanded == value) return; expanded = value; TreeList.NodeExpandedChanged(this); } }
+        public bool Expanded { get => expanded; set { if (expanded == value) return; expanded = value; TreeList.Rebuild(); } }
         internal void SetExpanded(bool value) => expanded = value;
         public bool Selected
         {
@@ -677,11 +618,7 @@ namespace DevExpress.XtraTreeList.Nodes
         public TreeListNode PrevNode { get { int i = Index; return i > 0 ? Owner[i - 1] : null; } }
         public TreeListNode FirstNode => Nodes.FirstNode;
         public TreeListNode LastNode => Nodes.LastNode;
-        public TreeListNode RootNode => ParentNode == null ? this : ParentNode.RootNode;
-        public TreeListNode NextVisibleNode { get { var v = TreeList.VisibleNodes(); int i = v.IndexOf(this); return i >= 0 && i + 1 < v.Count ? v[i + 1] : null; } }
-        public TreeListNode PrevVisibleNode { get { var v = TreeList.VisibleNodes(); int i = v.IndexOf(this); return i > 0 ? v[i - 1] : null; } }
         internal IEnumerable<TreeListNode> Descendants() => Nodes.Cast<TreeListNode>().SelectMany(n => new[] { n }.Concat(n.Descendants()));
-        public bool HasAsParent(TreeListNode node) { for (var p = ParentNode; p != null; p = p.ParentNode) if (p == node) return true; return false; }
         public void ExpandAll() { foreach (var n in new[] { this }.Concat(Descendants())) n.SetExpanded(true); TreeList.Rebuild(); }
 
         public object GetValue(int columnIndex) => columnIndex >= 0 && columnIndex < TreeList.Columns.Count ? TreeList.GetNodeValue(this, TreeList.Columns[columnIndex]) : (Record is object[] arr && columnIndex >= 0 && columnIndex < arr.Length ? arr[columnIndex] : null);
