@@ -47,6 +47,11 @@ namespace Security.Tests
                     Assert.Equal(new object[] { "UAB Medis", 900m, 189m }, new object[] { eu.PartnerName, eu.Amount, eu.AmountVAT }); // USD at 0.9
 
                     InteropUi.Edit(lv, 0, "AmountVAT", 104.5m);
+                    // A rate over 100 typed into the cell is capped when Return leaves its editor.
+                    lv.FocusedColumn = lv.Columns["VatRate"];
+                    InteropUi.Type(lv, 150m);
+                    typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(lv.ActiveEditor, new object[] { new KeyEventArgs(Keys.Enter) });
+                    Assert.Equal(100m, row.VatRate);
                     using (new Dialogs(Dialogs.Type("txtFieldName", "Marts 2024", "Saglabāt")))
                         InteropUi.Click(vd, "biSave");
                     var saved = db.repVATdeclarationAppReportSpecial.Single(r => r.ReportName == "Marts 2024");
