@@ -367,19 +367,21 @@ namespace DevExpress.XtraNavBar
             foreach (NavBarGroup g in Groups)
             {
                 if (!g.Visible) continue;
-                var head = new Label { Text = g.Caption, AutoSize = false, Width = Math.Max(50, Width - 8), Height = 22, Font = new Font(Font, FontStyle.Bold), TextAlign = ContentAlignment.MiddleLeft };
+                var head = new Label { Text = g.Caption, AutoSize = false, Height = 22, Font = new Font(Font, FontStyle.Bold), TextAlign = ContentAlignment.MiddleLeft };
                 Appearance.GroupHeader.ApplyTo(head);
                 panel.Controls.Add(head);
                 foreach (NavBarItemLink l in g.ItemLinks)
                 {
                     if (!l.Item.Visible) continue;
                     var link = l;
-                    var lab = new LinkLabel { Text = l.Caption, AutoSize = false, Width = Math.Max(50, Width - 8), Height = 20, Enabled = l.Item.Enabled, Image = l.Item.SmallImage, ImageAlign = ContentAlignment.MiddleLeft, Padding = new Padding(l.Item.SmallImage != null ? 18 : 4, 0, 0, 0), Tag = l, LinkBehavior = LinkBehavior.HoverUnderline };
+                    // The indent is a Margin: Mono's LinkLabel clips its text by a left Padding twice, which cut off the caption's start.
+                    var lab = new LinkLabel { Text = l.Caption, AutoSize = false, Height = 20, Enabled = l.Item.Enabled, Image = l.Item.SmallImage, ImageAlign = ContentAlignment.MiddleLeft, Margin = new Padding(l.Item.SmallImage != null ? 21 : 7, 0, 3, 0), Tag = l, LinkBehavior = LinkBehavior.HoverUnderline };
                     Appearance.Item.ApplyTo(lab);
                     lab.LinkClicked += (s, e) => { if (AllowSelectedLink) SelectedLink = link; };
                     panel.Controls.Add(lab);
                 }
             }
+            FitWidths();
             panel.ResumeLayout();
             PaintSelection();
         }
@@ -389,7 +391,8 @@ namespace DevExpress.XtraNavBar
             foreach (Control c in panel.Controls)
                 if (c is LinkLabel l) l.Font = new Font(Font, l.Tag == selected ? FontStyle.Bold : FontStyle.Regular);
         }
-        protected override void OnResize(EventArgs e) { base.OnResize(e); foreach (Control c in panel.Controls) c.Width = Math.Max(50, Width - 8); }
+        protected override void OnResize(EventArgs e) { base.OnResize(e); FitWidths(); }
+        void FitWidths() { foreach (Control c in panel.Controls) c.Width = Math.Max(50, Width - 2 - c.Margin.Horizontal); }
     }
 }
 

@@ -191,6 +191,8 @@ namespace DevExpress.XtraEditors
             inner.KeyUp += (s, e) => OnKeyUp(e);
             inner.KeyPress += (s, e) => OnKeyPress(e);
             inner.PreviewKeyDown += (s, e) => OnPreviewKeyDown(e);
+            // In a grid, Tab goes to the editor's KeyDown, where the grid moves to the next cell.
+            inner.PreviewKeyDown += (s, e) => { if (inplace && e.KeyCode == Keys.Tab) e.IsInputKey = true; };
             inner.Click += (s, e) => OnClick(e);
             inner.DoubleClick += (s, e) => OnDoubleClick(e);
             inner.MouseEnter += (s, e) => OnMouseEnter(e);
@@ -530,7 +532,12 @@ namespace DevExpress.XtraEditors
         internal override int ItemCount => Rows.Count;
         internal override object ValueAt(int i) => MemberReader.Get(Rows[i], LookUpProperties.ValueMember);
         internal override string TextAt(int i) => LookUpProperties.FormatDisplay(MemberReader.Get(Rows[i], LookUpProperties.DisplayMember));
-        internal override object ParseText(string text) => Combo.SelectedIndex >= 0 ? ValueAt(Combo.SelectedIndex) : (string.IsNullOrEmpty(text) ? null : EditValue);
+        internal override object ParseText(string text)
+        {
+            // Typed text takes the row whose display text it is.
+            for (int i = 0; i < ItemCount; i++) if (TextAt(i) == text) return ValueAt(i);
+            return Combo.SelectedIndex >= 0 ? ValueAt(Combo.SelectedIndex) : (string.IsNullOrEmpty(text) ? null : EditValue);
+        }
 
         /// <summary>The DataSource row whose ValueMember is the EditValue.</summary>
         public object GetSelectedDataRow() => LookUpProperties.GetDataSourceRowByKeyValue(EditValue);

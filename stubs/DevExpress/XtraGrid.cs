@@ -1078,6 +1078,7 @@ namespace DevExpress.XtraGrid.Views.Base
             ShowEditor();
             // The key goes into the text box itself, whose change sets the value.
             if (activeEditor is TextEdit te && te.TextBox != null) { te.TextBox.Text = e.KeyChar.ToString(); te.SelectionStart = te.Text.Length; e.Handled = true; }
+            else if (activeEditor is ComboBoxEdit cb && cb.Combo.DropDownStyle == ComboBoxStyle.DropDown) { cb.Combo.Text = e.KeyChar.ToString(); cb.Combo.SelectionStart = 1; e.Handled = true; }
         }
 
         void OnHeaderClick(object sender, DataGridViewCellMouseEventArgs e)

@@ -50,6 +50,24 @@ namespace Security.Tests
             grid.GetType().GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new KeyEventArgs(key) });
         }
 
+        /// <summary>
+        /// Types the text on the form's focused control as the message loop hands keys on: PreviewKeyDown and the
+        /// dialog keys first, then the control itself. "\t" and "\r" are the Tab and Return keys, other characters are typed.
+        /// </summary>
+        public static void Press(Form form, string text)
+        {
+            foreach (char ch in text)
+            {
+                var c = Focused(form);
+                var m = ch == '\t' || ch == '\r' ? Message.Create(c.Handle, 0x100, (IntPtr)(ch == '\t' ? Keys.Tab : Keys.Return), IntPtr.Zero) : Message.Create(c.Handle, 0x102, (IntPtr)ch, IntPtr.Zero);
+                if (c.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
+                    typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { m });
+                Application.DoEvents();
+            }
+        }
+
+        static Control Focused(Control c) => c.Focused ? c : c.Controls.Cast<Control>().Select(Focused).FirstOrDefault(f => f != null);
+
         /// <summary>Types a value into a tree list node's first cell through its editor.</summary>
         public static void Edit(DevExpress.XtraTreeList.TreeList tl, DevExpress.XtraTreeList.Nodes.TreeListNode node, object value)
         {

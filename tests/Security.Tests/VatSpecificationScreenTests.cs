@@ -42,14 +42,11 @@ namespace Security.Tests
 
                     var rows = InteropUi.Find<UCBandedGridControl>(spec, "ucSpecification").gvBanded;
                     Assert.Equal(2, rows.RowCount); // the seeded 71.10 / 53.10 row and the blank entry row
-                    // Return walks the row's cells; on the last row's Sign the second Return saves it.
+                    // Account codes typed into the lookups, Tab to the next cell; on the last row's Sign the second Return saves it.
                     rows.FocusedRowHandle = 1;
                     rows.FocusedColumn = rows.Columns["AmountDebetID"];
-                    InteropUi.Type(rows, 4);
-                    InteropUi.Key(rows, Keys.Return);
-                    InteropUi.Key(rows, Keys.Return);
-                    InteropUi.Type(rows, 5);
-                    for (int i = 0; i < 4; i++) InteropUi.Key(rows, Keys.Return);
+                    ConfigUi.Get<Control>(rows.GridControl, "Grid").Focus();
+                    InteropUi.Press(rows.GridControl.FindForm(), "57211\t\t5310\t\t\r\r");
                     Assert.Equal(new[] { "4:5:2", "6:5:2" }, db.repVATdeclarationSpecification.Where(s => s.FieldID == 1).ToList()
                         .Select(s => s.AmountDebetID + ":" + s.AmountCreditID + ":" + s.Sign).OrderBy(x => x).ToArray());
 
