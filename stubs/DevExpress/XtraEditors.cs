@@ -192,7 +192,7 @@ namespace DevExpress.XtraEditors
             inner.KeyPress += (s, e) => OnKeyPress(e);
             inner.PreviewKeyDown += (s, e) => OnPreviewKeyDown(e);
             // In a grid, Tab goes to the editor's KeyDown, where the grid moves to the next cell.
-            inner.PreviewKeyDown += (s, e) => { if (inplace && e.KeyCode == Keys.Tab) e.IsInputKey = true; };
+            inner.PreviewKeyDown += (s, e) => { if (inplace && Parent is DevExpress.XtraGrid.GridControl && e.KeyCode == Keys.Tab) e.IsInputKey = true; };
             inner.Click += (s, e) => OnClick(e);
             inner.DoubleClick += (s, e) => OnDoubleClick(e);
             inner.MouseEnter += (s, e) => OnMouseEnter(e);
