@@ -103,8 +103,10 @@ namespace Host
                     foreach (string file in Directory.GetFiles(folder, "*.sv3up"))
                         Console.WriteLine($"Sent {Path.GetFileName(file)}: " + string.Join(" ", (string[])telema.sendDocument(file, gln, name, regNr, vatNr)));
                     string[] earlier = Directory.GetFiles(inbox);
-                    Console.WriteLine("Received: " + telema.getDocsToImport(inbox));
+                    // getDocsToImport answers a status (-1 error, 0 nothing new, 1 received), not a count.
+                    Console.WriteLine("Receive status: " + telema.getDocsToImport(inbox));
                     string[] files = Directory.GetFiles(inbox).Except(earlier).ToArray();
+                    Console.WriteLine("Received: " + files.Length);
                     var received = files.Select(Path.GetFileNameWithoutExtension).ToArray();
                     foreach (string file in files)
                         Console.WriteLine($"  {Path.GetFileName(file)}: {File.ReadAllText(file)}");

@@ -1,0 +1,4 @@
+namespace Eltalor.Div.Client
+{
+    public enum AddresseeOwnerUpdatePersonType { NaturalPerson, RegisteredEntity }
+}

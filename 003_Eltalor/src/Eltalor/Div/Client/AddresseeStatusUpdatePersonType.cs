@@ -1,0 +1,4 @@
+namespace Eltalor.Div.Client
+{
+    public enum AddresseeStatusUpdatePersonType { NaturalPerson, RegisteredEntity }
+}

@@ -1,0 +1,4 @@
+namespace Eltalor.Div.Client
+{
+    public enum AddresseeStatusUpdateStatusType { Active, Suspended, Blocked }
+}
