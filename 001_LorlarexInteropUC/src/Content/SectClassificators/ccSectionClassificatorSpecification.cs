@@ -129,7 +129,7 @@ namespace Lorlarex.InteropUC.Content.SectClassificators
             // Value 1 is the hidden column bound to field "c", which carries the whole
             // SectionClassificators entity for the node.
             if (!EditorStateActive)
-                initUcSectionSpecGrid(ucTreeList.tlSimple.FocusedNode.GetValue(1) as Data.SectionClassificators);
+                initUcSectionSpecGrid(ucTreeList.tlSimple.FocusedNode == null ? null : ucTreeList.tlSimple.FocusedNode.GetValue(1) as Data.SectionClassificators);
             else
                 if (ucTreeList.tlSimple.FocusedNode != e.OldNode)
             {
@@ -208,6 +208,7 @@ namespace Lorlarex.InteropUC.Content.SectClassificators
             // discards the node objects. Its entity's Fullpath is what finds the same item in the
             // new tree.
             var tlNode = ucTreeList.tlSimple.FocusedNode;
+            var tlItem = tlNode == null ? null : tlNode.GetValue(1) as Data.SectionClassificators;
 
             ucTreeList.tlSimple.DataSource = null;
             // Each row is a projection: DisplayText is Code + " " + Name, for example "12 Admin",
@@ -219,9 +220,9 @@ namespace Lorlarex.InteropUC.Content.SectClassificators
                 ucTreeList.tlSimple.Nodes.FirstNode.Expanded = true;
             }
 
-            if (tlNode != null && tlNode.GetValue(1) is Data.SectionClassificators && expandTreelistPathToNode)
+            if (tlItem != null && expandTreelistPathToNode)
             {
-                string path = (tlNode.GetValue(1) as Data.SectionClassificators).Fullpath;
+                string path = tlItem.Fullpath;
 
                 // Detached so selecting the found node does not rebuild the grid twice, or revert
                 // selection while EditorStateActive is still set. It is reattached below.
@@ -536,9 +537,11 @@ namespace Lorlarex.InteropUC.Content.SectClassificators
                                     // On an existing row with nothing to undo, the entity is
                                     // reloaded from the database and its stored Code and Name are
                                     // written back into the cells. This discards the edits in the
-                                    // EF context as well as on screen. cancelUpdateRowOldValues is
-                                    // set in ValidateRow, which supplies the ID.
-                                    SectionClassificators row = dataConn.SectionClassificators.FirstOrDefault(r => r.ID == cancelUpdateRowOldValues.ID);
+                                    // EF context as well as on screen. cancelUpdateRowOldValues,
+                                    // set in ValidateRow, supplies the ID; before any validation
+                                    // the focused row does.
+                                    var rowId = cancelUpdateRowOldValues != null ? cancelUpdateRowOldValues.ID : (ucSectionSpec.gvSimple.GetFocusedRow() as SectionClassificators).ID;
+                                    SectionClassificators row = dataConn.SectionClassificators.FirstOrDefault(r => r.ID == rowId);
                                     dataConn.Entry(row).Reload();
                                     ucSectionSpec.gvSimple.SetRowCellValue(ucSectionSpec.gvSimple.FocusedRowHandle, ucSectionSpec.gvSimple.Columns[0], row.Code);
                                     ucSectionSpec.gvSimple.SetRowCellValue(ucSectionSpec.gvSimple.FocusedRowHandle, ucSectionSpec.gvSimple.Columns[1], row.Name);
@@ -884,18 +887,18 @@ namespace Lorlarex.InteropUC.Content.SectClassificators
                     if (!newEndDate.HasValue)
                         newEndDate = DateTime.MaxValue;
 
+                    // An end date before the start date is rejected before any overlap test.
+                    if (newEndDate < newStartDate)
+                    {
+                        e.Valid = false;
+                        e.ErrorText = "Sākuma datums nedrīkst būt lielāks par beigu!";
+                        gv.SetColumnError(gv.FocusedColumn, "Sākuma datums nedrīkst būt lielāks par beigu!");
+                        gv.ShowEditor();
+                        return;
+                    }
+
                     for (int i = 0, cnt = gv.DataRowCount; i < cnt; i++)
                     {
-                        // An end date before the start date is rejected before any overlap test.
-                        if (newEndDate < newStartDate)
-                        {
-                            e.Valid = false;
-                            e.ErrorText = "Sākuma datums nedrīkst būt lielāks par beigu!";
-                            gv.SetColumnError(gv.FocusedColumn, "Sākuma datums nedrīkst būt lielāks par beigu!");
-                            gv.ShowEditor();
-                            break;
-                        }
-
                         DateTime? startDate = gv.GetRowCellValue(i, "StartDate") as DateTime?;
                         DateTime? endDate = gv.GetRowCellValue(i, "EndDate") as DateTime?;
                         int? rowID = gv.GetRowCellValue(i, "id") as int?;
