@@ -60,6 +60,12 @@ namespace Security.Tests
                     var countries = db.repVATdeclarationAppReportSpecialField.Where(f => f.ReportID == saved.ReportID).OrderBy(f => f.ReportPart).Select(f => f.CountryID).ToList();
                     Assert.DoesNotContain(null, countries);
 
+                    // "Nē" to the overwrite question keeps the stored report; the dialog is then cancelled.
+                    using (new Dialogs(f => { Dialogs.Button("Saglabāt")(f); Dialogs.Button("Atcelt")(f); }, Dialogs.Button("Nē")))
+                        InteropUi.Click(vd, "biSave");
+                    Assert.Equal(saved.ReportID, db.repVATdeclarationAppReportSpecial.Single(r => r.ReportName == "Marts 2024").ReportID);
+
+
                     using (var d = new Dialogs(Dialogs.Button("Saglabāt"), Dialogs.Button("Jā")))
                     {
                         InteropUi.Click(vd, "biSave");

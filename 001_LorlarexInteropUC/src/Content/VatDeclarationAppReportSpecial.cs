@@ -215,8 +215,8 @@ namespace Lorlarex.InteropUC.Content
             {
                 if (dataConn.repVATdeclarationAppReportSpecial.FirstOrDefault(d => d != null && d.ReportName == txtFieldName.Text) != null)
                 {
-                    // Only Cancel aborts; both Yes and No go on to overwrite the existing report.
-                    if (LorlarexMessageBox.Show("Pārskats ar šādu nosaukumu jau eksistē! Vēlaties pārrakstīt pa virsu iepriekš saglabātajam pārskatam?", "Contoso Ledger", LorlarexMessageBoxButtons.YesNoCancel, LorlarexMessageBoxIcon.Question) == DialogResult.Cancel) { return; }
+                    // Only Yes goes on to overwrite the existing report; No and Cancel abort.
+                    if (LorlarexMessageBox.Show("Pārskats ar šādu nosaukumu jau eksistē! Vēlaties pārrakstīt pa virsu iepriekš saglabātajam pārskatam?", "Contoso Ledger", LorlarexMessageBoxButtons.YesNoCancel, LorlarexMessageBoxIcon.Question) != DialogResult.Yes) { return; }
 
                     var toDelete = dataConn.repVATdeclarationAppReportSpecial.FirstOrDefault(c => c.ReportName == txtFieldName.Text);
                     
