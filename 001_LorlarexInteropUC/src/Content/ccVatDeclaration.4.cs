@@ -150,7 +150,7 @@ namespace Lorlarex.InteropUC.Content
 
                 var newDataSource = new
                 {
-                    MaxCountryID = dataConn.Country.Max(l => l.CountryID) + 1,
+                    CountryID = dataConn.Country.Max(l => l.CountryID) + 1,
                     CountryCode = e.DisplayValue,
                     CountryName = ""
                 };
@@ -167,11 +167,11 @@ namespace Lorlarex.InteropUC.Content
                 item.DataSource = null;
                 item.DataSource = oldSource.ToList();
 
-                // The id is taken from the list size after the add. With 5 entries before, Count
-                // is 6 and the cell gets 7.
-                gridView.SetFocusedRowCellValue(gridView.Columns["CountryID"], oldSource.Count + 1);
+                // The id is taken from the new entry, so the cell gets the same value the lookup
+                // list holds.
+                gridView.SetFocusedRowCellValue(gridView.Columns["CountryID"], newDataSource.CountryID);
                 gridView.RefreshRow(gridView.FocusedRowHandle);
-                ((LookUpEdit)sender).EditValue = (oldSource.Count + 1);
+                ((LookUpEdit)sender).EditValue = newDataSource.CountryID;
                 ((LookUpEdit)sender).RefreshEditValue();
                 e.Handled = true;
             }
@@ -276,9 +276,10 @@ namespace Lorlarex.InteropUC.Content
                     dr.DocumentNo = lookUpEdit.Text;
 
                     var selRow = lookUpEdit.GetSelectedDataRow();
-                    // The selected data row's type must have a FinancialDocID property, and its
-                    // value must be null or an int.
-                    var id = selRow.GetType().GetProperty("FinancialDocID").GetValue(selRow, null);
+                    // If a row is selected and its type has a FinancialDocID property, its value
+                    // must be null or an int; otherwise the id is cleared.
+                    var prop = selRow == null ? null : selRow.GetType().GetProperty("FinancialDocID");
+                    var id = prop == null ? null : prop.GetValue(selRow, null);
                     dr.FinancialDocID = (int?)id;
                 }
             }
@@ -442,7 +443,7 @@ namespace Lorlarex.InteropUC.Content
                             }
                             else
                             {
-                                lookUpEdit.Text = e.KeyCode.ToString();
+                                lookUpEdit.Text = ((char)e.KeyValue).ToString();
                             }
                         }
 
