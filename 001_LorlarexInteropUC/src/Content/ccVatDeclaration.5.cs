@@ -22,7 +22,7 @@ namespace Lorlarex.InteropUC.Content
             {
                 TextEdit edit = (DevExpress.XtraEditors.TextEdit)sender;
 
-                while (edit.IsEditorActive)
+                if (edit.IsEditorActive)
                 { }
 
                 double d;
@@ -311,6 +311,7 @@ namespace Lorlarex.InteropUC.Content
             // The new report stays in memory until it is saved. Its ID is assigned by the save
             // dialog.
             currentReport = new Lorlarex.Data.repVATdeclarationAppReportSpecial();
+            currentReport.CreateDate = DateTime.Now;
 
             InitData();
 
