@@ -139,16 +139,28 @@ namespace Lorlarex.InteropUC.Content
                 fl = new List<tjdFilterLine>(groupedFilter);
 
 
+                Expression part = calculateExpressions(fl, conn, param);
+
+                if (part == null)
+                {
+                    continue;
+                }
+
                 if (exp == null)
                 {
-                    exp = calculateExpressions(fl, conn, param);
+                    exp = part;
                 }
                 else
                 {
-                    exp = Expression.AndAlso(exp, calculateExpressions(fl, conn, param));
+                    exp = Expression.AndAlso(exp, part);
                 }
 
 
+            }
+
+            if (exp == null)
+            {
+                return null;
             }
 
             // Compiled to a delegate because it is applied to objects already loaded into memory.
@@ -314,9 +326,9 @@ namespace Lorlarex.InteropUC.Content
                         MethodInfo method = typeof(List<int>).GetMethod("Contains");
 
                         // The exact dimension is looked up by location from either string value.
-                        int dimensionTest = conn.Dimension.FirstOrDefault(d => d.Location == filter.strValue1 || d.Location == filter.strValue2).DimensionID;
+                        int? dimensionTest = conn.Dimension.FirstOrDefault(d => d.Location == filter.strValue1 || d.Location == filter.strValue2)?.DimensionID;
 
-                        constant = Expression.Constant(dimensionTest, dimensionTest.GetType());
+                        constant = dimensionTest == null ? null : Expression.Constant(dimensionTest.Value, typeof(int));
 
                         var temp = (member == null || constant == null) ? null : Expression.Call(member, method, constant);
 
