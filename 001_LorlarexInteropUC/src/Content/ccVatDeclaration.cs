@@ -84,7 +84,7 @@ namespace Lorlarex.InteropUC.Content
             {
                 _editorStateActive = value;
                 // The event is raised on every assignment, even when the value does not change.
-                editStateChanged(value);
+                editStateChanged?.Invoke(value);
             }
         }
 
