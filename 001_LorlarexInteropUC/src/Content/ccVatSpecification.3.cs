@@ -96,16 +96,16 @@ namespace Lorlarex.InteropUC.Content
 								RunWorker((repVATdeclarationField)ucDeclarationList.gvSimple.GetRow(ucDeclarationList.gvSimple.FocusedRowHandle));
 								break;
 							}
-							// Region lines are found by filter, field and LineType 2, not by line
-							// ID, so only the first such line for the field is changed.
+							// Region lines are found by filter, field, line ID and LineType 2, so
+							// only the edited line for the field is changed.
 							tjdFilterLine filterLine = (from p in dataConn.tjdFilterLine
-							where p.FilterID == filterID && p.FieldID == fieldID && p.LineType == 2
+							where p.FilterID == filterID && p.FieldID == fieldID && p.LineID == (long?)lineID && p.LineType == 2
 							select p).FirstOrDefault<tjdFilterLine>();
 							// A byte region code goes into floValue1 as a double, the same column
 							// the numeric filters use.
 							filterLine.floValue1 = regionValue;
 							(from p in dataConn.tjdFilterLine
-							where p.FilterID == filterID && p.FieldID == fieldID && p.LineType == 2
+							where p.FilterID == filterID && p.FieldID == fieldID && p.LineID == (long?)lineID && p.LineType == 2
 							select p).FirstOrDefault<tjdFilterLine>().ValueCaption = caption;
 							dataConn.SaveChanges();
 							ucSpecification.gcBaneded.DataSource = null;
