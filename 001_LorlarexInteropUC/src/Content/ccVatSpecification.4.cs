@@ -284,8 +284,9 @@ namespace Lorlarex.InteropUC.Content
                 // The second list is refilled with the sub-dimensions of the new first choice, and
                 // its selection is cleared.
                 var editor = (LookUpEdit)cSender.Parent.Controls[1];
-                editor.Properties.DataSource = dataConn.Dimension
-                                .Where(d => d.Code.Length >= 2 && d.Location.StartsWith(cSender.EditValue.ToString()))
+                var firstValue = Convert.ToString(cSender.EditValue);
+                editor.Properties.DataSource = string.IsNullOrEmpty(firstValue) ? null : dataConn.Dimension
+                                .Where(d => d.Code.Length >= 2 && d.Location.StartsWith(firstValue))
                                 .Select(d => new { d.Location, d.Name }).ToList();
                 editor.EditValue = "";
             }
