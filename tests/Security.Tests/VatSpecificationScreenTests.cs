@@ -68,5 +68,30 @@ namespace Security.Tests
                 }
             }
         }
+
+        [Fact]
+        public void DeleteOnASpecificationRow_RemovesItOnceConfirmed()
+        {
+            using (var db = EfDb.Open())
+            using (db.Database.BeginTransaction())
+            {
+                var spec = Open(db);
+                using (InteropUi.Show(spec))
+                {
+                    var fields = InteropUi.Find<UCGridControlWithNavigator>(spec, "ucDeclarationList").gvSimple;
+                    fields.FocusedRowHandle = 1;
+                    Loaded(spec);
+                    fields.FocusedRowHandle = 0;
+                    Loaded(spec);
+                    var rows = InteropUi.Find<UCBandedGridControl>(spec, "ucSpecification").gvBanded;
+                    rows.FocusedRowHandle = 0;
+                    using (new Dialogs(Dialogs.Button("Jā")))
+                        InteropUi.Key(rows, Keys.Delete);
+                    Loaded(spec);
+                    Assert.Equal(0, db.repVATdeclarationSpecification.Count(s => s.FieldID == 1));
+                }
+            }
+        }
+
     }
 }
