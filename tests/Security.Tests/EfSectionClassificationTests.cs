@@ -50,6 +50,14 @@ namespace Security.Tests
                 Assert.Equal(new[] { 1, 4 }, scCtrl.getListOfAll().Select(s => s.ID).OrderBy(i => i).ToArray());
                 Assert.Empty(scCtrl.getNodeValidFromToListByID(3));
                 Assert.False(dataConn.SectionClassificatorsValidFromTo.Any());
+
+                // "S/010/0101" only begins with the characters of "S/0": it is not a descendant and stays.
+                Assert.True(scCtrl.AddNewRecordWithParentCode("010", "Noma", null, 1));
+                Assert.True(scCtrl.AddNewRecordWithParentCode("0101", "Telpas", "010", 1));
+                Assert.True(scCtrl.AddNewRecordWithParentCode("0", "Citi", null, 1));
+                Assert.True(scCtrl.deleteNode("Citi"));
+                Assert.NotNull(scCtrl.getNodeByName("Telpas"));
+
             }
         }
 

@@ -124,12 +124,17 @@ namespace Lorlarex.InteropUC.Controllers
                 //and parent
                 dataConn.SectionClassificators.Remove(node);
 
+                dataConn.SaveChanges();
                 return true;
             }
             catch (Exception ex)
             {
                 // Reloading puts the database values back into the entries that were taken into
                 // this deletion.
+                foreach (var d in dataConn.ChangeTracker.Entries<SectionClassificatorsValidFromTo>().Where(e => e.State == System.Data.Entity.EntityState.Deleted).ToList())
+                {
+                    d.Reload();
+                }
                 if (siblings != null)
                 {
                     foreach (var s in siblings)
@@ -140,12 +145,6 @@ namespace Lorlarex.InteropUC.Controllers
                 dataConn.Entry(node).Reload();
 
                 return false;
-            }
-            finally
-            {
-                // This runs on both paths, so the removals are saved on success and SaveChanges
-                // also runs after a failure, once the reloads have been done.
-                dataConn.SaveChanges();
             }
         }
 
@@ -163,6 +162,7 @@ namespace Lorlarex.InteropUC.Controllers
                 dataConn.Entry(entry).Reload();
                 dataConn.SectionClassificatorsValidFromTo.Remove(entry);
 
+                dataConn.SaveChanges();
                 return true;
             }
             catch (Exception ex)
@@ -171,10 +171,7 @@ namespace Lorlarex.InteropUC.Controllers
 
                 return false;
             }
-            finally
-            {
-                dataConn.SaveChanges();
-            }
+
         }
 
         /// <summary>
@@ -200,7 +197,8 @@ namespace Lorlarex.InteropUC.Controllers
         // This matches every descendant at any depth, not only direct children. For example, node
         // Fullpath "A/B" at level 2 matches "A/B/C" at level 3 and "A/B/C/D" at level 4, but not
         // itself.
-        return dataConn.SectionClassificators.Where(e => e.Fullpath.StartsWith(node.Fullpath) && e.HierarchyLevel > node.HierarchyLevel).ToList<SectionClassificators>();
+        string prefix = node.Fullpath + "/";
+        return dataConn.SectionClassificators.Where(e => e.Fullpath.StartsWith(prefix) && e.HierarchyLevel > node.HierarchyLevel).ToList<SectionClassificators>();
         }
 
         /// <summary>
@@ -218,7 +216,12 @@ namespace Lorlarex.InteropUC.Controllers
         {
            // The entry is looked up by name, so when names repeat only the first match and its
            // descendants are deleted.
-           return deleteNode(getNodeByName(name));
+           SectionClassificators node = getNodeByName(name);
+           if (node == null)
+           {
+               return false;
+           }
+           return deleteNode(node);
         }
         /// <summary>
         /// returns all nodes whose parent id is same as given node's id. essentially returns dirs one level lower		
