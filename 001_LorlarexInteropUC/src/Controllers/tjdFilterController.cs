@@ -965,6 +965,7 @@ namespace Lorlarex.InteropUC.Controllers
             this.treeList.Size = new System.Drawing.Size(405, 235);
             this.treeList.TabIndex = 0;
             this.treeList.TreeLineStyle = LineStyle.None;
+            ((System.ComponentModel.ISupportInitialize)(treeList)).EndInit();
         }
 
         internal TreeList GetTreeList()
@@ -1073,8 +1074,8 @@ namespace Lorlarex.InteropUC.Controllers
                 {
                     object row = foc.GetValue(4);
                     Type t = row.GetType();
-                    var value12 = t.GetProperty("strValue1").GetValue(row, null);
-                    var value23 = t.GetProperty("strValue2").GetValue(row, null);
+                    var value12 = t.GetProperty("strValue1").GetValue(row, null) as string;
+                    var value23 = t.GetProperty("strValue2").GetValue(row, null) as string;
                     double? toggleValue = (double?)t.GetProperty("floValue1").GetValue(row, null);
                     var fullDescr = "";
                     bool anyChanges = false;
@@ -1172,8 +1173,8 @@ namespace Lorlarex.InteropUC.Controllers
                 // secondDropdown and the toggle switch in that order. Reordering those Add calls
                 // breaks this cast.
                 var paretntPopUp = ((LookUpEdit)s.Parent.Controls[1]); //second dropdown combo 
-                // Throws if the user clears the first dropdown, since EditValue is then null.
-                string searchVal = s.EditValue.ToString();
+                // If the user clears the first dropdown, EditValue is null and an empty search value is used.
+                string searchVal = Convert.ToString(s.EditValue);
                 // Second-level dimensions are those whose Code has two or more characters and
                 // whose Location starts with the chosen first-level Location. For example,
                 // choosing "A" lists only locations "A…".
