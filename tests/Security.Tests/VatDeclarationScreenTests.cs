@@ -129,14 +129,16 @@ namespace Security.Tests
                     Assert.Equal("LT100000001", doc.Root.Element("PvnES").Element("R").Element("PvnKodsES").Value);
                     Assert.Equal(294m, decimal.Parse(doc.Root.Element("PvnKopa").Value, System.Globalization.CultureInfo.InvariantCulture));
 
-                    // Output the schema refuses (amounts written with a decimal comma) stops the export and writes nothing.
+                    // Under a culture with a decimal comma the amounts still take a point, and a name with markup characters is escaped.
                     File.Delete(xml);
                     var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
                     System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("lv-LV");
-                    try { message = (string)export.Invoke(null, new object[] { "LV40003000001", "", "", "", new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), vd.blDeclarationReportSpecialField1, vd.blDeclarationReportSpecialField2, xml, db }); }
+                    try { message = (string)export.Invoke(null, new object[] { "LV40003000001", "Koks & <Partneri>", "", "", new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), vd.blDeclarationReportSpecialField1, vd.blDeclarationReportSpecialField2, xml, db }); }
                     finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
-                    Assert.StartsWith("Validācijas kļūda!", message);
-                    Assert.False(File.Exists(xml));
+                    Assert.Equal("", message);
+                    doc = XDocument.Load(xml);
+                    Assert.Equal(new[] { "294.00", "Koks & <Partneri>" }, new[] { doc.Root.Element("PvnKopa").Value, doc.Root.Element("Sagatavotajs").Value });
+
                 }
             }
         }

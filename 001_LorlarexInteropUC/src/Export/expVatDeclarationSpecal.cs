@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Globalization;
+using System.Security;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Schema;
@@ -33,15 +35,15 @@ namespace Lorlarex.InteropUC.Export
 
             string header = "<?xml version=\"1.0\"?>" + Environment.NewLine +
                 "<PvnIpRezDeklv1 xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\">" + Environment.NewLine;
-            header += "<NmrKods>" + companyVatNr + "</NmrKods>" + Environment.NewLine;
+            header += "<NmrKods>" + SecurityElement.Escape(companyVatNr) + "</NmrKods>" + Environment.NewLine;
             header += "<TaksGads xsi:nil=\"true\" />" + Environment.NewLine;
             header += " <TaksCeturksnis xsi:nil=\"true\" />"+ Environment.NewLine;
             header += "<TaksNo>" + dateFrom.ToString("yyyy-MM-dd") + "T00:00:00</TaksNo>" + Environment.NewLine;
             header += "<TaksLidz>" + dateTo.ToString("yyyy-MM-dd") + "T00:00:00</TaksLidz>" + Environment.NewLine;
             header += "<IesnDatLaiks xsi:nil=\"true\" />" + Environment.NewLine;
 
-            double sumVATlvl = 0;
-            double sumVATeu = 0;
+            decimal sumVATlvl = 0;
+            decimal sumVATeu = 0;
 
             
             res1 += header;
@@ -82,13 +84,13 @@ namespace Lorlarex.InteropUC.Export
                     "<R>" + Environment.NewLine +
                     "<Valsts>" + (l.CountryID != null && dataConn.Country.FirstOrDefault(c => c.CountryID == l.CountryID) != null ? dataConn.Country.FirstOrDefault(c => c.CountryID == l.CountryID).CountryCode : "") + "</Valsts>" + Environment.NewLine +
                     (l.VatRate <= vatLvl && l.VatRate > 0 ? "<LikmesVeids>Samazinātā PVN likme</LikmesVeids>" : (l.VatRate > vatLvl ? "<LikmesVeids>PVN standarta likme</LikmesVeids>" : "<LikmesVeids />")) + Environment.NewLine +
-                    "<Likme>" + (l.VatRate != null ? l.VatRate : 0).ToString() + "</Likme>" + Environment.NewLine +
-                    "<DarSumma>" + (l.Amount != null ? l.Amount : 0).ToString() + "</DarSumma>" + Environment.NewLine +
-                    "<Pvn>" + Math.Round((tmpVatRate * l.Amount).GetValueOrDefault(), 2).ToString() + "</Pvn>" + Environment.NewLine +
+                    "<Likme>" + l.VatRate.GetValueOrDefault().ToString(CultureInfo.InvariantCulture) + "</Likme>" + Environment.NewLine +
+                    "<DarSumma>" + l.Amount.GetValueOrDefault().ToString(CultureInfo.InvariantCulture) + "</DarSumma>" + Environment.NewLine +
+                    "<Pvn>" + Math.Round((tmpVatRate * l.Amount).GetValueOrDefault(), 2).ToString(CultureInfo.InvariantCulture) + "</Pvn>" + Environment.NewLine +
                     "</R>" + Environment.NewLine;
                 // The total adds the same rounded value that was written into the row, so
                 // PvnKopaLV matches the sum of the row Pvn values.
-                sumVATlvl += Math.Round((double)(tmpVatRate * l.Amount).GetValueOrDefault(), 2);
+                sumVATlvl += Math.Round((tmpVatRate * l.Amount).GetValueOrDefault(), 2);
             }
 
 
@@ -109,28 +111,28 @@ namespace Lorlarex.InteropUC.Export
 
                     res1 +=
                         "<R>" + Environment.NewLine +
-                        "<PvnKodsES>" + l.RegistrationNumber + "</PvnKodsES>" + Environment.NewLine +
+                        "<PvnKodsES>" + SecurityElement.Escape(l.RegistrationNumber) + "</PvnKodsES>" + Environment.NewLine +
                         "<Valsts>" + (l.CountryID != null && dataConn.Country.FirstOrDefault(c => c.CountryID == l.CountryID) != null ? dataConn.Country.FirstOrDefault(c => c.CountryID == l.CountryID).CountryCode : "")+ "</Valsts>" + Environment.NewLine +
                         (l.VatRate <= vatLvl && l.VatRate > 0 ? "<LikmesVeids>Samazinātā PVN likme</LikmesVeids>" : (l.VatRate > vatLvl ? "<LikmesVeids>PVN standarta likme</LikmesVeids>" : "<LikmesVeids />")) + Environment.NewLine +
-                        "<Likme>" + (l.VatRate != null ? l.VatRate : 0).ToString() + "</Likme>" + Environment.NewLine +
-                        "<DarSumma>" + (l.Amount != null ? l.Amount : 0).ToString() + "</DarSumma>" + Environment.NewLine +
-                        "<Pvn>" + Math.Round((eurate * l.Amount).GetValueOrDefault(), 2).ToString() + "</Pvn>" + Environment.NewLine +
+                        "<Likme>" + l.VatRate.GetValueOrDefault().ToString(CultureInfo.InvariantCulture) + "</Likme>" + Environment.NewLine +
+                        "<DarSumma>" + l.Amount.GetValueOrDefault().ToString(CultureInfo.InvariantCulture) + "</DarSumma>" + Environment.NewLine +
+                        "<Pvn>" + Math.Round((eurate * l.Amount).GetValueOrDefault(), 2).ToString(CultureInfo.InvariantCulture) + "</Pvn>" + Environment.NewLine +
                         "</R>" + Environment.NewLine;
                     // Rounded per row, the same way as the domestic total.
-                    sumVATeu += Math.Round((double)(eurate * l.Amount).GetValueOrDefault(), 2);
+                    sumVATeu += Math.Round((eurate * l.Amount).GetValueOrDefault(), 2);
                 }
             }
 
             // PvnKopa adds the two already-rounded totals, so it equals the sum of all row Pvn
-            // values up to double precision.
+            // values exactly.
             res1 +=
                 "</PvnES>" + Environment.NewLine +
-                "<PvnKopaLV>" + sumVATlvl.ToString() + "</PvnKopaLV>" + Environment.NewLine +
-                "<PvnKopaES>" + sumVATeu.ToString() + "</PvnKopaES>" + Environment.NewLine +
-                "<PvnKopa>" + (sumVATeu + sumVATlvl).ToString() + "</PvnKopa>" + Environment.NewLine +
-                "<Sagatavotajs>" + fromUser + "</Sagatavotajs>" + Environment.NewLine +
-                "<Talrunis>" + phoneNr + "</Talrunis>" + Environment.NewLine +
-                "<Epasts>" + email + "</Epasts>" + Environment.NewLine +
+                "<PvnKopaLV>" + sumVATlvl.ToString(CultureInfo.InvariantCulture) + "</PvnKopaLV>" + Environment.NewLine +
+                "<PvnKopaES>" + sumVATeu.ToString(CultureInfo.InvariantCulture) + "</PvnKopaES>" + Environment.NewLine +
+                "<PvnKopa>" + (sumVATeu + sumVATlvl).ToString(CultureInfo.InvariantCulture) + "</PvnKopa>" + Environment.NewLine +
+                "<Sagatavotajs>" + SecurityElement.Escape(fromUser) + "</Sagatavotajs>" + Environment.NewLine +
+                "<Talrunis>" + SecurityElement.Escape(phoneNr) + "</Talrunis>" + Environment.NewLine +
+                "<Epasts>" + SecurityElement.Escape(email) + "</Epasts>" + Environment.NewLine +
                 "</PvnIpRezDeklv1>" + Environment.NewLine +
                 "";
 
@@ -138,8 +140,7 @@ namespace Lorlarex.InteropUC.Export
                 bool errors = false;
 
                 string resource = "Lorlarex.InteropUC.Export.PvnIpRezDeklv1.xsd";
-                // Parse throws on malformed XML, for example when user text contains markup
-                // characters; that exception is not caught here.
+                // Parse throws on malformed XML; that exception is not caught here.
                 XDocument doc = XDocument.Parse(res1);
                 XmlSchemaSet schemas = new XmlSchemaSet();
                 // The schema is loaded from an embedded resource, so this name has to match the
