@@ -184,6 +184,7 @@ namespace Lorlarex.Win.Configuration
                 dteBlockDate.Properties.ReadOnly = true;
             }
 
+            bool dataLoaded = false;
             try
             {
                 // Panels are added to pnlMain here, hidden and with admin rights set, before any
@@ -198,6 +199,7 @@ namespace Lorlarex.Win.Configuration
                 // The income table is loaded before LoadData fills the panel editors.
                 salaryPanel.LoadIncomeTable();
                 LoadData();
+                dataLoaded = true;
 
                 // Runs the warehouse check handler directly, with null sender and args, after
                 // LoadData has set the check state. This way the panel reacts to the loaded value
@@ -241,8 +243,13 @@ namespace Lorlarex.Win.Configuration
             catch (Exception ex)
             {
                 // A failure in any step above, including LoadData, is shown as a message and skips
-                // the rest of the block, so the skin list may stay empty.
+                // the rest of the block, so the skin list may stay empty. If the panels were not
+                // fully loaded, the form closes without saving.
                 LorlarexMessageBox.Show(ex.Message);
+                if (!dataLoaded)
+                {
+                    Close();
+                }
             }
         }
 
@@ -921,7 +928,7 @@ namespace Lorlarex.Win.Configuration
             // only to DevExpress editors.
             var editor = (DevExpress.XtraEditors.BaseEdit)sender;
 
-            if (editor.EditValue == null)
+            if (editor.EditValue == null || string.Empty.Equals(editor.EditValue))
             {
                 // Cancelling keeps focus in the empty editor until it has a value.
                 e.Cancel = true;
