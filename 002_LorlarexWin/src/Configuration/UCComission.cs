@@ -94,7 +94,7 @@ namespace Lorlarex.Win.Configuration
             // An entry is split on every comma, and only the first two parts are used. For
             // example, "Name, Position" fills the name box with "Name" and the job box with
             // "Position".
-            var tempList = cboNameChairman.SelectedItem.ToString().Split(',').ToList();
+            var tempList = Convert.ToString(cboNameChairman.SelectedItem).Split(',').ToList();
             // An entry without a comma yields one part, and both boxes are left as they are.
             if (tempList.Count > 1)
             {
@@ -105,7 +105,7 @@ namespace Lorlarex.Win.Configuration
 
         private void cboName1Member_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var tempList = cboName1Member.SelectedItem.ToString().Split(',').ToList();
+            var tempList = Convert.ToString(cboName1Member.SelectedItem).Split(',').ToList();
             if (tempList.Count > 1)
             {
                 cboName1Member.Text = tempList[0].Trim();
@@ -115,7 +115,7 @@ namespace Lorlarex.Win.Configuration
 
         private void cboName2Member_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var tempList = cboName2Member.SelectedItem.ToString().Split(',').ToList();
+            var tempList = Convert.ToString(cboName2Member.SelectedItem).Split(',').ToList();
             if (tempList.Count > 1)
             {
                 cboName2Member.Text = tempList[0].Trim();
@@ -125,7 +125,7 @@ namespace Lorlarex.Win.Configuration
 
         private void cboName3Member_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var tempList = cboName3Member.SelectedItem.ToString().Split(',').ToList();
+            var tempList = Convert.ToString(cboName3Member.SelectedItem).Split(',').ToList();
             if (tempList.Count > 1)
             {
                 cboName3Member.Text = tempList[0].Trim();
@@ -135,7 +135,7 @@ namespace Lorlarex.Win.Configuration
 
         private void cboName4Member_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var tempList = cboName4Member.SelectedItem.ToString().Split(',').ToList();
+            var tempList = Convert.ToString(cboName4Member.SelectedItem).Split(',').ToList();
             if (tempList.Count > 1)
             {
                 cboName4Member.Text = tempList[0].Trim();
@@ -145,7 +145,7 @@ namespace Lorlarex.Win.Configuration
 
         private void cboName5Member_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var tempList = cboName5Member.SelectedItem.ToString().Split(',').ToList();
+            var tempList = Convert.ToString(cboName5Member.SelectedItem).Split(',').ToList();
             if (tempList.Count > 1)
             {
                 cboName5Member.Text = tempList[0].Trim();
@@ -160,7 +160,7 @@ namespace Lorlarex.Win.Configuration
         /// </summary>
         private void cboJobChairman_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var tempList = cboJobChairman.SelectedItem.ToString().Split(',').ToList();
+            var tempList = Convert.ToString(cboJobChairman.SelectedItem).Split(',').ToList();
             if (tempList.Count > 1)
             {
                 cboNameChairman.Text = tempList[1].Trim();
@@ -170,7 +170,7 @@ namespace Lorlarex.Win.Configuration
 
         private void cboJob1Member_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var tempList = cboJob1Member.SelectedItem.ToString().Split(',').ToList();
+            var tempList = Convert.ToString(cboJob1Member.SelectedItem).Split(',').ToList();
             if (tempList.Count > 1)
             {
                 cboName1Member.Text = tempList[1].Trim();
@@ -180,7 +180,7 @@ namespace Lorlarex.Win.Configuration
 
         private void cboJob2Member_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var tempList = cboJob2Member.SelectedItem.ToString().Split(',').ToList();
+            var tempList = Convert.ToString(cboJob2Member.SelectedItem).Split(',').ToList();
             if (tempList.Count > 1)
             {
                 cboName2Member.Text = tempList[1].Trim();
@@ -190,7 +190,7 @@ namespace Lorlarex.Win.Configuration
 
         private void cboJob3Member_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var tempList = cboJob3Member.SelectedItem.ToString().Split(',').ToList();
+            var tempList = Convert.ToString(cboJob3Member.SelectedItem).Split(',').ToList();
             if (tempList.Count > 1)
             {
                 cboName3Member.Text = tempList[1].Trim();
@@ -200,7 +200,7 @@ namespace Lorlarex.Win.Configuration
 
         private void cboJob4Member_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var tempList = cboJob4Member.SelectedItem.ToString().Split(',').ToList();
+            var tempList = Convert.ToString(cboJob4Member.SelectedItem).Split(',').ToList();
             if (tempList.Count > 1)
             {
                 cboName4Member.Text = tempList[1].Trim();
@@ -210,7 +210,7 @@ namespace Lorlarex.Win.Configuration
 
         private void cboJob5Member_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var tempList = cboJob5Member.SelectedItem.ToString().Split(',').ToList();
+            var tempList = Convert.ToString(cboJob5Member.SelectedItem).Split(',').ToList();
             if (tempList.Count > 1)
             {
                 cboName5Member.Text = tempList[1].Trim();
