@@ -59,7 +59,7 @@ namespace Lorlarex.Win.Forms.Firmas
             
             string[] format = {  
                 string.Format("Statuss: {0}\n", Statuss),
-                string.Format("Datums: {0}\n", PVNCanceled),
+                string.Format("Datums: {0}\n", StatusDate),
                 string.Format("Nosaukums: {0}\n", Name),
                 string.Format("Uzņēmuma tips: {0}\n", NType),
                 string.Format("Reģ.Nr.: {0}\n", RegNr),              
