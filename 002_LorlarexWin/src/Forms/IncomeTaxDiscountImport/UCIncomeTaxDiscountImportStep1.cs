@@ -54,7 +54,7 @@ namespace Lorlarex.Win.Forms.IncomeTaxDiscountImport
                     Wizard.wizardData.Clear();
                 }
 
-                using (FileStream fileStream = new FileStream(filename, FileMode.Open))
+                using (FileStream fileStream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     Wizard.wizardData.ReadXml(fileStream);
                 }
