@@ -144,7 +144,7 @@ namespace Lorlarex.Win.Forms.Lursoft
                 }
                 else
                 {
-                    loginAddress = string.Format(loginAddress, this.txtUser.Text, this.txtPassword.Text, this.userKey);
+                    loginAddress = string.Format(loginAddress, System.Web.HttpUtility.UrlEncode(this.txtUser.Text), System.Web.HttpUtility.UrlEncode(this.txtPassword.Text), this.userKey);
                 }
 
                 var request = (HttpWebRequest)WebRequest.Create(loginAddress);
@@ -211,13 +211,13 @@ namespace Lorlarex.Win.Forms.Lursoft
                     {
                         addressString = Settings.Default.LursoftAddress + "?" +
                         "act=%20URSEARCH_XML%20&SessionId={0}&name={1}&userperscode=00000000000&" +
-                        "userkey={2}utf=1";
+                        "userkey={2}&utf=1";
                     }
                     else
                     {
                         addressString = Settings.Default.LursoftAddress + "?" +
                         "act=%20URSEARCH_XML%20&SessionId={0}&name={1}&userperscode=00000000000&" +
-                        "userkey={2}utf=1&from=" + from.ToString();
+                        "userkey={2}&utf=1&from=" + from.ToString();
                     }
                     break;
                 case SearchType.Address:
@@ -225,13 +225,13 @@ namespace Lorlarex.Win.Forms.Lursoft
                     {
                         addressString = Settings.Default.LursoftAddress + "?" +
                         "act=%20URSEARCH_XML%20&SessionId={0}&adr={1}&userperscode=00000000000" +
-                        "&userkey={2}utf=1";
+                        "&userkey={2}&utf=1";
                     }
                     else
                     {
                         addressString = Settings.Default.LursoftAddress + "?" +
                         "act=%20URSEARCH_XML%20&SessionId={0}&adr={1}&userperscode=00000000000" +
-                        "&userkey={2}utf=1&from=" + from.ToString();
+                        "&userkey={2}&utf=1&from=" + from.ToString();
                     }
                     break;
             }
@@ -720,7 +720,12 @@ namespace Lorlarex.Win.Forms.Lursoft
             {
                 this.pressedNextPrev = true;
                 this.page++;
-                this.GetData(this.countFrom + 10);
+                if (!this.GetData(this.countFrom + 10))
+                {
+                    this.page--;
+                    this.pressedNextPrev = false;
+                    return;
+                }
                 string virtualID = this.grdViewLursoft.GetRowCellValue(this.grdViewLursoft.GetRowHandle(0), this.grdViewLursoft.Columns["VirtualID"]).ToString();
                 this.GetFull(virtualID);
                 this.pressedNextPrev = false;
@@ -737,7 +742,12 @@ namespace Lorlarex.Win.Forms.Lursoft
             {
                 this.pressedNextPrev = true;
                 this.page--;
-                this.GetData(this.countFrom - 10);
+                if (!this.GetData(this.countFrom - 10))
+                {
+                    this.page++;
+                    this.pressedNextPrev = false;
+                    return;
+                }
                 string virtualID = this.grdViewLursoft.GetRowCellValue(this.grdViewLursoft.GetRowHandle(0), this.grdViewLursoft.Columns["VirtualID"]).ToString();
                 this.GetFull(virtualID);
                 this.pressedNextPrev = false;
