@@ -306,8 +306,8 @@ namespace Lorlarex.Win.Forms.MessageBox
         }
 
         /// <summary>
-        /// Only the Firmas branch of the collation Show assigns this. A Lursoft call leaves it
-        /// holding whatever it already had, and ResultCheckEdits reads it for slots 12 and 14.
+        /// The Firmas branch of the collation Show assigns this, and a Lursoft call clears it to
+        /// null. ResultCheckEdits reads it for slots 12 and 14.
         /// </summary>
         private static FirmasFullObject partnerEditFirmasMesageBoxFirmasFullObject;
 
@@ -664,6 +664,7 @@ namespace Lorlarex.Win.Forms.MessageBox
             if (formType == PartnerFormType.Lursoft)
             {
                 partnerEditLursoftMesageBoxLursoftFullObject = lorlarexFullObject as LursoftFullObject;
+                PartnerEditFirmasMesageBoxFirmasFullObject = null;
             }
 
             
