@@ -337,10 +337,9 @@ namespace Lorlarex.Win.Forms.MessageBox
         private void PartnerEditLorlarexMessageBox_CheckedChanged(object sender, EventArgs e)
         {
             // Entries 6 to 9 form one address group. Unchecking any box whose text contains
-            // "Adrese - adrese" clears 7, 8 and 9, and checking any of 7, 8 or 9 re-checks 6. Once
-            // 6 exists, the array needs at least ten entries, or the index reads throw
-            // IndexOutOfRangeException.
-            if ((_cb[6] != null))
+            // "Adrese - adrese" clears 7, 8 and 9, and checking any of 7, 8 or 9 re-checks 6. An
+            // array with fewer than ten entries has no such group and is skipped.
+            if (_cb.Length >= 10 && (_cb[6] != null))
             {
                 CheckEdit Check = sender as CheckEdit;
                 /*Adrese - adrese*/
