@@ -141,6 +141,7 @@ namespace Lorlarex.Win
             stpTaxImport1.init();
             // This is the first submit handler on btnOK. Later ones are swapped in by
             // stpIncomeTaxDiscountImportGoToPage.
+            this.RemoveClickEvent(this.btnOK);
             this.btnOK.Click += new EventHandler(this.stpTaxImport1Submit);
         }
         #region Step 1
@@ -314,6 +315,7 @@ namespace Lorlarex.Win
             }
 
             /* Initiate back button. */
+            this.btnBack.Click -= new EventHandler(btnBack_Click);
             this.btnBack.Click += new EventHandler(btnBack_Click);
 
             /* Pressing enter ~= pressing ok button */
@@ -579,13 +581,14 @@ namespace Lorlarex.Win
             // and activeIndex 1, only label 2 matches.
             for (int i = 0; i < this.pnlStepControl.Controls.Count; i++)
             {
+                // toggle is still false up to and including the only match, so the labels of
+                // later steps and the active step's label are disabled. Labels of earlier steps
+                // are enabled.
+                this.pnlStepTitle.Controls[i].Enabled = toggle;
                 if (activeIndex == this.pnlStepControl.Controls.Count - i - 1)
                 {
-                    // toggle is still false at the only match, so the active step's label is
-                    // disabled. That raises SubtitleEnabledChanged, which paints it Silver. The
-                    // grey colour is assigned after that so it wins. Other labels are left as they
-                    // are.
-                    this.pnlStepTitle.Controls[i].Enabled = toggle;
+                    // Disabling raises SubtitleEnabledChanged, which paints it Silver. The
+                    // grey colour is assigned after that so it wins.
                     toggle = true;
                     this.pnlStepTitle.Controls[i].ForeColor = Color.FromArgb(77, 77, 77);
                 }
