@@ -429,10 +429,10 @@ namespace SBChSCJK
 		}
 
 		/// <summary>
-		/// Non-Hangul comes before Hangul, so a character both can convert goes to the non-Hangul
+		/// Hangul comes before non-Hangul, so a character both can convert goes to the Hangul
 		/// table.
 		/// </summary>
-		private static readonly TPlCharset.MetaClass[] charsetClasses = new TPlCharset.MetaClass[] {TPlJohabNonHangul.MetaClass.Instance, TPlJohabHangul.MetaClass.Instance, TPlISO_8859_1.MetaClass.Instance};
+		private static readonly TPlCharset.MetaClass[] charsetClasses = new TPlCharset.MetaClass[] {TPlJohabHangul.MetaClass.Instance, TPlJohabNonHangul.MetaClass.Instance, TPlISO_8859_1.MetaClass.Instance};
 
 		static TPlJohab()
 		{
