@@ -153,7 +153,7 @@ namespace SBCookieMgr
 			return result;
 		// A trailing slash is added before the prefix test, so cookie path "/docs" matches
 		// "/docs/a" but not "/docsx".
-		if (CookiePath[CookiePath.Length - 1] != '/')
+		if ((CookiePath[CookiePath.Length - 1] != '/') && (Path != CookiePath))
 			CookiePath += "/";
 		if (!SBStrUtils.__Global.StringStartsWith(Path, CookiePath))
 			return result;
@@ -576,8 +576,8 @@ namespace SBCookieMgr
 		if ((((Proto.ToUpper(CultureInfo.InvariantCulture).Equals("HTTPS")))))
 			SecureSession = true;
 		string res = "";
-		// Expired cookies are deleted here while only the read lock is held.
-		FDomainLock.WaitToRead();
+		// Expired cookies are deleted here, so the write lock is held.
+		FDomainLock.WaitToWrite();
 		
 		try
 		{
@@ -718,6 +718,7 @@ namespace SBCookieMgr
 				for (i = 0; i <= tmp; i++)
 				{
 					Cookie.ParseServerCookie(CookieList[i], ReceivedAt, ref HasPersistent);
+					Cookie.FHostOnly = ((Cookie.Included & 16) == 0);
 					if (((Cookie.Included & 16) == 0))
 					{
 						Cookie.Domain = Host;
