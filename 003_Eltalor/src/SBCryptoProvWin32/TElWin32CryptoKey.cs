@@ -2058,8 +2058,8 @@ namespace SBCryptoProvWin32
 			//Duplicate cached handles if exist
 			if ((IntPtr)FCachedProv != (IntPtr)0)
 			{
-				// The choice here follows the clone's live-key type, not the cache's own CNG flag.
-				if (ClonedEC.IsCNGKey())
+				// The choice here follows the cache's own CNG flag, not the clone's live-key type.
+				if (CachedIsCNGKey())
 				{
 					ClonedEC.FCachedProv = FCachedProv;
 					var tmpRef = (IntPtr)FCachedProv;
