@@ -1142,7 +1142,14 @@ namespace SBCryptoProvWin32 {
                     S = SBCryptoProvWin32.__Global.TrimParam(S);
                     RealRLen = ((R != null) ? R.Length : 0);
                     RealSLen = ((S != null) ? S.Length : 0);
-                    SBUtils.__Global.SetLength(ref Str, RealRLen+RealSLen);
+                    int Half = ((WinCtx.FKey.Bits + 7) >> 3);
+                    if ((Half < RealRLen)) {
+                        Half = RealRLen;
+                    }
+                    if ((Half < RealSLen)) {
+                        Half = RealSLen;
+                    }
+                    SBUtils.__Global.SetLength(ref Str, Half + Half);
                     SBUtils.__Global.FillChar(Str, ((Str != null) ? Str.Length : 0), ((byte)(0)), 0);
                     int i8 = (RealRLen
                                 - 1);
@@ -1150,7 +1157,7 @@ namespace SBCryptoProvWin32 {
                     if ((i9 <= i8)) {
                         i8 = (i8 + 1);
                         do {
-                            Str[i9] = R[i9];
+                            Str[(Half - RealRLen) + i9] = R[i9];
                             i9 = (i9 + 1);
                         }
                         while ((i8 != i9));
@@ -1161,7 +1168,7 @@ namespace SBCryptoProvWin32 {
                     if ((i11 <= i10)) {
                         i10 = (i10 + 1);
                         do {
-                            Str[RealRLen+i11] = S[i11];
+                            Str[((Half + Half) - RealSLen) + i11] = S[i11];
                             i11 = (i11 + 1);
                         }
                         while ((i10 != i11));
@@ -1986,7 +1993,10 @@ namespace SBCryptoProvWin32 {
                     System.Runtime.InteropServices.GCHandle PropPin = System.Runtime.InteropServices.GCHandle.Alloc(PropValue, System.Runtime.InteropServices.GCHandleType.Pinned);
                     uint PropRes = SBWinCrypt.__Global.CertGetCertificateContextProperty(CtxData, 6, PropPin.AddrOfPinnedObject(), ref PropLen);
                     if ((PropRes != 0)) {
-                        PropValue = 3;
+                        PropValue = ((uint)(PropPin.Target));
+                    }
+                    else {
+                        PropValue = KeySpec;
                     }
                     PropPin.Free();
                     if ((SBWinCrypt.__Global.CryptGetUserKey(Prov, PropValue, ref UserKey) != 0)) {
