@@ -252,6 +252,7 @@ namespace SBHTTPSClient
 							{
 								NTLMRestart = true;
 								This.ResetConnectionPartial();
+								FDoReconnect = true;
 								continue;
 							}
 							else 
@@ -1537,11 +1538,11 @@ namespace SBHTTPSClient
 									Error = true;
 								}
 								// With Expect: 100-continue, sending stops after the header block
-								// until the server's 100 arrives. Each wait polls the socket for
+								// until the server's 100 or a final response arrives. Each wait polls the socket for
 								// 200 ms, and a closed loop raises a connection-lost error.
 								if (FUsing100Continue)
 								{
-									while (!F100ContinueReceived)
+									while (!F100ContinueReceived && !FHeaderParsed && !FEndOfDocument)
 									{
 										if (!This.DoMessageLoop(true))
 										{
