@@ -261,8 +261,11 @@ namespace SBHTTPSCommon
 		    			try
 		    			{
 		    				// AllowHexSpecifier parses bare hex digits with no "0x" prefix. Chunk
-		    				// extensions after a ';' do not parse, and they set the length to -1.
-		    				FChunkLength = int.Parse(SBStrUtils.__Global.StringTrim(SBUtils.__Global.StringOfBytes(TmpArr)), 
+		    				// extensions after a ';' are ignored.
+		    				string SizeStr = SBUtils.__Global.StringOfBytes(TmpArr);
+		    				if (SizeStr.IndexOf(';') >= 0)
+		    					SizeStr = SizeStr.Substring(0, SizeStr.IndexOf(';'));
+		    				FChunkLength = int.Parse(SBStrUtils.__Global.StringTrim(SizeStr), 
 		    					System.Globalization.NumberStyles.AllowHexSpecifier);
 						}
 						catch (System.Exception E)
@@ -271,9 +274,9 @@ namespace SBHTTPSCommon
 							{
 								throw;
 							}
-		    				// An unparsable size leaves FChunkLength at -1, which is not 0, so the
-		    				// state moves to chData.
+		    				// An unparsable size cannot be decoded further.
 		    				FChunkLength = -1;
+		    				throw new EElHTTPSError("Invalid chunk size.");
 						}
 		    			SBUtils.__Global.ReleaseArray(ref TmpArr);
 
@@ -828,6 +831,7 @@ namespace SBHTTPSCommon
 		    	SBUtils.__Global.SetLength(ref EncodeData, TempSize + (int)newSize);
 
 		    	SBUtils.__Global.SBMove(CompBuf, 0, EncodeData, TempSize, (int)newSize);
+		    	FFirstCall = false;
 			}
 		    SBUtils.__Global.ReleaseArrays(ref B, ref CompBuf);
 		    
