@@ -254,8 +254,7 @@ namespace SBHTTPSCommon
 				FContentLength = (Source as TElHTTPParams).FContentLength;
 				FContentType = (Source as TElHTTPParams).FContentType;
 				FContentRangeStart = (Source as TElHTTPParams).FContentRangeStart;
-				// ContentRangeFullSize is not copied here, so a copy keeps its own value, -1 on a
-				// fresh clone.
+				FContentRangeFullSize = (Source as TElHTTPParams).FContentRangeFullSize;
 				FContentRangeEnd = (Source as TElHTTPParams).FContentRangeEnd;
 				FDate = (Source as TElHTTPParams).FDate;
 			}
