@@ -73,6 +73,15 @@ namespace SBSSLClient {
 				if (FClientCertStorage != null && FClientCertStorage.Count > 0)
 				{
 					CopyClientCertificates();
+					if (FClientCertificates.Count > 0)
+					{
+						SSL2SendClientCertificate();
+					}
+					else
+					{
+						DoError(ConvertAlertDescriptionToErrorCode(TSBAlertDescription.adNoCertificate), true, false);
+						DoCloseConnection(TSBCloseReason.crError);
+					}
 				}
 				else if (FOnCertificateNeededEx != null)
 				{
