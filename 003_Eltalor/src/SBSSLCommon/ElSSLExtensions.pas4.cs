@@ -14,19 +14,24 @@ namespace SBSSLCommon
 		private string FUserName;
 		private void FSetUserName(string User)
 		{
-			int len = (User != null) ? User.Length : 0;
-			// Prepends the character count as a single char, then converts chars to bytes, so the
-			// prefix counts chars, not UTF-8 bytes.
-			User = (char)(len) + User;
-			SetExtensionData(SBUtils.__Global.BytesOfString(User));
+			byte[] nameData = SBStrUtils.__Global.StrToUTF8(User);
+			int len = (nameData != null) ? nameData.Length : 0;
+			// Prepends the UTF-8 byte count as a single byte, followed by the UTF-8 bytes of the name.
+			byte[] data = null;
+			SBUtils.__Global.SetLength(ref data, len + 1);
+			data[0] = (byte)(len);
+			SBUtils.__Global.SBMove(nameData, 0, data, 1, len);
+			SetExtensionData(data);
 		}
 
 		private string FGetUserName()
 		{
-			string retVal = SBUtils.__Global.StringOfBytes(GetExtensionData());
-			// Skips the length byte and reads as many characters as that byte states.
-			if (((retVal != null) ? retVal.Length : 0) > 0)
-				retVal = SBStrUtils.__Global.StringSubstring(retVal, 1, (int)(retVal[0]));
+			byte[] data = GetExtensionData();
+			string retVal = "";
+			// Skips the length byte and decodes as many UTF-8 bytes as that byte states.
+			if (((data != null) ? data.Length : 0) > 0)
+				retVal = SBStrUtils.__Global.UTF8ToStr(SBUtils.__Global.CloneArray(data, 1, data[0]));
+
 
 			return retVal;
 		}
