@@ -688,9 +688,11 @@ namespace SBSSLCommon
 
 		protected virtual void SetExtensionData(byte[] Value)
 		{
-			// Clear also resets ExtensionType to -1, so assigning ExtensionData wipes any type set
-			// earlier. Set the data first and the type after it, or the type is lost.
+			// Clear also resets ExtensionType to -1, so the current type is kept and restored
+			// around it; assigning ExtensionData leaves any type set earlier in place.
+			int OldType = FExtensionType;
 			Clear();
+			FExtensionType = OldType;
 			// The incoming array is cloned, so the caller may reuse or change its buffer after the
 			// assignment.
 			FExtensionData = SBUtils.__Global.CloneArray(Value);
