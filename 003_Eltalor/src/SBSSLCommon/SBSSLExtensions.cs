@@ -146,6 +146,9 @@ namespace SBSSLCommon
             FClientCertURLs.Assign(Source.FClientCertURLs);
             FCertificateStatus.Assign(Source.FCertificateStatus);
             FUserName.Assign(Source.FUserName);
+            FECCurves.Assign(Source.FECCurves);
+            FECPoints.Assign(Source.FECPoints);
+            FStatelessTLS = Source.FStatelessTLS;
             FCertHashTypes.Assign(Source.FCertHashTypes);
             FRenegotiationInfo.Assign(Source.FRenegotiationInfo);
             FHeartbeat.Assign(Source.FHeartbeat);
