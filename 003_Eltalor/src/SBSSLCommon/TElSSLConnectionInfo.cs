@@ -297,6 +297,8 @@ namespace SBSSLCommon
 			FPFSCipher = false;
 			FConnectionEstablished = false;
 			FSecureConnection = false;
+			FClientAuthenticated = false;
+			FServerAuthenticated = false;
 			FNamedECCurve = 0;
 		}
 		//properties
