@@ -105,6 +105,7 @@ namespace SBSimpleOAuth2
             Result.GrantType = TSBOAuth2GrantType.oauthAuthorizationCode;
             Result.RedirectURL = this.FRedirectURL;
             Result.Scope = this.FScope;
+            Result.State = this.FState;
             Result.TokenURL = this.FTokenURL;
             // Parameters are not sent in the URL. ApplyCustomParams runs last, after the standard
             // fields have been assigned.

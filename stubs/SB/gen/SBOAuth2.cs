@@ -10,6 +10,7 @@ namespace SBOAuth2
 		public object GrantType;
 		public string RedirectURL;
 		public string Scope;
+		public string State;
 		public string TokenURL;
 		public bool UseURLParams;
 		public void ApplyCustomParams(global::SBStringList.TElStringList a1) => throw new System.NotImplementedException();
