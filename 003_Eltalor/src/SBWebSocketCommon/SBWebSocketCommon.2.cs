@@ -22,6 +22,16 @@ namespace SBWebSocketCommon
 			return FList[Index] as TElWebSocketExtension;
 		}
 
+		private bool HasActiveAfter(int Index)
+		{
+			for (int j = Index + 1; j < FList.Count; j++)
+			{
+				if ((FList[j] as TElWebSocketExtension).Active)
+					return true;
+			}
+			return false;
+		}
+
 		/// <summary>
 		/// Builds the negotiated extension header value, e.g. two active entries "a" with params
 		/// "x=1" and "b" give "a; x=1, b". Inactive entries are skipped.
@@ -44,10 +54,8 @@ namespace SBWebSocketCommon
 						{
 							result = result + "; " + (FList[i] as TElWebSocketExtension).ParamStr;
 						}
-						// The separator test compares against the last list index, not the last
-						// active one, so an inactive final entry leaves a trailing ", " behind the
-						// last active name.
-						if (i != FList.Count - 1)
+						// A separator follows only when a later entry is active.
+						if (HasActiveAfter(i))
 						{
 							result += ", ";
 						}
@@ -149,8 +157,8 @@ namespace SBWebSocketCommon
 		}
 
 		/// <summary>
-		/// Mirrors Encode and applies the active extensions in the same ascending-priority order,
-		/// not reversed. The caller owns the returned message.
+		/// Mirrors Encode and applies the active extensions in the reverse (descending-priority)
+		/// order. The caller owns the returned message.
 		/// </summary>
 		public override TElWebSocketMessage Decode(TElWebSocketMessage Msg)
 		{
@@ -159,10 +167,9 @@ namespace SBWebSocketCommon
 			m = Msg.Clone();
 
 			int arrayEnd = FList.Count - 1;
-			int i = 0;
-			if (i <= arrayEnd)
+			int i = arrayEnd;
+			if (i >= 0)
 			{
-				arrayEnd++;
 				do
 				{
 					if ((FList[i] as TElWebSocketExtension).Active)
@@ -176,9 +183,9 @@ namespace SBWebSocketCommon
 						}
 						m = msg;
 					}
-					i++;
+					i--;
 				}
-				while (i != arrayEnd);
+				while (i >= 0);
 			}
 			result = m;
 			return result;
