@@ -29,6 +29,7 @@ internal abstract class TElWebSocketBase : TSBDisposableBase
 	protected TSBWSTextDataEvent 	FOnTextData;
 	protected TSBWSPongEvent 		FOnPong;
 	protected TSBWSCloseConnectionEvent FOnCloseConnection;
+	private System.Text.Decoder FTextDecoder = System.Text.Encoding.UTF8.GetDecoder();
 
 	protected abstract void IntDoSend(byte[] Buffer);
 	protected abstract void IntCloseControl(bool Silent);
@@ -77,9 +78,12 @@ internal abstract class TElWebSocketBase : TSBDisposableBase
 
 			if (FOnTextData != null)
 			{
-				// Each fragment is decoded to text on its own, so a multi-byte UTF-8 character
-				// split across fragments may not decode as one character.
-				Str = SBStrUtils.__Global.UTF8ToStr(Buffer);
+				// Fragments go through one stateful decoder, so a multi-byte UTF-8 character
+				// split across fragments is completed by the next fragment.
+				byte[] Data = (Buffer != null ? Buffer : new byte[0]);
+				char[] Chars = new char[FTextDecoder.GetCharCount(Data, 0, Data.Length, Last)];
+				FTextDecoder.GetChars(Data, 0, Data.Length, Chars, 0, Last);
+				Str = new String(Chars);
 				FOnTextData(this, Str, Last);
 			}
 
