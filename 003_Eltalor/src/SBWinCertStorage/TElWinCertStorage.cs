@@ -217,6 +217,22 @@ namespace SBWinCertStorage
                     }
                     else
                     {
+                        for (int k = 0; k <= FList.Count - 1; k++)
+                        {
+                            if (FList[k] != null)
+                            {
+                                (FList[k] as TElX509Certificate).Free();
+                            }
+
+                            if (FCtxList[k] != null)
+                            {
+                                SBWinCrypt.__Global.CertFreeCertificateContext((IntPtr) FCtxList[k]);
+                            }
+                        }
+                        FList.Clear();
+                        FCtxList.Clear();
+                        FStoreIndexes.Clear();
+
                         hStore = FSystemStoresCtx[0];
                         if (hStore != IntPtr.Zero)
                         {
@@ -752,7 +768,7 @@ namespace SBWinCertStorage
                 keyProvInfo.dwFlags = dwFlags;
                 keyProvInfo.cProvParam = 0;
                 keyProvInfo.rgProvParam = IntPtr.Zero;
-                keyProvInfo.dwKeySpec = SBWinCrypt.AT_KEYEXCHANGE;
+                keyProvInfo.dwKeySpec = KeySpec;
                 var gch = GCHandle.Alloc(keyProvInfo, GCHandleType.Pinned);
 
                 if (SBWinCrypt.__Global.CertSetCertificateContextProperty(Context, SBWinCrypt.CERT_KEY_PROV_INFO_PROP_ID, 0, gch.AddrOfPinnedObject()) == 0)
@@ -1105,7 +1121,10 @@ namespace SBWinCertStorage
                 if (certAdd == 0)
                 {
                     int lastError = Marshal.GetLastWin32Error();
-                    SBWinCrypt.__Global.CertCloseStore(store, 0);
+                    if (StorageType != TSBStorageType.stMemory)
+                    {
+                        SBWinCrypt.__Global.CertCloseStore(store, 0);
+                    }
                     if (lastError == CryptErrorExists)
                     {
                         throw new EElDuplicateCertError(CryptErrorExists, "Certificate already exists");
@@ -1492,8 +1511,8 @@ namespace SBWinCertStorage
             IntPtr hProv = new IntPtr();
             string strContName = null;
 
-            string strProv = ((MetaClass)GetMetaClass()).GetProviderString(FProvider);
-            uint dwProvType = (FProvider == TSBStorageProviderType.ptDefault ? SBWinCrypt.PROV_RSA_FULL : ((MetaClass)GetMetaClass()).GetProviderType(FProvider, 0));
+            string strProv = ((MetaClass)GetMetaClass()).GetProviderString(ProvType);
+            uint dwProvType = (ProvType == TSBStorageProviderType.ptDefault ? SBWinCrypt.PROV_RSA_FULL : ((MetaClass)GetMetaClass()).GetProviderType(ProvType, 0));
             if ((strProv == null) || (strProv.Length == 0))
             {
                 strProv = null;
