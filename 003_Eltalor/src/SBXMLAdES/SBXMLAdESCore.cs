@@ -618,12 +618,16 @@ namespace SBXMLAdES
 		}
 		
 		/// <summary>
-		/// Insert and Delete shift role indices but leave FCerts unchanged, so cached certificates
-		/// may no longer line up with their roles.
+		/// Insert and Delete shift role indices and shift FCerts with them, so cached certificates
+		/// stay lined up with their roles.
 		/// </summary>
 		public void Insert(int Index, TElXMLCertifiedRoleV2 ARole)
 		{
 			FCertifiedRoles.Insert(Index, ARole);
+			if(Index < FCerts.Count)
+			{
+				FCerts.Insert(Index, null);
+			}
 		}
 
 		public void Delete(int Index)
@@ -633,6 +637,14 @@ namespace SBXMLAdES
 			{
 				((FCertifiedRoles[Index] as TElXMLCertifiedRoleV2)).Free();
 				FCertifiedRoles.RemoveAt(Index);
+				if(Index < FCerts.Count)
+				{
+					if(FCerts[Index] != null)
+					{
+						(FCerts[Index] as SBX509.TElX509Certificate).Free();
+					}
+					FCerts.RemoveAt(Index);
+				}
 			}
 			else
 			{
