@@ -157,11 +157,11 @@ namespace SBXMLAdES
 			{
 				if (Formatter != null)
 				{
-					Formatter.AppendElement(result, FSignaturePolicyId, Document);
+					Formatter.AppendElement(result, SignaturePolicyId, Document);
 				}
 				else
 				{
-					result.AppendChild(FSignaturePolicyId.SaveToXML(Document));
+					result.AppendChild(SignaturePolicyId.SaveToXML(Document));
 				}
 			}
 			else
