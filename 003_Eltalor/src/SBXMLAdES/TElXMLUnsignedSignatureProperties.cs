@@ -1116,8 +1116,8 @@ namespace SBXMLAdES
                 }
             }
 
-            // The V141 archive timestamps are never written here; only the list for the current
-            // namespace is saved.
+            // Archive timestamps are written for the current namespace first, then those kept in
+            // the 1.4.1 namespace.
             if (XAdESForm == XAdESFormXL || XAdESForm == XAdESFormExtendedXLong || XAdESForm == XAdESFormExtendedXL)
                 return Result;
             if (FArchiveTimestamps != null)
@@ -1137,6 +1137,32 @@ namespace SBXMLAdES
                         else
                         {
                             var ChildElement = FArchiveTimestamps[I].SaveToXML(Document);
+                            Result.AppendChild(ChildElement);
+                        }
+
+                        I++;
+                    }
+                    while (I != Cnt);
+                }
+            }
+
+            if (FArchiveTimestampsV141 != null)
+            {
+                Cnt = FArchiveTimestampsV141.Count - 1;
+                I = 0;
+                if (I <= Cnt)
+                {
+                    Cnt++;
+                    do
+                    {
+                        FArchiveTimestampsV141[I].FName = "ArchiveTimeStamp";
+                        if (Formatter != null)
+                        {
+                            Formatter.AppendElement(Result, FArchiveTimestampsV141[I], Document);
+                        }
+                        else
+                        {
+                            var ChildElement = FArchiveTimestampsV141[I].SaveToXML(Document);
                             Result.AppendChild(ChildElement);
                         }
 
