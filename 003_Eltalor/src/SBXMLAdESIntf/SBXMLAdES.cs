@@ -812,7 +812,7 @@ namespace SBXMLAdES
                     Res = Result.ParseCMS(OutData);
                 }
                 SBUtils.__Global.ReleaseArray(ref OutData);
-                if (Res != 0)
+                if (Res != 0 || !(SrvResult == 0 || SrvResult == 1))
                 {
                     object TempObj = Result;
                     SBUtils.__Global.FreeAndNil(ref TempObj);
