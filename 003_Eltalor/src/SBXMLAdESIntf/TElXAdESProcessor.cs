@@ -2375,8 +2375,12 @@ namespace SBXMLAdESIntf
 					if ((this is TElXAdESVerifier) && ((this as TElXAdESVerifier).FVerifier != null) && ((this as TElXAdESVerifier).FVerifier is TElXMLVerifier))
 					{
 						TElXMLVerifier verif = (this as TElXAdESVerifier).FVerifier as TElXMLVerifier;
-						if ((verif.SignerCertificate != null) && (!FCachedCertificates.Contains(verif.SignerCertificate)))
+						if (verif.SignerCertificate != null)
+						{
+							if (!FCachedCertificates.Contains(verif.SignerCertificate))
+								FCachedCertificates.Add(verif.SignerCertificate, true);
 							validCerts.Add(verif.SignerCertificate, true);
+						}
 					}
 					if (FKeyInfo != null)
 						FKeyInfo.ExtractAllCertificates(validCerts);
