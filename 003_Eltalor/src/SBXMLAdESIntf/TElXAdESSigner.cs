@@ -90,9 +90,9 @@ namespace SBXMLAdESIntf {
                         lastChild = FQualifyingProperties.SignedProperties.SignedDataObjectProperties.XMLElement.LastChild;
                         // NodeType 3 is a text node. When the formatter has left trailing
                         // whitespace, the timestamp goes in before it so the closing indentation
-                        // stays last. Unlike the version 3/4 branch, this does not check for a
-                        // null LastChild.
-                        if (lastChild.NodeType == 3)
+                        // stays last. As in the version 3/4 branch, a null LastChild leads to
+                        // appending the timestamp.
+                        if (lastChild != null && lastChild.NodeType == 3)
                             Formatter.InsertBefore(FQualifyingProperties.SignedProperties.SignedDataObjectProperties.XMLElement, lastChild, tsp, doc);
                         else
                             Formatter.AppendElement(FQualifyingProperties.SignedProperties.SignedDataObjectProperties.XMLElement, tsp, doc);
@@ -128,7 +128,7 @@ namespace SBXMLAdESIntf {
                         if (Formatter != null)
                         {
                             lastChild = FQualifyingProperties.SignedProperties.SignedDataObjectProperties.XMLElement.LastChild;
-                            if (lastChild.NodeType == 3)
+                            if (lastChild != null && lastChild.NodeType == 3)
                                 Formatter.InsertBefore(FQualifyingProperties.SignedProperties.SignedDataObjectProperties.XMLElement, lastChild, timestampV122, doc);
                             else
                                 Formatter.AppendElement(FQualifyingProperties.SignedProperties.SignedDataObjectProperties.XMLElement, timestampV122, doc);
