@@ -167,9 +167,9 @@ internal class TElXMLDecryptionTransform : TElXMLCustomDecryptionTransform
                         if ((NextLevel != null) && (NextLevel.Count > 0)) {
                             for (Q = 0 , Qq = NextLevel.Count - 1; Q <= Qq; Q++) {
                                 TempDecryptedXML = __this.DecryptXML(NextLevel[Q] as SBXMLCore.TElXMLDOMElement);
-                                // ClonedEncryptedDataElements was already freed above. This
-                                // comparison reads that variable inside the loop.
-                                if (NextLevel[Q] == ClonedEncryptedDataElements[I]) {
+                                // A decrypted node that is itself an encrypted element cannot be
+                                // replaced through the generic path below.
+                                if (NextLevel[Q] == DecryptedNodes[I]) {
                                     if (DecryptedNodes.Length == 0) {
                                         LTemp = DecryptedNodes;
                                         SBUtils.__Global.FreeAndNil(ref LTemp);
