@@ -432,13 +432,14 @@ internal class TElXMLSOAPBaseSignatureHandler : TElXMLSOAPCustomSignatureHandler
     }
 
     /// <summary>
-    /// The parameters are released, but FAsyncMode stays set until Reset. LoadFromXML, which runs
-    /// at the end of a successful Sign, calls Reset. The state is returned even when Sign threw, in
-    /// which case it may be null.
+    /// The parameters are released and FAsyncMode is cleared, so a later Sign runs normally.
+    /// LoadFromXML, which runs at the end of a successful Sign, calls Reset. The state is returned
+    /// even when Sign threw, in which case it may be null.
     /// </summary>
     protected SBDC.TElDCAsyncState EndAsyncOperation()
     {
         FAsyncPars = null;
+        FAsyncMode = false;
         return FAsyncState;
     }
 
