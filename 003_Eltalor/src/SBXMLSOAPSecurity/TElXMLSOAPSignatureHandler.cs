@@ -115,10 +115,10 @@ namespace SBXMLSOAPSecurity
 			if (SignatureElement.LocalName == "Signature" && SignatureElement.NamespaceURI == "http://schemas.xmlsoap.org/soap/security/2000-12")
 			{
 				TElXMLDOMNode SignNode = SignatureElement.FirstChild;
-				// Skips leading children such as text and comments, stopping at the first node
-				// that is an element, is named Signature, or is in the XML-DSig namespace. If none
+				// Skips other children such as text, comments and other elements, stopping at the
+				// first node that is an element named Signature in the XML-DSig namespace. If none
 				// is found, the wrapper itself goes to the base loader.
-				while (SignNode != null && !(SignNode.NodeType == 1 || SignNode.LocalName == "Signature" || SignNode.NamespaceURI == "http://www.w3.org/2000/09/xmldsig#"))
+				while (SignNode != null && !(SignNode.NodeType == 1 && SignNode.LocalName == "Signature" && SignNode.NamespaceURI == "http://www.w3.org/2000/09/xmldsig#"))
 				{
 					SignNode = SignNode.NextSibling;
 				}
