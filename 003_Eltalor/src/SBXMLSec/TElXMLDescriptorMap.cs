@@ -278,7 +278,7 @@ namespace SBXMLSec
 
 			// Any later copy of the same OID is dropped, so an OID keeps only its new slot or an
 			// earlier one.
-			i = Index + 1;
+			i = Index < 0 ? FOrders.Count : Index + 1;
 			for (j = FOrders.Count - 1; j >= i; j--)
 				if (CompareContent(FOrders[j], OID))
 					FOrders.Delete(j);
