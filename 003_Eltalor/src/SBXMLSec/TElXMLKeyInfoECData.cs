@@ -311,6 +311,11 @@ namespace SBXMLSec
 								if (m != null)
 									FECKeyMaterial.M = SBStrUtils.__Global.StrToIntDef(SBStrUtils.__Global.StringTrim(SBXMLUtils.__Global.GetStrictTextFromXMLElement(m)), 0);
 
+								// used only for TrinomialBasis
+								var k = SBXMLUtils.__Global.FindChildElement(fieldId, "K", "http://www.w3.org/2001/04/xmldsig-more#", "ecdsa");
+								if (k != null)
+									FECKeyMaterial.K1 = SBStrUtils.__Global.StrToIntDef(SBStrUtils.__Global.StringTrim(SBXMLUtils.__Global.GetStrictTextFromXMLElement(k)), 0);
+
 								// used only for PentanomialBasis
 								var k1 = SBXMLUtils.__Global.FindChildElement(fieldId, "K1", "http://www.w3.org/2001/04/xmldsig-more#", "ecdsa");
 								if (k1 != null)
@@ -907,8 +912,8 @@ namespace SBXMLSec
 										fieldId.AppendChild(m);
 									}
 
-									// The trinomial term is written as "K", while LoadFromXML in
-									// this format reads only K1, K2 and K3 from FieldParams.
+									// The trinomial term is written as "K", which LoadFromXML in
+									// this format reads back into K1.
 									var k1 = Document.CreateElementNS("http://www.w3.org/2001/04/xmldsig-more#", "K");
 									tmpstr = SBStrUtils.__Global.IntToStr(FECKeyMaterial.K1);
 
@@ -924,9 +929,22 @@ namespace SBXMLSec
 
 									SBUtils.__Global.ReleaseString(ref tmpstr);
 								}
-								else if (FECKeyMaterial.M == 0 && FECKeyMaterial.K1 != 0 && FECKeyMaterial.K2 != 0 && FECKeyMaterial.K3 != 0)
+								else if (FECKeyMaterial.K1 != 0 && FECKeyMaterial.K2 != 0 && FECKeyMaterial.K3 != 0)
 								{
 									fieldId.SetAttributeNS("http://www.w3.org/2001/XMLSchema-instance", "xsi:type", "ecdsa:PnBFieldParamsType");
+
+									var m = Document.CreateElementNS("http://www.w3.org/2001/04/xmldsig-more#", "M");
+									tmpstr = SBStrUtils.__Global.IntToStr(FECKeyMaterial.M);
+
+									if (Formatter != null)
+									{
+										Formatter.AppendElementWithText(fieldId, m, tmpstr, 0);
+									}
+									else
+									{
+										SBXMLUtils.__Global.AddTextToXMLElement(tmpstr, m);
+										fieldId.AppendChild(m);
+									}
 
 									// only for PentanomialBasis
 									var k1 = Document.CreateElementNS("http://www.w3.org/2001/04/xmldsig-more#", "K1");
