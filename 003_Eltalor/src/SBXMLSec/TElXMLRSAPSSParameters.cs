@@ -159,10 +159,14 @@ namespace SBXMLSec
                 "pss");
             if (child != null)
             {
-                // SaltLength and TrailerField are parsed as integers; absent elements keep the
-                // defaults of 32 and 1.
+                // SaltLength and TrailerField are parsed as integers; an absent SaltLength takes
+                // the digest size in bytes and an absent TrailerField keeps the default of 1.
                 FSaltLength = SBStrUtils.__Global.StrToInt(SBXMLUtils.__Global.GetStrictTextFromXMLElement(
                 child));
+            }
+            else
+            {
+                FSaltLength = SBUtils.__Global.GetDigestSizeBits(SBXMLSec.__Global.DigestMethodToHashAlgorithm(FDigestMethod)) >> 3;
             }
             child = SBXMLUtils.__Global.FindChildElement(Element, "TrailerField", "http://www.w3.org/2007/05/xmldsig-more#",
                 "pss");
