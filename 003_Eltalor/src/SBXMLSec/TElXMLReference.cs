@@ -334,8 +334,8 @@ namespace SBXMLSec
 
 			// An empty URI attribute and a missing one both give an empty string, so the presence
 			// of the attribute node decides HasURI. URI="" means the whole document.
-			if (((FURI != null) ? FURI.Length : 0) == 0)
-				FHasURI = Element.GetAttributeNode("URI") != null;
+			FHasURI = (((FURI != null) ? FURI.Length : 0) > 0) ||
+				(Element.GetAttributeNode("URI") != null);
 
 			TElXMLDOMElement el = __Global.FindChildElementSig(Element, "Transforms");
 			if (el != null)
