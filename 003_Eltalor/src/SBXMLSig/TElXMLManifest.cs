@@ -41,6 +41,7 @@ internal class TElXMLManifest : SBXMLSec.TElXMLReferenceList  {
 			throw new SBXMLDefs.EElXMLSecurityError(725009, "Invalid XML element.");
 		}
 		FXMLElement = Element;
+		FID = Element["Id"];
 		SBXMLCore.TElXMLDOMNode node = Element.FirstChild;
 		while (node != null) {
 			// Only ds Reference children are read; every other node is ignored.
