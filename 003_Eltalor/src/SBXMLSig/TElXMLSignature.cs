@@ -422,7 +422,7 @@ namespace SBXMLSig
                                 {
                                     TElXMLDOMNode e = n.FirstChild;
                                     tempNode = obj.DataList[i] as TElXMLDOMElement;
-                                    while ((e != null) && (e.NodeValue != tempNode.NodeName) && (e.NamespaceURI != tempNode.NamespaceURI))
+                                    while ((e != null) && ((e.NodeName != tempNode.NodeName) || (e.NamespaceURI != tempNode.NamespaceURI)))
                                     {
                                         e = e.NextSibling;
                                     }
