@@ -415,6 +415,7 @@ namespace SBXMLTransform {
                         "ML elem" +
                         "ent.");
                 
+            Clear();
             FXMLElement = Element;
             SBXMLCore.TElXMLDOMNode N = Element.FirstChild;
             
