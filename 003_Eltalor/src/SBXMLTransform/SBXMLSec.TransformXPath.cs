@@ -148,7 +148,7 @@ namespace SBXMLTransform
      }
      
      // Ancestors add the prefixes not defined yet
-     Node = Element.ParentNode;
+     Node = Element;
      while (true)
      {
       if (Node == null)
