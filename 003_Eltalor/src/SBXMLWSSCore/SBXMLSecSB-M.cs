@@ -680,12 +680,13 @@ namespace SBXMLEnc
 		}
 
 		/// <summary>
-		/// Frees only the encrypted key; the rest of the state is left to the base class.
+		/// Frees the encrypted key, then has the base class clear the rest of the state.
 		/// </summary>
 		public override void Clear()
 		{
 			object tmpObject;
 			tmpObject = FEncryptedKey; SBUtils.__Global.FreeAndNil(ref tmpObject); FEncryptedKey = (TElXMLEncryptedKey)tmpObject;
+			base.Clear();
 		}
 
 		public override bool IsEmpty()
