@@ -110,20 +110,20 @@ namespace Lorlarex.InteropUC.Content {
 
             // Partner names are copied from dsPartnerList only when the columns are set up.
             // Partners added later do not appear until this runs again.
-            RepositoryItemComboBox xSunday2 = new RepositoryItemComboBox();
-            gv.Columns["PartnerName"].ColumnEdit = xSunday2;
-            xSunday2.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.Standard;
-            xSunday2.Items.AddRange(dsPartnerList.Select(c => c.PartnerName).ToList());
-            xSunday2.AllowNullInput = DefaultBoolean.True;
-            xSunday2.NullText = " ";
-            xSunday2.EditValueChanged += xSunday2_EditValueChanged;
+            RepositoryItemComboBox xPartnerName = new RepositoryItemComboBox();
+            gv.Columns["PartnerName"].ColumnEdit = xPartnerName;
+            xPartnerName.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.Standard;
+            xPartnerName.Items.AddRange(dsPartnerList.Select(c => c.PartnerName).ToList());
+            xPartnerName.AllowNullInput = DefaultBoolean.True;
+            xPartnerName.NullText = " ";
+            xPartnerName.EditValueChanged += xPartnerName_EditValueChanged;
 
-            RepositoryItemComboBox xSunday3 = new RepositoryItemComboBox();
-            gv.Columns["RegistrationNumber"].ColumnEdit = xSunday3;
-            xSunday3.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.Standard;
-            xSunday3.AllowNullInput = DefaultBoolean.True;
-            xSunday3.NullText = " ";
-            xSunday3.EditValueChanged += xSunday3_EditValueChanged;
+            RepositoryItemComboBox xRegistrationNumber = new RepositoryItemComboBox();
+            gv.Columns["RegistrationNumber"].ColumnEdit = xRegistrationNumber;
+            xRegistrationNumber.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.Standard;
+            xRegistrationNumber.AllowNullInput = DefaultBoolean.True;
+            xRegistrationNumber.NullText = " ";
+            xRegistrationNumber.EditValueChanged += xRegistrationNumber_EditValueChanged;
 
             RepositoryItemLookUpEdit xCountryID = new RepositoryItemLookUpEdit();
             gv.Columns["CountryID"].ColumnEdit = xCountryID;
@@ -132,7 +132,7 @@ namespace Lorlarex.InteropUC.Content {
             xCountryID.DataSource = dsCountry;
             xCountryID.PopulateColumns();
             xCountryID.PopupWidth = 50;
-            xCountryID.KeyUp += new KeyEventHandler(xSunday2_KeyUp);
+            xCountryID.KeyUp += new KeyEventHandler(ColumnEdit_KeyUp);
             xCountryID.AllowNullInput = DefaultBoolean.True;
             xCountryID.NullText = " ";
             // This relies on PopulateColumns producing at least three columns from dsCountry. The
@@ -146,20 +146,20 @@ namespace Lorlarex.InteropUC.Content {
             RepositoryItemTextEdit xAmount = new RepositoryItemTextEdit();
             xAmount.Mask.EditMask = @"\d+\R.\d{1,30}";
             xAmount.Mask.BeepOnError = true;
-            xAmount.ParseEditValue += temp_ParseEditValue;
-            xAmount.KeyUp += new KeyEventHandler(xSunday2_KeyUp);
+            xAmount.ParseEditValue += Amount_ParseEditValue;
+            xAmount.KeyUp += new KeyEventHandler(ColumnEdit_KeyUp);
 
             RepositoryItemTextEdit xAmountVAT = new RepositoryItemTextEdit();
             xAmountVAT.Mask.EditMask = @"\d+\R.\d{1,30}";
             xAmountVAT.Mask.UseMaskAsDisplayFormat = true;
-            xAmountVAT.ParseEditValue += temp_ParseEditValue;
-            xAmountVAT.KeyUp += new KeyEventHandler(xSunday2_KeyUp);
+            xAmountVAT.ParseEditValue += Amount_ParseEditValue;
+            xAmountVAT.KeyUp += new KeyEventHandler(ColumnEdit_KeyUp);
 
             RepositoryItemTextEdit xPVN = new RepositoryItemTextEdit();
             xPVN.Mask.EditMask = @"\d+\R.\d{1,30}";
             xPVN.Mask.UseMaskAsDisplayFormat = true;
-            xPVN.ParseEditValue += temp_ParseEditValue2;
-            xPVN.KeyUp += new KeyEventHandler(xSunday2_KeyUp);
+            xPVN.ParseEditValue += xPVN_ParseEditValue;
+            xPVN.KeyUp += new KeyEventHandler(ColumnEdit_KeyUp);
 
 
             gv.Columns["Amount"].ColumnEdit = xAmount;
@@ -181,12 +181,12 @@ namespace Lorlarex.InteropUC.Content {
             #region attDocument
 
             RepositoryItemTextEdit attName = new RepositoryItemTextEdit();
-            attName.KeyUp += new KeyEventHandler(xSunday2_KeyUp);
+            attName.KeyUp += new KeyEventHandler(ColumnEdit_KeyUp);
             gv.Columns["DocumentSerial"].ColumnEdit = attName;
             gv.Columns["DocumentNo"].ColumnEdit = attName;
 
             RepositoryItemDateEdit attDate = new RepositoryItemDateEdit();
-            attDate.KeyUp += new KeyEventHandler(xSunday2_KeyUp);
+            attDate.KeyUp += new KeyEventHandler(ColumnEdit_KeyUp);
             gv.Columns["DocumentDate"].ColumnEdit = attDate;
 
             btnOpenDoc.ButtonsStyle = DevExpress.XtraEditors.Controls.BorderStyles.Default;
@@ -269,7 +269,7 @@ namespace Lorlarex.InteropUC.Content {
         /// A VAT number found in PartnerVatNo sets the country of the focused row. The tab selects
         /// which grid gets it. Any exception is swallowed, leaving the country unchanged.
         /// </summary>
-        private void xSunday3_EditValueChanged(object sender, EventArgs e) {
+        private void xRegistrationNumber_EditValueChanged(object sender, EventArgs e) {
             if (sender != null) {
                 try {
                     ComboBoxEdit temp = (ComboBoxEdit)sender;
@@ -291,7 +291,7 @@ namespace Lorlarex.InteropUC.Content {
             }
         }
 
-        private void xSunday3_ProcessNewValue(object sender, DevExpress.XtraEditors.Controls.ProcessNewValueEventArgs e) {
+        private void xRegistrationNumber_ProcessNewValue(object sender, DevExpress.XtraEditors.Controls.ProcessNewValueEventArgs e) {
             // New numbers typed in get CountryID -1, so choosing them never overwrites the row's
             // country.
             dsVatList.Add(new cPartnerList { PartnerID = 0, PartnerName = "", VatNr = e.DisplayValue.ToString(), CountryID = -1 });

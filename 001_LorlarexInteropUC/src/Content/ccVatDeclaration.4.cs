@@ -97,7 +97,7 @@ namespace Lorlarex.InteropUC.Content
             }
         }
 
-        void xSunday2_KeyUp(object sender, KeyEventArgs e)
+        void ColumnEdit_KeyUp(object sender, KeyEventArgs e)
         {
             // Returns for every key except Tab, Return and Escape. Escape has no case below, so it
             // does nothing.
@@ -140,7 +140,7 @@ namespace Lorlarex.InteropUC.Content
             }
         }
 
-        void xSunday1_ProcessNewValue(object sender, ProcessNewValueEventArgs e)
+        void xCountryID_ProcessNewValue(object sender, ProcessNewValueEventArgs e)
         {
             RepositoryItemLookUpEdit item = ((LookUpEdit)sender).Properties;
             // Blank text, or text equal to the placeholder, is not taken as a new entry.
@@ -178,7 +178,7 @@ namespace Lorlarex.InteropUC.Content
 
         }
 
-        void xSunday2_ProcessNewValue(object sender, ProcessNewValueEventArgs e)
+        void xPartnerName_ProcessNewValue(object sender, ProcessNewValueEventArgs e)
         {
             RepositoryItemLookUpEdit item = ((LookUpEdit)sender).Properties;
             if (e.DisplayValue != null && !item.NullText.Equals(e.DisplayValue) && !string.Empty.Equals(e.DisplayValue))
@@ -214,7 +214,7 @@ namespace Lorlarex.InteropUC.Content
             }
         }
 
-        void temp_ParseEditValue2(object sender, ConvertEditValueEventArgs e)
+        void xPVN_ParseEditValue(object sender, ConvertEditValueEventArgs e)
         {
             try
             {
@@ -236,7 +236,7 @@ namespace Lorlarex.InteropUC.Content
             }
         }
 
-        void temp_ParseEditValue(object sender, ConvertEditValueEventArgs e)
+        void Amount_ParseEditValue(object sender, ConvertEditValueEventArgs e)
         {
             try
             {

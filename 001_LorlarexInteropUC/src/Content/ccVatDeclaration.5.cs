@@ -108,7 +108,7 @@ namespace Lorlarex.InteropUC.Content
 
         #region events
 
-        private void xSunday2_EditValueChanged(object sender, EventArgs e)
+        private void xPartnerName_EditValueChanged(object sender, EventArgs e)
         {
             if (sender != null)
             {
