@@ -1,4 +1,4 @@
-// Data structures of the Div service contract that Reference.cs, Reference.2.cs, DivServiceReference.cs
+// Data structures of the Div service contract that Reference.cs, Reference.Addressee.cs, DivServiceReference.cs
 // and the client classes name but do not hold. Public, because XmlSerializer processes only public types.
 // They live in this namespace, so Notification, AddresseeUnit, Owner, AddresseeRecord and the rest in the
 // contracts bind here and not to the client classes of Eltalor.Div.Client.

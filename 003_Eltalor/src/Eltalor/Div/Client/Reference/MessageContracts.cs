@@ -1,4 +1,4 @@
-// Message contracts of Reference.UnifiedServiceInterface that Reference.cs, Reference.2.cs and
+// Message contracts of Reference.UnifiedServiceInterface that Reference.cs, Reference.Addressee.cs and
 // DivServiceReference.cs name but do not hold; written in their style from the client's calls.
 namespace Eltalor.Div.Client.Reference {
 
