@@ -1,4 +1,4 @@
--- Tables that the 002_LorlarexWin dialogs read and write (configuration, partners, relief import),
+-- Tables that the Lorlarex.Win dialogs read and write (configuration, partners, relief import),
 -- and the shared ones (Partner, Country, FinancialDoc, FinancialDocLine, tjd*) that 20_model.sql extends.
 
 -- Program users; LoginName is the database login of a session. Administrators edit the shared settings.

@@ -1,4 +1,4 @@
--- Routines that the 002_LorlarexWin dialogs call through DbSession.
+-- Routines that the Lorlarex.Win dialogs call through DbSession.
 DELIMITER //
 
 -- Recounts the stock reservation of store document lines (@StoreDocID 0: every document) after

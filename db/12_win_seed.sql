@@ -1,4 +1,4 @@
--- Seed data for the 002_LorlarexWin dialogs: a small company "Paraugs".
+-- Seed data for the Lorlarex.Win dialogs: a small company "Paraugs".
 
 -- A second login that is no administrator of the program (the shared settings are read-only for it).
 CREATE USER IF NOT EXISTS 'anna'@'localhost' IDENTIFIED BY 'anna';

@@ -1,5 +1,5 @@
--- The tables, views, routines and seed rows of the EF6 model (LorlarexEntities) that the 001_LorlarexInteropUC
--- screens use. Tables that 002 also uses come from db/10_win_schema.sql, which loads first: they get here only the
+-- The tables, views, routines and seed rows of the EF6 model (LorlarexEntities) that the Lorlarex.InteropUC
+-- screens use. Tables that Lorlarex.Win also uses come from db/10_win_schema.sql, which loads first: they get here only the
 -- model's columns that file lacks.
 
 -- Partner

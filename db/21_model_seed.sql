@@ -1,4 +1,4 @@
--- Seed rows for the 001_LorlarexInteropUC screens: lookup lists, two March 2024 invoices (a Latvian and a
+-- Seed rows for the Lorlarex.InteropUC screens: lookup lists, two March 2024 invoices (a Latvian and a
 -- Lithuanian partner) with their VAT lines, the VAT declaration fields with the captions the code switches on,
 -- their specifications and filters, a saved special-regime report and a section classifier tree.
 

@@ -5,7 +5,7 @@ using Lorlarex.InteropUC;
 namespace Host
 {
     /// <summary>
-    /// The host's part for the 001 screens: an InteropUserControl in a form, with the login properties set and
+    /// The host's part for the Lorlarex.InteropUC screens: an InteropUserControl in a form, with the login properties set and
     /// then ContentType. ExportEnabled (the licence answer) stays off, as in an unlicensed host.
     /// </summary>
     internal static class InteropHost

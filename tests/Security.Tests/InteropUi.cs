@@ -7,7 +7,7 @@ using Lorlarex.Win.Forms.MessageBox;
 
 namespace Security.Tests
 {
-    /// <summary>Drives the 001 screens as a user would: their controls by name, their bar items, their dialogs.</summary>
+    /// <summary>Drives the Lorlarex.InteropUC screens as a user would: their controls by name, their bar items, their dialogs.</summary>
     static class InteropUi
     {
         public static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).Single();
