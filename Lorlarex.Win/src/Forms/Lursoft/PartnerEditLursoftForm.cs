@@ -89,7 +89,7 @@ namespace Lorlarex.Win.Forms.Lursoft
             this.tempData = "Statuss: {0}\n" +
                 "Nosaukums: {1}\n" +
                 "Reģ.Nr.: {2}\n" +
-                "Reģistrēts: {3}\n" + // {3} is the registration date and {4} the register (the labels stood swapped)
+                "Reģistrēts: {3}\n" + // {3} is the registration date and {4} the register
                 "Reģistrs: {4}\n" +
                 "Juridiskā adrese: {5}\n" +
                 "Telefons: {6}\n";
