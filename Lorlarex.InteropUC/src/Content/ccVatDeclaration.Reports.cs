@@ -22,9 +22,6 @@ namespace Lorlarex.InteropUC.Content
             {
                 TextEdit edit = (DevExpress.XtraEditors.TextEdit)sender;
 
-                if (edit.IsEditorActive)
-                { }
-
                 double d;
                 if (edit.EditValue!=null && double.TryParse(edit.EditValue.ToString(), out d))
                 {
