@@ -57,7 +57,6 @@ namespace Security.Tests
                 Assert.True(scCtrl.AddNewRecordWithParentCode("0", "Citi", null, 1));
                 Assert.True(scCtrl.deleteNode("Citi"));
                 Assert.NotNull(scCtrl.getNodeByName("Telpas"));
-
             }
         }
 

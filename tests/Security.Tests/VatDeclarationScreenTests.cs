@@ -65,7 +65,6 @@ namespace Security.Tests
                         InteropUi.Click(vd, "biSave");
                     Assert.Equal(saved.ReportID, db.repVATdeclarationAppReportSpecial.Single(r => r.ReportName == "Marts 2024").ReportID);
 
-
                     using (var d = new Dialogs(Dialogs.Button("Saglabāt"), Dialogs.Button("Jā")))
                     {
                         InteropUi.Click(vd, "biSave");
@@ -138,7 +137,6 @@ namespace Security.Tests
                     Assert.Equal("", message);
                     doc = XDocument.Load(xml);
                     Assert.Equal(new[] { "294.00", "Koks & <Partneri>" }, new[] { doc.Root.Element("PvnKopa").Value, doc.Root.Element("Sagatavotajs").Value });
-
                 }
             }
         }

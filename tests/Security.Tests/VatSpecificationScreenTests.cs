@@ -92,6 +92,5 @@ namespace Security.Tests
                 }
             }
         }
-
     }
 }

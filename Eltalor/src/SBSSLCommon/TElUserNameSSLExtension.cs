@@ -32,7 +32,6 @@ namespace SBSSLCommon
 			if (((data != null) ? data.Length : 0) > 0)
 				retVal = SBStrUtils.__Global.UTF8ToStr(SBUtils.__Global.CloneArray(data, 1, data[0]));
 
-
 			return retVal;
 		}
 

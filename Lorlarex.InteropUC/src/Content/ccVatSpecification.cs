@@ -281,7 +281,6 @@ namespace Lorlarex.InteropUC.Content
             // Back and Delete remove the row only while no cell editor is open; in an editor they
             // edit its text.
             if (e.KeyCode != Keys.Return && e.KeyCode != Keys.Escape && (ucSpecification.gvBanded.ActiveEditor != null || e.KeyCode != Keys.Back && e.KeyCode != Keys.Delete))
-
                 return;
             switch (e.KeyCode)
             {

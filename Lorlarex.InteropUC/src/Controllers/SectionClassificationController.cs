@@ -171,7 +171,6 @@ namespace Lorlarex.InteropUC.Controllers
 
                 return false;
             }
-
         }
 
         /// <summary>
