@@ -93,6 +93,34 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void ConfirmedReservationChange_IsRecountedOnOkAfterALaterOneIsDeclined()
+        {
+            try
+            {
+                ConfigUi.Run("lorlarex", u =>
+                {
+                    // As the user picks -1 and then 0 in the drop-down list.
+                    var modes = u.Control<LookUpEdit>("lokItemReservation", "warehousePanel");
+                    var pick = typeof(BaseEdit).GetMethod("UserChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    pick.Invoke(modes, new object[] { -1 });
+                    u.Answer = DialogResult.No;
+                    pick.Invoke(modes, new object[] { 0 });
+                    Assert.Equal(-1, modes.EditValue);
+                    u.Answer = DialogResult.Yes;
+                    u.PressOk();
+                });
+                Assert.Equal("-1", Db("select Value from tjdDatabasePublicData where DataID = 135"));
+                // Mode -1 reserves the entered document's line too.
+                Assert.Equal("5.000", Db("select ReservedQuantity from StoreDocLine where StoreDocLineID = 1"));
+            }
+            finally
+            {
+                Db("update tjdDatabasePublicData set Value = 0, Description = '0' where DataID = 135");
+                Db("call StoreDocRepair(0)");
+            }
+        }
+
+        [Fact]
         public void RefusedAccountPlanChangeShowsTheErrorAndSavesNothing()
         {
             // The seed's financial document lines use accounts, so the plan may not change.
@@ -100,8 +128,13 @@ namespace Security.Tests
             {
                 // As the user picks it in the drop-down list (the stand-in's user path).
                 var plan = u.Control<ComboBoxEdit>("cboAccountPlan");
-                typeof(BaseEdit).GetMethod("UserChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(plan, new object[] { "Valsts un pašvaldību" });
+                string sessions = "select count(*) from information_schema.PROCESSLIST where USER = 'lorlarex'";
+                string before = Db(sessions);
+                for (int i = 0; i < 3; i++)
+                    typeof(BaseEdit).GetMethod("UserChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(plan, new object[] { "Valsts un pašvaldību" });
                 Assert.Equal("Uzņēmumu", plan.EditValue);
+                // Each check's reader is closed, so its connection goes back to the pool for the next one.
+                Assert.Equal(before, Db(sessions));
                 u.PressOk();
             });
             Assert.Contains("Kontu plānu nav iespējams mainīt, jo tas ir izmantots sistēmā!", ui.Messages);

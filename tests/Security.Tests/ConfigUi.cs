@@ -17,6 +17,8 @@ namespace Security.Tests
     internal sealed class ConfigUi
     {
         public readonly List<string> Messages = new List<string>();
+        /// <summary>The answer to the next boxes.</summary>
+        public DialogResult Answer = DialogResult.Yes;
         public ConfigurationForm Form;
 
         public static ConfigUi Run(string user, Action<ConfigUi> work)
@@ -73,7 +75,7 @@ namespace Security.Tests
             {
                 string text = Get<Label>(box, "lblMessageText").Text;
                 Messages.Add(text);
-                box.DialogResult = DialogResult.Yes;
+                box.DialogResult = Answer;
             }
         }
 

@@ -56,5 +56,15 @@ namespace Security.Tests
             Settings.Default.LastMonitoringVisitDate = new DateTime(2024, 2, 21);
             Assert.False(monitoring.CheckNewMonitoringEvents("uzraugs", "Firmas-77", sessionID));
         }
+
+        [Fact]
+        public void StripXmlDocumentNamespace_AlsoDropsTheNamePrefixes()
+        {
+            var document = new System.Xml.XmlDocument();
+            document.LoadXml("<f:firma xmlns:f=\"urn:firmas\" f:kods=\"40003000011\"><f:nosaukums>SIA A</f:nosaukums></f:firma>");
+            var clean = XmlUtils.StripXmlDocumentNamespace(document);
+            Assert.Equal("SIA A", clean.SelectSingleNode("/firma/nosaukums").InnerText);
+            Assert.Equal("40003000011", clean.DocumentElement.GetAttribute("kods"));
+        }
     }
 }

@@ -7,6 +7,7 @@ using Lorlarex.InteropUC;
 using Lorlarex.InteropUC.Content;
 using Lorlarex.InteropUC.Content.SectClassificators;
 using Lorlarex.InteropUC.Controls;
+using Lorlarex.InteropUC.Controllers;
 using Xunit;
 
 namespace Security.Tests
@@ -61,6 +62,13 @@ namespace Security.Tests
                 uc.ContentType = ContentType.ccSectionClassificatorSpecification;
                 Assert.IsType<ccSectionClassificatorSpecification>(uc.Controls[0]);
             }
+        }
+
+        [Fact]
+        public void AnEmptyUserName_GivesAContextWithIntegratedSecurity()
+        {
+            using (var dataConn = new CommonController().getLorlarexEntitiesObject("", "", TestDb.Server, TestDb.Database))
+                Assert.Contains("Integrated Security=True", dataConn.Database.Connection.ConnectionString);
         }
     }
 }

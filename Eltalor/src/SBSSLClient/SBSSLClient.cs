@@ -230,6 +230,10 @@ namespace SBSSLClient
 					}
 				}
 			}
+			// The base set this while the key exchange was still kaNULL, so it is set again now that
+			// the suite's key exchange is known.
+			FServerAuthenticated = (FServerChain.Count > 0) && (FKeyExchangeAlgorithm != TSBKeyExchangeAlgorithm.kaNULL) &&
+				(FKeyExchangeAlgorithm != TSBKeyExchangeAlgorithm.kaDHanon);
 		}
 		
 		/// <summary>

@@ -251,7 +251,7 @@ namespace SBSSLCommon
 		{
 			// Reset runs first so no value from a previous session survives; it also sets the
 			// key-exchange algorithm to kaNULL, which the ServerAuthenticated test below then
-			// sees.
+			// sees until a subclass that knows the suite's key exchange sets it again.
 			Reset();
 			FCiphersuite = Ciphersuite;
 			FVersion = Version;

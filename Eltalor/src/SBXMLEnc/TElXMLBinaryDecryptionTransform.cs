@@ -158,8 +158,8 @@ internal class TElXMLBinaryDecryptionTransform : TElXMLCustomDecryptionTransform
     }
 
     /// <summary>
-    /// Same as the single-node overload applied to each input node in order. All bytes go into one
-    /// buffer, and references are not recorded.
+    /// Same as the single-node overload applied to the first input node, whose query covers them all.
+    /// References are not recorded.
     /// </summary>
     public override short TransformData(SBXMLCore.TElXMLDOMNodeList Nodes, SBXMLCore.TElXMLDOMNode[] Reference)
     {
@@ -174,7 +174,9 @@ internal class TElXMLBinaryDecryptionTransform : TElXMLCustomDecryptionTransform
         if (Nodes == null)
             return __fresult;
 
-        int _stop1 = Nodes.Length - 1;
+        // The query is document-wide and the nodes of a list share one parent, so the first node
+        // already finds every EncryptedData element; each further node would decrypt them again.
+        int _stop1 = Math.Min(Nodes.Length, 1) - 1;
         for (I = 0; I <= _stop1; I++) {
             EncElements = __this.GetEncryptedDataElements(Nodes[I]);
             try { {

@@ -47,8 +47,8 @@ namespace SBXMLTransform {
         public abstract short TransformData(TElXMLDOMNode Node, TElXMLDOMNode Reference);
         public abstract short TransformData(TElXMLDOMNodeList Nodes, TElXMLDOMNode[] Reference);
         /// <summary>
-        /// Resets all per-run output before each TransformData call. It also empties the algorithm
-        /// URI and property set, so only members set after this call remain meaningful.
+        /// Resets all per-run output before each TransformData call. The algorithm URI and the
+        /// property set stay, as they describe the transform and not one run.
         /// </summary>
         protected internal virtual void ClearData() {
             SBUtils.__Global.SetLength(ref FTransformedData, 0);
@@ -60,8 +60,6 @@ namespace SBXMLTransform {
             FTransformedNodes = (TElXMLDOMNodeList)Obj;
             FReferenceNode = null;
             FReferenceNodes = new TElXMLDOMNode[0];
-            SBUtils.__Global.ReleaseString(ref FTransformAlgorithmURI);
-            FTransformProperties = new TElSet(new object[0]);
         }
         /// <summary>
         /// The base returns null, so callers must handle null when a subclass does not support

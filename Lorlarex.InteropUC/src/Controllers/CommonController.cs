@@ -28,34 +28,35 @@ namespace Lorlarex.InteropUC.Controllers
             SqlConnectionStringBuilder sqlBuilder = null;
             try
             {
+                sqlBuilder = new SqlConnectionStringBuilder();
+                // An empty user name logs in with integrated security.
                 if (!string.IsNullOrEmpty(this.UserName))
                 {
-                    sqlBuilder = new SqlConnectionStringBuilder();
                     sqlBuilder.UserID = this.UserName;
                     sqlBuilder.Password = this.Password;
-                    // Keeps the password in the connection string after opening, because the EF
-                    // connection string is built from it.
-                    sqlBuilder.PersistSecurityInfo = true;
-                    // Multiple active result sets let several queries on one context read at the
-                    // same time.
-                    sqlBuilder.MultipleActiveResultSets = true;
-                    sqlBuilder.DataSource = this.Server;
-                    sqlBuilder.InitialCatalog = this.Database;
-
-                    efBuilder = new EntityConnectionStringBuilder();
-                    efBuilder.Provider = "System.Data.SqlClient";
-                    efBuilder.ProviderConnectionString = sqlBuilder.ConnectionString;
-                    // Names the csdl, ssdl and msl model resources that EF loads from the loaded
-                    // assemblies.
-                    efBuilder.Metadata = "res://*/LorlarexModel.csdl|res://*/LorlarexModel.ssdl|res://*/LorlarexModel.msl";
                 }
+                else
+                    sqlBuilder.IntegratedSecurity = true;
+                // Keeps the password in the connection string after opening, because the EF
+                // connection string is built from it.
+                sqlBuilder.PersistSecurityInfo = true;
+                // Multiple active result sets let several queries on one context read at the
+                // same time.
+                sqlBuilder.MultipleActiveResultSets = true;
+                sqlBuilder.DataSource = this.Server;
+                sqlBuilder.InitialCatalog = this.Database;
+
+                efBuilder = new EntityConnectionStringBuilder();
+                efBuilder.Provider = "System.Data.SqlClient";
+                efBuilder.ProviderConnectionString = sqlBuilder.ConnectionString;
+                // Names the csdl, ssdl and msl model resources that EF loads from the loaded
+                // assemblies.
+                efBuilder.Metadata = "res://*/LorlarexModel.csdl|res://*/LorlarexModel.ssdl|res://*/LorlarexModel.msl";
             } catch (Exception)
             {
 
             }
             
-            // An empty user name leaves efBuilder null, so this line then throws a
-            // NullReferenceException.
             return new LorlarexEntities(efBuilder.ConnectionString);
         }
     }

@@ -78,14 +78,16 @@ namespace Lorlarex.Win.Common
         public abstract class XmlUtils
         {
             /// <summary>
-            /// Strips xmlns declarations from the text and reparses it, so elements can be found by
-            /// plain name. A new document is returned and the input is left unchanged.
+            /// Strips xmlns declarations and the prefixes of element and attribute names from the text
+            /// and reparses it, so elements can be found by plain name. A new document is returned and
+            /// the input is left unchanged.
             /// </summary>
             public static XmlDocument StripXmlDocumentNamespace(XmlDocument xmlDocument)
             {
                 XmlDocument cleanXmlDocument = new XmlDocument();
-                cleanXmlDocument.LoadXml(Regex.Replace(xmlDocument.OuterXml, @"(xmlns:?[^=]*=[""][^""]*[""])", "",
-                                                 RegexOptions.IgnoreCase | RegexOptions.Multiline));
+                cleanXmlDocument.LoadXml(Regex.Replace(Regex.Replace(xmlDocument.OuterXml, @"(xmlns:?[^=]*=[""][^""]*[""])", "",
+                                                 RegexOptions.IgnoreCase | RegexOptions.Multiline),
+                                                 @"(?<=</?)[\w.-]+:|(?<=\s)[\w.-]+:(?=[\w.-]+\s*=\s*"")", ""));
                 return cleanXmlDocument;
             }
         }

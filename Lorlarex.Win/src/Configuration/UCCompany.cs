@@ -511,28 +511,32 @@ namespace Lorlarex.Win.Configuration
         private bool HasFilledFinDoc()
         {
             string sqlString = string.Format("select [FinancialDocLineID] from [FinancialDocLine] where [DebetId] is not null OR [CreditId] is not null OR [DebetDepartmentID] is not null OR [CreditDepartmentID] is not null OR [DebetEconClasifCodeID] is not null OR [CreditEconClasifCodeID] is not null OR [DebetFundingTargetID] is not null OR [CreditFundingTargetID] is not null");
-            System.Data.Common.DbDataReader sr = DbSession.GetDbSession().GetReader(sqlString);
             // At most one row is read. The first row returns true, and no rows returns false. The
             // same pattern repeats in the helpers below.
-            while (sr.Read())
+            using (System.Data.Common.DbDataReader sr = DbSession.GetDbSession().GetReader(sqlString))
             {
-                if (sr[0] == DBNull.Value)
-                    return false;
-                else
-                    return true;
+                while (sr.Read())
+                {
+                    if (sr[0] == DBNull.Value)
+                        return false;
+                    else
+                        return true;
+                }
             }
             return false;
         }
         private bool DepartmentIsUsed()
         {
             string sqlString = string.Format("select [FinancialDocLineID] from [FinancialDocLine] where [DebetDepartmentID] is not null OR [CreditDepartmentID] is not null");
-            System.Data.Common.DbDataReader sr = DbSession.GetDbSession().GetReader(sqlString);
-            while (sr.Read())
+            using (System.Data.Common.DbDataReader sr = DbSession.GetDbSession().GetReader(sqlString))
             {
-                if (sr[0] == DBNull.Value)
-                    return false;
-                else
-                    return true;
+                while (sr.Read())
+                {
+                    if (sr[0] == DBNull.Value)
+                        return false;
+                    else
+                        return true;
+                }
             }
             return false;
         }
@@ -540,13 +544,15 @@ namespace Lorlarex.Win.Configuration
         {
             // Institutional sector codes are stored on the document header, not on its lines.
             string sqlString = string.Format("select [FinancialDocID] from [FinancialDoc] where PartnerISKCodeID is not null");
-            System.Data.Common.DbDataReader sr = DbSession.GetDbSession().GetReader(sqlString);
-            while (sr.Read())
+            using (System.Data.Common.DbDataReader sr = DbSession.GetDbSession().GetReader(sqlString))
             {
-                if (sr[0] == DBNull.Value)
-                    return false;
-                else
-                    return true;
+                while (sr.Read())
+                {
+                    if (sr[0] == DBNull.Value)
+                        return false;
+                    else
+                        return true;
+                }
             }
             return false;
         }
@@ -554,26 +560,30 @@ namespace Lorlarex.Win.Configuration
         private bool EconClasifCodeIsUsed()
         {
             string sqlString = string.Format("select [FinancialDocLineID] from [FinancialDocLine] where [DebetEconClasifCodeID] is not null OR [CreditEconClasifCodeID] is not null");
-            System.Data.Common.DbDataReader sr = DbSession.GetDbSession().GetReader(sqlString);
-            while (sr.Read())
+            using (System.Data.Common.DbDataReader sr = DbSession.GetDbSession().GetReader(sqlString))
             {
-                if (sr[0] == DBNull.Value)
-                    return false;
-                else
-                    return true;
+                while (sr.Read())
+                {
+                    if (sr[0] == DBNull.Value)
+                        return false;
+                    else
+                        return true;
+                }
             }
             return false;
         }
         private bool FundingTargetIsUsed()
         {
             string sqlString = string.Format("select [FinancialDocLineID] from [FinancialDocLine] where [DebetFundingTargetID] is not null OR [CreditFundingTargetID] is not null");
-            System.Data.Common.DbDataReader sr = DbSession.GetDbSession().GetReader(sqlString);
-            while (sr.Read())
+            using (System.Data.Common.DbDataReader sr = DbSession.GetDbSession().GetReader(sqlString))
             {
-                if (sr[0] == DBNull.Value)
-                    return false;
-                else
-                    return true;
+                while (sr.Read())
+                {
+                    if (sr[0] == DBNull.Value)
+                        return false;
+                    else
+                        return true;
+                }
             }
             return false;
         }

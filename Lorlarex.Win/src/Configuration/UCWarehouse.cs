@@ -363,9 +363,8 @@ namespace Lorlarex.Win.Configuration
                 }
                 else
                 {
-                    itemReservation = false;
-                    // Cancelling the change leaves the previous reservation mode in the lookup.
-                    // This keeps the shown value in step with the cleared flag.
+                    // Cancelling the change leaves the previous reservation mode in the lookup, so
+                    // the flag stays as that value left it: still set after a confirmed change.
                     e.Cancel = true;
                 }
             }
