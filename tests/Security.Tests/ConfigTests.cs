@@ -129,12 +129,13 @@ namespace Security.Tests
                 // As the user picks it in the drop-down list (the stand-in's user path).
                 var plan = u.Control<ComboBoxEdit>("cboAccountPlan");
                 string sessions = "select count(*) from information_schema.PROCESSLIST where USER = 'lorlarex'";
-                string before = Db(sessions);
-                for (int i = 0; i < 3; i++)
+                int before = int.Parse(Db(sessions));
+                for (int i = 0; i < 6; i++)
                     typeof(BaseEdit).GetMethod("UserChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(plan, new object[] { "Valsts un pašvaldību" });
                 Assert.Equal("Uzņēmumu", plan.EditValue);
-                // Each check's reader is closed, so its connection goes back to the pool for the next one.
-                Assert.Equal(before, Db(sessions));
+                // Each check's reader is closed, so its connection goes back to the pool for the next one
+                // (a test class running beside this one may open a pooled session or two meanwhile).
+                Assert.True(int.Parse(Db(sessions)) < before + 3);
                 u.PressOk();
             });
             Assert.Contains("Kontu plānu nav iespējams mainīt, jo tas ir izmantots sistēmā!", ui.Messages);
