@@ -32,14 +32,17 @@ namespace Security.Tests
                 uc.ContentType = ContentType.VatSpecification;
                 var spec = uc.Controls[0];
                 Assert.Equal("ccVatSpecification", spec.GetType().Name);
-                InteropUi.WaitFor(() => toolbar > 0 && InteropUi.Find<MarqueeProgressBarControl>(spec, "progressBar").Properties.Stopped);
+                // The load's own edit state may go out before ShowContent subscribes, so the edit below is what must reach the host.
+                InteropUi.WaitFor(() => InteropUi.Find<MarqueeProgressBarControl>(spec, "progressBar").Properties.Stopped);
                 Assert.False(uc.EditState);
                 var rows = InteropUi.Find<UCBandedGridControl>(spec, "ucSpecification").gvBanded;
                 rows.FocusedRowHandle = 0;
                 rows.FocusedColumn = rows.Columns["Sign"];
                 rows.ShowEditor();
+                int before = toolbar;
                 rows.ActiveEditor.EditValue = (byte)1;
                 Assert.True(uc.EditState);
+                Assert.True(toolbar > before);
                 rows.HideEditor();
 
                 uc.ContentType = ContentType.VatDeclaration;
