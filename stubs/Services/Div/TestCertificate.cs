@@ -9,7 +9,20 @@ namespace DivStandIn
 {
     public static class TestCertificate
     {
+        /// <summary>
+        /// Mono now and then leaves out the private key of a PKCS#12 file that it reads back (about one key in a hundred), so new
+        /// keys are made until the certificate has its private key.
+        /// </summary>
         public static X509Certificate2 Create(string commonName)
+        {
+            X509Certificate2 certificate;
+            do
+                certificate = CreateOnce(commonName);
+            while (certificate.PrivateKey == null);
+            return certificate;
+        }
+
+        static X509Certificate2 CreateOnce(string commonName)
         {
             using (var rsa = new RSACryptoServiceProvider(2048))
             {
