@@ -14,8 +14,8 @@ namespace Lorlarex.InteropUC.Controllers
         public string Database { get; set; }
 
         /// <summary>
-        /// The arguments also overwrite the instance properties. A connection string is built only
-        /// when a user name is given.
+        /// The arguments also overwrite the instance properties. A user name logs in with the password,
+        /// and an empty one with integrated security.
         /// </summary>
         public LorlarexEntities getLorlarexEntitiesObject(string UserName, string Password, string Server, string Database)
         {
